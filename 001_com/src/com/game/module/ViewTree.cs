@@ -1,0 +1,15 @@
+using UnityEngine;
+
+//类：功能界面下拉目录树状列表
+
+namespace com.game.module
+{
+	[AddComponentMenu("NGUI/UI/ViewTree")]
+	public class ViewTree : MonoBehaviour{
+		public static GameObject go;
+		
+		void Awake(){
+			go = gameObject;
+		}
+	}		
+}

@@ -1,0 +1,29 @@
+using Proto;
+using System.IO;
+
+/// <summary>
+/// 【自己】（玩家）角色状态修改
+/// </summary>
+namespace Proto
+{
+    public class BuffUpdateRoleStateMsg_35_5
+    {
+		public uint roleId = default(uint);
+		public uint state = default(uint);
+
+		public BuffUpdateRoleStateMsg_35_5()
+        {
+        }
+
+        public static int getCode()
+        {
+            return 8965;
+        }
+				
+  		public void read(MemoryStream msdata)
+		{
+			roleId = proto_util.readUInt(msdata);
+			state = proto_util.readUInt(msdata);
+		}
+    }
+}

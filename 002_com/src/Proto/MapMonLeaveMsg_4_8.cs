@@ -1,0 +1,16 @@
+using System.IO;
+using System.Collections.Generic;
+namespace Proto
+{
+	public class MapMonLeaveMsg_4_8 {
+		public System.Collections.Generic.List<uint> ids = new System.Collections.Generic.List<uint>();
+		
+		public static int getCode() {
+			return 1032;
+		}
+
+		public void read(MemoryStream msdata) {
+			proto_util.readLoopUInt(msdata, ids);
+		}
+	}
+}

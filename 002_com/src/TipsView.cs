@@ -1,0 +1,9 @@
+using UnityEngine;
+using com.game.module.core;
+using com.game.module.test;
+using com.u3d.bases.display;
+
+public class TipsView : Singleton<TipsView>
+{
+
+}

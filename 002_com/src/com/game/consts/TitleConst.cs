@@ -1,0 +1,7 @@
+namespace com.game.consts
+{
+    public class TitleConst
+    {
+        public const uint MARRY_TITLE = 30005;
+    }
+}

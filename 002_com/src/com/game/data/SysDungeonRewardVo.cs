@@ -1,0 +1,33 @@
+/*
+ * Reward row for one dungeon map: role and trump experience, gold, first-clear goods and soul, a
+ * draw flag, and goods rewards.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysDungeonRewardVo
+    {
+        public uint unikey;
+        public int map_id;
+        public int role_exp;
+        public int trump_exp;
+        public int gold_reward;
+        public string first_goods;
+        public int first_soul;
+        public int is_draw;
+        /// <summary>
+        /// The three goods rewards are separate uint arrays, not one jagged array, and each stays
+        /// null until assigned.
+        /// </summary>
+        public uint[] goods_reward1;
+        public uint[] goods_reward2;
+        public uint[] goods_reward3;
+        public string show;
+        public string mon_info;
+        public string ext_goods;
+    }
+}

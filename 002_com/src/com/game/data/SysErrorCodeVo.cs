@@ -1,0 +1,17 @@
+/*
+ * Pairs a numeric error id with its description text.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysErrorCodeVo
+    {
+        public uint unikey;
+        public int id;
+        public string desc;
+    }
+}

@@ -1,0 +1,19 @@
+/*
+ * Flower target row: a charm value paired with attribute and attribute-sum strings.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysFlowerTargetVo
+    {
+        public uint unikey;
+        public int id;
+        public string att;
+        public string att_sum;
+        public int charm;
+    }
+}

@@ -1,0 +1,17 @@
+/*
+ * Serializable pairing of a map type with its funs string; unlike most rows it has no unikey.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+using System;
+
+namespace com.game.data
+{
+    [Serializable]
+    public class SysFunSetVo
+    {
+        public int mapType;
+        public string funs;
+    }
+}

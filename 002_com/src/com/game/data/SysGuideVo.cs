@@ -1,0 +1,22 @@
+/*
+ * Guide step row: guideID, trigger type and condition string, guide type, description and talk
+ * text.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysGuideVo
+    {
+        public uint unikey;
+        public int guideID;
+        public int trigger_type;
+        public string condition;
+        public int guide_type;
+        public string guide_describe;
+        public string talk;
+    }
+}

@@ -1,0 +1,17 @@
+/*
+ * Maps a guild level to its need_exp value as a plain int.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysGuildLevelVo
+    {
+        public uint unikey;
+        public int level;
+        public int need_exp;
+    }
+}

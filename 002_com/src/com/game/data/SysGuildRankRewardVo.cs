@@ -1,0 +1,18 @@
+/*
+ * Guild rank reward row keyed by id, with base goods and extra goods in separate strings.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysGuildRankRewardVo
+    {
+        public uint unikey;
+        public int id;
+        public string goods_extra;
+        public string goods;
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * Holds a single damage ratio int under its unikey, with no other fields.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysJobDamageRatioVo
+    {
+        public uint unikey;
+        public int ratio;
+    }
+}

@@ -1,0 +1,16 @@
+/*
+ * Holds only a reward string under its unikey.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysLivenessVo
+    {
+        public uint unikey;
+        public string reward;
+    }
+}

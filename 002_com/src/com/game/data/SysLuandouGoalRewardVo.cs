@@ -1,0 +1,17 @@
+/*
+ * Luandou goal reward row: an id and its reward as one string.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysLuandouGoalRewardVo
+    {
+        public uint unikey;
+        public int id;
+        public string reward;
+    }
+}

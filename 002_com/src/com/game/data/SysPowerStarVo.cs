@@ -1,0 +1,24 @@
+/*
+ * Power star row: type, rate, name, info, a resource id, and cost, reward and description strings.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysPowerStarVo
+    {
+        public uint unikey;
+        public int id;
+        public int type;
+        public int rate;
+        public string name;
+        public string info;
+        public int res;
+        public string cost;
+        public string reward;
+        public string desc;
+    }
+}

@@ -1,0 +1,18 @@
+/*
+ * Price row that holds diamond and gold prices as strings, not numbers.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysPriceVo
+    {
+        public uint unikey;
+        public int id;
+        public string diam;
+        public string gold;
+    }
+}

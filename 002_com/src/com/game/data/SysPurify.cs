@@ -1,0 +1,20 @@
+/*
+ * Purify row per star: chance, a goods uint array, and effect and gold ints.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysPurify
+    {
+        public uint unikey;
+        public int star;
+        public int chance;
+        public uint[] goods_re;
+        public int effect;
+        public int gold;
+    }
+}

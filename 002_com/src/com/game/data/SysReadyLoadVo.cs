@@ -1,0 +1,22 @@
+/*
+ * Preload row: main and sub type ints with main and sub id strings, a priority and a job.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysReadyLoadVo
+    {
+        public uint unikey;
+        public int id;
+        public int maintype;
+        public int subtype;
+        public string mainid;
+        public string subid;
+        public int priority;
+        public int job;
+    }
+}

@@ -1,0 +1,18 @@
+/*
+ * Rumor row: id, type and a format string.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysRumor
+    {
+        public uint unikey;
+        public int id;
+        public int type;
+        public string format;
+    }
+}

@@ -1,0 +1,19 @@
+/*
+ * Sign-in row: day, time, vip level and a goods string.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysSignVo
+    {
+        public uint unikey;
+        public int day;
+        public int time;
+        public int vip;
+        public string goods;
+    }
+}

@@ -1,0 +1,19 @@
+/*
+ * Strengthen row per level: silver and solid as strings and success as an int.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysStrenthVo
+    {
+        public uint unikey;
+        public int strenlvl;
+        public string silver;
+        public string solid;
+        public int success;
+    }
+}

@@ -1,0 +1,21 @@
+/*
+ * Trump suit row: name, icon, intro, type, a contents string and an effect skill id.
+ */
+using LuaInterface;
+using com.game.module.core;
+using com.game.utils;
+
+
+namespace com.game.data
+{
+    public class SysTrumpSuit
+    {
+        public uint unikey;
+        public string name;
+        public int icon;
+        public string intro;
+        public int type;
+        public string contents;
+        public int effect_skill;
+    }
+}
