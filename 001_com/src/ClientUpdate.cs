@@ -7,7 +7,6 @@ using System.Text;
 using System.Security.Cryptography;
 using com.game.manager;
 using com.game.start;
-using KXSGCodec;
 using com.game.module;
 
 public class ClientUpdate

@@ -10,7 +10,6 @@
 using System.IO;
 using System.Collections.Generic;
 using Proto;
-using Data;
 namespace Proto
 {
 //chat_sound_config

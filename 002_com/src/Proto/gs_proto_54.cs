@@ -3,7 +3,6 @@ using System.IO;
 using UnityEngine;
 
 
-using PropertyTable;
 
 namespace Proto {
 /*

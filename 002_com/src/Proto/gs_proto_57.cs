@@ -2,7 +2,6 @@ using System.IO;
 using UnityEngine;
 
 
-using PropertyTable;
 
 namespace Proto {
 /*

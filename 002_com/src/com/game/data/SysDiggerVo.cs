@@ -2,8 +2,6 @@
  * Holds one digger table row: a numeric key, type and level, with map, reward, rumor and show kept
  * as raw strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

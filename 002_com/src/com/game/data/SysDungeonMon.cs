@@ -1,8 +1,6 @@
 /*
  * Maps a dungeon map id to a monster list held as one unparsed string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

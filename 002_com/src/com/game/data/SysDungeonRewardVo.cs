@@ -2,8 +2,6 @@
  * Reward row for one dungeon map: role and trump experience, gold, first-clear goods and soul, a
  * draw flag, and goods rewards.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Node of a dungeon tree: each row names its parent through parentId, so rows link into a
  * hierarchy, while list, icon, anim and allstars stay strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Pairs a numeric error id with its description text.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

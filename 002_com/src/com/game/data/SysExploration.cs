@@ -2,8 +2,6 @@
  * Exploration entry with its own ID beside unikey, plus type and star, name, description, map and
  * resource ids, and a reward display string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Fight reward row: diamond, gold and arena amounts as ints, with goods rewards kept as one
  * unparsed string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Flower target row: a charm value paired with attribute and attribute-sum strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -3,8 +3,6 @@
  * zero until assigned.
  */
 using UnityEngine;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 using System;
 

@@ -1,8 +1,6 @@
 /*
  * Serializable pairing of a map type with its funs string; unlike most rows it has no unikey.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 using System;
 

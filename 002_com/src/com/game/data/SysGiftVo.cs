@@ -1,8 +1,6 @@
 /*
  * Gift row: id and type, with the goods it holds stored as one unparsed string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Growth task row: name, icon, type and level, a next int, condition and reward strings, dec text
  * and a jump_ui int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

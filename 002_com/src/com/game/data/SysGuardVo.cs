@@ -2,8 +2,6 @@
  * Guard row: model, print and effect resource ints, level and previous, attribute strings for the
  * base and equipped state, and price and height ints.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Guide limit row: an ID with a level value, a name and a rules string for other code to parse.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Maps a guide type number to a guide_to string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

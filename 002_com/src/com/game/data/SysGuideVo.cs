@@ -2,8 +2,6 @@
  * Guide step row: guideID, trigger type and condition string, guide type, description and talk
  * text.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

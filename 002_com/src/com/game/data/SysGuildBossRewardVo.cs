@@ -2,8 +2,6 @@
  * Guild boss reward row keyed by id, holding one reward string per element: gold, wood, water,
  * fire and earth.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Guild boss row: boss and map ids, an active value, and a reward string for display.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Maps a guild level to its need_exp value as a plain int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Guild list row: type, reorder, name, icon and description, with level and time held as strings,
  * and a direction int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Guild rank reward row keyed by id, with base goods and extra goods in separate strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

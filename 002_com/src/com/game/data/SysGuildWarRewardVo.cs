@@ -1,8 +1,6 @@
 /*
  * Guild war reward row: an id and its goods as one string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Intimacy target row: an intimate value paired with attribute and attribute-sum strings, the same
  * shape as the flower target row.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

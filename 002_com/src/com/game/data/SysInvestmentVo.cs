@@ -2,8 +2,6 @@
  * Investment row: group and order place it among the others, while need, goods, vip_limit and
  * price set its terms, with title, remark and two description strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

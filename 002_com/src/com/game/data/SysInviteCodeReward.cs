@@ -2,8 +2,6 @@
  * Invite code reward row in which every number is unsigned; reward is a jagged array of uint
  * arrays and condition is a flat array, both null until filled.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Holds a single damage ratio int under its unikey, with no other fields.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

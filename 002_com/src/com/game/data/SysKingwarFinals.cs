@@ -2,8 +2,6 @@
  * Kingwar finals row for one ranking: description, a title id, and personal and server awards as
  * jagged int arrays.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

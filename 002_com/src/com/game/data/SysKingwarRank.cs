@@ -2,8 +2,6 @@
  * Kingwar rank tier: a name, credit change and credit int arrays, and single and rank awards as
  * jagged int arrays, all null until filled.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

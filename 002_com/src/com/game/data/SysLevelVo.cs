@@ -3,8 +3,6 @@
  * medicine, trump and equip, each with a matching string field named with the suffix _award, and a
  * map id.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Activity ranking row: an activity type and rank with a reward string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Holds only a reward string under its unikey.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Luandou goal reward row: an id and its reward as one string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Luandou rank reward row: id, description text and a goods reward string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

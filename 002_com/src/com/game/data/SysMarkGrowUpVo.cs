@@ -1,8 +1,6 @@
 /*
  * Per-level mark growth row with one int for each of four qualities, quality_1 through quality_4.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

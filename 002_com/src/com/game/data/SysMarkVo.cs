@@ -1,8 +1,6 @@
 /*
  * Mark row keyed by id: attribute id, name, a value string, level limit, quality and power.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Serializable medal row: name, image id, an attribute string, and reputation and gold ints.
  */
 using System;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Medicine growth row: an exp int and seven stat strings, att, def, hp_full, hit, dodge, crit and
  * flex.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

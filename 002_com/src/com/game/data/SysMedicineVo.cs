@@ -1,8 +1,6 @@
 /*
  * Medicine row: name, icon id, a silver int and a required level.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

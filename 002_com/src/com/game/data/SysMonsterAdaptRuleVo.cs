@@ -2,8 +2,6 @@
  * Monster adapt rule for one level: fight capacity, core combat stats, hurt reduction, exp and
  * gold, all ints, so each is zero when unset.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Monster AI row: walk and stand times, attack interval, and ints for fight capacity influence,
  * move speed add and attack speed reduce.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

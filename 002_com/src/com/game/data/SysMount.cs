@@ -2,8 +2,6 @@
  * Mount row: uint id and model, resource, head picture, ratio, speed and effect arrays, byte type
  * and soul counts, a name, soul id, and bone path.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

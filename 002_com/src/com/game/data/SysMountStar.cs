@@ -1,8 +1,6 @@
 /*
  * Mount star row: id, level, pro, a goods int array, grade, and plus and plus_every ints.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * NPC row: name, npcId, half-image atlas id and sprite name, model, towards, a function string,
  * title and fixed speech text.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

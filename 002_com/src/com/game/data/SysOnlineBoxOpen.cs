@@ -2,8 +2,6 @@
  * Serializable online box row: an id with gold and time ints, both zero when unset.
  */
 using System;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Serializable hole-opening row: hole number, rate, item used, needed level and cost, all ints.
  */
 using UnityEngine;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 using System;
 

@@ -2,8 +2,6 @@
  * Payment tier: type, name, money and diamond amounts, icon, hot, double bonus and bonus ints, and
  * a pay mode.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

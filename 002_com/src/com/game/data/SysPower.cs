@@ -2,8 +2,6 @@
  * Power item row: name, three icon ids, quality and color, type, an attribute string, self exp and
  * exp ratio, a suit int, and a formula string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Power order row keyed by id: order, reward and description, all strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

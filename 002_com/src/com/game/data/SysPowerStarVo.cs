@@ -1,8 +1,6 @@
 /*
  * Power star row: type, rate, name, info, a resource id, and cost, reward and description strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

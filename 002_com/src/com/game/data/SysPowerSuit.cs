@@ -1,8 +1,6 @@
 /*
  * Power suit row: name, group and effect strings and a fight point int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

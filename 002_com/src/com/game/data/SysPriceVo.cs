@@ -1,8 +1,6 @@
 /*
  * Price row that holds diamond and gold prices as strings, not numbers.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

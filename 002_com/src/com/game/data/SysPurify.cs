@@ -1,8 +1,6 @@
 /*
  * Purify row per star: chance, a goods uint array, and effect and gold ints.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

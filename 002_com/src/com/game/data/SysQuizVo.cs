@@ -1,8 +1,6 @@
 /*
  * Quiz row: a question, two answer strings and a bingo int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

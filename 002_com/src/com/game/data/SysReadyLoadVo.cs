@@ -1,8 +1,6 @@
 /*
  * Preload row: main and sub type ints with main and sub id strings, a priority and a job.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -4,8 +4,6 @@
  */
 using UnityEngine;
 using System;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 namespace com.game.data

@@ -1,8 +1,6 @@
 /*
  * Refinery row: attribute and star ints with a value int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

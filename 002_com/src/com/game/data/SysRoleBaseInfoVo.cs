@@ -1,8 +1,6 @@
 /*
  * Base role info: JobId, name, a model string, a print int, and the skill list kept as one string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.Public.Message;
 using com.game.utils;
 

@@ -1,8 +1,6 @@
 /*
  * Rumor row: id, type and a format string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

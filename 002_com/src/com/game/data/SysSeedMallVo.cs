@@ -3,8 +3,6 @@
  */
 using UnityEngine;
 using System;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 namespace com.game.data

@@ -1,8 +1,6 @@
 /*
  * Sign-in row: day, time, vip level and a goods string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -3,8 +3,6 @@
  * and a today_hot string.
  */
 using System;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

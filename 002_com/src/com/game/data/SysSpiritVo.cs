@@ -2,8 +2,6 @@
  * Spirit row: level and step with their names, an att_name int, next, spirit points, a needed-item
  * string, required level and an attribute string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Store row by type and level: a cell_number int, talk text, and twelve cell strings.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

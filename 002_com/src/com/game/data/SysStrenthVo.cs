@@ -1,8 +1,6 @@
 /*
  * Strengthen row per level: silver and solid as strings and success as an int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

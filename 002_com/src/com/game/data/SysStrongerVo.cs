@@ -2,8 +2,6 @@
  * Stronger guide row keyed by id: name, plus level, number, icon and star ints.
  */
 using UnityEngine;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 namespace com.game.data

@@ -2,8 +2,6 @@
  * Team dungeon row keyed by id: a monster string plus display reward and first reward strings.
  */
 using UnityEngine;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 namespace com.game.data

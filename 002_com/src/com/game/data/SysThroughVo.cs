@@ -2,8 +2,6 @@
  * Through row per map: name, show, stage and layer, next, a goods string, spirit and soul points,
  * and rec_ability.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Title row: type, name, intro, resource id, border color and attribute strings, capacity, a
  * condition string and a last_time int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

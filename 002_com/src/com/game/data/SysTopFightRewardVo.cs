@@ -1,8 +1,6 @@
 /*
  * Top fight reward row: a gold int, description text and a goods reward string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

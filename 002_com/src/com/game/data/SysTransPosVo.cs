@@ -1,8 +1,6 @@
 /*
  * Transfer position row: type, sub type, a towards int array, level and name.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

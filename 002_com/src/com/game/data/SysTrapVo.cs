@@ -3,8 +3,6 @@
  * ids, and recycle and show_name flags.
  */
 using System;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Maps a trump level to an exp int.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

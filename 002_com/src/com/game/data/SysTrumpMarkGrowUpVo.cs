@@ -2,8 +2,6 @@
  * Per-level trump mark growth with one int for each of four qualities, the same shape as
  * SysMarkGrowUpVo.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Trump mark row: attribute, name, value string, level limit, quality and power, the same fields
  * as SysMarkVo.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * Trump suit row: name, icon, intro, type, a contents string and an effect skill id.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

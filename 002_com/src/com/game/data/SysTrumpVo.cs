@@ -3,8 +3,6 @@
  * fields. Its id is uint while most other ids here are int, and the stats are strings rather than
  * numbers, so readers must parse them before doing any arithmetic.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -1,8 +1,6 @@
 /*
  * VIP right row: a right type, a VIP level and its value as a string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

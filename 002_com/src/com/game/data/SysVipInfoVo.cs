@@ -1,8 +1,6 @@
 /*
  * VIP info row: vip level, description, an exp int and a reward string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

@@ -2,8 +2,6 @@
  * Serializable wand row per level: a wand count int and a prize string.
  */
 using UnityEngine;
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 using System;
 

@@ -2,8 +2,6 @@
  * Wild boss row: type, map, name, hard, max harm, monster id, a time int array and a show_reward
  * uint array.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

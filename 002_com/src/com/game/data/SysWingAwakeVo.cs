@@ -1,8 +1,6 @@
 /*
  * Wing awake row: level, pro, a goods string, a wing int and an attribute string.
  */
-using LuaInterface;
-using com.game.module.core;
 using com.game.utils;
 
 

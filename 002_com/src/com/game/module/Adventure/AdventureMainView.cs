@@ -20,6 +20,7 @@ using com.game.module.Mall;
 using com.game.module.role;
 using com.game.module.task;
 using com.game.module.test;
+using Com.Game.Module.Waiting;
 using com.game.precond;
 using com.game.sound;
 using com.game.Public.Confirm;

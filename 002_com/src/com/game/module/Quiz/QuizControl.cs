@@ -1,6 +1,7 @@
 using Proto;
 using System.IO;
 using UnityEngine;
+using com.game.module.test;
 namespace com.game.module.Quiz
 {
 	internal class QuizControl : BaseControl<QuizControl>

@@ -1,0 +1,2 @@
+/// <summary>Called by ClientUpdate.ClientStart when the update check has ended.</summary>
+public delegate void UpdateFinish();

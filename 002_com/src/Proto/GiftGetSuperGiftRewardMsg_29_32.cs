@@ -1,0 +1,23 @@
+using System.IO;
+
+namespace Proto
+{
+    public class GiftGetSuperGiftRewardMsg_29_32
+    {
+        public ushort code;
+        public uint id;
+        public byte index;
+
+        public static int getCode()
+        {
+            return 7456;
+        }
+
+        public void read(MemoryStream msdata)
+        {
+            code = proto_util.readUShort(msdata);
+            id = proto_util.readUInt(msdata);
+            index = proto_util.readUByte(msdata);
+        }
+    }
+}

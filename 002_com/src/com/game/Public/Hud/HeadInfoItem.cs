@@ -1,0 +1,6 @@
+namespace com.game.Public.Hud
+{
+    public class HeadInfoItem : UnityEngine.MonoBehaviour
+    {
+    }
+}

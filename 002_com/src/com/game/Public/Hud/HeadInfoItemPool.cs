@@ -1,0 +1,7 @@
+namespace com.game.Public.Hud
+{
+    public class HeadInfoItemPool
+    {
+        public static HeadInfoItemPool Instance = new HeadInfoItemPool();
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.game.autoroad
+{
+    public class AutoRoad
+    {
+        public static AutoRoad intance = new AutoRoad();
+    }
+}

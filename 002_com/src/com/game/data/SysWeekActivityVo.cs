@@ -1,0 +1,19 @@
+/*
+ * Week activity row: a time and the activity string of each day of the week.
+ */
+namespace com.game.data
+{
+    public class SysWeekActivityVo
+    {
+        public uint unikey;
+        public uint id;
+        public uint time;
+        public string monday;
+        public string tuesday;
+        public string wednesday;
+        public string thursday;
+        public string friday;
+        public string saturday;
+        public string sunday;
+    }
+}

@@ -1,0 +1,9 @@
+using com.game.module.test;
+
+namespace com.game.module.NpcDialog
+{
+    public class NpcDialogModel : BaseMode<NpcDialogModel>
+    {
+        public uint CurrentNpcId;
+    }
+}

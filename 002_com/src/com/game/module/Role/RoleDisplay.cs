@@ -1,0 +1,6 @@
+namespace Com.Game.Module.Role
+{
+    public class RoleDisplay
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.game.module.battle
+{
+    public enum MapEvent
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.game.module.effect
+{
+    public class EffectControler : UnityEngine.MonoBehaviour
+    {
+    }
+}

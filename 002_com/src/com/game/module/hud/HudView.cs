@@ -1,0 +1,7 @@
+namespace com.game.module.hud
+{
+    public class HudView
+    {
+        public static HudView Instance = new HudView();
+    }
+}

@@ -1,0 +1,6 @@
+namespace com.game.module.map
+{
+    public class MapMode : com.game.module.test.BaseMode<MapMode>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.game.module.map
+{
+    public class PlayerMgr
+    {
+        public static PlayerMgr instance = new PlayerMgr();
+    }
+}

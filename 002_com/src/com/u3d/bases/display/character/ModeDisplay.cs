@@ -1,0 +1,6 @@
+namespace com.u3d.bases.display.character
+{
+    public class ModeDisplay : BaseDisplay
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace com.u3d.bases.map
+{
+    public class GameMap : BaseMap
+    {
+        public MapParser mapParser;
+    }
+}

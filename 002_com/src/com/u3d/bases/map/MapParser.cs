@@ -1,0 +1,6 @@
+namespace com.u3d.bases.map
+{
+    public class MapParser
+    {
+    }
+}

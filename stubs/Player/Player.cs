@@ -1,0 +1,188 @@
+// Stand-in for the host's part of Unity: it creates the GameObject that the first scene holds, adds
+// com.game.start.AppStart, runs frames in real time and takes a player's touches from standard input.
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Player
+{
+    private static readonly BlockingCollection<string> commands = new BlockingCollection<string>();
+
+    public static int Main(string[] args)
+    {
+        string assets = null;
+        string persistent = Path.Combine("Temp", "persistent");
+        RuntimePlatform platform = RuntimePlatform.WindowsEditor;
+        for (int i = 0; i + 1 < args.Length; i += 2)
+        {
+            switch (args[i])
+            {
+                case "--assets": assets = args[i + 1]; break;
+                case "--persistent": persistent = args[i + 1]; break;
+                case "--platform": platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]); break;
+                default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
+            }
+        }
+        Console.OutputEncoding = Encoding.UTF8;
+        Host.Init(assets ?? FindAssets(), persistent, platform);
+        new Thread(ReadCommands) { IsBackground = true }.Start();
+
+        GameObject scene = new GameObject("AppStart");
+        scene.AddComponent(typeof(com.game.start.AppStart));
+
+        Stopwatch clock = Stopwatch.StartNew();
+        double next = 0, waitUntil = 0;
+        while (!Host.QuitRequested)
+        {
+            string command;
+            while (Time.time >= waitUntil && commands.TryTake(out command))
+            {
+                if (command == "quit")
+                {
+                    return 0;
+                }
+                waitUntil = Run(command);
+            }
+            Host.Frame();
+            next += 1.0 / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
+            double ahead = next - clock.Elapsed.TotalSeconds;
+            if (ahead > 0)
+            {
+                Thread.Sleep(TimeSpan.FromSeconds(ahead));
+            }
+        }
+        return 0;
+    }
+
+    private static void ReadCommands()
+    {
+        string line;
+        while ((line = Console.In.ReadLine()) != null)
+        {
+            if (line.Trim().Length > 0)
+            {
+                commands.Add(line.Trim());
+            }
+        }
+        commands.Add("quit");
+    }
+
+    /// <summary>Runs one command; answers the time until which the next command waits.</summary>
+    private static double Run(string command)
+    {
+        string[] parts = command.Split(new char[] { ' ' }, 3);
+        switch (parts[0])
+        {
+            case "wait":
+                return Time.time + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+            case "click":
+                GameObject target = Find(command.Substring(6));
+                if (target != null)
+                {
+                    target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                }
+                break;
+            case "input":
+                GameObject field = Find(parts[1]);
+                if (field != null)
+                {
+                    SetText(field, parts.Length > 2 ? parts[2] : string.Empty);
+                }
+                break;
+            case "dump":
+                Dump();
+                break;
+            default:
+                Console.Error.WriteLine("unknown command " + command);
+                break;
+        }
+        return 0;
+    }
+
+    /// <summary>The object at a slash path from a scene root, or under the UI root's view tree.</summary>
+    private static GameObject Find(string path)
+    {
+        foreach (GameObject root in Host.Roots())
+        {
+            if (path == root.name)
+            {
+                return root;
+            }
+            if (path.StartsWith(root.name + "/"))
+            {
+                Transform found = root.transform.Find(path.Substring(root.name.Length + 1));
+                if (found != null)
+                {
+                    return found.gameObject;
+                }
+            }
+        }
+        Console.Error.WriteLine("no object at " + path);
+        return null;
+    }
+
+    private static void SetText(GameObject go, string text)
+    {
+        foreach (Component component in go.GetComponents<Component>())
+        {
+            PropertyInfo value = component.GetType().GetProperty("value", typeof(string));
+            if (value != null && value.CanWrite)
+            {
+                value.SetValue(component, text);
+                return;
+            }
+        }
+        Console.Error.WriteLine("no text field at " + go.name);
+    }
+
+    private static void Dump()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (GameObject root in Host.Roots())
+        {
+            Transform ui = root.transform.Find("uiroot(Clone)");
+            Dump(ui != null ? ui : root.transform, (ui != null ? root.name + "/" : string.Empty) + (ui != null ? ui.name : root.name), text);
+        }
+        Console.Out.Write(text.Append("end dump\n").ToString());
+        Console.Out.Flush();
+    }
+
+    private static void Dump(Transform node, string path, StringBuilder text)
+    {
+        if (!node.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        text.Append(path);
+        foreach (Component component in node.gameObject.GetComponents<Component>())
+        {
+            if (!(component is Transform))
+            {
+                text.Append(" | ").Append(component.ToString());
+            }
+        }
+        text.Append('\n');
+        for (int i = 0; i < node.childCount; i++)
+        {
+            Transform child = node.GetChild(i);
+            Dump(child, path + "/" + child.name, text);
+        }
+    }
+
+    private static string FindAssets()
+    {
+        for (DirectoryInfo dir = new DirectoryInfo(Directory.GetCurrentDirectory()); dir != null; dir = dir.Parent)
+        {
+            if (Directory.Exists(Path.Combine(dir.FullName, "Assets", "StreamingAssets")))
+            {
+                return Path.Combine(dir.FullName, "Assets");
+            }
+        }
+        return "Assets";
+    }
+}

@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+/// <summary>
+/// Runs the program as the README's start command does: the GameServer stand-in and the Player,
+/// each a process of its own, the Player given a fresh persistent folder and a player's commands.
+/// </summary>
+public static class Game
+{
+    public static readonly string Root = FindRoot();
+    private static readonly string Config = AppContext.BaseDirectory.Contains("/bin/Release/") ? "Release" : "Debug";
+
+    public static string Bin(string project)
+    {
+        return Path.Combine(Root, "stubs", project, "bin", Config, "net10.0", project + ".dll");
+    }
+
+    public static string NewFolder()
+    {
+        string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        return dir;
+    }
+
+    public static int FreePort()
+    {
+        TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
+    }
+
+    /// <summary>Points the update domain at the stand-in, as a downloaded info.txt would.</summary>
+    public static void UseServer(string persistent, int httpPort)
+    {
+        Directory.CreateDirectory(persistent);
+        File.WriteAllText(Path.Combine(persistent, "info.txt"), "zh_CN\nhttp://127.0.0.1:" + httpPort + "/android\n");
+    }
+
+    /// <summary>Runs the Player to the end of its commands; answers what it printed and logged.</summary>
+    public static string Play(string persistent, string commands)
+    {
+        Process player = Start(Bin("Player"), "--assets \"" + Path.Combine(Root, "Assets") + "\" --persistent \"" + persistent + "\"");
+        StringBuilder output = new StringBuilder();
+        player.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        player.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
+        player.BeginOutputReadLine();
+        player.BeginErrorReadLine();
+        player.StandardInput.Write(commands.Replace("\r", ""));
+        player.StandardInput.Close();
+        if (!player.WaitForExit(120000))
+        {
+            player.Kill(true);
+        }
+        player.WaitForExit();
+        lock (output) return output.ToString();
+    }
+
+    internal static Process Start(string dll, string args)
+    {
+        ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args)
+        {
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true,
+            RedirectStandardError = true,
+            UseShellExecute = false,
+            StandardOutputEncoding = Encoding.UTF8,
+            StandardErrorEncoding = Encoding.UTF8,
+        };
+        return Process.Start(info);
+    }
+
+    /// <summary>A word of the shipped language file, as LanguageManager shows it.</summary>
+    public static string Word(string key)
+    {
+        foreach (string line in File.ReadAllLines(Path.Combine(Root, "Assets", "StreamingAssets", "Xml", "zh.assetbundle")))
+        {
+            if (line.StartsWith(key + "="))
+            {
+                return line.Substring(key.Length + 1);
+            }
+        }
+        throw new KeyNotFoundException(key);
+    }
+
+    private static string FindRoot()
+    {
+        DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
+        while (!File.Exists(Path.Combine(dir.FullName, "Game.sln")))
+        {
+            dir = dir.Parent;
+        }
+        return dir.FullName;
+    }
+}
+
+/// <summary>The GameServer stand-in, serving a folder over HTTP and, given a scenario, the game protocol.</summary>
+public sealed class Server : IDisposable
+{
+    private readonly Process process;
+    private readonly StringBuilder output = new StringBuilder();
+    public readonly int HttpPort = Game.FreePort();
+
+    public Server(string root, string scenario = null)
+    {
+        ManualResetEventSlim ready = new ManualResetEventSlim();
+        process = Game.Start(Game.Bin("GameServer"), "--root \"" + root + "\" --http " + HttpPort);
+        process.OutputDataReceived += (s, e) =>
+        {
+            lock (output) output.AppendLine(e.Data);
+            if (e.Data != null && e.Data.StartsWith("http listening")) ready.Set();
+        };
+        process.BeginOutputReadLine();
+        ready.Wait(30000);
+    }
+
+    public string Output
+    {
+        get { lock (output) return output.ToString(); }
+    }
+
+    public void Dispose()
+    {
+        process.StandardInput.Close();
+        if (!process.WaitForExit(5000)) process.Kill(true);
+        process.WaitForExit();
+    }
+}

@@ -1,0 +1,79 @@
+using System.IO;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>The start-up job: AppStart's update check against the GameServer stand-in's update files.</summary>
+public class StartUpTests
+{
+    [Fact]
+    public void FirstStartDownloadsTheNewerAssetAndTheSecondFindsItCurrent()
+    {
+        string persistent = Path.Combine(Game.NewFolder(), "persistent");
+        using (Server server = new Server(Path.Combine(Game.Root, "stubs", "GameServer", "www")))
+        {
+            Game.UseServer(persistent, server.HttpPort);
+            string first = Game.Play(persistent, "wait 3\nquit\n");
+            string notes = Path.Combine(persistent, "Update", "notes.txt");
+            Assert.Equal("asset version 2\n", File.ReadAllText(notes));
+            Assert.Contains("assetVersion:2", File.ReadAllText(Path.Combine(persistent, "LocalVersion.txt")));
+            Assert.Contains("txt size:", first);
+
+            File.Delete(notes);
+            Game.Play(persistent, "wait 3\nquit\n");
+            Assert.False(File.Exists(notes));
+            Assert.Equal(2, Regex.Matches(server.Output, "GET /android/update_900000.xml").Count);
+            Assert.Single(Regex.Matches(server.Output, "GET /android/a/Update/notes.txt"));
+        }
+    }
+
+    [Theory]
+    [InlineData("<version id=\"1.1\"><item name=\"old.txt\" md5=\"x\" size=\"3\"/></version><version id=\"1.2\"><item name=\"new.txt\" md5=\"x\" size=\"3\"/></version>", "new.txt", "old.txt")]
+    [InlineData("<version id=\"1.2\"><item name=\"old.txt\" md5=\"x\" size=\"3\"/></version><version id=\"1.3\"><item name=\"new.txt\" md5=\"x\" size=\"3\"/></version>", "old.txt new.txt", "")]
+    public void TheVersionListDecidesWhichFilesDownload(string versions, string downloaded, string skipped)
+    {
+        string folder = Game.NewFolder(), persistent = Path.Combine(folder, "persistent");
+        Directory.CreateDirectory(Path.Combine(folder, "www", "android", "a"));
+        File.WriteAllText(Path.Combine(folder, "www", "android", "update_900000.xml"), "<root assetVersion=\"v1.3\">" + versions + "</root>");
+        File.WriteAllText(Path.Combine(folder, "www", "android", "a", "old.txt"), "old");
+        File.WriteAllText(Path.Combine(folder, "www", "android", "a", "new.txt"), "new");
+        using (Server server = new Server(Path.Combine(folder, "www")))
+        {
+            Game.UseServer(persistent, server.HttpPort);
+            Game.Play(persistent, "wait 3\nquit\n");
+        }
+        foreach (string name in downloaded.Split(' '))
+        {
+            Assert.True(File.Exists(Path.Combine(persistent, name)), name);
+        }
+        if (skipped != "")
+        {
+            Assert.False(File.Exists(Path.Combine(persistent, skipped)), skipped);
+        }
+        Assert.Contains("assetVersion:3", File.ReadAllText(Path.Combine(persistent, "LocalVersion.txt")));
+    }
+
+    [Fact]
+    public void WithTheServerDownTheUpdateViewSaysSoAndTheGameStillStarts()
+    {
+        string persistent = Path.Combine(Game.NewFolder(), "persistent");
+        Game.UseServer(persistent, Game.FreePort());
+        string output = Game.Play(persistent, "wait 3\ndump\nquit\n");
+        Assert.Contains("txtinxianshi/loadinglabel | " + Game.Word("UpdateView.ServerFail"), output);
+        Assert.Contains("txt size:", output);
+        Assert.False(File.Exists(Path.Combine(persistent, "LocalVersion.txt")));
+    }
+
+    [Fact]
+    public void XmlParserKeepsAttributesAndNestedLists()
+    {
+        XMLNode root = XMLParser.Parse("<root assetVersion=\"v1.2\"><version id=\"1.1\"><item name=\"a\"/><item name=\"b\">text</item></version><version id=\"1.2\"/></root>");
+        Assert.Equal("v1.2", root.GetNode("root>0")["@assetVersion"]);
+        XMLNodeList versions = root.GetNodeList("root>0>version");
+        Assert.Equal(2, versions.Count);
+        XMLNodeList items = ((XMLNode)versions[0]).GetNodeList("item");
+        Assert.Equal("b", ((XMLNode)items[1])["@name"]);
+        Assert.Equal("text", root.GetValue("root>0>version>0>item>1>_text"));
+        Assert.Null(((XMLNode)versions[1]).GetNodeList("item"));
+        Assert.Null(XMLParser.Parse("<root>"));
+    }
+}
