@@ -1,4 +1,4 @@
-// Stands in for the game's servers: HTTP (update files, server list, sign-in) and TCP (game protocol); stdin: `send M_C FIELDS` or `quit`.
+// Stands in for the game's servers: HTTP (update files, server list, sign-in) and TCP (game protocol); stdin: `send M_C FIELDS`, `raw HEX` or `quit`.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -41,9 +41,9 @@ namespace GameServer
                 List<string> t = Scenario.Tokens(line);
                 if (t.Count == 0) continue;
                 if (t[0] == "quit") break;
-                if (t[0] == "send" && t.Count > 1 && tcp > 0)
+                if ((t[0] == "send" || t[0] == "raw") && tcp > 0)
                 {
-                    try { TcpSide.SendAll(Scenario.ParseMessage(t, 1)); }
+                    try { TcpSide.SendAll(Scenario.ParseLine(t, 0)); }
                     catch (Exception e) { Console.Error.WriteLine(e.Message); }
                 }
             }

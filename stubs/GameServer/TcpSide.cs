@@ -84,6 +84,20 @@ namespace GameServer
         // A frame to the client: length 2 (the bytes after it), module 1, command 1, payload.
         static void Send(NetworkStream stream, Message msg)
         {
+            byte[] frame = msg.Raw;
+            if (frame == null)
+            {
+                frame = Frame(msg);
+            }
+            lock (stream)
+            {
+                try { stream.Write(frame, 0, frame.Length); }
+                catch (Exception) { }
+            }
+        }
+
+        static byte[] Frame(Message msg)
+        {
             byte[] frame = new byte[4 + msg.Payload.Length];
             int len = 2 + msg.Payload.Length;
             frame[0] = (byte)(len >> 8);
@@ -91,11 +105,7 @@ namespace GameServer
             frame[2] = msg.Module;
             frame[3] = msg.Command;
             msg.Payload.CopyTo(frame, 4);
-            lock (stream)
-            {
-                try { stream.Write(frame, 0, frame.Length); }
-                catch (Exception) { }
-            }
+            return frame;
         }
 
         static bool ReadFull(NetworkStream stream, byte[] buffer)
@@ -116,11 +126,13 @@ namespace GameServer
         public byte Module;
         public byte Command;
         public byte[] Payload;
+        /// <summary>Bytes sent as they are, unframed (a `raw HEX` line).</summary>
+        public byte[] Raw;
     }
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
-    /// M_C from the client); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
+    /// M_C from the client), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes.
     /// </summary>
     public class Scenario
@@ -139,16 +151,16 @@ namespace GameServer
                 if (t.Count == 0) continue;
                 try
                 {
-                    if (t[0] == "send")
+                    if (t[0] == "send" || t[0] == "raw")
                     {
-                        s.AtConnect.Add(ParseMessage(t, 1));
+                        s.AtConnect.Add(ParseLine(t, 0));
                     }
-                    else if (t[0] == "on" && t.Count >= 4 && t[2] == "send")
+                    else if (t[0] == "on" && t.Count >= 4 && (t[2] == "send" || t[2] == "raw"))
                     {
                         Message trigger = ParseMessage(t.GetRange(1, 1), 0);
                         string key = trigger.Module + "_" + trigger.Command;
                         if (!s.Answers.ContainsKey(key)) s.Answers[key] = new List<Message>();
-                        s.Answers[key].Add(ParseMessage(t, 3));
+                        s.Answers[key].Add(ParseLine(t, 2));
                     }
                     else
                     {
@@ -161,6 +173,14 @@ namespace GameServer
                 }
             }
             return s;
+        }
+
+        /// <summary>Parses `send M_C FIELDS...` or `raw HEX` starting at token i.</summary>
+        public static Message ParseLine(List<string> t, int i)
+        {
+            if (t[i] == "send") return ParseMessage(t, i + 1);
+            if (t[i] == "raw" && t.Count == i + 2) return new Message { Raw = Convert.FromHexString(t[i + 1]) };
+            throw new FormatException("expected send M_C FIELDS or raw HEX");
         }
 
         /// <summary>Parses `M_C FIELDS...` starting at token i.</summary>

@@ -25,6 +25,11 @@ namespace UnityEngine
         internal AssetBundle(Object main) { this.main = main; }
         public Object mainAsset { get { return main; } }
 
+        public Object Load(string name, Type type)
+        {
+            return (object)main != null && string.Equals(main.name, name, StringComparison.OrdinalIgnoreCase) && type.IsInstanceOfType(main) ? main : null;
+        }
+
         internal static AssetBundle FromBytes(byte[] bytes, string name)
         {
             Object asset = Prefab.IsPrefab(bytes) ? Prefab.Build(Prefab.Utf8(bytes), name) : (Object)new TextAsset(bytes);

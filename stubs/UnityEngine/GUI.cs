@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         public GUIContent content = new GUIContent();
         public string text { get { return content.text; } set { content.text = value; } }
+        public void OnFocus() { }
         public void Copy() { GUIUtility.systemCopyBuffer = content.text; }
     }
 

@@ -5,6 +5,7 @@ namespace Proto
     public class GiftSignInfoMsg_29_3
     {
         public byte status;
+        public ushort times;
 
         public static int getCode()
         {
@@ -14,6 +15,7 @@ namespace Proto
         public void read(MemoryStream msdata)
         {
             status = proto_util.readUByte(msdata);
+            times = proto_util.readUShort(msdata);
         }
     }
 }

@@ -80,4 +80,10 @@ public class EventDelegate
             if (del != null && del.mCallback == ev.mCallback) return;
         list.Add(ev);
     }
+
+    public static bool Remove(List<EventDelegate> list, Callback callback)
+    {
+        if (list == null) return false;
+        return list.RemoveAll(del => del != null && del.mCallback == callback) > 0;
+    }
 }

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's Localization: the languages of the Resources "Localization" table (a CSV whose
-// first row is KEY,Language1,Language2...) and the chosen one, kept in PlayerPrefs.
+// Stand-in for NGUI's Localization: the languages named in the header row of the Resources "Localization" CSV, and the chosen one kept in PlayerPrefs.
 using UnityEngine;
 
 public static class Localization

@@ -15,7 +15,7 @@ public static class NGUITools
         if (c != null) c.gameObject.SetActive(state);
     }
 
-    public static bool GetActive(GameObject go)
+    public static bool GetActive(this GameObject go)
     {
         return go != null && go.activeInHierarchy;
     }
@@ -35,7 +35,7 @@ public static class NGUITools
         return go;
     }
 
-    public static GameObject AddChild(GameObject parent, GameObject prefab)
+    public static GameObject AddChild(this GameObject parent, GameObject prefab)
     {
         GameObject go = Object.Instantiate(prefab) as GameObject;
         Attach(parent, go);
@@ -86,7 +86,7 @@ public static class NGUITools
         return FindChild(c.gameObject, path);
     }
 
-    public static T FindInChild<T>(this GameObject go, string path) where T : Component
+    public static T FindInChild<T>(this GameObject go, string path = null) where T : Component
     {
         GameObject child = FindChild(go, path);
         return child != null ? child.GetComponent<T>() : null;

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIProgressBar, UISlider, UIScrollBar and UIPopupList: they keep their value, fire
-// onChange and show the value on the foreground widget.
+// Stand-in for NGUI's UIProgressBar, UISlider, UIScrollBar and UIPopupList: they keep their value, fire onChange and show the value on the foreground widget.
 using System.Collections.Generic;
 using UnityEngine;
 

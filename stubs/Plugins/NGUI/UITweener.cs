@@ -1,5 +1,4 @@
-// Stand-in for NGUI's tweens: UITweener runs a factor from 0 to 1 over duration seconds of the
-// simulated clock, and each tween applies it to what it animates, then onFinished fires.
+// Stand-in for NGUI's tweens (UITweener, TweenAlpha/Scale/Position/Rotation, TweenPlay, UIPlayTween): a factor runs 0..1 over the simulated clock, is applied, then onFinished fires.
 using System.Collections.Generic;
 using UnityEngine;
 

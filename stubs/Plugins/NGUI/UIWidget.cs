@@ -1,5 +1,4 @@
-// Stand-in for NGUI's widgets: UIRect, UIWidget, UIBasicSprite, UISprite, UITexture, UILabel and the
-// atlas they draw from keep what they would draw (text, sprite, color, size) so that the tree can be read back.
+// Stand-in for NGUI's widgets (UIRect, UIWidget, UIBasicSprite, UISprite, UITexture, UILabel, UIAtlas): they keep what they would draw so the tree can be read back.
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
-// Stand-in for NGUI's UIWidgetContainer (which in this project carries the event delegates that
-// UIEventListener has in NGUI and fires them from the messages that the UI camera sends), UIToggle and UIInput.
+// Stand-in for NGUI's UIWidgetContainer (here carrying the event delegates, fired from OnClick/OnPress/OnDrag messages), UIToggle and UIInput.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -16,6 +15,16 @@ public class UIWidgetContainer : MonoBehaviour
     public VectorDelegate onDrag;
     public ClickDelegate clickDelegate;
     public bool NotNotifyClickStatic;
+
+    public T FindInChild<T>(string path) where T : Component
+    {
+        return NGUITools.FindInChild<T>(gameObject, path);
+    }
+
+    public GameObject FindChild(string path)
+    {
+        return NGUITools.FindChild(gameObject, path);
+    }
 
     protected virtual void OnClick()
     {
@@ -86,6 +95,12 @@ public class UIToggle : UIWidgetContainer
 
     void Set(bool state)
     {
+        if (!mStarted)
+        {
+            mIsActive = state;
+            startsActive = state;
+            return;
+        }
         if (mIsActive == state) return;
         if (group != 0 && state)
         {

@@ -9,7 +9,6 @@ using PCustomDataType;
 using com.game.module.login.rolecreate;
 using System;
 using UnityEngine;
-using LuaInterface;
 
 namespace com.game.module.GiftLuckyRoulette
 {

@@ -13,6 +13,7 @@ using com.game.module.test;
 using Com.Game.Module.Alert;
 using com.game.data;
 using com.game.vo;
+using Proto;
 
 namespace Com.Game.Module.Guild
 {

@@ -60,10 +60,7 @@ namespace Com.Game.Module.TopList
 
         private void Show(ushort type, bool isKaifu)
         {
-            if (type != curType || isKaifu != isKaifuData)
-            {
-                rankInfoDataList.Clear();
-            }
+            rankInfoDataList.Clear();
             curType = type;
             isKaifuData = isKaifu;
             if (IsOpened)

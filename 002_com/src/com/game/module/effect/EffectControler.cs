@@ -1,6 +1,56 @@
+/*
+ * Plays an effect object: Show starts its particles, Reset stops them (and hides it), Clear ends
+ * it (destroying it, or just hiding it). A non-looping effect hides itself once its action time
+ * has run.
+ */
+using UnityEngine;
+
 namespace com.game.module.effect
 {
-    public class EffectControler : UnityEngine.MonoBehaviour
+    public class EffectControler : MonoBehaviour
     {
+        public Effect Effect;
+        public float actionTime;
+        private bool _loop;
+        private float _showTime;
+
+        public void SetLoop(bool loop)
+        {
+            _loop = loop;
+        }
+
+        public float getActionTime()
+        {
+            return actionTime;
+        }
+
+        public void Show()
+        {
+            gameObject.SetActive(true);
+            _showTime = Time.time;
+            foreach (ParticleSystem particle in GetComponentsInChildren<ParticleSystem>(true))
+                particle.Play();
+        }
+
+        public void Reset(bool hide)
+        {
+            foreach (ParticleSystem particle in GetComponentsInChildren<ParticleSystem>(true))
+                particle.Stop();
+            if (hide)
+                gameObject.SetActive(false);
+        }
+
+        public void Clear(bool destroy = true)
+        {
+            Reset(!destroy);
+            if (destroy)
+                Destroy(gameObject);
+        }
+
+        private void Update()
+        {
+            if (!_loop && actionTime > 0 && Time.time - _showTime > actionTime)
+                Reset(true);
+        }
     }
 }

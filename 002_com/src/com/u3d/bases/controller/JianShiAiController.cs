@@ -5,6 +5,7 @@
  */
 using com.game.data;
 using com.game.manager;
+using com.game.module.fight.arpg;
 using com.game.vo;
 using com.u3d.bases.display;
 using UnityEngine;

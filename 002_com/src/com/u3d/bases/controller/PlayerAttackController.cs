@@ -18,5 +18,16 @@ namespace com.u3d.bases.controller
                 return;
             base.AddAttackList(vo, isPush);
         }
+
+        /// <summary>
+        /// Whether the player has attacks queued or is in an attack or skill action.
+        /// </summary>
+        public bool IsInBattle()
+        {
+            if (AttackList.Count > 0)
+                return true;
+            int state = MeController.ACTControler != null ? MeController.ACTControler.State : ActionState.IDLE;
+            return (state >= ActionState.ATTACK1 && state <= ActionState.SKILL3) || state == ActionState.SKILL4;
+        }
     }
 }

@@ -1,6 +1,6 @@
 /*
- * One thing shown on the map. SetVo makes GoBase (named by the vo's Key, placed at X, 0, Y), then
- * loads the model and its material with BatchLoader; when they answer, the model becomes GoCloth
+ * One thing shown on the map or in a view. GoBase exists from construction; SetVo names it by the
+ * vo's Key and places it at X, 0, Y in its parent, then loads the model and its material with BatchLoader; when they answer, the model becomes GoCloth
  * under GoBase (a blank object with a BoxCollider stands in for a missing model), AddScript puts
  * the controllers on GoBase and the vo's ModelLoadCallBack runs. SetVo again swaps the model.
  */
@@ -19,10 +19,16 @@ namespace com.u3d.bases.display
         public bool NoBeFind;
         public bool IsShowWingEffect = true;
         public bool cannotPick;
+        public bool ChangedBody;
         protected DisplayVo Vo;
         private bool _shadowVisible = true;
         private bool _fashionEffectVisible = true;
         private float _beAttackedEffectTime;
+
+        public BaseDisplay()
+        {
+            GoBase = new GameObject();
+        }
 
         protected virtual string SortingLayer
         {
@@ -52,11 +58,8 @@ namespace com.u3d.bases.display
         public virtual void SetVo(DisplayVo vo)
         {
             Vo = vo;
-            if (GoBase == null)
-            {
-                GoBase = new GameObject(vo.Key);
-            }
-            GoBase.transform.position = new Vector3(vo.X, 0, vo.Y);
+            GoBase.name = vo.Key;
+            GoBase.transform.localPosition = new Vector3(vo.X, 0, vo.Y);
             string clothUrl = vo.ClothUrl;
             BatchLoader.LoadUnit(clothUrl, vo.Mapping, delegate(GameObject model)
             {
@@ -117,6 +120,11 @@ namespace com.u3d.bases.display
                 GoCloth.transform.localPosition = Vector3.zero;
                 GoCloth.transform.localRotation = Quaternion.identity;
             }
+        }
+
+        public void Pos(float x, float z)
+        {
+            Pos(x, GoBase != null ? GoBase.transform.position.y : 0, z);
         }
 
         public void Pos(float x, float y, float z)

@@ -10,6 +10,7 @@ using com.game.module.fight.vo;
 using com.game.vo;
 using com.u3d.bases.controller;
 using com.u3d.bases.display;
+using com.u3d.bases.display.vo;
 using PCustomDataType;
 using UnityEngine;
 
