@@ -5,7 +5,6 @@
 using System ;
 using com . game . manager ;
 using Com . Game . Module . Story ;
-using Com . Game . Public . EffectCameraManage ;
 using UnityEngine ;
 
   namespace Com . Game . Module . Story

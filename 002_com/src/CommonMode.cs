@@ -7,27 +7,20 @@
  */
 using UnityEngine;
 using com.game.utils;
-using com.game.spellingarabic;
 using com.game;
 using com.game.consts;
 using com.game.module.Mall;
 using com.game.module.Guide.GuideLogic;
 
 using com.game.vo;
-using com.game.utils.task;
 using com.game.module.effect;
-using com.game.module.chat;
-using com.game.utils.download;
 using System.Linq;
 using com.u3d.bases.display;
 using System;
-using com.game.utils.guide;
-using com.game.define;
 using com.game.sound;
 using com.game.Public.Confirm;
 using Assets.Scripts.com.game.consts;
 using com.game.manager;
-using com.game.module.rank;
 using com.game.module.test;
 using com.game.module.main;
 using com.game.Public.LocalVar;

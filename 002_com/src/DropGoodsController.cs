@@ -15,15 +15,10 @@ using com.game.utils;
 using com.game.vo;
 using com.u3d.bases.display;
 using UnityEngine;
-using Com.Game.Module.Battle;
 using System.Collections.Generic;
 using com.game.module.map;
-using Com.Game.Data;
-using Com.Game.Manager;
 using Com.Game.Module.Buff;
-using Com.Game.Module.Effect;
 using con = com.game.consts.ColorConst;
-using com.game.AssetManager;
 using com.game.Public.Hud;
 
 public class DropGoodsController : MonoBehaviour
@@ -231,7 +226,7 @@ public class DropGoodsController : MonoBehaviour
 			// is needed.
 			if(AppMap.Instance.mapParser.NeedSyn)
 			{
-				BuffControl.Instance.BuffUpdateHpMp (2, 0, (uint)1, value1);
+				BuffControl.Instance.BuffUpdateHpMp (2, 0, 1, value1);
 			}
 		}
 		//蓝药水

@@ -5,7 +5,6 @@
  */
 using System.Collections;
 using com.game;
-using com.game.AssetManager;
 using com.game.module.map;
 using UnityEngine;
 using com.game.module.test;

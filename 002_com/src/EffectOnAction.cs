@@ -9,7 +9,6 @@ using Com . Game . Module . Story ;
 using UnityEngine ;
 using com . u3d . bases . display ;
 using com . game ;
-using Com . Game . Public . EffectCameraManage ;
 
 namespace Com . Game . Module . Story
 {

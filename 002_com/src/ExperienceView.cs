@@ -11,15 +11,12 @@ using com.game.module.SystemData;
 using com.game.utils;
 using com.game.vo;
 using UnityEngine;
-using com.game.module.UI;
 using com.game.module.effect;
-using com.game.module.General;
 using com.game.module.test;
 using com.game.module.WildBoss;
 using com.game.Public.Message;
 using System.Linq;
 using Assets.Scripts.com.game.module.Week;
-using com.game.Public.Controller;
 
 public class ExperienceView : BaseView<ExperienceView>
 {
@@ -53,7 +50,7 @@ public class ExperienceView : BaseView<ExperienceView>
 
     GameObject liveNess;
 
-    ExperienceViewType subType = ExperienceViewType.DAY;
+    ExperienceViewType subType = ExperienceViewType.DAILY_ACTIVE;
     bool NeedTween = false;
     int itemCount = 0;
     int index;

@@ -1,5 +1,4 @@
 using com.game.module.test;
-using com.game.module.TipsCenter;
 using UnityEngine;
 
 public class FastGUITestView : BaseView<FastGUITestView>

@@ -4,7 +4,6 @@
  */
 using System ;
 using Com . Game . Module . Story ;
-using Com . Game . Public . EffectCameraManage ;
 using UnityEngine ;
 using com.u3d.bases.display.character;
 using com . game ;

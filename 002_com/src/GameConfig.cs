@@ -73,7 +73,7 @@ public class GameConfig
 	{
 		foreach (PKeyString current in item)
 		{
-			int key = current.key;
+			int key = (int)current.key;
 			if (key <= 300)
 			{
 				switch (key)

@@ -19,10 +19,7 @@ using com.game.consts;
 using com.game.utils;
 using com.u3d.bases.display.character;
 using com.game.module.effect;
-using com.game.module.ScrollMessage;
 using com.game.module.Mall;
-using com.game.module.core;
-using Com.Game.Module.Welfare;
 
 class GetItemView : BaseView<GetItemView>
 {

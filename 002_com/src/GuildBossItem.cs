@@ -1,31 +1,21 @@
 using System;
 using com.game.data;
-using com.game.AppNet;
 using com.game.Public.Confirm;
 using com.game.vo;
 using com.net;
 using com.net.interfaces;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
-using Pan;
 using UnityEngine;
-using Org.BouncyCastle.Asn1.Icao;
-using com.u3d.bases.loader;
-using com.game.monster.vo;
 using com.game.manager;
 using com.game.module.map;
 using com.game.sound;
 using com.game.module.test;
-using Com.Game.Module.Home;
-using Com.Game.Module.Main;
-using Com.Game.Manager;
 using Com.Game.Module.Guild;
 using Com.Game.Module.Guild.GuildBoss;
 using com.u3d.bases.controller;
-using com.game.monster.ai;
 using com.game.utils;
 using com.game.module.fight.vo;
-using com.game.room;
 using Proto;
 
 public class GuildBossItem : MonoBehaviour

@@ -5,7 +5,6 @@ using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Tips;
 using Com.Game.Utils;
-using Phy;
 using UnityEngine;
 using com.game.consts;
 using System;

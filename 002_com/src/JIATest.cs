@@ -7,11 +7,11 @@
 using com.game;
 using com.game.manager;
 using com.game.module.Guide.GuideLogic;
+using com.game.module.Guide;
 using com.game.module.TopLevel;
 using com.game.module.test;
 using com.game.Public.core;
 using com.game.vo;
-using Com.Game.Module.Test;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using System.Collections.Generic;
@@ -115,9 +115,9 @@ public class JIATest : MonoBehaviour
     public void DoGuide()
     {
         //引导测试用例
-        GuideManager.Instance.CurrentGuideType = GuideType.GUIDE_TYPE_27;
+        GuideManager.Instance.CurrentGuideType = GuideType.GuideTrumpGroup;
         // The current guide type is set before the guide logic is fetched and begun.
-        GuideBase gl = GuideManager.Instance.GetGuideLogic(GuideType.GUIDE_TYPE_27);
+        GuideBase gl = GuideManager.Instance.GetGuideLogic(GuideType.GuideTrumpGroup);
         gl.BeginGuide();
     }
 

@@ -2,7 +2,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.test;
 using Com.Game.Module.Manager;
-using Com.Game.Module.Test;
 using Com.Game.Module.Tips;
 using com.game.utils;
 using Com.Game.Utils;

@@ -3,7 +3,6 @@
  */
 using System ;
 using Com . Game . Module . Story ;
-using Com . Game . Public . EffectCameraManage ;
 using UnityEngine ;
 using com . game . module . test ;
 using com . game . module . effect ;

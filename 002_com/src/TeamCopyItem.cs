@@ -2,66 +2,40 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using com.game.basic;
 using com.game.data;
 using com.game.manager;
 using com.game.module.map;
-using com.game.module.miningPrecious;
 using com.game.utils;
-using Game.UI.UIExtension;
 using Proto;
 using Com.Game.Module.Manager;
 using com.game.consts;
-using Game.UI.UIExtension;
 using com.game.vo;
-using com.game.vo.Drop;
 using com.game.Public.Confirm;
-using Com.Game.View;
-using Com.Game.Module.ThroneHall;
 using com.game.Public.Message;
 using System.Collections.Generic;
 using com.game.manager;
 
 using com.game.module.test;
 
-using Com.Game.Module.Dungeon;
-using Com.Game.Module.Rank;
 using Com.Game.Module.Role;
-using Com.Game.Container;
 using com.game.data;
-using com.game.basic;
 using UnityEngine;
 
 using System.Security.Cryptography;
 using com.game.Public.Confirm;
 
 using Com.Game.Module.Chat;
-using Com.Game.Module.Login;
 using com.game.module.test;
 
-using Com.Game.Module.Notify;
 
 using com.game.module.fight.vo;
 
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Role.Data;
 using Com.Game.Module.TeamCopy;
 using Com.Game.Utils;
-using com.game.module.roleFacade;
-using Com.Game.Module.Fight;
-using Com.Game.Module.FightConfig;
-using com.game.Public.Tip;
-using com.game.module.Rank;
-using Com.Game.Windows;
-using Com.Game.Manager;
-using com.game.module.LoadFilter;
 using com.game.module.Task;
 using Proto;
 using com.game.vo;
-using com.game.module.unionAct;
-using com.game.module.Bag;
-using Com.Game.Module.Demon;
-using Com.Game.Module.GuildBattle;
 using Com.Game.Module.Arena;
 
 public class TeamCopyItem : MonoBehaviour

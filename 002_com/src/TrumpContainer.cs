@@ -19,15 +19,10 @@ using UnityEngine;
 using com.game;
 using com.game.module.fight.vo;
 using com.game.Public.UICommon;
-using Com.Game.Module.Common;
 using com.game.module.test;
 using Com.Game.Module.Trump;
-using MessageTip = com.game.Public.Confirm.MessageTip;
-using Com.Game.Manager;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Tips;
-using Com.Game.Module.HUD;
-using Com.Game.Module.BossWar;
 using Assets.Scripts.com.game.module.Tips;
 
 public class TrumpContainer : Button
@@ -298,7 +293,7 @@ public class TrumpContainer : Button
     {
         if (_tipsActive && data != null)
         {
-            Singleton<TipsManager>.Instance.openTrumpTips(data, go.GetComponent<com.game.Public.UICommon.Button>(), PopupRule.A_AutoRule);
+            Singleton<TipsManager>.Instance.openTrumpTips(data, go.GetComponent<Button>(), PopupRule.A_AutoRule);
         }
     }
 

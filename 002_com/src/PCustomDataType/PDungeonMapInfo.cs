@@ -7,11 +7,15 @@ namespace PCustomDataType
     public class PDungeonMapInfo
     {
         public uint mapid;
+        public byte grade;
+        public byte enterCount;
         public byte resetCount;
 
         public void read(MemoryStream msdata)
         {
             mapid = proto_util.readUInt(msdata);
+            grade = proto_util.readUByte(msdata);
+            enterCount = proto_util.readUByte(msdata);
             resetCount = proto_util.readUByte(msdata);
         }
 

@@ -44,6 +44,7 @@ namespace com.game
         {
             MySDKManager = CreateSDKManager();
             DZLog.Init();
+            gameObject.AddComponent<com.game.Public.InitManager.InitManager>();
             AssetManager.Instance.LoadAsset<TextAsset>(BaseDataMgr.DATA_URL, delegate(TextAsset data)
             {
                 BaseDataMgr.instance.Init(data.bytes);

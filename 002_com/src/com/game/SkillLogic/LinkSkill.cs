@@ -16,10 +16,8 @@ using com.game.module.effect;
 using com.u3d.bases.controller;
 using com.game.module.map;
 using com.game.module.test;
-using com.game.module.stage;
 using System;
 using com.game.vo;
-using com.game.module.core;
 using com.game.sound;
 using com.game.data;
 

@@ -6,7 +6,6 @@
 using com.u3d.bases.display.character;
 using UnityEngine;
 using com.game.manager;
-using com.game.Public.LocalExchange;
 using com.game.module.test;
 using com.game.utils;
 

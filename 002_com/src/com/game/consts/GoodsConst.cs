@@ -5,7 +5,6 @@ using com.game.data;
 using PCustomDataType;
 using com.game.vo;
 using com.game.Public.Confirm;
-using com.game.module.Bag;
 using Com.Game.Module.Role;
 using com.game.utils;
 
@@ -430,7 +429,7 @@ namespace com.game.consts {
             {
                 ConfirmMgr.Instance.ShowSelectOneAlert(LanguageManager.GetWord("GoodsConst_800"), "SELECT_ONE", delegate()
                 {
-                    UIGuideConst.openByUIGuideID((uint)UIGuideConst.UIGuideType.PayView);
+                    UIGuideConst.openByUIGuideID(UIGuideConst.UI_GUIDE_CHONZHI);
                     if (callback != null)
                         callback();
                 }, LanguageManager.GetWord("GoodsConst_900"), delegate() { }, LanguageManager.GetWord("GoodsConst_1000"));

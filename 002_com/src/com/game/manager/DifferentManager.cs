@@ -5,26 +5,21 @@
  * title, a link string and a message to the SDK. It stores the share type so that a later callback
  * can claim the matching reward.
  */
-using com.game.Main;
+using static com.game.Main;
 using com.game.consts;
 using com.game.start;
 using com.game.Public.Confirm;
 using UnityEngine;
 using System;
 using com.game.manager;
-using com.game.manager.BunnyManager;
 using com.game.utils;
 using com.net.interfaces;
-using com.game.module.hero;
 using com.game;
 using com.game.module.test;
 using com.game.module.InvestPlan;
 using Com.Game.Module.Arena;
-using com.game.module.core;
-using Games.GlobeDefine;
 using Com.Game;
 using com.game.vo;
-using com.game.Language;
 
 namespace com.game.manager
 {

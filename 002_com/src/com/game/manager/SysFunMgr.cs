@@ -4,7 +4,6 @@
  */
 using UnityEngine;
 using com.game.data;
-using com.u3d.bases.loader;
 
 namespace com.game.manager
 {

@@ -1,14 +1,14 @@
 /*
  * Reads the config table's list strings: numbers and groups written as "[1,2,3]",
  * "[[110001,2],[110002,5]]" or "1,10.2|2,33.3", and key records as "[key,[[k,v],[k,v]]]". The
- * checks on plain strings come from com.bases.utils.StringUtils, which this extends.
+ * checks on plain strings are com.bases.utils.StringUtils's.
  */
 using System.Collections.Generic;
 using System.Text;
 
 namespace com.game.utils
 {
-    internal class StringUtils : com.bases.utils.StringUtils
+    public static class StringUtils
     {
         /// <summary>A key with its key-value pairs, as "[key,[[k,v],[k,v]]]".</summary>
         public class SingleKeyAndKeyPairArrayData
@@ -17,8 +17,13 @@ namespace com.game.utils
             public List<KeyValuePair<string, string>> kvList = new List<KeyValuePair<string, string>>();
         }
 
+        public static bool isEmpty(string str)
+        {
+            return com.bases.utils.StringUtils.isEmpty(str);
+        }
+
         /// <summary>Every number of the string, in order, whatever its brackets.</summary>
-        public static int[] GetStringToInt(string str)
+        public static int[] GetStringToInt(this string str)
         {
             string[] values = GetValueListFromString(str, ',');
             int[] result = new int[values.Length];
@@ -29,7 +34,7 @@ namespace com.game.utils
             return result;
         }
 
-        public static int[] GetArrayStringToInt(string str)
+        public static int[] GetArrayStringToInt(this string str)
         {
             return GetStringToInt(str);
         }

@@ -2,7 +2,6 @@
  * NPC display data: its id, a current enter count, and a maximum defaulting to five.
  */
 using com.u3d.bases.display;
-using com.game.startUp;
 using UnityEngine;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;

@@ -7,7 +7,6 @@
 using System;
 using System.Collections.Generic;
 using com.u3d.bases.display.character;
-using com.u3d.bases.consts;
 using Assets.Scripts.com.game.consts;
 using com.game.consts;
 using com.u3d.bases.debug;

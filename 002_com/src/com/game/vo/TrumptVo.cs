@@ -9,8 +9,6 @@ using UnityEngine;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;
-using Mogo.Util;
-using com.game.module.role;
 using com.game.consts;
 
 namespace com.game.vo

@@ -4,7 +4,6 @@
  * default) and font size.
  */
 using UnityEngine;
-using com.game.module.core;
 using com.game.utils;
 using com.game.module.effect;
 using com.game.manager;

@@ -2,7 +2,6 @@
  * Runs startup setup spread over frames: effect manager setup, HOTween initialisation, then an FPS
  * component added to this object, with a one-frame wait before each step.
  */
-using com.game.Public.ResWindow;
 using com.game.Public.Hud;
 using Holoville.HOTween;
 
@@ -12,7 +11,6 @@ namespace com.game.Public.InitManager
     using System.Collections;
     using com.game.module;
     using com.game.utils;
-    using com.game.module.core;
     using com.game.manager;
 
     public class InitManager : MonoBehaviour

@@ -20,7 +20,7 @@ namespace com.game.Public.Message
                     () => {
                         // All views are closed first so the vigour view opens on its own.
                         com.game.module.test.ViewManager.CloseAllView();
-                        Assets.Scripts.com.game.consts.UIGuideConst.openByUIGuideID(UIGuideID.VIGOUR_VIEW,null);
+                        Assets.Scripts.com.game.consts.UIGuideConst.openByUIGuideID(Assets.Scripts.com.game.consts.UIGuideConst.UI_GUIDE_BUY_ENERGY,null);
                     }, 
                     LanguageManager.GetWord("ErrorCodeManager_200"),null,LanguageManager.GetWord("ErrorCodeManager_300"));
                 return;

@@ -12,7 +12,6 @@ using com.game.utils;
 using com.game.module.test;
 using com.game.vo;
 using com.game.manager;
-using com.game.startup;
 using System.Collections.Generic;
 using com.game.module.login;
 

@@ -127,7 +127,7 @@ namespace Com.Game.Module.Activity
             set
             {
                 _status = value;
-                if (value == StatusReward.Doing)
+                if (value == StatusReward.canNotGet)
                 {
                     ok.SetActive(false);
                     btn_get.SetActive(true);

@@ -10,7 +10,6 @@ using com.game.module.SystemData;
 using com.game.utils;
 using com.game.consts;
 using com.game.module.effect;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.Public.LocalVar;
 using com.game.Public.Message;

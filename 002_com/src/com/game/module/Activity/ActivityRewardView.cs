@@ -29,7 +29,7 @@ namespace Com.Game.Module.Activity
             giftList = BaseDataMgr.instance.GetGiftListByID(type);
             for (int i = 0; i < giftList.Count; i++)
             {
-                statusList.Add(StatusReward.undone);
+                statusList.Add(StatusReward.canNotGet);
             }
             
         }

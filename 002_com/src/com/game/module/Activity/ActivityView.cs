@@ -1,18 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Manager;
 using Com.Game.Module.Waiting;
 using com.game.module.test;
 using Com.Game.Utils;
-using Google.ProtocolBuffers.Collections;
 using UnityEngine;
 using com.game.module.LoginAward;
 using com.game.vo;
 using Proto;
 using PCustomDataType;
 using Com.Game.Module.CommonNewItemsAlert;
-using Com.Game.Main;
-using com.game.Main;
+using static com.game.Main;
 using com.game.consts;
 using LitJson;
 using com.game.manager;
@@ -402,7 +399,7 @@ namespace Com.Game.Module.Activity
                             NGUITools.SetActive (this.hhhd_dl, false);
                             for (int i = 0; i < Singleton<ActivityMode>.Instance.Day; i++)
                             {
-                                if (view.statusList[i] == StatusReward.notGet)
+                                if (view.statusList[i] == StatusReward.canNotGet)
                                 {
                                     view.setItemStatus(i, StatusReward.Get);
                                     NGUITools.SetActive (this.hhhd_dl, true);
@@ -412,7 +409,7 @@ namespace Com.Game.Module.Activity
                             {
                                 foreach (ActivityItem i in view.itemDic.Values)
                                 {
-                                    UIButton btn = i.btn_get;
+                                    Button btn = i.btn_get;
                                     if (btn.gameObject.activeSelf && btn.isEnabled && btn.label.text == LanguageManager.GetWord("ActivityView_200"))
                                     {
                                         guideButton = btn;

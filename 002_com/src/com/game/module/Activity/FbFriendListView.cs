@@ -3,7 +3,7 @@ using com.game.vo;
 using com.game.module.test;
 using com.game;
 using com.game.manager;
-using com.game.Main;
+using static com.game.Main;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,7 +2,7 @@ using UnityEngine;
 using com.game.vo;
 using com.game.module.test;
 using com.game;
-using com.game.Main;
+using static com.game.Main;
 using com.game.utils;
 using System;
 using System.Collections.Generic;

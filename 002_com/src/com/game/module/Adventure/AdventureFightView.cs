@@ -1,11 +1,9 @@
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using Com.Game.Module.SystemData;
-using Com.Game.Module.Test;
+using com.game.module.SystemData;
 using Com.Game.Utils;
 using com.game;
 using com.game.consts;
-using portUtil;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
@@ -17,9 +15,6 @@ using com.game.ui;
 using com.net.interfaces;
 using UnityEngine;
 using com.game.utils;
-using com.game.module.grail;
-using com.game.open;
-using com.game.module.notice;
 
 namespace Com.Game.Module.Adventure
 {

@@ -5,7 +5,6 @@ using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
 using Com.Game.Module.Tips;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Test;
 using Com.Game.Utils;
 using com.game.data;
 using com.game.manager;

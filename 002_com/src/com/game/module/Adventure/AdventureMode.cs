@@ -5,7 +5,6 @@ using System.IO;
 using System;
 using System.Collections.Generic;
 using com.game.module.test;
-using Com.Game.Module.DailyActivity;
 using com.game;
 using com.game.vo;
 using Com.Game.Module.Role;
@@ -13,8 +12,6 @@ using com.net;
 using com.game.data;
 using com.game.manager;
 using Com.Game.Module.Trump;
-using Com.Game.Manager;
-using Com.Game.Module.View;
 
 namespace Com.Game.Module.Adventure
 {

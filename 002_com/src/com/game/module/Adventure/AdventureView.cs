@@ -6,8 +6,6 @@ using com.game.manager;
 using PCustomDataType;
 using com.game.module.test;
 using Com.Game.Module.Role;
-using Com.Game.Module.Explore;
-using Com.Game.Module.Test;
 
 namespace Com.Game.Module.Adventure
 {

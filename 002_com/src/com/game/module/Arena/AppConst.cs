@@ -90,6 +90,7 @@ public enum StatusReward : byte
 /// </summary>
 public enum TRUMP_GROUP_TYPE
 {
+    NULL = -1,
     Temp = 0,
     //    平常
     NORMAL = 1,

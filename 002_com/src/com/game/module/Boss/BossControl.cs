@@ -9,7 +9,6 @@ using Com.Game.Module.Role;
 using com.game.module.map;
 using Com.Game.Module.Copy;
 using com.game.module.test;
-using com.game.AppFacade;
 using com.game.Public.Message;
 using Proto;
 using System.IO;

@@ -8,7 +8,6 @@ using com.game.Public.Confirm;
 using UnityEngine;
 using com.game.module.test;
 using com.game.module.map;
-using com.game.module.map.MagicProcess;
 using com.game.manager;
 using com.game.vo;
 using Proto;

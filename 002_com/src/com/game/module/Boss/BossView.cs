@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Com.Game.Module.Manager;
-using Assets.Scripts.Common.UI;
 using Proto;
 using com.game.data;
 using com.game.Public.Message;

@@ -1,15 +1,12 @@
 using System;
-using Assets.Scripts.Common.UI;
 using System.IO;
 using com.game;
 using com.net;
 using com.net.interfaces;
 using Com.Game.Module.Manager;
-using Com.Game.Module.Pet;
 using Com.Game.Module.Role;
 using com.game.data;
 using com.game.module.fight.vo;
-using com.game.module.fight.trigger;
 using com.game.module.fight.arpg;
 using com.game.module.test;
 using com.game.Public.Hud;
@@ -22,13 +19,10 @@ using UnityEngine;
 using com.game.module.SystemData;
 using com.u3d.bases.controller;
 using com.u3d.bases.display;
-using com.u3d.bases.loader;
 using com.game.Public.Message;
 using com.game.manager;
 using com.game.module.ShenMoDian;
 using com.u3d.bases.display.character;
-using Com.Game.Module.AncientTower;
-using Com.Game.Module.ShengZhan;
 
 namespace Com.Game.Module.Buff
 {

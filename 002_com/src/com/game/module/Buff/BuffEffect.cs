@@ -2,8 +2,6 @@ using System.Linq;
 using com.game;
 using com.game.data;
 using com.game.manager;
-using com.game.module.ai;
-using com.game.module.core;
 using com.game.module.effect;
 using com.game.module.fight.vo;
 using com.game.Public.Hud;
@@ -19,7 +17,6 @@ using Assets.Scripts.com.game.consts;
 using com.game.sound;
 using com.game.module.test;
 using com.game.module.SystemData;
-using com.game.module.fight.trigger;
 using com.game.utils;
 using com.net;
 

@@ -67,7 +67,7 @@ namespace Com.Game.Module.Copy
 	{
 		Common,
 		Elite,
-		Hard
+		Hard, Exp, Gold, Principle, guard, TEAM_COPY_MAP, RoadCopy = Common, normalCopy = Common, moneyCopy = Elite, diffCopy = Hard
 	}
 }
 

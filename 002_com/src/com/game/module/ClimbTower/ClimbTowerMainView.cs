@@ -7,7 +7,6 @@ using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.utils;
-using com.game.Public.HUD;
 using com.game.vo;
 
 namespace Com.Game.Module.ClimbTower

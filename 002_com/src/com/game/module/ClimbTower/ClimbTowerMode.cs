@@ -9,7 +9,6 @@ using com.game.Public.Confirm;
 using System.IO;
 using com.game.vo;
 using com.game.module.map;
-using com.game.module.RegionPath;
 using com.game.sound;
 
 namespace Com.Game.Module.ClimbTower

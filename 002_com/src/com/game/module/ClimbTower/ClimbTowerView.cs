@@ -8,7 +8,6 @@ using com.game.vo;
 using com.game.data;
 using com.u3d.bases.display.character;
 using com.game.module.map;
-using Com.Game.Module.DoubleDrop;
 
 
 namespace Com.Game.Module.ClimbTower

@@ -3,17 +3,11 @@ using System.IO;
 using com.game;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.fight.arpg;
-using com.game.module.fight.trap;
-using com.game.module.Trap;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Language;
-using Game.Module.MainUI;
 using com.game.module.test;
 using com.u3d.bases.debug;
-using com.ilib;
 using Proto;
 using PCustomDataType;
 

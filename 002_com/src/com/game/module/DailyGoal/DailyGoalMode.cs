@@ -6,12 +6,12 @@ using com.game.consts;
 using com.game.data;
 using com.game.manager;
 using com.game.module;
-using com.game.module.Fight;
 using com.game.module.InvestPlan;
 using com.game.module.Mall;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
+using com.game.module.Guide;
 
 namespace com.game.module.DailyGoal
 {

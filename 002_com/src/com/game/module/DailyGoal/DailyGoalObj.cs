@@ -4,14 +4,10 @@ using UnityEngine;
 using Assets.Scripts.com.game.consts;
 using com.game.consts;
 using com.game.manager;
-using com.game.StaticType;
-using com.game.module.Login;
-using com.game.module.FuHuo;
 using com.game.module.test;
 using com.game.module.effect;
 using com.game.module.Mall;
 using com.game.vo;
-using Com.Game.Data;
 using com.game.utils;
 
 namespace com.game.module.DailyGoal

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using com.assets.resource;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;

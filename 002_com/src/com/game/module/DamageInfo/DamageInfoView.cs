@@ -1,5 +1,4 @@
 using System;
-using Assets.Scripts.com.game.module.fight.arpg;
 using com.game.manager;
 using com.game.module.fight.arpg;
 using com.game.module.fight.vo;

@@ -15,7 +15,6 @@ using com.game.Public.Confirm;
 using com.game.Public.Message;
 using System.Collections.Generic;
 using Com.Game.Module.Copy;
-using com.game.module.General;
 using com.game.module.test;
 using Com.Game.Module.Waiting;
 

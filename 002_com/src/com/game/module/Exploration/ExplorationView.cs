@@ -3,9 +3,7 @@ using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Rules;
 using com.game.utils;
-using Com.Game.GameRule;
 using Com.Game.Module.CommonNewItemsAlert;
-using Com.Game.Module.Guide;
 using UnityEngine;
 
 namespace Com.Game.Module.Exploration

@@ -2,11 +2,9 @@ using UnityEngine;
 
 using com.net;
 using com.game;
-using com.game.cache;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.module.fight.vo;
 using com.game.module.fight.arpg;

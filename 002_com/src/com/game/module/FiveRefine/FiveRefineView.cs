@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using com.game.module.core;
 using com.game.manager;
 using com.game;
 using com.net;
-using com.game.cache;
 using com.game.utils;
 using com.game.module.test;
 using Com.Game.Module.Copy;

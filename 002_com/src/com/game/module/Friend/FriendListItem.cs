@@ -7,8 +7,6 @@
  * the chat, flower or profile views. templateGo must be assigned before any row is constructed.
  */
 using UnityEngine;
-using com.game.module.core;
-using Com.Game.Manager;
 using com.game.manager;
 using Assets.Scripts.com.game.module.Flower;
 using Com.Game.Module.Role;

@@ -213,7 +213,7 @@ namespace com.game.module.GetTrumpEffectView
         {
             // Uses the player's own star when a trump object was given, otherwise the table's born
             // star.
-            int star = (int)(ptrump != null ? ptrump.star : BaseDataMgr.instance.GetDataById<SysTrumpVo>(trumpId).born_star);
+            int star = (int)(ptrump != null ? ptrump.star : (uint)BaseDataMgr.instance.GetDataById<SysTrumpVo>(trumpId).born_star);
             for (int i = 1; i <= TrumpLogic.MaxStar; i++)
             {
                 // Stars 1 to MaxStar are named children; with star 3 and MaxStar 5, stars 1–3 are
@@ -302,7 +302,7 @@ namespace com.game.module.GetTrumpEffectView
             trumpItem.SetActive(true);
             SetIconSpriteName(trumpItem, trumpId);
 
-            int star = (int)(ptrump != null ? ptrump.star : BaseDataMgr.instance.GetDataById<SysTrumpVo>(trumpId).born_star  );
+            int star = (int)(ptrump != null ? ptrump.star : (uint)BaseDataMgr.instance.GetDataById<SysTrumpVo>(trumpId).born_star  );
             for (int i = 1; i <= TrumpLogic.MaxStar; i++)
             {
                 NGUITools.FindChild(trumpItem.gameObject, "stars/" + i).SetActive(i <= star);

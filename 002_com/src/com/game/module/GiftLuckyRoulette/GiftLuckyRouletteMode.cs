@@ -2,7 +2,6 @@ using Proto;
 using System.Collections.Generic;
 using com.game.consts;
 using com.game.Public.Confirm;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.vo;
 using PCustomDataType;

@@ -1,6 +1,5 @@
 using com.game.consts;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.effect;
 using com.game.module.test;
 using com.game.module.TurnPlate;

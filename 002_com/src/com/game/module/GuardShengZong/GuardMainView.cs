@@ -8,7 +8,6 @@ using com.game.manager;
 using Com.Game.Module.Manager;
 using com.game.module.effect;
 using Com.Game.Module.CommonNewItemsAlert;
-using Com.Game.Module.Effect.Buff;
 using com.u3d.bases.controller;
 using com.u3d.bases.display;
 using Com.Game.Module.Role;
@@ -17,7 +16,6 @@ using com.game.vo;
 using Com.Game.Module.Waiting;
 using Com.Game.Module.Copy;
 using com.game.Public.Rules;
-using com.game.basic;
 
 namespace Com.Game.Module.GuardShengZong
 {

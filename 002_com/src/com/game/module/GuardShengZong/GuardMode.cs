@@ -4,13 +4,10 @@ using System.IO;
 using PCustomDataType;
 using Com.Game.Module.Copy;
 using com.game;
-using com.game.module.miniMap;
 using com.game.Public.Message;
 using com.game.vo;
 using com.game.module.map;
 using com.game.module.effect;
-using com.game.trigger;
-using Com.Game.Scene.Display;
 using com.game.start;
 using UnityEngine;
 using com.game.manager;
@@ -18,13 +15,9 @@ using Com.Game.Module.Role;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.effect;
 using com.u3d.bases.display.controler;
-using Com.Game.Manager;
 using com.game.module.test;
 using com.game.autoroad;
 using System.Collections.Generic;
-using com.game.module.fashion;
-using Common.Base;
-using MuGame;
 using Com.Game.Module.Trump;
 using Com.Game.Module.GuardShengZong;
 
@@ -612,6 +605,16 @@ namespace Com.Game.Module.GuardShengZong
             }
 
             return refreshGridPoints[index];
+        }
+
+        /// <summary>A grid cell next to the world point (x, z), chosen at random so that monsters do not stack;
+        /// destPoint is that cell's world position.</summary>
+        Vector2 GetRandomDest(float x, float z, out Vector3 destPoint)
+        {
+            int gx = (int)(x * 1.6070609f) + UnityEngine.Random.Range(-1, 2);
+            int gy = (int)(z * 1.6070609f) + UnityEngine.Random.Range(-1, 2);
+            destPoint = new Vector3((gx + 0.5f) * 0.62225395f, 0, (gy + 0.5f) * 0.62225395f);
+            return new Vector2(gx, gy);
         }
 
         public int GetRefreshTempIndex(Vector3 point)

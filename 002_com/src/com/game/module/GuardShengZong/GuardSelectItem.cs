@@ -5,10 +5,8 @@ using com.game.module.test;
 using com.game.manager;
 using Com.Game.Module.Role;
 using PCustomDataType;
-using Com.Game.Manager;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Trump;
-using com.game.module.miniMap;
 
 namespace Com.Game.Module.GuardShengZong
 {

@@ -63,7 +63,7 @@ namespace com.game.module.Guide
 
         public void OpenUpGuide(Transform target, string text)
         {
-            OpenGuide(target, text, Vector3.down);
+            OpenGuide(target, text, -Vector3.up);
         }
 
         public void OpenLeftGuide(Transform target, string text)

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Trump;
-using Com.Game.Module.Welfare;
 using PCustomDataType;
 using UnityEngine;
 using com.game.manager;
 using com.game.Public.Confirm;
-using com.game.module.activity;
 using com.game.module.test;
 using com.game.utils;
 

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
 using Com.Game.Module.Role;
-using Game.Module.OtherPlayer;
-using U3DTrainingManage;
 using UnityEngine;
 using com.game.manager;
-using com.game.module.Root;
 using com.game.module.test;
-using com.game.module.core;
 using com.game.vo;
 using com.u3d.bases.debug;
 

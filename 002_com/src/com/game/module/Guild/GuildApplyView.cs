@@ -1,10 +1,7 @@
 using System.Collections.Generic;
-using Com.Game.Module.HUD;
 using PCustomDataType;
-using U3DTrainingManage;
 using UnityEngine;
 using com.game.manager;
-using com.game.module.Root;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;

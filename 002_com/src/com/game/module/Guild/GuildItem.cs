@@ -1,7 +1,6 @@
 using UnityEngine;
 using PCustomDataType;
 using Com.Game.Module.Trump;
-using Com.Game.Module.Team;
 using Assets.Scripts.com.game.consts;
 using com.game.consts;
 using com.game.manager;

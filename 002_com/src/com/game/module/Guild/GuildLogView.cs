@@ -1,11 +1,9 @@
 using System;
 using System.Collections.Generic;
 using PCustomDataType;
-using U3DTrainingManage;
 using UnityEngine;
 using com.game.consts;
 using com.game.manager;
-using com.game.module.Root;
 using com.game.module.test;
 using com.game.utils;
 

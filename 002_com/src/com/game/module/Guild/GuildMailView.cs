@@ -5,7 +5,6 @@ using PCustomDataType;
 using UnityEngine;
 using com.game.Public.Message;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 
 namespace Com.Game.Module.Guild

@@ -6,14 +6,10 @@ using com.net.interfaces;
 using com.net;
 using com.game.module.test;
 using Proto;
-using com.u3d.bases.display.intertface;
-using com.game.module.utils.TestTimer;
-using com.game.module.map.objects;
 using com.game.module.effect;
 using com.game.vo;
 using com.game.module.battle;
 using Com.Game.Module.Copy;
-using com.game.vo.enu;
 using com.game.module.GuildBattle.view;
 using com.game.manager;
 

@@ -1,12 +1,9 @@
 using com.game.data;
-using com.game.locale;
 using com.game.manager;
-using com.game.manager.id;
 using com.game.Public.Message;
 using com.game.sound;
 using com.u3d.bases.debug;
 using System.Collections.Generic;
-using com.game.module.vip;
 using com.game.vo;
 using com.game.utils;
 using com.game.Public.Confirm;
@@ -15,7 +12,6 @@ using ClickType = com.game.Public.Confirm.ClickCallback;
 using System;
 using com.game.module.test;
 using Com.Game.Module.TeamCopy;
-using com.game.module.room;
 using com.game.module.effect;
 using Assets.Scripts.com.game.consts;
 using com.game.Public.Rules;
@@ -24,7 +20,6 @@ using Com.Game.Module.Chat;
 using com.game.consts;
 
 using UnityEngine;
-using SelfEntity = com.game.module.core.SelfEntity;
 
 namespace com.game.module.GuildBattle
 {

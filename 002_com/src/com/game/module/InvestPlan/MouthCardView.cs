@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.game.module.core;
 using com.game.module.test;
 using Com.Game.Module.Waiting;
 using com.game.data;
@@ -8,7 +7,6 @@ using com.game.manager;
 using Com.Game.Module.Manager;
 using com.game.consts;
 using com.game.vo;
-using com.game.module.mail;
 using com.game.module.DailyGoal;
 using com.game.module.Mall;
 using Assets.Scripts.com.game.consts;

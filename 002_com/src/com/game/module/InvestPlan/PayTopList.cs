@@ -1,12 +1,8 @@
-using Assets.Scripts.com.game.module.MagicWeapon;
 using Com.Game.Module.Role;
-using com.game.CMD;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
 using com.game.Public.Confirm;
-using com.game.module.core;
-using com.game.module.HalloweenActive;
 using com.game.module.Mall;
 using com.game.module.test;
 using com.game.module.Trump;

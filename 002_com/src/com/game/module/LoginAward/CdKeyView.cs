@@ -5,12 +5,8 @@
  */
 using System.Collections.Generic;
 using Com.Game;
-using Com.Game.Data;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Bag;
-using Com.Game.Module.Configuration;
 using Com.Game.Module.CommonNewItemsAlert;
-using com.game.cache;
 using com.game.data;
 
 using UnityEngine;

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using Com.Game.Module.Manager;
 using com.game.consts;
 using com.game.data;
-using com.game.Manager;
 using com.game.module.effect;
 using com.game.module.test;
 using com.game.Public.Confirm;
@@ -26,6 +25,8 @@ using com.game.utils;
 using com.game.module.fight.vo;
 using Com.Game.Module.Trump;
 using Proto;
+using com.u3d.bases.display;
+using CommonNewItemsAlert = Com.Game.Module.CommonNewItemsAlert;
 
 namespace com.game.module.LoginAward
 {

@@ -10,9 +10,7 @@ using HNet = com.net.interfaces.INetData;
 using com.game;
 using Com.Game.Module.Lottery;
 using Com.Game.Module.CommonNewItemsAlert;
-using Com.Game.Module.Alert;
 using com.game.utils;
-using com.game.module.LuaEngines;
 namespace Com.Game.Module.Lottery
 {
 	public class LotteryControl : BaseControl<LotteryControl>

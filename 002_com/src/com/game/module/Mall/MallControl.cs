@@ -2,7 +2,6 @@ using Assets.Plugins.SDKManager;
 using com.game.consts;
 using com.game.Public.LocalVar;
 using com.game.Public.Message;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.vo;
 using com.net;
@@ -11,7 +10,6 @@ using LitJson;
 using PCustomDataType;
 using Proto;
 using System.IO;
-using Game.Asset;
 using UnityEngine;
 
 using Com.Game.Module.Waiting;

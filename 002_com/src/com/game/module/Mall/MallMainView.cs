@@ -1,12 +1,9 @@
 using System.Collections.Generic;
 using com.game.manager;
 using com.game.module.login;
-using com.game.module.mms;
 using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.sound;
-using Main;
-using Shader_Tea;
 using UnityEngine;
 using Assets.Plugins.SDKManager;
 

@@ -13,12 +13,9 @@ using com.game.module.SystemData;
 using CustomDataType = PCustomDataType;
 using System;
 using System.IO;
-using UnityEngine.SceneManagement;
-using Main;
 using LitJson;
 using Com.Game.Module.Waiting;
 using Assets.Scripts.com.game.module.Mall;
-using Com.Game.Data;
 using com.game.module.GetTrumpEffectView;
 using Assets.Plugins.SDKManager;
 namespace com.game.module.Mall

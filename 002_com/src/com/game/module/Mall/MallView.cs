@@ -10,6 +10,7 @@ using com.game.utils;
 using com.game.vo;
 using System;
 using com.game.manager;
+using com.game.module.Guide;
 
 namespace com.game.module.Mall
 {

@@ -11,7 +11,6 @@ using com.game.vo;
 using com.game.module.login;
 using com.game.module.test;
 using com.game.Public.Confirm;
-using com.game.module.game;
 using com.game.manager;
 
 namespace com.game.module.Ping

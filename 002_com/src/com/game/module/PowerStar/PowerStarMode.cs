@@ -5,11 +5,8 @@ using com.game.utils;
 using com.game.manager;
 using com.game.data;
 using com.game.vo;
-using com.game.module.Core;
 using com.game.consts;
 using com.game.module.effect;
-using com.game.module.Bag;
-using com.game.module.Skill;
 using Assets.Scripts.com.game.module.Power;
 
 namespace com.game.module.PowerStar

@@ -1,8 +1,6 @@
 using System.IO;
-using com.game.basic;
 using com.game.module.test;
 using com.net.interfaces;
-using CLProtocol;
 using Com.Game.Module.Waiting;
 using Proto;
 

@@ -1,10 +1,8 @@
 using com.game;
-using com.game.basic;
 using com.game.module.effect;
 using com.game.module.map;
 using com.game.module.test;
 using com.net.interfaces;
-using CLProtocol;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Waiting;
 using Proto;

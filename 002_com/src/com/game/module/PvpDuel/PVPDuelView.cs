@@ -9,8 +9,6 @@ using com.game.utils;
 using com.game.consts;
 using Com.Game.Module.Trump;
 using com.game.vo;
-using com.game.helper;
-using com.game.ui.tip;
 using Com.Game.Module.Waiting;
 using com.game.module.battle;
 using com.game.Public.Rules;

@@ -9,9 +9,7 @@ using com.game.module.battle;
 using com.game.ui;
 using com.game.module.SystemData;
 using com.game.module.map;
-using com.game.AI;
 using com.game.module.test;
-using com.game.module.role;
 using com.game.vo;
 
 namespace Com.Game.Module.PvpDuel

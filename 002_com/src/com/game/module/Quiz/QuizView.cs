@@ -2,34 +2,13 @@ using UnityEngine;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.Public.Confirm;
-using Com.Game.Vip;
-using Com.Game.Module.Team;
-using com.game.module.Invasion;
 using com.game.module.Quiz;
-using com.game.module.Swim;
-using Com.Game.Module.SkillEnhance;
-using Com.Game.Module.NewServerGift;
 using com.game.vo;
 using com.game.module.fight.vo;
 using com.game.module.Role;
-using Com.Game.Module.Crusade;
-using Com.Game.Module.DemonSoul;
-using Com.Game.Module.DemonTrace;
-using Com.Game.Module.DemonHole;
-using Com.Game.Module.DemonSky;
-using com.game.module.equip;
-using Com.Game.Module.AdvanceGift;
-using Com.Game.Knapsack;
-using com.game.module.Common;
 using Com.Game.Module.Manager;
-using com.game.module.Jinterface;
-using com.game.module.head;
 using com.game.manager;
 using com.game.module.map;
-using Com.Game.Module.Invitation;
-using com.game.module.RongYao;
-using Com.Game.Module.SuitEquip;
-using Com.Game.Module.GreetTipsView;
 
 namespace com.game.module.Quiz
 {

@@ -7,7 +7,6 @@ using com.game.utils;
 using PCustomDataType;
 using com.game.vo;
 using com.game.Public.UICommon;
-using cross;
 using com.game.consts;
 using com.game.Public.Message;
 using Assets.Scripts.com.game.consts;

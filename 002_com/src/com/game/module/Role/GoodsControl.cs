@@ -15,7 +15,6 @@ using com.net.interfaces;
 using com.net;
 using com.game;
 using Com.Game.Module.CommonNewItemsAlert;
-using com.game.module.core;
 using com.game.manager;
 using com.game.module.Trump;
 using com.game.vo;

@@ -3,10 +3,7 @@ using Assets.Scripts.com.game.module.Alchemy.Medicine;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
-using com.game.module.GameSystem;
 using com.game.Public.Message;
-using Scripts.UI.AttributeSetting;
 using com.game.utils;
 using com.game.vo;
 using Proto;
@@ -16,16 +13,12 @@ using Assets.Scripts.com.game.module.Alchemy.Wing;
 using Com.Game.Module.Trump;
 using Proto;
 using com.net;
-using com.game.AppNet;
 using com.game.module.test;
 using com.game.module.SystemData;
 using Assets.Scripts.com.game.module.Alchemy;
 using Com.Game.Module.Waiting;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
-using Assets.Scripts.com.game.module.Alchemy.Change;
-using Assets.Scripts.com.game.module.Alchemy.Reset;
 using Assets.Scripts.com.game.module.Alchemy.Refine;
-using Assets.Scripts.com.game.module.common;
 
 namespace Com.Game.Module.Role {
     public class GoodsMode : BaseMode<GoodsMode> {

@@ -9,9 +9,6 @@ using com.game.vo;
 using com.game.utils;
 using com.game.Public.UICommon;
 using com.game.data;
-using com.game.module.SkillTips;
-using com.ootii.Messages;
-using Assets.Scripts.com.game.module.SkillOperation;
 using Assets.Scripts.com.game.module.Tips;
 using com.game.Public.Message;
 using Assets.Scripts.com.game.module;
@@ -105,7 +102,7 @@ namespace Com.Game.Module.Role
             GetLeftItemList();
 
             //TW_CHECK模式下将VIP等级隐藏
-			if(Common.GameConfig.FuncMode == com.game.consts.FUNCTION_MODE.TW_CHECK)
+			if(GameConfig.FuncMode == FUNCTION_MODE.TW_CHECK)
             {
                 btn_vip.SetActive(false);
             }

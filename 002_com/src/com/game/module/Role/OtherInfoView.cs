@@ -6,8 +6,6 @@ using com.game.module.test;
 using com.game.utils;
 using com.game.data;
 using com.game.Public.Confirm;
-using Com.Game.Manager;
-using com.ootii.Messages;
 
 namespace Com.Game.Module.Role
 {

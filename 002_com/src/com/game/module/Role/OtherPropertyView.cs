@@ -1,5 +1,4 @@
 using System;
-using Com.Game.Module.View;
 using Com.Game.Module.Chat;
 using com.game;
 using com.game.manager;

@@ -1,5 +1,4 @@
 using com.game.module.test;
-using com.game.module.core;
 using com.game.manager;
 using com.game.vo;
 using com.game.Public.Message;

@@ -4,6 +4,7 @@ using com.game.module.test;
 using com.game.module.StarMaze;
 using com.game.data;
 using Proto;
+using com.game.manager;
 namespace com.game.module.StarMaze
 {
     public class StarMazeItem : MonoBehaviour

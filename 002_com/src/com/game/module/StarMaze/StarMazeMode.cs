@@ -6,19 +6,12 @@ using Proto;
 using com.game.data;
 using com.game.manager;
 using com.game.module.map;
-using com.game.module.FunctionOpen;
 using com.game.Public.Message;
-using com.game.module.TimeRule;
-using com.game.Public.UI;
 using com.game.module.fight.arpg;
 using com.u3d.bases.display.character;
 using com.u3d.bases.debug;
 using com.game.Public;
 using com.game.module.effect;
-using com.game.module.bag;
-using com.game.module.Escort;//! 护送模块
-using com.game.tips;
-using com.game.module.grow;
 using com.game.module.Experience;////! 活动预告模块
 using com.game.module.PrimordialSpirit;
 using com.game.module.GuardSprite;

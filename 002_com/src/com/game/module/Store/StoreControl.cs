@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using Com.Game.Module.Welfare;
 using com.game.consts;
 using com.game.manager;
 using com.game.module.test;

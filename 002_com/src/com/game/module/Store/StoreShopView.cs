@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using Com.Game.Module.Manager;
 using com.game.data;
 using com.game.manager;

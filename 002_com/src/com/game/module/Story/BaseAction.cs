@@ -1,6 +1,5 @@
 using Com.Game.Module.Story;
 using com.u3d.bases.debug;
-using Com.Game.Module.Core;
 
 namespace Com.Game.Module.Story
 {

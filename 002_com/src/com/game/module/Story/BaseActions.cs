@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using com.game;
 using com.game.utils;
 using com.game.module.test;
-using com.game.basic.events;
 using com.game.Public.Message;
 using com.game.manager;
 using Com.Game.Module.Copy;

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using Common.ExtendComponent;
 using Proto;
 using com.game;
 using com.game.manager;

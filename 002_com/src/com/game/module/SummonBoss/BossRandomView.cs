@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Module.Effect;
 using Com.Game.Module.Manager;
 using Com.Game.Module.SummonBoss;
 using com.game.Public.Confirm;
@@ -16,7 +15,6 @@ using com.u3d.bases.controller;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.game.manager;
-using com.game.Manager;
 using com.game.data;
 using com.game.consts;
 using com.game.utils;

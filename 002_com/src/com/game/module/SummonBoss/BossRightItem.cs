@@ -5,12 +5,10 @@ namespace Com.Game.Module.SummonBoss{
 	using com.game.module.test;
 	using com.game.data;
 	using com.game.manager;
-	using com.game.module.item ;
 	using Proto;
 	using UnityEngine;
 	using com.game.Public.Message;
 	using com.game.utils;
-	using com.game.module.core;
 	
 	public class BossRightItem
 	{

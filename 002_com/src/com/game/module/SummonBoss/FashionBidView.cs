@@ -7,9 +7,6 @@ namespace Com.Game.Module.SummonBoss{
 	using com.game.utils;
 	using Proto;
 	using UnityEngine;
-	using com.game.ProtoClass.Chat;
-	using com.game.Public.RichText;
-	using com.game.module.item;
 
 
 	public class FashionBidView

@@ -2,18 +2,13 @@ using Proto;
 
 namespace Com.Game.Module.SummonBoss
 {
-    using Com.Game.GotyeVoice;
     using Com.Game.Module.Boss;
-    using Com.Game.Module.Home;
     using Com.Game.Module.Manager;
     using com.game.module.test;
     using Com.Game.Module.Waiting;
     using com.game;
     using com.game.data;
     using com.game.manager;
-    using com.game.module.bag;
-    using com.game.module.core;
-    using com.game.module.core.net;
     using com.game.Public.Message;
     using com.game.ui;
     using com.net;

@@ -211,7 +211,7 @@ namespace Com.Game.Module.SummonBoss
         protected override void HandleAfterOpenView()
         {
             Singleton<ExperienceView>.Instance.CloseView();
-            Singleton<SummonBossMode>.Instance.RequestSummonBossInfo(SummonBossMode.BOSS_TYPE_FASHION);
+            Singleton<SummonBossMode>.Instance.RequestSummonBossInfo(SummonBossMode.BossTypeFashion);
             UpdateBossList();
             UpdateBossInfo();
         }
@@ -257,7 +257,7 @@ namespace Com.Game.Module.SummonBoss
 
         private void UpdateBossList()
         {
-            List<PSummonBoss> hotBossList = Singleton<SummonBossMode>.Instance.GetSummonBoss(SummonBossMode.BOSS_TYPE_FASHION);
+            List<PSummonBoss> hotBossList = Singleton<SummonBossMode>.Instance.GetSummonBoss(SummonBossMode.BossTypeFashion);
 
             if (hotBossList == null || hotBossList.Count == 0)
             {
@@ -316,19 +316,19 @@ namespace Com.Game.Module.SummonBoss
                     UILabel callState = NGUITools.FindInChild<UILabel>(bossObjs[i], "callstate");
                     switch (hotBossList[i].bossState)
                     {
-                        case SummonBossMode.BOSS_STATE_SUMMON:
+                        case SummonBossMode.BossStateNotSummon:
                             bossState.text = LanguageManager.GetWord("SummonBossFashionView_700");
                             bossState.color = new Color(255f / 255, 222f / 255, 0f / 255, 1);
                             break;
-                        case SummonBossMode.BOSS_STATE_FIGHT:
+                        case SummonBossMode.BossStateAlive:
                             bossState.text = LanguageManager.GetWord("SummonBossFashionView_800");
                             bossState.color = new Color(255f / 255, 222f / 255, 0f / 255, 1);
                             break;
-                        case SummonBossMode.BOSS_STATE_GIVEUP:
+                        case SummonBossMode.BossStateFlee:
                             bossState.text = LanguageManager.GetWord("SummonBossFashionView_900");
                             bossState.color = Color.red;
                             break;
-                        case SummonBossMode.BOSS_STATE_DEAD:
+                        case SummonBossMode.BossStateKilled:
                             bossState.text = LanguageManager.GetWord("SummonBossFashionView_1000");
                             bossState.color = Color.red;
                             break;
@@ -347,7 +347,7 @@ namespace Com.Game.Module.SummonBoss
                         isSummonTime = (byte)3;
                     }
 
-                    if (hotBossList[i].bossState == SummonBossMode.BOSS_STATE_SUMMON)
+                    if (hotBossList[i].bossState == SummonBossMode.BossStateNotSummon)
                     {
                         bossState.color = new Color(16f / 255, 223f / 255, 65f / 255, 1);
                         callState.text = LanguageManager.GetWord("SummonBossFashionView_1100");
@@ -420,13 +420,13 @@ namespace Com.Game.Module.SummonBoss
             DateTime curTime = TimeUtil.GetServerDateTime();
 
             bBiding = false;
-            if (selectBoss.bossState == SummonBossMode.BOSS_STATE_FIGHT)
+            if (selectBoss.bossState == SummonBossMode.BossStateAlive)
             {
                 fightObj.SetActive(true);
                 bidObj.SetActive(false);
                 labCost.text = LanguageManager.GetWord("SummonBossFashionView_2000") + selectBoss.restEnterTimes + LanguageManager.GetWord("SummonBossFashionView_2100");
             }
-            else if (selectBoss.bossState == SummonBossMode.BOSS_STATE_SUMMON)
+            else if (selectBoss.bossState == SummonBossMode.BossStateNotSummon)
             {
                 fightObj.SetActive(false);
                 bidObj.SetActive(true);

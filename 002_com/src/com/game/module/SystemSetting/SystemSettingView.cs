@@ -9,15 +9,11 @@
  * UpdateInstanceOk let outside code refresh the current line label or report a finished switch.
  */
 using com.game.consts;
-using com.game.Main;
-using com.game.module.core ;
+using static com.game.Main;
 using com.game.module.map;
 using com.game.module.test;
-using com.game.pb;
 using com.game.vo;
-using Com.Game.Module.HUD;
 using Com.Game.Module.Role;
-using Module.Pool;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -26,7 +22,6 @@ using Com.Game.Utils;
 using com.game;
 using com.game.Public.Message;
 using com.game.module.LoginAward;
-using com.game.mode;
 using com.game.manager;
 using com.game.module.effect;
 using com.game.Public.Confirm;

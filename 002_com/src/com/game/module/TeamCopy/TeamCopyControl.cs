@@ -22,24 +22,11 @@ using com.game.utils;
 
 using com.game.module.test;
 using com.game.module.battle;
-using com.game.module.jump;
 
-using com.game.module.fight.quicklyFight;
 using com.game.module.effect;
 using com.game.module.test;
-using com.game.module.Bag;
-using com.game.module.Cover;
 using com.game.module.effect;
-using com.game.module.yunying;
-using com.game.module.hunt;
-using com.game.SDK;
 using com.game.module.GuildBattle;
-using com.game.module.SysTeamDungeon;
-using com.game.BgMusic;
-using com.game.cover;
-using com.game.voice;
-using com.game.timer;
-using com.game.Public.Interface;
 
 
 namespace Com.Game.Module.TeamCopy

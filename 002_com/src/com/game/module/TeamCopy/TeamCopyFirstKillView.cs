@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using com.game.basic;
 using com.game.data;
 using com.game.manager;
 using com.game.consts;
-using Game.UI.UIExtension;
 using Proto;
 using UnityEngine;
 using Com.Game.Module.Role;

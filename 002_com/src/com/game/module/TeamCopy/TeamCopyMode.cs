@@ -7,24 +7,19 @@ using com.game;
 using com.game.consts;
 using com.game.Public.Message;
 using com.game.utils;
-using Com.Game.Events;
 using com.game.module.Experience;
 using Com.Game.Module.Lottery;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using Com.Game.Module.Rank;
 using com.game.module.SystemData;
 using Com.Game.Module.TeamCopy;
-using Com.Game.Sound;
 using Proto;
 using com.net;
 using PCustomDataType;
-using com.game.audio;
 using com.game.manager;
 using com.game.module.test;
 using com.game.vo;
 using UnityEngine;
-using com.game.module.FastBuyItem;
 
 namespace Com.Game.Module.TeamCopy
 {

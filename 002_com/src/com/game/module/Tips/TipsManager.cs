@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.u3d.bases.debug;
 using com.game.module.test;
-using com.game.module.core;
 using com.game.consts;
 using com.game.manager;
 using com.game.vo;
@@ -10,8 +9,6 @@ using Com.Game.Module.Manager;
 using Com.Game.Module.Trump;
 using PCustomDataType;
 using com.game.Public.Message;
-using Com.Game.Module.Pet;
-using com.game.module.Trump.View;
 using com.game.module.Tips;
 using Assets.Scripts.com.game.module.Tips;
 
@@ -132,7 +129,7 @@ namespace Com.Game.Module.Tips
             };
         }
 
-        public void regisetTipsByTrump(object data, UIWidgetContainer container, PopupRule popupRule)
+        public void regisetTipsByTrump(object data, UIWidgetContainer container, PopupRule popupRule = PopupRule.A_AutoRule)
         {
             Button btn = container as Button;
             if (data == null)

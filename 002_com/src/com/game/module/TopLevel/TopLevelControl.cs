@@ -1,11 +1,9 @@
 using Com.Game.Module.Waiting;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.Public.Tooltip;
 using com.game.module.test;
 using com.game.manager;
 using com.game.vo;
-using com.misc;
 using com.net;
 using com.net.interfaces;
 using Proto;

@@ -1,4 +1,3 @@
-using Com.Game.Module.Lang;
 using com.game.module.test;
 using UnityEngine;
 

@@ -1,12 +1,10 @@
 using com.game.data;
 using com.game.Public.Confirm;
-using com.game.Public.Muti;
 using com.game.Public.Rules;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.module.TopLevel.view;
 using com.game.vo;
-using Game.Test;
 using System.Collections.Generic;
 using com.game.manager;
 using Com.Game.Module.Manager;

@@ -7,8 +7,6 @@
  * stops a reply before any state changes.
  */
 using com.game;
-using com.game.AppEvent;
-using com.game.AppResource;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;
@@ -78,7 +76,7 @@ namespace Com.Game.Module.Trump
 			Singleton<LingBaoGroupMode>.Instance.nowPetGroup = trumpBattleListMsg_38_.nowGroup;
 			MeVo.instance.ClearLingBaoList();
 
-			SysMapVo map = BaseDataMgr.instance.GetMapVo((int)trumpBattleListMsg_38_.mapId);
+			SysMapVo map = BaseDataMgr.instance.GetMapVo((uint)trumpBattleListMsg_38_.mapId);
 			// Map type 1 loads every received companion straight onto the player and leaves
 			// PetGroup empty. Any other map type sorts the companions into per-group lists.
 			int mapType = map.type;
@@ -135,7 +133,7 @@ namespace Com.Game.Module.Trump
 			// A nonzero code shows the error and leaves the active group and companions untouched.
 			if (trumpUseGroupMsg_38_.code != 0)
 			{
-				ErrorCodeManager.ShowError((int)trumpUseGroupMsg_38_.code);
+				ErrorCodeManager.ShowError((ushort)trumpUseGroupMsg_38_.code);
 				return;
 			}
 			Singleton<LingBaoGroupMode>.Instance.nowPetGroup = (int)trumpUseGroupMsg_38_.group;
@@ -180,7 +178,7 @@ namespace Com.Game.Module.Trump
 			msg.read(data.GetMemoryStream());
 			if (msg.code != 0)
 			{
-				ErrorCodeManager.ShowError((int)msg.code);
+				ErrorCodeManager.ShowError((ushort)msg.code);
 				return;
 			}
 

@@ -105,7 +105,7 @@ namespace Com.Game.Module.Trump
 				NGUITools.SetActive(this.lab_jiesuo, false);
 				NGUITools.SetActive(this.lab_desc, false);
 
-				TrumpVo v = Singleton<TrumpMode>.Instance.GetTrumpById((int)vo.lingbaoID);
+				TrumpVo v = Singleton<TrumpMode>.Instance.GetTrumpById((uint)vo.lingbaoID);
 				this.lingbao.setTrumpVO(v);
 
 				if (v != null)//显示灵兽生命百分比

@@ -6,7 +6,6 @@ using com.game.module.test;
 using System;
 using com.game.manager;
 using com.game.data;
-using Com.Game.Module.Bag;
 
 
 namespace Com.Game.Module.Trump

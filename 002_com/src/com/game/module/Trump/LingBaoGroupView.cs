@@ -2,22 +2,13 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.Linq;
 using Com.Game.Module.Manager;
-using Com.Game.Module.Skill;
-using Com.Game.Alert;
 using PCustomDataType;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
 using com.game.data;
 using com.game.manager;
-using com.game.Utils;
-using com.game.module.Arena;
-using com.game.module.TimeWindow;
 using com.game;
-using Com.Game.Module.Spirit;
-using com.game.module.MineralMineSecond;
-using NetMsg = Proto.FightRequestProto;
-using com.game.module.MiningRoad;
 using Com.Game.Module.Boss;
 
 namespace Com.Game.Module.Trump

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Com.Game.Trump;
 using PCustomDataType;
 using com.game.vo;
 using com.game.module.test;

@@ -12,6 +12,7 @@ using Com.Game.Module.Role;
 using PCustomDataType;
 using System.Collections.Generic;
 using UnityEngine;
+using GuideLogic = com.game.module.Guide.GuideLogic;
 
 namespace Com.Game.Module.Trump
 {

@@ -1,23 +1,14 @@
-using Assets.Scripts.Common.Utils;
 using Assets.Scripts.com.game.consts;
 using com.game;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
-using com.game.module.trumpMark;
 using com.game.utils;
 using com.game.vo;
-using Com.Game.Buff;
-using Com.Game.Config;
-using Com.Game.Data;
-using Com.Game.Module.Backpack;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
-using Com.Game.Module.Test;
-using Com.Game.Module.Trump.lingBaoGroup;
 using PCustomDataType;
 using System;
 using System.Collections.Generic;
@@ -34,6 +25,16 @@ namespace Com.Game.Module.Trump
         public const int Type_Pet = 1;
         public const int Type_Trump = 0;
         public const int Type_Rent = 2;
+
+        /// <summary>What CheckEquip returns for a slot not yet filled; a filled slot returns its goods id.</summary>
+        public enum EquipState
+        {
+            UNLOCK = 0,
+            HAVE = 1,
+            LESS_LV_HAVE = 2,
+            LESS_COUNT = 3,
+            LESS_LV_COUNT = 4
+        }
 
         public static byte TrumpSkillMaxLv = 130;
         public static byte MaxStar=7;
@@ -1401,7 +1402,7 @@ namespace Com.Game.Module.Trump
             return 0;
         }
 
-        public static int GetNeedStone(object trump, uint curStar, bool evolve)
+        public static int GetNeedStone(object trump, uint curStar, bool evolve = false)
         {
             if (curStar == 0)
             {

@@ -1,44 +1,27 @@
 using System;
 using System.Collections.Generic;
 
-using sdata.main.cls;
 using Proto;
 using com.game.module.test;
 using com.game.data;
-using com.game.data.values;
 using com.game.manager;
 using UnityEngine;
 using PCustomDataType;
-using Com.Game.Module.Setting;
 using Assets.Scripts.com.game.consts;
 using com.game.module.SystemData;
-using Com.Game.Module.Gift;
 using com.game.module.GetTrumpEffectView;
 using com.game.vo;
 using com.u3d.bases.debug;
-using com.game.module.Effect;
 using com.game.module.effect;
-using com.game.module.core;
-using com.game.module.GeneralRank;
-using com.game.module.General;
 using com.game.module.tiangong;
 using com.game.utils;
-using com.game.module.Bag;
 using Com.Game.Module.Manager;
-using com.game.module.Arena;
 using com.game.module.Role;
-using com.game.module.power;
 using com.game.module.Guide;
-using com.game.module.RandomAttribute;
 using com.game.Public.Confirm;
 using Com.Game.Module.Guild;
-using com.game.module.Npc;
-using com.game.module.UI;
 using com.game.sound;
 using Com.Game.Module.LuckDraw;
-using com.game.module.power.PowerInputPanelView;
-using com.game.module.Pay;
-using Com.Game.Module.ProShow.View;
 using Com.Game.Consts;
 
 

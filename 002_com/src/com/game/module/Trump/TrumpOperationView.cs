@@ -1,9 +1,7 @@
 using com.game.data;
 using com.game.manager;
-using com.game.module.Npc;
 using com.game.module.test;
 using com.game.vo;
-using com.u3d.bases.consts;
 using Com.Game.Module.Manager;
 using PCustomDataType;
 
@@ -13,17 +11,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using com.game.Public.Message;
-using com.game.module.GeneralRank;
-using com.game.events;
-using com.game.module.General;
 using Com.Game.Module.Role;
 using com.game.utils;
-using com.game.module.Bag;
 using com.game.module.SystemData;
-using com.game.module.Effect.EffectColorController;
-using sdata.main.cls;
 using Assets.Scripts.com.game.consts;
-using com.game.module.core;
 using com.game.module.tiangong;
 using com.game.sound;
 using com.u3d.bases.display.character;
@@ -31,16 +22,7 @@ using Com.Game.Module.Guild;
 using com.game.Public.UICommon;
 using com.u3d.bases.display;
 using Proto;
-using com.game.module.UI;
-using com.game.module.power.PowerInputPanelView;
-using com.game.module.power;
-using com.game.quest;
-using com.game.module.VoucherView;
 using com.game.Public.Confirm;
-using UT = com.game.Utility.Task<int,com.game.module.UI.ViewModuleStatus>;
-using com.game.trigger;
-using com.u3d.bases.components;
-using com.game.module.Vip;
 using com.u3d.bases.debug;
 
 namespace Com.Game.Module.Trump

@@ -1,7 +1,6 @@
 using Com.Game.Module.Manager;
 using com.game.module.SystemData;
 using com.game.module.test;
-using com.game.module.UI;
 using com.game.vo;
 using com.u3d.bases.debug;
 using com.u3d.bases.display.character;
@@ -10,6 +9,7 @@ using PCustomDataType;
 using System.Collections.Generic;
 
 using UnityEngine;
+using com.u3d.bases.display;
 
 namespace Com.Game.Module.Trump
 {

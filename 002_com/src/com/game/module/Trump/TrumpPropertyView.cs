@@ -9,8 +9,6 @@ using com.game.vo;
 using com.game.manager;
 using com.game.Public.UICommon;
 using com.game.Public.Confirm;
-using com.game.trigger;
-using Com.Game.Data;
 using com.game.data;
 using Assets.Scripts.com.game.consts;
 

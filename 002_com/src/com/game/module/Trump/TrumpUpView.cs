@@ -5,6 +5,9 @@ using com.game.sound;
 using com.game.utils;
 using com.game.vo;
 using UnityEngine;
+using Com.Game.Module.Manager;
+using com.game.data;
+using com.game.consts;
 
 namespace Com.Game.Module.Trump {
 

@@ -7,11 +7,8 @@ using Com.Game.Utils;
 
 using UnityEngine;
 using com.game.module.test;
-using Com.Game.Module.Test;
 using Com.Game.Module.Manager;
 using com.game.consts;
-using Com.Game.Timer;
-using com.evbebex;
 using Com.Game.Module.Tips;
 using Com.Game.Module.Role;
 namespace Com.Game.Module.Trump

@@ -4,12 +4,9 @@ using com.game.manager;
 using com.game.vo;
 using com.game.Public.Message;
 using com.game.utils;
-using Com.Game.Phy;
-using Com.Game.Module.Test;
 using Com.Game.Module.Role;
 using Com.Game.Module.Tips;
 using com.game.Public.Confirm;
-using com.evbebex;
 using Com.Game.Utils;
 using com.game.consts;
 

@@ -6,9 +6,7 @@ using com.game.data;
 using com.game.manager;
 using PCustomDataType;
 using com.game.vo;
-using be.vo;
 using com.game.utils;
-using com.game.SocketCommand.consts;
 namespace com.game.module.WildBoss
 {
     public class WildBossView : BaseView<WildBossView>

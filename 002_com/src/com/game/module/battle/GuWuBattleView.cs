@@ -1,4 +1,5 @@
 using com.game.module.test;
+using DataUpateHandlerWithParam = com.game.module.test.DataUpateHandlerWithParam;
 using UnityEngine;
 using com.game.module.map;
 using com.game.utils;

@@ -1,8 +1,9 @@
 /*
- * Plays an effect object: Show starts its particles, Reset stops them (and hides it), Clear ends
+ * Plays an effect object (Particles keeps each particle system's size_speed at scale 1): Show starts its particles, Reset stops them (and hides it), Clear ends
  * it (destroying it, or just hiding it). A non-looping effect hides itself once its action time
  * has run.
  */
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace com.game.module.effect
@@ -10,6 +11,7 @@ namespace com.game.module.effect
     public class EffectControler : MonoBehaviour
     {
         public Effect Effect;
+        public Dictionary<ParticleSystem, string> Particles = new Dictionary<ParticleSystem, string>();
         public float actionTime;
         private bool _loop;
         private float _showTime;

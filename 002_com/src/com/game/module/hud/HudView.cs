@@ -3,7 +3,6 @@
  * that follows its target. A "health" item holds the "health" slider (with its "foreground"), a
  * "msg" item the "msg" speech label, any other text a "label" showing it.
  */
-using com.game.module;
 using UnityEngine;
 
 namespace com.game.module.hud

@@ -12,7 +12,6 @@ using UnityEngine;
 using com.game.utils;
 using com.game.module.test;
 using com.game.manager;
-using com.game.module.General;
 using System.Collections.Generic;
 using com.game.consts;
 using com.game.data;

@@ -1,21 +1,12 @@
 using UnityEngine;
-using com.game.module.ArenaBoss;
 using Com.Game.Module.Arena;
 using Com.Game.Module.Boss;
-using com.game.module.Combat.Arena;
-using com.game.module.Combat.GuildArena;
 using com.game.module.Guild;
 using com.game.module.Guide;
-using com.game.module.GuildShop;
 using Com.Game.Module.Chat;
 using com.game.module.test;
 using com.game.module.Task;
 using Assets.Scripts.com.game.module.Task;
-using com.game.module.Utils;
-using Com.Game.Module.VipBox;//VIP礼包
-using com.game.module.Lottery;//幸运抽奖
-using com.game.module.SdkInvite;//FaceBook邀请
-using com.game.module.Shop;
 using com.game.utils;
 using com.game.data;
 using com.u3d.bases.debug;
@@ -24,7 +15,6 @@ using com.game.consts;
 using com.game.manager;
 using com.game.start;
 using com.game.vo;
-using Main;
 using Com.Game.Utils;
 
 namespace com.game.module.main

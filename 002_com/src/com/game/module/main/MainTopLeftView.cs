@@ -8,7 +8,6 @@ using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using com.game.module.Guide;
 using com.game.module.IWantStrong;
-using com.game.module.Pet;
 using com.game.module.StateLevel;
 using com.game.module.test;
 using com.game.module.Task;
@@ -19,15 +18,12 @@ using Com.Game.Utils;
 using UnityEngine;
 using com.game.sound;
 using System.Collections.Generic;
-using Assets.Scripts.com.game.control;
-using Assets.Scripts.com.game.manager;
 using Assets.Scripts.com.game.consts;
 using com.game.data;
 using com.game.consts;
 using com.game.manager;
 using com.game.utils;
 
-using UnityEngine.Bridge;
 
 namespace com.game.module.main
 {

@@ -5,10 +5,8 @@
  * money anchor. While the update handler is registered, RoleMode's dataUpdated event refreshes
  * stamina or wealth. The two add buttons open the gold box view or the buy-stamina tips.
  */
-using Assets.Scripts.Common.ResPackge;
 using com.game.manager;
 using com.game.module.test;
-using com.game.scene;
 using com.game.sound;
 using com.game.vo;
 using com.game;

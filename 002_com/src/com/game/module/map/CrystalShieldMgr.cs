@@ -16,7 +16,6 @@ using com.game.vo;
 using com.game.utils;
 using com.u3d.bases.display.character;
 using com.game.module.test;
-using com.game.module.display;
 
 
 namespace com.game.module.map

@@ -3,7 +3,6 @@
  * something else), at the distance of its zoom, unless stopMove holds it. UiCamera is the camera
  * of the NGUI root.
  */
-using com.game;
 using UnityEngine;
 
 namespace com.game.module.map

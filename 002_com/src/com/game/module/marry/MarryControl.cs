@@ -3,7 +3,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.Public.UI;
 using com.game.vo;
 using com.game.module.test;
 using com.game.utils;

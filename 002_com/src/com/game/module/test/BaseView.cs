@@ -244,8 +244,33 @@ namespace com.game.module.test
 
         public GameObject FindChild(string path)
         {
-            Transform child = _gameObject.transform.Find(path);
+            return FindChild(_gameObject, path);
+        }
+
+        public GameObject GetChild(string path)
+        {
+            return FindChild(path);
+        }
+
+        public T1 FindInChild<T1>(GameObject root, string path) where T1 : Component
+        {
+            return NGUITools.FindInChild<T1>(root, path);
+        }
+
+        public GameObject FindChild(GameObject root, string path)
+        {
+            Transform child = root.transform.Find(path);
             return child != null ? child.gameObject : null;
+        }
+
+        protected static void Destroy(Object obj)
+        {
+            Object.Destroy(obj);
+        }
+
+        protected static Object Instantiate(Object original)
+        {
+            return Object.Instantiate(original);
         }
 
         public void SetClickWorldPos(float x, float y)

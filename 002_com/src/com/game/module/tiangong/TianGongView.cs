@@ -1,8 +1,5 @@
 using com.game.data;
-using com.game.enumType;
 using com.game.Public.Message;
-using com.game.Public.UI;
-using com.game.basic;
 using com.game.consts;
 using com.game.manager;
 using com.game.utils;

@@ -4,9 +4,7 @@
  * with no effect.
  */
 using Com.Game.Module.SystemSetting;
-using com.game.Public.LocalNetwork;
 using com.game.Public.Message;
-using com.game.Utils;
 using com.game.consts;
 using com.game.manager;
 using com.game.module.map;

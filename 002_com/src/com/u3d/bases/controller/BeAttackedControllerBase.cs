@@ -16,13 +16,9 @@ using com.u3d.bases.display.controler;
 using UnityEngine;
 using com.game.module.fight.vo;
 using com.game.utils;
-using Com.Game.Data;
-using Com.Game.Middle;
 using com.game.sound;
 using com.game.module.loading;
-using Com.Game.Module.AssetFactory;
 using com.game.module.test;
-using Com.Game.Manager;
 
 namespace com.u3d.bases.controller
 {

@@ -6,9 +6,6 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using UnityEngine;
 using com.u3d.bases.display.controler;
-using org.critterai.nmgen;
-using Com.Game.Manager;
-using Com.Game.Module.Battle;
 
 namespace com.u3d.bases.controller
 {

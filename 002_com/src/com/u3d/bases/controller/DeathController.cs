@@ -10,8 +10,6 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.controler;
 using UnityEngine;
 using com.game.sound;
-using com.game.module.buff;
-using Com.Game.Module.Battle;
 using Com.Game.Module.Buff;
 
 namespace com.u3d.bases.controller

@@ -3,8 +3,6 @@
  * into an end time. Each update, once that time has passed, the player manager is asked to remove
  * the follow link between this follower and its master.
  */
-using com.u3d.bases.ai;
-using com.u3d.bases.controller.impl;
 using com.u3d.bases.display.controler;
 using com.game.vo;
 using UnityEngine;

@@ -2,7 +2,6 @@
  * A MonoBehaviour whose Start and Update callbacks are both empty; it keeps no state and has no
  * effect each frame.
  */
-using com.game.AssetManager;
 using com.game.Public.Message;
 using com.game.vo;
 using com.game.manager;
@@ -12,7 +11,6 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.controler;
 using UnityEngine;
 using com.game.utils;
-using org.critterai.nmgen;
 using com.game.module.battle;
 using com.game.Public.Hud;
 using com.game.consts;

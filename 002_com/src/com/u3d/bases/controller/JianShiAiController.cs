@@ -3,7 +3,6 @@
  * turns to the nearest enemy, uses the first ready skill that reaches it (or the normal attack)
  * and otherwise walks towards it.
  */
-using com.game.data;
 using com.game.manager;
 using com.game.module.fight.arpg;
 using com.game.vo;

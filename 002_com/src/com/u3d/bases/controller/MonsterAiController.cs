@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using com.game.AppGame;
 using com.game.autoroad;
 using com.game.data;
 using com.game.manager;
@@ -15,8 +14,6 @@ using com.game.module.fight.vo;
 using com.game.module.Guide;
 using com.game.module.map;
 using com.game.module.test;
-using com.game.module_scene_mode;
-using com.game.module.SceneMode;
 using com.game.utils;
 using com.game.vo;
 
@@ -25,23 +22,14 @@ using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
 
-using com.net.u3d.flower;
 
 using com.game;
 using com.game.start;
 using com.game.sound;
-using com.net.u3d.panel;
 using com.net;
-using com.game.language;
-using com.game.module.Bag;
-using com.game.module.GM;
 using com.game.module.Task;
-using Com.Game.Module.Mall;
-using com.game.basic.util;
 
 using System.Runtime.CompilerServices;
-using com.game.module.Miracle;
-using com.game.module.UI.BattlePanel;
 using Com.Game.Module.Buff;
 using Com.Game.Module.GuardShengZong;
 

@@ -8,21 +8,15 @@
 using System.Collections;
 using System.Collections.Generic;
 using com.u3d.bases.display.controler;
-using ProtoBuf;
 using com.game.vo;
 using UnityEngine;
 using com.game.module.fight;
-using com.game.spell;
 using com.game.module.fight.vo;
 using com.game.manager;
-using com.game.basic;
 using com.game.consts;
 using com.game;
 using com.net;
-using com.game.module.task;
-using com.game.tips;
 using com.u3d.bases.display;
-using com.u3d.bases.loader;
 using com.u3d.bases.debug;
 using com.game.data;
 

@@ -14,7 +14,6 @@ using com.game.module.fight.arpg;
 using com.game.utils;
 using com.game.vo;
 using com.u3d.bases.display;
-using com.u3d.bases.display.character;
 using com.u3d.bases.display.controler;
 using UnityEngine;
 

@@ -9,7 +9,6 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.effect;
 using com.game.utils;
-using com.u3d.bases.loader;
 using com.game.module.map;
 using com.game.module.fight.vo;
 using com.game;
@@ -20,13 +19,11 @@ using com.game.consts;
 using com.game.module.battle;
 using com.game.sound;
 
-using Com.Game.Module.Test;
 using Com.Game.Module.Buff;
 using Com.Game.Module.Copy;
 
 using com.game.vo;
 using com.u3d.bases.debug;
-using Com.Game.Module.Map;
 using com.game.Public.Message;
 
 namespace com.u3d.bases.controller
@@ -444,7 +441,7 @@ namespace com.u3d.bases.controller
                     else if (_subType == 5)
                     {
                         SysBuffVo buffVo = BaseDataMgr.instance.GetSysBuffVo((uint)_attackValue, (uint)_level);
-                        Singleton<BuffMode>.Instance.AddBuff(buffVo, AppMap.Instance.me, true,_centerController.Me);
+                        Singleton<BuffMode>.Instance.AddBuff(buffVo, AppMap.Instance.me, true,_centerController.Me, 0);
                     }
                     
                 }

@@ -7,19 +7,14 @@
  */
 using com.u3d.bases.display.character;
 using com.u3d.bases.debug;
-using Com.Game.Module.Skill;
-using Com.Game.Module.Modle;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.controller;
-using Com.Game.Module.Tween;
 using Com.Game.Module.Role;
-using Com.Game.Module.Path;
 using com.game.vo;
 using com.game.module.effect;
 using com.game;
 using com.game.module.map;
 using com.game.manager;
-using com.u3d.bases.utils;
 using UnityEngine;
 
 namespace com.u3d.bases.display

@@ -1,8 +1,9 @@
 /*
  * One thing shown on the map or in a view. GoBase exists from construction; SetVo names it by the
- * vo's Key and places it at X, 0, Y in its parent, then loads the model and its material with BatchLoader; when they answer, the model becomes GoCloth
- * under GoBase (a blank object with a BoxCollider stands in for a missing model), AddScript puts
- * the controllers on GoBase and the vo's ModelLoadCallBack runs. SetVo again swaps the model.
+ * vo's Key, places it at X, 0, Y in its parent and loads the model and its material with
+ * BatchLoader. The model becomes GoCloth under GoBase (a blank object with a BoxCollider, an
+ * Animation and an ActionMgr stands in for a missing one), AddScript puts the controllers on
+ * GoBase and the vo's ModelLoadCallBack runs. SetVo again swaps the model.
  */
 using com.game.manager;
 using com.u3d.bases.display.controler;
@@ -61,6 +62,11 @@ namespace com.u3d.bases.display
             GoBase.name = vo.Key;
             GoBase.transform.localPosition = new Vector3(vo.X, 0, vo.Y);
             string clothUrl = vo.ClothUrl;
+            if (clothUrl == null)
+            {
+                ModelLoaded(null);
+                return;
+            }
             BatchLoader.LoadUnit(clothUrl, vo.Mapping, delegate(GameObject model)
             {
                 if (GoBase == null || Vo != vo || vo.ClothUrl != clothUrl)
@@ -78,6 +84,8 @@ namespace com.u3d.bases.display
             {
                 model = new GameObject();
                 model.AddComponent<BoxCollider>();
+                model.AddComponent<Animation>();
+                model.AddComponent<ActionMgr>();
             }
             if (GoCloth != null)
             {

@@ -147,6 +147,11 @@ namespace com.u3d.bases.map
 
         private void Add(BaseDisplay display, DisplayVo vo)
         {
+            // Displays disposed by their owners (a player's pets) leave the lists here.
+            playerList.RemoveAll(d => d.GoBase == null);
+            monsterList.RemoveAll(d => d.GoBase == null);
+            petList.RemoveAll(d => d.GoBase == null);
+            trapList.RemoveAll(d => d.GoBase == null);
             display.GoBase.transform.parent = Root.transform.Find("Roles");
             display.SetVo(vo);
             _displays[vo.Key] = display;

@@ -31,7 +31,6 @@ using Assets.Scripts.com.game.module.Alchemy;
 using com.game.module.main;
 using com.game.module.LoginAward;
 using com.game.module.Store;
-using com.game.module.RankReward;
 using Com.Game.Module.Exchange;
 using com.game.module.GuildBattle;
 using Com.Game.Module.Adventure;

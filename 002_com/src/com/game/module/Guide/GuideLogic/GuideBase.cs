@@ -4,7 +4,6 @@
  * GuideView bubble at CurrentGuideButton. The next click on that button runs beforeClick, the
  * button's own click and afterClick, once.
  */
-using com.game.manager;
 using UnityEngine;
 
 namespace com.game.module.Guide.GuideLogic

@@ -1,5 +1,4 @@
 using com.game.manager;
-using com.game.module.activity;
 using com.game.module.main;
 using com.game.module.test;
 

@@ -49,7 +49,7 @@ namespace com.game.module.Guide.GuideLogic
             // gets a bubble because of the break. If no entry matches, the guide stops here.
             for (int i = 0; i < Singleton<ExperienceView>.Instance.items.Count; i++)
             {
-                if (Singleton<ExperienceView>.Instance.items[i].id == (int)BtnID.eExploration)
+                if (Singleton<ExperienceView>.Instance.items[i].id == (int)Assets.Scripts.com.game.consts.Activity_Id.SECRT_AREA)
                 {
                     SetCurrentGuideButton(Singleton<ExperienceView>.Instance.items[i].btnUc, BeforeClickExperice);
                     Singleton<GuideView>.Instance.OpenUpGuide(CurrentGuideButton.transform, LanguageManager.GetWord("GuideAdventure_200"));

@@ -20,7 +20,7 @@ namespace com.game.module.Guide.GuideLogic
         public override void BeginGuide()
         {
             Singleton<GuideModel>.Instance.SetObjectActive(false);
-            if (GuideManager.Instance.CurrentGuideType == (int)GuideType.eFight)
+            if (GuideManager.Instance.CurrentGuideType == (int)GuideType.GuideFirstFight1)
             {
                 // No callback is passed here, so only the skill-button branch restores
                 // GuideModel's objects and closes the bubble.

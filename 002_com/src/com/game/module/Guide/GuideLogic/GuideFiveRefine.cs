@@ -43,7 +43,7 @@ namespace com.game.module.Guide.GuideLogic
             // guide stops.
             for (int i = 0; i < Singleton<ExperienceView>.Instance.items.Count; i++)
             {
-                if (Singleton<ExperienceView>.Instance.items[i].id == (int)BtnID.eOpenRefine)
+                if (Singleton<ExperienceView>.Instance.items[i].id == (int)Assets.Scripts.com.game.consts.Activity_Id.GONG_XUN)
                 {
                     // The lambda captures i, but the loop breaks right after CenterOnItem. So i
                     // still indexes the matched item when the centring callback runs later; for

@@ -10,7 +10,6 @@ using com.game.manager;
 using com.game.module.battle;
 using com.game.module.test;
 using com.game.module.main;
-using com.game.module.skill;
 using com.game.module.fight.vo;
 using Com.Game.Module.Role;
 

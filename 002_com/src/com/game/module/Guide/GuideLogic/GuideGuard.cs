@@ -11,14 +11,8 @@ using com.u3d.bases.display;
 using UnityEngine;
 using com.game.cmd;
 using com.game.vo;
-using com.game.module.notice;
 using com.game.module.effect;
-using com.game.module.LoopSceneStory;
 using com.game.data;
-using com.game.module.core;
-using com.game.module.sound;
-using com.game.module.bag;
-using vp_FPSExample;
 using com.game.Public.Confirm;
 
 namespace com.game.module.Guide.GuideLogic

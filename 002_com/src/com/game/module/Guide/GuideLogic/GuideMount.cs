@@ -7,17 +7,9 @@ using com.game.module.main;
 using UnityEngine;
 using com.game.cmd;
 using com.game.vo;
-using com.game.module.notice;
 using com.game.module.effect;
-using com.game.module.LoopSceneStory;
 using com.game.data;
-using com.game.module.core;
-using com.game.module.sound;
-using com.game.module.bag;
-using vp_FPSExample;
 using com.u3d.bases.display.character;
-using com.game.module.Pet;
-using Com.Game.Module.Mount;
 using com.game.manager;
 
 namespace com.game.module.Guide.GuideLogic

@@ -5,7 +5,6 @@ using com.game.vo;
 using com.game.data;
 using com.game.module.map;
 using com.game.module.test;
-using com.game.module.core;
 using com.game.module.battle;
 using com.game.autoroad;
 using com.u3d.bases.display;

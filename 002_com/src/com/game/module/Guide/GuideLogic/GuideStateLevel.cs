@@ -1,10 +1,6 @@
 using com.game.manager;
 using com.game.vo;
 using com.game.module.test;
-using com.game.module.target;
-using com.game.module.core;
-using com.game.module.UI;
-using com.game.module.skill;
 using Com.Game.Module.Role.Equip;
 using com.game.module.main;
 using Assets.Scripts.com.game.module.StateLevel;

@@ -2,10 +2,6 @@ using com.game.manager;
 using com.game.vo;
 using com.game.data;
 using com.game.module.test;
-using com.game.module.target;
-using com.game.module.core;
-using com.game.module.UI;
-using com.game.module.skill;
 using Com.Game.Module.Role.Equip;
 using com.game.module.main;
 using Assets.Scripts.com.game.module.Role.Goods;
@@ -13,7 +9,6 @@ using com.game.module.map;
 using UnityEngine;
 using Com.Game.Module.Role;
 using Com.Game.Module.Trump;
-using Com.Game.Module.Trump.view;
 
 namespace com.game.module.Guide.GuideLogic
 {

@@ -3,10 +3,8 @@ using System.IO;
 using com.game.module.test;
 using com.net.interfaces;
 using UnityEngine;
-using com.game.AppNet;
+using com.game;
 using com.game.Public.Message;
-using Com.Game.Module.Home;
-using Com.Game.Config;
 
 namespace Com.Game.Module.Guild.GuildBoss
 {

@@ -4,8 +4,6 @@ using com.game.Public.Confirm;
 using Com.Game.Module.Trump;
 using com.game.Public.Message;
 using com.u3d.bases.debug;
-using Com.Game.Module.UI;
-using com.game.module.RedPoint;
 using com.game.module.test;
 using com.game.manager;
 

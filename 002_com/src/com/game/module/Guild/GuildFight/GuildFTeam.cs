@@ -8,7 +8,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Com.Game.Module.Manager;
 using com.game.manager;
-using com.game.host;
 using com.game.module.Guild.GuildFight;
 using com.game.cmd;
 using com.game.vo;

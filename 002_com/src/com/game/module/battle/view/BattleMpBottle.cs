@@ -32,7 +32,7 @@ namespace com.game.module.battle.view
             mpItemVo = BaseDataMgr.instance.GetDataById<SysItemVo>(610336);
             mpItem = NGUITools.AddMissingComponent<ItemContainer>(FindChild("item")).initContainer();
             mpItem.setTipsActive(false);
-            mpItem.setGoods(mpItemVo.id, 0);
+            mpItem.setGoods((uint)mpItemVo.id, 0);
             mpItem.updateGoodsSprite();
             useCD = new CDAction(3f);
             mpItem.onClick = OnUseMp;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using com.game.manager;
-using com.game.Public.UI;
 using com.game.vo;
 using com.game.data;
 using com.game.consts;

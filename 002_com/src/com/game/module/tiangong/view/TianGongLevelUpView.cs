@@ -17,7 +17,6 @@ using Com.Game.Module.Trump;
 using Assets.Scripts.com.game.module.Tips;
 using com.game.consts;
 using com.game.vo;
-using Assets.Scripts.Game;
 using com.u3d.bases.display.character;
 using com.game.cmd;
 using com.game.module.SystemData;

@@ -10,7 +10,6 @@ using com.game.consts;
 using com.game.data;
 using Assets.Scripts.com.game.consts;
 using Assets.Scripts.com.game.module.Tips;
-using Assets.Scripts.Game.Property.Controller;
 using com.game.Public.Confirm;
 using com.game.vo;
 using UnityEngine;

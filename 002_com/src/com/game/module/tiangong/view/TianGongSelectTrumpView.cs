@@ -12,7 +12,6 @@ using Assets.Scripts.com.game.module.Tips;
 using com.game.module.tiangong.view;
 using UnityEngine;
 using com.game.vo;
-using testdata;
 using Com.Game.Module.Waiting;
 using Com.Game.Module.Trump;
 using com.game.Public.Confirm;

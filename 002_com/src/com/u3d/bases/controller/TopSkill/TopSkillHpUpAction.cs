@@ -1,4 +1,5 @@
 using com.game.manager;
+using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using UnityEngine;
 using com.game.vo;

@@ -4,7 +4,6 @@ using com.game.vo;
 using com.game.manager;
 using com.u3d.bases.display.character;
 using UnityEngine;
-using com.game.robot;
 using com.game.module.test;
 using Com.Game.Module.Role;
 namespace com.u3d.bases.controller.TopSkill

@@ -1,9 +1,10 @@
 /*
  * A monster: its model from its config row and, on a map, the monster controllers (AI, attack,
- * move, hit and death). It says its idle or fight words for four seconds, and isTransparent fades
+ * move, hit and death); one made by CreateMonster for a view gets only a BaseControler. It says its idle or fight words for four seconds, and isTransparent fades
  * it to 0.3.
  */
 using com.game.data;
+using com.game.manager;
 using com.game.utils;
 using com.game.vo;
 using com.u3d.bases.controller;
@@ -15,6 +16,7 @@ namespace com.u3d.bases.display.character
     public class MonsterDisplay : ActionDisplay
     {
         private bool _isTransparent;
+        private bool _inView;
 
         protected override string SortingLayer
         {
@@ -51,6 +53,7 @@ namespace com.u3d.bases.display.character
         public static MonsterDisplay CreateMonster(MonsterVo vo)
         {
             MonsterDisplay display = new MonsterDisplay();
+            display._inView = true;
             SetMonsterUrl(vo);
             display.SetVo(vo);
             return display;
@@ -58,8 +61,14 @@ namespace com.u3d.bases.display.character
 
         protected override void AddScript(GameObject go)
         {
-            if (go.GetComponent<ActionControler>() != null)
+            if (go.GetComponent<BaseControler>() != null)
                 return;
+            if (_inView)
+            {
+                Controller = go.AddComponent<BaseControler>();
+                Controller.Me = this;
+                return;
+            }
             base.AddScript(go);
             Destroy(Controller.AttackController);
             MonsterAttackController attack = go.AddComponent<MonsterAttackController>();
@@ -71,12 +80,10 @@ namespace com.u3d.bases.display.character
             MonsterDeathController death = go.AddComponent<MonsterDeathController>();
             death.MeController = Controller as ActionControler;
             Controller.DeathController = death;
-            if (Vo.Id != 0)
-            {
-                MonsterAiController ai = go.AddComponent<MonsterAiController>();
-                ai.MeController = Controller as ActionControler;
-                Controller.AiController = ai;
-            }
+            MonsterAiController ai = go.AddComponent<MonsterAiController>();
+            ai.MeController = Controller as ActionControler;
+            Controller.AiController = ai;
+            ai.SetAi(true);
             BoxCollider = GoCloth.GetComponent<BoxCollider>();
             GetMeVoByType<MonsterVo>().Controller = Controller as ActionControler;
         }

@@ -2,7 +2,6 @@
  * An NPC of the map: its model, a controller and its name above it.
  */
 using com.game.module.hud;
-using com.game.vo;
 using UnityEngine;
 
 namespace com.u3d.bases.display.character

@@ -1,13 +1,10 @@
 using System;
-using DalroVex.Controller.State;
 using UnityEngine;
 using com.game.data;
 using com.u3d.bases.controller;
 using com.game;
 using com.game.manager;
-using com.game.module.guild;
 using com.game.module.effect;
-using com.game.speech;
 using com.game.utils;
 using com.game.vo;
 using com.game.module.map;
@@ -15,9 +12,7 @@ using com.game.module.hud;
 using com.game.module.test;
 using com.game.module.Guide;
 using com.u3d.bases.display.controler;
-using Com.Game.Module.SuperSkill;
 using Com.Game.Module.Trump;
-using Com.Game.SkillUtils;
 using Com.Game.Module.Role;
 
 namespace com.u3d.bases.display.character

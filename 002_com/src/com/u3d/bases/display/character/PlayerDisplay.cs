@@ -12,24 +12,14 @@ using com.game.utils;
 using com.game.module.map;
 using com.game.module.GuardSprite;
 using com.game.module.test;
-using Com.Game.Module.View;
-using Com.Game.Manager;
-using Com.Game.SkillUtils;
 using com.u3d.bases.display.controler;
 using com.u3d.bases.controller;
 using Com.Game;
-using Com.Game.Module.SkyKing;
-using Com.Game.Module.Wedding;
 using Com.Game.Module.SystemSetting;
 using com.game.module.Guide;
-using Com.Game.Module.Map;
 using Com.Game.Module.Trump;
-using DalroVex.Controller.State;
 using Com.Game.Module.Role;
-using Com.game.module.core;
 using Com.Game.Utils;
-using Com.Game.Module.Offline;
-using Com.game.module.splitScreen;
 
 namespace com.u3d.bases.display.character
 {

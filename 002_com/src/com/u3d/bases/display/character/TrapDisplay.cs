@@ -4,7 +4,6 @@ using com.game.vo;
 using com.u3d.bases.controller;
 using UnityEngine;
 using com.game.data;
-using Com.Game.Module.UI.King;
 using System.Collections;
 using com.game.module.hud;
 using com.game.module.effect;

@@ -20,19 +20,13 @@ using com.game.module.main;
 using com.game.sound;
 using com.game.vo;
 using com.game.data;
-using com.game.unity;
 using com.game.module.hud;
 using com.game.Public.Message;
 using com.game.module.test;
 using com.game.module.map;
 using com.game.module.Guide;
-using com.u3d.bases.consts;
 using com.u3d.bases.display.character;
-using com.u3d.bases.display.tips;
 using com.u3d.bases.display.vo;
-using com.u3d.bases.loader;
-using com.u3d.bases.sound;
-using Com.Game.Module.Effect;
 using com.u3d.bases.display.effect;
 
 namespace com.u3d.bases.display.controler

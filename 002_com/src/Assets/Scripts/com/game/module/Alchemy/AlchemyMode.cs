@@ -87,7 +87,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
                 {
                     return false;
                 }
-                uint strenTodo = pgoods.equip[0].stren + 1;//当前可强化等级，为其强化等级+1
+                uint strenTodo = pgoods.equip[0].stren + 1u;//当前可强化等级，为其强化等级+1
                 bool chk = strenTodo > dic.Count;
                 if (chk)//如果配置表无对应要强化的等级
                 {

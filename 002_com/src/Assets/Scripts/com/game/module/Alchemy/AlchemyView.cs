@@ -552,7 +552,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
         } 
         private void onStren10Clicked(GameObject go)
         {
-            if (GameConfig.FuncMode == GameConfig.MODE.nornal)
+            if (GameConfig.FuncMode == FUNCTION_MODE.NORMAL)
             {
                 int needVip = BaseDataMgr.instance.GetVIPLowestGrade(FunctionOpenEnum.alchemyStrengExtra);
                 if (MeVo.instance.vip < needVip)
@@ -784,7 +784,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
                 int curEffect = currentsysColorVo.effect - 100;
 
                 SysEquipVo sysEquipVo = BaseDataMgr.instance.getEquipVo(currentStrenItemContainer.GoodsInfo.goodsId);
-                SysColorVo nextsysColorVo = BaseDataMgr.instance.getColorVo((equip.color + 1));
+                SysColorVo nextsysColorVo = BaseDataMgr.instance.getColorVo((equip.color + 1u));
                 if (nextsysColorVo  == null)
                 {
                     //无下一阶装备

@@ -145,7 +145,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
             txtName1.color = GoodsConst.QUALITY_COLOR_STYLE[equipOldInfo.color - 1];
             txtName2.color = GoodsConst.QUALITY_COLOR_STYLE[equipNewInfo.color - 1];
             
-            if (viewType == EquipmentUpType.EquipmentUp)//升级
+            if (viewType == EquipmentUpType.Upgrade)//升级
             {
                 txtName1.text = ColorUtils.GetEquipColor(equipmentOld.equip[0].color, equipOldInfo.name);
                 txtName2.text = ColorUtils.GetEquipColor(equipmentNew.equip[0].color, equipNewInfo.name);

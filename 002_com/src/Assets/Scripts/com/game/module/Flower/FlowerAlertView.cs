@@ -1,10 +1,8 @@
 using System;
 using UnityEngine;
 
-using com.game.cache;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.utils;
 using com.game;

@@ -1,15 +1,11 @@
-using com.game.Public.Event;
 using com.game.Public.Message;
 using com.game.utils;
 using com.game.consts;
-using com.game.module.core;
 using com.game.sound;
-using com.game.utils.TimerHelper;
 using com.game.manager;
 using com.game.data;
 using com.game.vo;
 using PCustomDataType;
-using Com.Game.Container;
 using Assets.Scripts.com.game.module.Flower;
 using com.game.Public.UICommon;
 using Com.Game.Module.Manager;
@@ -18,9 +14,6 @@ using UnityEngine;
 
 using com.game.module.test;
 using com.game.Public.Confirm;
-using com.game.module.BaseModule.BaseData;
-using com.game.manager.CityMap;
-using com.game.module.Fight.loader;
 
 namespace Assets.Scripts.com.game.module.KingWar
 {

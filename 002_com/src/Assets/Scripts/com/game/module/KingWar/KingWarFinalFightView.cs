@@ -7,8 +7,6 @@ using com.game.module.battle;
 using com.game.module.Chat;
 using com.game.module.main;
 using com.game.module.test;
-using com.game.module.Team;
-using com.game.module.Trade;
 using com.game.Public.Message;
 using com.game.vo;
 using UnityEngine;

@@ -9,7 +9,6 @@ using com.game.module.hud;
 using com.game.module.test;
 using com.game.utils;
 using com.game.vo;
-using Dxx.Util;
 using UnityEngine;
 
 namespace Assets.Scripts.com.game.module.KingWar
@@ -136,7 +135,7 @@ namespace Assets.Scripts.com.game.module.KingWar
                         break;
                     //送花结果
                     case 18:
-                        if (this.type == KingWarTop3Type.semifinal)
+                        if (this.type == KingWarTop3Type.rank)
                         {
                             var list = Singleton<KingWarMode>.Instance.CheerInfo.list;
                             for (int i = 0; i < list.Count && i < this.parentList.Count; i++)
@@ -162,7 +161,7 @@ namespace Assets.Scripts.com.game.module.KingWar
         private void ShowView()
         {
             //更新数据
-            if (this.type == KingWarTop3Type.semifinal)
+            if (this.type == KingWarTop3Type.rank)
             {
                 var list = Singleton<KingWarMode>.Instance.CheerInfo.list;
                 for (int i = 0; i < this.parentList.Count; i++)
@@ -323,7 +322,7 @@ namespace Assets.Scripts.com.game.module.KingWar
         {
             int index = int.Parse(go.transform.parent.name) - 1;
             ulong id = 0;
-            if (this.type == KingWarTop3Type.semifinal)
+            if (this.type == KingWarTop3Type.rank)
             {
                 var list = Singleton<KingWarMode>.Instance.CheerInfo.list;
                 if (index < list.Count)

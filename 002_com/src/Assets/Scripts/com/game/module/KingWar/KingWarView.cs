@@ -10,20 +10,17 @@
 using System;
 using System.Collections.Generic;
 using com.game.manager;
-using com.game.module.Invite;
 using Com.Game.Module.Manager;
 using com.game.module.test;
 using com.game.Public.Rules;
 using com.game.vo;
 using com.game.data;
-using Assets.Scripts.com.game.module.NPC;
 
 
 
 
 using Proto;
 using UnityEngine;
-using Com.Game.Module.NPC;
 using Com.Game.Module.Role;
 using com.u3d.bases.display.character;
 using com.game.module.hud;
@@ -543,14 +540,14 @@ namespace Assets.Scripts.com.game.module.KingWar
 			string phaseOrScore = string.Empty;
 			string title = string.Empty;
 			string rankStr = string.Empty;
-			if (data != null && data is Proto.PCustomDataType.PKwQualifyRank) {
-				Proto.PCustomDataType.PKwQualifyRank rankData = data as Proto.PCustomDataType.PKwQualifyRank;
+			if (data != null && data is PCustomDataType.PKwQualifyRank) {
+				PCustomDataType.PKwQualifyRank rankData = data as PCustomDataType.PKwQualifyRank;
 				rankStr = rankData.rank.ToString ();
 				name=rankData.name;
 				phaseOrScore = KingWarMode.Instance.PhaseNameDic [rankData.phase];
 				title=rankData.score.ToString();
 
-			} else if(data != null && data is Proto.PCustomDataType.PKwFinalRank){
+			} else if(data != null && data is PCustomDataType.PKwFinalRank){
 				PCustomDataType.PKwFinalRank rankData = data as PCustomDataType.PKwFinalRank;
 				rankStr = rankData.rank.ToString ();
 				name=rankData.name;

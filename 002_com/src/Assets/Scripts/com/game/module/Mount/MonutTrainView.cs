@@ -11,13 +11,8 @@
 using System;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
-using com.game.module.Arena;
-using com.game.module.SceneEntity;
 using com.game.module.test;
-using com.game.module.Top;
 using com.game.module.Role;
-using com.game.module.TopBar;
-using com.game.module.Map;
 using com.game.data;
 using com.game.vo;
 using com.game.utils;

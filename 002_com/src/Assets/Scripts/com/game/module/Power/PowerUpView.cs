@@ -9,7 +9,6 @@ using UnityEngine;
 using com.game.module.test;
 using com.game.vo;
 using PCustomDataType;
-using com.game.module.Item;
 using com.game.utils;
 using Assets.Scripts.com.game.module.Alchemy.Medicine;
 

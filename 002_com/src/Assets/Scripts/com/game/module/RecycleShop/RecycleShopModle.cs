@@ -7,10 +7,8 @@ using System.IO;
 using com.game.consts;
 using Com.Game.Module.Role;
 using com.game.data;
-using com.game.module.core;
 using com.game.module.test;
 using Com.Game.Module.Manager;
-using com.game.module.equip;
 using com.game.module.Store;
 using com.game.vo;
 

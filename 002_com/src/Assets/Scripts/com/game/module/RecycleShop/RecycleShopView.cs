@@ -6,7 +6,6 @@ using com.game.Public.Confirm;
 using com.game.module.Store;
 using com.game.data;
 using com.game.consts;
-using com.game.cdc.container;
 using Proto;
 using Com.Game.Module.LuckDraw;
 using Com.Game.Module.Manager;

@@ -1,14 +1,10 @@
-using Com.Game.Module.Channel;
 using com.game.manager;
-using Com.Game.Protocol;
 using com.game.vo;
 using Proto;
 using PCustomDataType;
 using System.Collections.Generic;
 using UnityEngine;
-using Summer.Recharge;
 using com.game.module.test;
-using com.game.module.Pay;
 
 
 namespace Assets.Scripts.com.game.module.RedPacket

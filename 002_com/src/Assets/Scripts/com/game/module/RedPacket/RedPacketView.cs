@@ -1,5 +1,3 @@
-using Assets.Script.Common;
-using Assets.Scripts.com.game.module.WorldBoss;
 using com.game;
 using com.game.manager;
 using com.game.module.Mail;
@@ -11,14 +9,9 @@ using com.game.vo;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ModuleInterface;
 using com.u3d.bases.display.character;
-using com.game.module.Map;
 using com.game.utils;
 using Com.Game.Module.Guild;
-using com.u3d.bases.consts;
-using Module.Log;
-using Module.Log.SDKUtils;
 using Com.Game.Module.Chat;
 
 namespace Assets.Scripts.com.game.module.RedPacket

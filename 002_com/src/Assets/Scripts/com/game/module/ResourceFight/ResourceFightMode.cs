@@ -1,4 +1,3 @@
-using Assets.Script.Common;
 using com.game.module.test;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,5 @@
-using com.game.locale;
 using com.game.manager;
 using com.game.module.test;
-using com.game.module.UnionResource;
 using System.Collections.Generic;
 using UnityEngine;
 using com.game.data;

@@ -5,7 +5,6 @@ using Proto;
 using com.game.module.test;
 using com.game;
 using com.game.Public.Message;
-using com.game.module.Equip;
 
 namespace Assets.Scripts.com.game.module.StateLevel
 {

@@ -8,9 +8,9 @@ using Random = System.Random;
 
 namespace Assets.Scripts.com.game.module.StateLevel
 {
-    using com.game.module.test;
+    using global::com.game.module.test;
 
-    using com.game.vo;
+    using global::com.game.vo;
 
     public class StateLevelModel : BaseMode<StateLevelModel>
     {

@@ -8,13 +8,13 @@ using com.game.utils;
 using com.game.module.test;
 using com.game.Public.Confirm;
 using PCustomDataType;
-using LuaInterface;
 using UnityEngine;
 using com.u3d.bases.display;
 using com.u3d.bases.display.character;
 using com.game.module.effect;
 using com.game.sound;
 using com.game.module.hud;
+using com.game.module.StateLevel;
 
 namespace Assets.Scripts.com.game.module.StateLevel
 {

@@ -13,7 +13,6 @@ using Assets.Scripts.com.game.consts;
 using Com.Game.Module.Tips;
 using Com.Game.Module.Role;
 using Assets.Scripts.com.game.module.Alchemy.Refine;
-using com.game.Public.MessageBox;
 using com.game.Public.Message;
 using Assets.Scripts.com.game.module.Alchemy.Polish;
 
@@ -208,8 +207,8 @@ namespace Assets.Scripts.com.game.module.Tips
                 lblCarrer.text = PlayerConst.getJobNameById((PlayerConst.PlayerJobConst)vo.job);
                 lblQuality.text = LanguageManager.GetWord("EquipmentTipsView_300") + GoodsConst.EQUIP_QUALITY_NAME[currentEquipColor - 1];
                 lblQuality.color = GoodsConst.QUALITY_COLOR_STYLE[currentEquipColor - 1];
-                equipIcon.FindInChild<UISprite>(Assets.Scripts.com.game.module.Tips.ItemContainer.IC_COLOR_BORDER).atlas = Singleton<Com.Game.Module.Manager.AtlasManager>.Instance.GetAtlas("common");
-                equipIcon.FindInChild<UISprite>(Assets.Scripts.com.game.module.Tips.ItemContainer.IC_COLOR_BORDER).spriteName = UIUtils.getItemFrameNameByColor((int)currentEquipColor);
+                equipIcon.FindInChild<UISprite>(ItemContainer.IC_COLOR_BORDER).atlas = Singleton<Com.Game.Module.Manager.AtlasManager>.Instance.GetAtlas("common");
+                equipIcon.FindInChild<UISprite>(ItemContainer.IC_COLOR_BORDER).spriteName = UIUtils.getItemFrameNameByColor((int)currentEquipColor);
             }
             lblPower.text = _cachedPowerString;
             if (vo == null)
@@ -282,7 +281,7 @@ namespace Assets.Scripts.com.game.module.Tips
                 if (pEquip != null)
                     lblPower.text = pEquip.fightPoint.ToString();
                 else
-                    lblPower.text = GoodsConst.getEquipPower(vo).ToString();
+                    lblPower.text = GoodsConst.getEquipPower(vo, null).ToString();
 
                 #region 特殊道具读表显示
                 int[] _att = StringUtils.GetStringToInt(vo.att);//攻击    

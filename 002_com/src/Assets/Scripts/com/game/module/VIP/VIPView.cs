@@ -5,27 +5,16 @@ using com.game.vo;
 using com.game.module.test;
 using com.game.data;
 using com.game.module.effect;
-using com.game.module.display;
 using com.game.manager;
 using com.game.utils;
-using com.game.manager.id;
 using com.game.module.map;
-using com.game.data.model;
-using com.game.utils.vo;
 using com.u3d.bases.display;
-using Com.Game.Module.Item;
 using Com.Game.Module.CommonNewItemsAlert;
-using Assets.Scripts.Download;
-using Assets.Scripts.com.game.module.ModuleWuHun;
-using Assets.Scripts.com.game.Config;
 using com.game.module.login;
-using Com.Game.Module.Coach;
 using com.game.sound;
 using com.game.module.Mall;
 using com.net;
 using com.game.Public.Message;
-using com.game.module.core.actor.command;
-using com.game.module.core.actor;
 using com.game.consts;
 
 

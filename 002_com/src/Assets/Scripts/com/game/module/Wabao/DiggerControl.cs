@@ -7,13 +7,9 @@ using com.game;
 using com.game.start;
 using com.game.sound;
 using com.game.vo;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.data;
-using com.game.module.display;
 using com.game.utils;
-using com.game.data.model;
-using com.game.module.Club;
 using com.game.module.login;
 using com.game.manager;
 
@@ -22,9 +18,7 @@ using com.net;
 using com.game.Public.Message;
 using UnityEngine;
 using com.game.module.effect;
-using com.game.AppEvent;
 using com.game.module.Mail;
-using Com.Game.Module.Item;
 using com.game.module.Chat;
 
 

@@ -6,7 +6,6 @@ using UnityEngine;
 using com.game;
 using com.game.data;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.utils;
 using com.game.start;
@@ -14,15 +13,11 @@ using com.game.vo;
 using PCustomDataType;
 using Proto;
 using com.net;
-using Assets.Scripts.com.game.autoroute;
 using com.game.autoroad;
 using com.u3d.bases.display.controler;
-using Assets.Scripts.com.game.maputils;
 using com.game.module.map;
 using Com.Game.Module.Role;
-using com.game.module.Pack;
 using com.u3d.bases.display.character;
-using PushInterface;
 using com.game.Public.Message;
 
 

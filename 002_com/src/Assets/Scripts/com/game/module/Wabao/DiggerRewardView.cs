@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Com.Game.Module.Effect;
-using Com.Game.Module.Effect.TextDamageEffect;
 using Com.Game.Module.Manager;
 using com.game.module.test;
 using UnityEngine;

@@ -11,7 +11,6 @@ using System.Collections.Generic;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Copy;
-using StoryPlotInstance = Com.Game.StoryPlotMgr.StoryPlotInstance;
 using com.game;
 using com.game.consts;
 using com.game.manager;

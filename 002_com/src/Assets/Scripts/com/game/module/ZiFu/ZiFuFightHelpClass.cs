@@ -8,7 +8,6 @@
 using com.game.module.test;
 using com.game.module.map;
 using com.game.data;
-using Com.Game.Manager;
 using com.game.vo;
 using com.game;
 using Com.Game.Module.Role;
@@ -21,7 +20,6 @@ using Proto;
 using com.game.utils;
 using PCustomDataType;
 using com.game.module.effect;
-using Com.Game.Module.Skill;
 
 namespace Assets.Scripts.com.game.module.ZiFu
 {

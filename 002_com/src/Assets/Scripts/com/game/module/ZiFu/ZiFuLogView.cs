@@ -1,11 +1,7 @@
-using Assets.Scripts.Module.Common.GameEvent;
-using com.game.basic;
 using com.game.manager;
-using com.game.module.core;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;
-using com.talbera.mog.guild;
 using System;
 using System.Collections.Generic;
 using System.Linq;

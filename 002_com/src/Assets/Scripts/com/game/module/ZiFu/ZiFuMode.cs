@@ -1,4 +1,3 @@
-using Assets.Scripts.Module.Trump;
 using com.game.data;
 using com.game.manager;
 using com.game.module.test;

@@ -1,10 +1,7 @@
-using Assets.Scripts.Module;
-using Assets.Scripts.Module.Common.GameEvent;
 using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.utils;
-using com.talbera.mog.guild;
 using Proto;
 using System;
 using System.Collections.Generic;

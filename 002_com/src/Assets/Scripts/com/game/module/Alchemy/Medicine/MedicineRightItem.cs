@@ -3,7 +3,6 @@ using Com.Game.Module.Manager;
 using com.game.module.test;
 using com.game.module.Alchemy;
 using UnityEngine;
-using PCustomDataType = Proto.PCustomDataType;
 using com.game.manager;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Medicine

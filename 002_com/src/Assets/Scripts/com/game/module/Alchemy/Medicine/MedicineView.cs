@@ -11,7 +11,6 @@ using Com.Game.Module.Role;
 using UnityEngine;
 using Proto;
 using Com.Game.Module.Waiting;
-using PCustomDataType = Proto.PCustomDataType;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Medicine
 {

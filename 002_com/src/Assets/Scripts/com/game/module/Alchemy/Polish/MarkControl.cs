@@ -1,5 +1,4 @@
 using com.game.data;
-using com.game.AppNet;
 using com.game.manager;
 using com.game.module.test;
 using com.net;
@@ -13,6 +12,7 @@ using com.game.Public.Message;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Polish
 {
+    using static global::com.game.AppNet;
     class MarkControl : BaseControl<MarkControl>
     {
         protected override void NetListener()

@@ -5,7 +5,6 @@ using com.game.data;
 using PCustomDataType;
 using com.game.utils;
 using com.game.consts;
-using com.game.module.Alchemy.Smelt;
 using com.game.module.main;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Polish

@@ -7,16 +7,12 @@ using com.game.data;
 using com.game.consts;
 using com.game.utils;
 using com.game.module.effect;
-using com.u3d.bases.consts;
 using com.game.vo;
-using com.game.manager.EventSys;
 using com.u3d.bases.display.character;
-using com.game.module.core;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using PCustomDataType;
 using Com.Game.Module.Manager;
-using Com.Game.Module.Mark;
 using Com.Game.Module.Role;
 using Com.Game.Module.Waiting;
 

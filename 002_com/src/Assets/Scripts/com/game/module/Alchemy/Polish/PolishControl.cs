@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using PCustomDataType = Com.Game.Module.Role.PCustomDataType;
 using com.game;
 using com.game.module.test;
 using Proto;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PCustomDataType = Com.Game.Module.Role.PCustomDataType;
 using com.game.module.test;
 using com.game.data;
 using com.game.manager;

@@ -18,7 +18,6 @@ using com.game.Public.Message;
 using com.game.Public.Confirm;
 
 using com.game.Public.UICommon; 
-using com.game.Public.UI.Component;
 using com.game.module.Mall;
 using Proto;
 
@@ -30,7 +29,6 @@ using Com.Game.Module.Role;
 using Com.Game.Module.Manager;
 
 using Assets.Scripts.com.game.consts;
-using Assets.Scripts.com.game.data;
 using com.Preserve;
 
 
@@ -111,8 +109,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
 		{
 			ItemManager.Instance.InitItem (ic1, 100008u, ItemType.BaseGoods);
 			ItemManager.Instance.InitItem (ic2, 900002u, ItemType.BaseGoods);
-			TipsManager.Instance.openTipsByGoodsId(100008u, ic1);
-			TipsManager.Instance.openTipsByGoodsId(900002u, ic2);
+			TipsManager.Instance.openTipsByGoodsId(100008u, ic1, PopupRule.A_AutoRule);
+			TipsManager.Instance.openTipsByGoodsId(900002u, ic2, PopupRule.A_AutoRule);
 			txtItem1.text = BaseDataMgr.instance.GetDataById<SysItemVo>(100008u).name;
 			txtItem2.text = BaseDataMgr.instance.GetDataById<SysItemVo>(900002u).name;
 			

@@ -10,7 +10,6 @@ using com.game.Public.UICommon;
 using com.game.utils;
 using com.game.vo;
 using Com.Game.Module.Role;
-using Net.Game;
 using System.Collections.Generic;
 using System;
 

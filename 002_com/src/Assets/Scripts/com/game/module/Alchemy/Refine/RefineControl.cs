@@ -6,13 +6,10 @@ using com.game;
 using Proto;
 using com.game.data;
 using com.game.manager;
-using com.game.module.Alchemy.Data;
 using com.game.module.effect;
 using com.net.interfaces;
 using com.game.Public.Message;
 using com.game.vo;
-using com.game.module.Role.Equip;
-using com.game.module.Beast;
 using Com.Game.Module.Waiting;
 using com.Preserve;
 namespace Assets.Scripts.com.game.module.Alchemy.Refine

@@ -16,7 +16,6 @@ using Assets.Scripts.com.game.consts;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Role.Item;
 using PCustomDataType;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Refine
@@ -144,7 +143,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
                 return false;
             }
 
-            if (!GoodsConst.isGoldEnough(Singleton<RefineMode>.Instance.GetCostMoney(curEquip.GoodsInfo.equip[0].refine + 1), null))
+            if (!GoodsConst.isGoldEnough(Singleton<RefineMode>.Instance.GetCostMoney(curEquip.GoodsInfo.equip[0].refine + 1u), null))
             {
                 return false;
             }
@@ -285,10 +284,10 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
             }
             else
             {
-                int nextRateValue = Singleton<RefineMode>.Instance.GetAttrAdd(peq.refine + 1);
+                int nextRateValue = Singleton<RefineMode>.Instance.GetAttrAdd(peq.refine + 1u);
                 attrAddStr = string.Format(LanguageManager.GetWord("RefineView_800"), attrAddValue + "%", ColorUtils.GetColorText("[03cc04]", "+" + (nextRateValue - attrAddValue) + "%"));
-                rateStr = string.Format(LanguageManager.GetWord("RefineView_900"), (uint)(Singleton<RefineMode>.Instance.GetRate(peq.refine + 1) / 100) + "%");
-                int needMoney = Singleton<RefineMode>.Instance.GetCostMoney(peq.refine + 1);
+                rateStr = string.Format(LanguageManager.GetWord("RefineView_900"), (uint)(Singleton<RefineMode>.Instance.GetRate(peq.refine + 1u) / 100) + "%");
+                int needMoney = Singleton<RefineMode>.Instance.GetCostMoney(peq.refine + 1u);
                 moneyStr = ColorUtils.GetColorText(needMoney > MeVo.instance.gold ? "[db0d0d]" : "[03cc04]", needMoney.ToString());
                 NGUITools.SetActive(jiantou, true);
 

@@ -186,7 +186,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
                 
             }
 			
-			btn_up.SetActive (!isTrain && BaseDataMgr.instance.GetDataById<SysWingGrowVo>(info.level + 1) != null);
+			btn_up.SetActive (!isTrain && BaseDataMgr.instance.GetDataById<SysWingGrowVo>(info.level + 1u) != null);
 			btn_train.SetActive (isTrain);
 			btn_train10.SetActive (isTrain);
 			btn_train.isEnabled = btn_up.gameObject.activeSelf;

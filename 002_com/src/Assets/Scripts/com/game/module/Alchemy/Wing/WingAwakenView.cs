@@ -1,6 +1,5 @@
 using System.Linq;
 using com.game.Public.Confirm;
-using Com.Game.Config;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;

@@ -6,7 +6,6 @@ using com.game.vo;
 using com.game.consts;
 using com.game.data;
 using com.game.module.test;
-using utils;
 using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using com.game.utils;

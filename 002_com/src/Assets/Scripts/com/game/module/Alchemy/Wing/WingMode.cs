@@ -157,7 +157,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
                 return false;
             }
             SysWingGrowVo nowData = BaseDataMgr.instance.GetDataById<SysWingGrowVo>(info.level);
-            SysWingGrowVo nextData = BaseDataMgr.instance.GetDataById<SysWingGrowVo>(info.level + 1);
+            SysWingGrowVo nextData = BaseDataMgr.instance.GetDataById<SysWingGrowVo>(info.level + 1u);
             if (nextData == null) 
             {
                 return false;

@@ -1,10 +1,8 @@
-using Assets.Scripts.com.game.module.Equip.Wing;
 using com.game.consts;
 using com.game.data;
 using com.game.manager;
 using com.game.module.effect;
 using com.game.module.test;
-using com.game.Public.Leak;
 using com.game.Public.UICommon;
 using com.game.sound;
 using com.game.utils;
@@ -16,14 +14,7 @@ using Com.Game.Module.Manager;
 using Com.Game.Module.Role;
 using Com.Game.Module.Copy;
 using Com.Game.Module.Waiting;
-using Com.Game.Module.Home;
-using Com.Game.Module.Mall;
-using Com.Game.Module.Welfare;
-using Com.Game.Module.Alchemy;
-using Com.Game.Module.Fitting;
-using com.game.module.UI;
 using com.game.Public.Message;
-using Com.Game.Events;
 namespace Assets.Scripts.com.game.module.Alchemy.Wing
 {
     class WingUpAlert : BaseView<WingUpAlert>

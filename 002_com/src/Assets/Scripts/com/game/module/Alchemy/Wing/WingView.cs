@@ -1,5 +1,3 @@
-using Assets.Scripts.com.game.module.Equip.Wing;
-using com.game.Public.Model;
 using com.game.Public.UICommon;
 using com.game.utils;
 using Com.Game.Module.Manager;
@@ -11,9 +9,9 @@ using UnityEngine;
 using com.game.manager;
 using com.game.consts;
 using com.game.Public.Message;
-using Com.Game.Module.Home;
 using com.game.data;
 using com.game.module.test;
+using Proto;
 
 namespace Assets.Scripts.com.game.module.Alchemy.Wing
 {

@@ -3,7 +3,6 @@ using com.game.consts;
 using Assets.Scripts.com.game.module.Wabao;
 using Com.Game.Module.Exchange;
 using com.game.Public.Message;
-using com.game.Public.UI;
 using com.game.vo;
 using Proto;
 using PCustomDataType;
@@ -17,7 +16,6 @@ using com.game.Public.Confirm;
 using com.game.module.test;
 using com.game.manager;
 using Com.Game.Module.Guild;
-using Com.Game.Manager;
 using Assets.Scripts.com.game.consts;
 using Com.Game.Module.Trump;
 

@@ -4,7 +4,6 @@ using UnityEngine;
 using Com.Game.Module.Role;
 using com.game.consts;
 using com.game.data;
-using Com.Game.Module.Scene;
 using com.game.Public.Message;
 using com.game.manager;
 using com.game.vo;

@@ -1,14 +1,13 @@
 using System;
 using UnityEngine;
 using Proto;
-using com.game.AppNet;
+using static com.game.AppNet;
 using com.game.data;
 using Com.Game.Module.Waiting;
 using com.game.utils;
 using com.game.module.test;
 using Com.Game.Module.Role;
 using System.IO;
-using Assets.Scripts.common.utils;
 using com.game.manager;
 using com.game.module.effect;
 

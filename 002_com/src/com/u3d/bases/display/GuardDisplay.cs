@@ -6,7 +6,7 @@ using com.game.vo;
 using com.u3d.bases.controller;
 using UnityEngine;
 
-namespace com.u3d.bases.display.character
+namespace com.u3d.bases.display
 {
     public class GuardDisplay : ActionDisplay
     {

@@ -3,12 +3,10 @@
  * set CurrentGuideType, take the guide's logic from GetGuideLogic and begin it; a guide's flag,
  * saved for the player, marks it as done.
  */
-using com.game.module.Guide;
-using com.game.module.Guide.GuideLogic;
 using com.game.module.test;
 using com.game.Public.LocalVar;
 
-namespace com.game.manager
+namespace com.game.module.Guide.GuideLogic
 {
     public class GuideManager : Singleton<GuideManager>
     {
@@ -51,13 +49,9 @@ namespace com.game.manager
                 Singleton<GuideSkillLearn>.Instance.guideSkillIndex = guideType - GuideType.GuideSkillLearn1 + 1;
                 return Singleton<GuideSkillLearn>.Instance;
             }
-            if (guideType >= GuideType.GuideFirstFight1 && guideType <= GuideType.GuideFirstFight6)
+            if (guideType >= GuideType.GuideFirstFight1 && guideType <= GuideType.GuideSkillOpen4)
             {
                 return Singleton<GuideFirstFight>.Instance;
-            }
-            if (guideType >= GuideType.GuideSkillOpen2 && guideType <= GuideType.GuideSkillOpen4)
-            {
-                return Singleton<GuideSkillOpen>.Instance;
             }
             switch (guideType)
             {

@@ -1,0 +1,11 @@
+/*
+ * Slots (SysEquipVo.pos) of the wardrobe's equipment.
+ */
+namespace com.game.consts
+{
+    public class EquipConst
+    {
+        public const uint FASHION = 10;
+        public const uint LIGHT_WEAPON = 11;
+    }
+}
