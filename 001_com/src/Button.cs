@@ -79,7 +79,8 @@ public class Button : UIWidgetContainer
         Toggle,
         ToggleBlack,
         HoldHighlight,
-        TweenScale
+        TweenScale,
+        Drag, rankColor, OnlyShow, NeedSubMenu, AlwaysClick, Simple, Confirm
     }
 
     [HideInInspector]

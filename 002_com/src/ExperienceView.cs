@@ -109,7 +109,7 @@ public class ExperienceView : BaseView<ExperienceView>
         LabMoneyValue.text = MeVo.instance.livenessCoin.ToString();
         FindInChild<Button>("liveness/join").onClick = gameObject =>
         {
-            Singleton<com.game.module.Mall.MallShopView>.Instance.OpenView(com.game.module.Mall.MallShopView.OpenType.Conversion, StoreShopConst.StoreType.STORE_TYPE_XUE_YUE);
+            Singleton<com.game.module.Mall.MallShopView>.Instance.OpenView(com.game.module.Mall.MallShopView.OpenType.Conversion, StoreShopConst.StoreType.SHOPTYPE_LIVENESS);
         };
         #endregion
 

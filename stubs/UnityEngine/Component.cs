@@ -15,6 +15,7 @@ namespace UnityEngine
         public Transform transform { get { return go.transform; } }
         public override string name { get { return (object)go != null ? go.name : base.name; } set { if ((object)go != null) go.name = value; else base.name = value; } }
         public string tag { get { return go.tag; } set { go.tag = value; } }
+        public bool active { get { return go.active; } set { go.active = value; } }
         public override string ToString() { return GetType().Name; }
 
         public Component GetComponent(Type type) { return go.GetComponent(type); }

@@ -25,7 +25,7 @@ namespace UnityEngine
             this.url = url;
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
-                task = Fetch(url, cancel.Token);
+                task = Fetch(new HttpRequestMessage(HttpMethod.Get, url), cancel.Token);
                 return;
             }
             string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
@@ -34,11 +34,11 @@ namespace UnityEngine
             catch (Exception) { mError = "Couldn't open file " + path; mBytes = new byte[0]; }
         }
 
-        private async Task Fetch(string address, CancellationToken token)
+        private async Task Fetch(HttpRequestMessage request, CancellationToken token)
         {
             try
             {
-                using (HttpResponseMessage res = await http.GetAsync(address, HttpCompletionOption.ResponseHeadersRead, token))
+                using (HttpResponseMessage res = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, token))
                 {
                     expected = res.Content.Headers.ContentLength ?? -1;
                     using (Stream s = await res.Content.ReadAsStreamAsync(token))

@@ -288,7 +288,7 @@ public class UISpriteData
     public int height;
 }
 
-public class UIAtlas : MonoBehaviour
+public partial class UIAtlas : MonoBehaviour
 {
     public List<UISpriteData> spriteList = new List<UISpriteData>();
 

@@ -119,6 +119,10 @@ namespace com.game.consts {
             Transformation = 2,
         }
 
+        public enum GOODS_TYPE { MENSTRUE = 7, KEY_VALUE = 8 }
+        public enum GOODS_SUBTYPE { TYPE_FOR_PROPERTY = 1 }
+        public enum GOODS_MASSTRUE_SUBTYPE { MEDICATION = 1 }
+
 		#region 基础物品
 		
 		// 强化石物品ID

@@ -81,6 +81,15 @@ namespace com.game.consts
             /// NPC商店
             /// </summary>
             SHOPTYPE_NPCSHOP = 0x09,
+            eST_ITEM, CHOUSHANG, Limit, STORE_WING, DAILY, EQUIP_REFINE,
+        }
+
+        /// <summary>
+        /// PLimitGoods.saleType: integral goods never sell out; the others have a limited count.
+        /// </summary>
+        public enum PLimitSaleType
+        {
+            INTEGRAL = 1, SOLD_LIST_CONS, TIMES_CONS, SOLD_LIST_RECHARGE, TIMES_RECHARGE, SOLD_LIST_SINGLE_RECHARGE
         }
 
         /// <summary>

@@ -143,11 +143,11 @@ namespace  Com.Game.Module.Boss
             {
                 NGUITools.FindInChild<UILabel>(item, "gold").text = ints[i*2 + 1].ToString();
             }
-            DateTime time = ServerTime.Instance.Timestamp.GetTime();
+            DateTime time = TimeUtil.GetTime(ServerTime.Instance.Timestamp);
             if (CheckTime(time) == 1)
             {
                 labTime.text = string.Format(LanguageManager.GetWord("BossTopListView_200")  + Singleton<BossMode>.Instance.ActivityTime.Split('-')[1],
-                    (ServerTime.Instance.Timestamp - 24*60*60).GetTime());
+                    TimeUtil.GetTime(ServerTime.Instance.Timestamp - 24*60*60));
             }
             else if(CheckTime(time)==2)
             {

@@ -351,6 +351,7 @@ namespace Com.Game.Module.Trump
 		NONE,
 		BY_GOODSID,
 		BY_TRUMPID,
+		BY_LINGBAO,
 	}
 
 	public enum TrumpListViewNav : byte
@@ -530,6 +531,7 @@ namespace com.game.module.Guide
 {
 	public enum FunctionOpenType
 	{
+		Born = 0,
 		DownLow = 1,
 		DownHight,
 		Up,
@@ -814,5 +816,5 @@ namespace com.u3d.bases.map
 }
 namespace com.u3d.bases.task
 {
-	public delegate void TaskCallback(Task task);
+	public delegate void TaskCallback(com.game.module.Task.TaskVo task);
 }

@@ -67,7 +67,7 @@ namespace Com.Game.Module.ClimbTower
             hpBar = FindInChild<UISlider>("hp/hpBar");
             txtRule = FindInChild<UILabel>("rule");
             NGUITools.FindInChild<UIWidgetContainer>(txtRule.gameObject, string.Empty).onClick = go =>
-                    com.game.Public.Rules.RulesView.instance.ShowWindow((int)WindowType.WINDOW_CLIMB_TOWER, null);
+                    com.game.Public.Rules.RulesView.instance.ShowWindow(Assets.Scripts.com.game.consts.UIGuideConst.UI_GUIDE_CLIMB_TOWER, null);
             climbTowerCenter = FindChild("Items/Grid").AddMissingComponent<ClimbTowerCenterOnChild>();
 
             InitItemList();
@@ -153,7 +153,7 @@ namespace Com.Game.Module.ClimbTower
 
         private void ExchangeOnClick(UnityEngine.GameObject go)
         {
-            Singleton<com.game.module.Mall.MallShopView>.Instance.OpenView(com.game.module.Mall.MallShopView.OpenType.Conversion, com.game.consts.StoreShopConst.StoreType.SPIRIT);
+            Singleton<com.game.module.Mall.MallShopView>.Instance.OpenView(com.game.module.Mall.MallShopView.OpenType.Conversion, com.game.consts.StoreShopConst.StoreType.SHOPTYPE_WANGXIANTAI);
         }
 
         public override void RegisterUpdateHandler()

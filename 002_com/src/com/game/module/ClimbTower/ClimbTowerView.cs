@@ -45,7 +45,7 @@ namespace Com.Game.Module.ClimbTower
         {
             get
             {
-                return (int)Con.PanelId.ClimbTowerView;
+                return Assets.Scripts.com.game.consts.UIGuideConst.UI_GUIDE_CLIMB_TOWER;
             }
         }
 

@@ -439,8 +439,8 @@ namespace Com.Game.Module.Copy
         {
             if (MeVo.instance.mapId == 20011 && !Singleton<com.game.module.Guide.GuideModel>.Instance.IsShowGuide && this.gameObject.activeInHierarchy)
             {
-                GuideManager.Instance.CurrentGuideType = (int)GUIDE_TYPE.FIRST_GUIDE;
-                GuideBase guide = GuideManager.Instance.GetGuideLogic((int)GUIDE_TYPE.FIRST_GUIDE);
+                GuideManager.Instance.CurrentGuideType = GuideType.GuideFirstFight1;
+                GuideBase guide = GuideManager.Instance.GetGuideLogic(GuideType.GuideFirstFight1);
                 guide.BeginGuide();
             }
         }
@@ -762,7 +762,7 @@ namespace Com.Game.Module.Copy
 		private void showTeamCopyRateView()
 		{
             SysMapVo mapVo = BaseDataMgr.instance.GetMapVo(awards.copyId);
-            if (mapVo.type == (byte)map_type.COPY_MAP && mapVo.subtype == (byte)CopyType.TEAM_COPY_MAP)
+            if (mapVo.type == (byte)MapType.COPY && mapVo.subtype == (byte)CopyType.TEAM_COPY_MAP)
             {
 				List<PMemberGrade> memberGrade =Singleton<TeamCopyMode>.Instance.teamCopyRateList;
 				if(memberGrade.Count>0)

@@ -69,7 +69,7 @@ namespace com.game.module.copy
                 return;
             }
 
-            if (type == CopyClearDataType.TYPE_CUT_IN_OF_ORDER)
+            if (type == CopyClearDataType.TYPE_KILL_MONSTER)
             {
                 _killedMonsters++;
             }
@@ -84,7 +84,7 @@ namespace com.game.module.copy
                     }
                     break;
                 case 2:
-                    if (type == CopyClearDataType.TYPE_CUT_IN_OF_ORDER)
+                    if (type == CopyClearDataType.TYPE_KILL_MONSTER)
                     {
                         for (int i = 0; i < clearData.Count; i++)
                         {

@@ -697,8 +697,8 @@ namespace Com.Game.Module.Copy
                     List<CopyBoxAwardStatus> statusTempList = CopyPointMode.Instance.getStarAwardStatusList(selectCopyTypeId);
                     if (statusTempList[0] == CopyBoxAwardStatus.Enough)
                     {
-                        GuideManager.Instance.CurrentGuideType = GuideType.Cam_AllStars;
-                        GuideBase guide = GuideManager.Instance.GetGuideLogic(GuideType.Cam_AllStars);
+                        GuideManager.Instance.CurrentGuideType = GuideType.GuideCopyAllStar;
+                        GuideBase guide = GuideManager.Instance.GetGuideLogic(GuideType.GuideCopyAllStar);
                         guide.BeginGuide();
                     }
                 }

@@ -20,6 +20,8 @@ using Com.Game.Module.Chat;
 using com.game.consts;
 
 using UnityEngine;
+using Proto;
+using PCustomDataType;
 
 namespace com.game.module.GuildBattle
 {

@@ -18,6 +18,7 @@ using Com.Game.Module.Waiting;
 using Assets.Scripts.com.game.module.Mall;
 using com.game.module.GetTrumpEffectView;
 using Assets.Plugins.SDKManager;
+using static com.game.Main;
 namespace com.game.module.Mall
 {
 	public class MallMode : BaseMode<MallMode>

@@ -199,15 +199,15 @@ namespace com.game.module.Mall
 			}
 			grid.Reposition ();
 			
-			if(guideButton != null && !GuideManager.Instance.GetGuideFlag((int)GuideType.StarMaterial))
+			if(guideButton != null && !GuideManager.Instance.GetGuideFlag(GuideType.GuideShopBuy))
 			{
-				GuideManager.Instance.CurrentGuideType = (int)GuideType.StarMaterial;
-				GuideBase guide = GuideManager.Instance.GetGuideLogic((int)GuideType.StarMaterial);
+				GuideManager.Instance.CurrentGuideType = GuideType.GuideShopBuy;
+				GuideBase guide = GuideManager.Instance.GetGuideLogic(GuideType.GuideShopBuy);
 				guide.BeginGuide();
 			}
-			if(!GuideManager.Instance.GetGuideFlag((int)GuideType.StarMaterial) && guideNum != 0)
+			if(!GuideManager.Instance.GetGuideFlag(GuideType.GuideShopBuy) && guideNum != 0)
 			{
-				GuideManager.Instance.SetGuideFlag((int)GuideType.StarMaterial, true);
+				GuideManager.Instance.SetGuideFlag(GuideType.GuideShopBuy, true);
 			}
 			guideNum++;
 		}

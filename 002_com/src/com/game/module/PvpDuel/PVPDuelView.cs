@@ -118,7 +118,7 @@ namespace Com.Game.Module.PvpDuel
             };
             FindInChild<Button>("longhu/btn_go").onClick = (GameObject obj) =>
             {
-                Singleton<MallShopView>.Instance.OpenView(MallShopView.OpenType.Conversion, StoreShopConst.StoreType.C004);
+                Singleton<MallShopView>.Instance.OpenView(MallShopView.OpenType.Conversion, StoreShopConst.StoreType.SHOPTYPE_PVPDUEL);
             };
             FindInChild<Button>("longhu/btn_jl").onClick = (GameObject obj) =>
             {
@@ -305,7 +305,7 @@ namespace Com.Game.Module.PvpDuel
 
         private void UpdateLingBaoGroup(object sender, int code)
         {
-            if (code == (int)LingBaoGroupEvent.GetInfo)
+            if (code == (int)TRUMP_GROUP_TYPE.DianFengDuiJue)
             {
                 ShowTrumpInfo();
             }

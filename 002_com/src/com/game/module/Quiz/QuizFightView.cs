@@ -9,6 +9,7 @@ using com.game.utils;
 using Com.Game.Module.Copy;
 using System;
 using UnityEngine;
+using Proto;
 namespace com.game.module.Quiz
 {
 	internal class QuizFightView : BaseView<QuizFightView>

@@ -51,7 +51,7 @@ namespace com.game.module.ShenMoDian
 
             Singleton<WaitingView>.Instance.CloseView();
 
-            msg.layer = (byte)Math.Min(msg.layer, 50);
+            msg.layer = (byte)Math.Min((int)msg.layer, 50);
 
             Singleton<ShenMoDianMode>.Instance.UpdateChallengeInfo(msg);
 

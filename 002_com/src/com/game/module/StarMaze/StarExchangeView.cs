@@ -114,7 +114,7 @@ namespace com.game.module.StarMaze
                 ItemContainer goodsItem = itemList.GetPoolItem<ItemContainer>(i);
                 goodsItem.initContainer();
                 goodsItem.setGoods(item.key);
-                goodsItem.setItemCount((int)item.val, true);
+                goodsItem.setItemCount((uint)item.val, true);
                 goodsItem.updateGoodsSprite();
             }
             itemList.Reposition();

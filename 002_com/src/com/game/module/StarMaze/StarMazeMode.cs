@@ -81,7 +81,7 @@ namespace com.game.module.StarMaze
         private void UpdateActBtnState()
         {
             Singleton<ExperienceMode>.Instance.DataUpdateWithParam(
-                (int)ExperienceMode.CODE.BtnUpdate,
+                ExperienceMode.UPDATE_EXPERIENCE_BTN_STATE,
                 new ExperienceActBtnUpdateEvent( 158, ShowTips));
         }
     }

@@ -386,11 +386,11 @@ namespace com.game.module.Store
 
         private long GetMyMoneyByType(byte moneyType)
         {
-            if (moneyType == (byte)StoreShopConst.MoneyType.MT_GOLD)
+            if (moneyType == (byte)StoreShopConst.MoneyType.Gold)
             {
                 return MeVo.instance.gold;
             }
-            else if (moneyType == (byte)StoreShopConst.MoneyType.MT_DIAMOND)
+            else if (moneyType == (byte)StoreShopConst.MoneyType.Diamond)
             {
                 return MeVo.instance.diamond;
             }

@@ -340,7 +340,7 @@ namespace Com.Game.Module.SummonBoss
 			NGUITools.SetLayer(display.GoBase, LayerMask.NameToLayer("Viewport"));
 			display.GoBase.transform.localPosition = Vector3.zero;
 			display.GoBase.transform.localScale = new Vector3(100.0f, 100.0f, 100.0f) * vo.model_radio * 0.01f;
-			display.ChangeDire((int)HeroFaceTo.Right);
+			display.ChangeDire((int)Direction2D.Down);
 
 			MonsterAiController animate = display.Controller.gameObject.GetComponent<MonsterAiController>();
 			if (null != animate)
@@ -455,7 +455,7 @@ namespace Com.Game.Module.SummonBoss
 				if (randomBossInfo.bornBoss > 0)
 				{
 					MonsterVo monsterVo = new MonsterVo();
-					monsterVo.Type = (int)TEntityType.TYPE_MONSTER_BOSS;
+					monsterVo.Type = EntityType.TYPE_MONSTER_BOSS;
 					monsterVo.monsterId = Convert.ToUInt32(randomBossInfo.bornBoss);
 						
 					loadMonsterMode(monsterVo);

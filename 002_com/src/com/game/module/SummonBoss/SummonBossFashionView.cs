@@ -516,7 +516,7 @@ namespace Com.Game.Module.SummonBoss
             NGUITools.SetLayer(display.GoBase, LayerMask.NameToLayer("Viewport"));
             display.GoBase.transform.localPosition = Vector3.zero;
             display.GoBase.transform.localScale = new Vector3(90, 90, 90) * monsterId * 0.01f;
-            display.ChangeDire((int)EntityEnum.Direction_WW);
+            display.ChangeDire((int)Direction2D.Down);
 
             com.u3d.bases.controller.MonsterAiController aiCtrl = display.Controller.gameObject.GetComponent<com.u3d.bases.controller.MonsterAiController>();
             if (null != aiCtrl)

@@ -249,7 +249,7 @@ namespace Com.Game.Module.TeamCopy
         /// </summary>
         /// <param name="roleId"></param>
         /// <returns></returns>
-        public bool CheckCanInvite(ulong roleId)
+        public bool CheckCanInvite(ulong roleId = 0)
         {
             if (roleId > 0)//0为世界邀请，无检测队伍成员id
             {
@@ -548,7 +548,7 @@ namespace Com.Game.Module.TeamCopy
         /// </summary>
         /// <param name="channel">邀请渠道</param>
         /// <param name="roleId">被邀请玩家Id(世界邀请00000)</param>
-        public void TeamInvite(byte channel, ulong roleId)
+        public void TeamInvite(byte channel, ulong roleId = 0)
         {
             if (channel == CHANNEL_WORLD)//世界邀请
             {

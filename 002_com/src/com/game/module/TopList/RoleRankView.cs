@@ -16,6 +16,7 @@ namespace Com.Game.Module.TopList
     using Com.Game.Module.Waiting;
     using PCustomDataType;
     using UnityEngine;
+    using SystemData = com.game.module.SystemData;
 
     internal class RoleRankView : BaseView<RoleRankView>
     {

@@ -888,7 +888,7 @@ namespace com.game.module.main
                 {
                     modifyButtonList(true,btn_act_74,false);
                 }
-                if (GameConfig.FuncMode == FUNCTION_MODE.CN_00)
+                if (GameConfig.FuncMode == FUNCTION_MODE.NORMAL)
                 {
                     UpdateHuoDongList();
                 }

@@ -268,6 +268,11 @@ namespace com.game.module.test
             Object.Destroy(obj);
         }
 
+        protected static void DestroyImmediate(Object obj)
+        {
+            Object.DestroyImmediate(obj);
+        }
+
         protected static Object Instantiate(Object original)
         {
             return Object.Instantiate(original);

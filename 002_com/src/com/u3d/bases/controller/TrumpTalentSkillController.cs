@@ -161,7 +161,7 @@ namespace com.u3d.bases.controller
 		{
 			if (_isChangeBody && bodyChangeEndtime <= Time.time)
 			{
-				if (_masterDisplay == null || _masterDisplay.Controller == null || _masterDisplay.Controller.ACTControler.State == ActionState.DIED || _masterDisplay.Controller.ACTControler.State == ActionState.IDLE ||
+				if (_masterDisplay == null || _masterDisplay.Controller == null || _masterDisplay.Controller.ACTControler.State == ActionState.DEATH || _masterDisplay.Controller.ACTControler.State == ActionState.IDLE ||
 				    _masterDisplay.Controller.ACTControler.State == ActionState.SHOW)
 				{
 					DoMyChangeBody();

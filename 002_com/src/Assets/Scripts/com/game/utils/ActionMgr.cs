@@ -948,6 +948,9 @@ public class ActionState
 
     public const int ARDER1 = 30;//爱心  
     public const int WEDDING = 38;// 婚宴用
+    public const int FIGHT_RUN = 40;
+    public const int SNEAKWALK = 41;
+    public const int SHOW = 42;
 	
 	public const string NAME_IDLE = "idel";
 	public const string NAME_RUN = "run";

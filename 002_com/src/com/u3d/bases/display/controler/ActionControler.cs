@@ -130,7 +130,7 @@ namespace com.u3d.bases.display.controler
             {
                 MoveForward();
             }
-            else if (ACTControler != null && ACTControler.State == ActionState.FORWARD)
+            else if (ACTControler != null && ACTControler.State == ActionState.RUN)
             {
                 ACTControler.SetState(ActionState.IDLE);
             }
@@ -198,7 +198,7 @@ namespace com.u3d.bases.display.controler
         }
         private bool isMoveOn()
         {
-            if (ACTControler.State == ActionState.FORWARD)
+            if (ACTControler.State == ActionState.RUN)
             {
                 return true;
             }
@@ -260,7 +260,7 @@ namespace com.u3d.bases.display.controler
 
             if (ACTControler != null)
             {
-                ACTControler.SetState(ActionState.FORWARD);
+                ACTControler.SetState(ActionState.RUN);
             }
             this.IsWalking = true;
         }
@@ -518,7 +518,7 @@ namespace com.u3d.bases.display.controler
             }
                 
             if (ACTControler.State == ActionState.IDLE
-                || ACTControler.State == ActionState.FORWARD || ACTControler.State == ActionState.SNEAKWALK)
+                || ACTControler.State == ActionState.RUN || ACTControler.State == ActionState.SNEAKWALK)
             {
                 return true;
             }
@@ -746,7 +746,7 @@ namespace com.u3d.bases.display.controler
 
             if (ACTControler != null)
             {
-                ACTControler.SetState(ActionState.FORWARD);
+                ACTControler.SetState(ActionState.RUN);
             }
             this.IsWalking = true;
         }
