@@ -10,7 +10,7 @@ public static class NGUITools
         if (go != null) go.SetActive(state);
     }
 
-    public static void SetActive(this Component c, bool state)
+    public static void SetActive(this Component c, bool state = true)
     {
         if (c != null) c.gameObject.SetActive(state);
     }

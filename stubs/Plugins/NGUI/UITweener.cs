@@ -166,6 +166,19 @@ public abstract class UITweener : MonoBehaviour
         EventDelegate.Add(onFinished, del);
     }
 
+    public void AddOnFinished(EventDelegate del, bool oneShot)
+    {
+        del.oneShot = oneShot;
+        EventDelegate.Add(onFinished, del);
+    }
+
+    /// <summary>Plays the tween again from its start.</summary>
+    public void Begin()
+    {
+        ResetToBeginning();
+        PlayForward();
+    }
+
     public void PlayForward()
     {
         Play(true);

@@ -288,12 +288,6 @@ namespace Com.Game.Module.Tips
 		UNIQUEID
 	}
 
-	public enum PopupRule : byte
-	{
-		A_AutoRule,
-		B_ManualRule
-	}
-
 	public enum TipsRepos
 	{
 		GOODS,

@@ -17,10 +17,10 @@ namespace Com.Game.Module.FiveRefine
     {
         override protected void NetListener()
         {
-            AppNet.main.addCMD(CMD_CONST.C8_40, Fun_8_40);
-            AppNet.main.addCMD(CMD_CONST.C8_41, Fun_8_41);
-            AppNet.main.addCMD(CMD_CONST.C8_42, Fun_8_42);
-            AppNet.main.addCMD(CMD_CONST.C8_43, Fun_8_43);
+            AppNet.main.addCMD(com.game.cmd.CMD.CMD_8_40, Fun_8_40);
+            AppNet.main.addCMD(com.game.cmd.CMD.CMD_8_41, Fun_8_41);
+            AppNet.main.addCMD(com.game.cmd.CMD.CMD_8_42, Fun_8_42);
+            AppNet.main.addCMD(com.game.cmd.CMD.CMD_8_43, Fun_8_43);
         }
 
         private void Fun_8_40(INetData data)

@@ -31,7 +31,9 @@ namespace Com.Game.Module.Tips
         /// 手动弹出规则
         /// 页面tips触发事件(UIEventTrigger)的onPress事件中传来的false状态，不会关闭tips界面，需要手动关闭
         /// </summary>
-        B_ManualRule
+        B_ManualRule,
+        Auto = A_AutoRule,
+        Click, RuleNearTarget, Right, ItemIcon, BorderDown, PR_STANDARD
     }
 
     public class TipsManager : Singleton<TipsManager>

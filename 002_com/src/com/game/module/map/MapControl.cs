@@ -358,9 +358,9 @@ namespace com.game.module.map
                 PlayerMgr.instance.addPlayer(vo);
         }
 
-        public void ChangeDungeonLeftTime(int leftTime)
+        public void ChangeDungeonLeftTime(uint leftTime)
         {
-            MapMode.EndTimestamp = ServerTime.Instance.Timestamp + leftTime;
+            MapMode.EndTimestamp = ServerTime.Instance.Timestamp + (int)leftTime;
             Singleton<MapMode>.Instance.DataUpdate((int)MapEvent.REMAIN);
         }
 

@@ -604,7 +604,7 @@ namespace Assets.Scripts.com.game.module.Tips
         }
 
 
-        public void openViewByGoodsId(PCustomDataType.PGoods equip, PopupRule rule, float clickX = 0, float clickY = 0)
+        public void openViewByGoodsId(PCustomDataType.PGoods equip, PopupRule rule = PopupRule.A_AutoRule, float clickX = 0, float clickY = 0)
         {
             popupRule = rule;
             currentPGoodsInfo = equip;
@@ -613,7 +613,7 @@ namespace Assets.Scripts.com.game.module.Tips
             OpenView();
         }
 
-        public void openViewByGoodsId(uint goodsId, PopupRule rule, float clickX = 0, float clickY = 0)
+        public void openViewByGoodsId(uint goodsId, PopupRule rule = PopupRule.A_AutoRule, float clickX = 0, float clickY = 0)
         {
             popupRule = rule;
             currentGoodsId = goodsId;
