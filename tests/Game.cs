@@ -14,6 +14,8 @@ using System.Threading;
 public static class Game
 {
     public static readonly string Root = FindRoot();
+    /// <summary>Held by a test that runs the engine in this process: its scene and the game's statics are shared.</summary>
+    public static readonly object InProcess = new object();
     private static readonly string Config = AppContext.BaseDirectory.Contains("/bin/Release/") ? "Release" : "Debug";
 
     public static string Bin(string project)

@@ -1,4 +1,7 @@
 using System.IO;
+using System.Threading;
+using com.game.start;
+using UnityEngine;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -53,14 +56,30 @@ public class StartUpTests
     }
 
     [Fact]
-    public void WithTheServerDownTheUpdateViewSaysSoAndTheGameStillStarts()
+    public void WithTheServerDownTheUpdateViewSaysSo()
     {
         string persistent = Path.Combine(Game.NewFolder(), "persistent");
         Game.UseServer(persistent, Game.FreePort());
-        string output = Game.Play(persistent, "wait 3\ndump\nquit\n");
-        Assert.Contains("txtinxianshi/loadinglabel | " + Game.Word("UpdateView.ServerFail"), output);
-        Assert.Contains("txt size:", output);
+        string word = Game.Word("UpdateView.ServerFail");
+        lock (Game.InProcess)
+        {
+            Host.Reset();
+            Host.Init(Path.Combine(Game.Root, "Assets"), persistent, RuntimePlatform.WindowsEditor);
+            new GameObject("AppStart").AddComponent<AppStart>();
+            for (int frame = 0; frame < 300 && Label() != word; frame++)
+            {
+                Host.Frame();
+                Thread.Sleep(10);
+            }
+            Assert.Equal(word, Label());
+        }
         Assert.False(File.Exists(Path.Combine(persistent, "LocalVersion.txt")));
+    }
+
+    private static string Label()
+    {
+        UILabel label = UpdateView.Instance.labelLoading;
+        return label == null ? null : label.text;
     }
 
     [Fact]

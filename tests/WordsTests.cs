@@ -7,9 +7,12 @@ public class WordsTests
     [Fact]
     public void WordsFillTheirPlaceholdersAndAMissingKeyShowsItself()
     {
-        LanguageManager.SetUp("# words\nLevel.Limit=需要{0}级\nTwo=a\\nb\n");
-        Assert.Equal("需要30级", LanguageManager.GetWord("Level.Limit", "30"));
-        Assert.Equal("a\nb", LanguageManager.GetWord("Two"));
-        Assert.Equal("No.Such.Key", LanguageManager.GetWord("No.Such.Key"));
+        lock (Game.InProcess)
+        {
+            LanguageManager.SetUp("# words\nLevel.Limit=需要{0}级\nTwo=a\\nb\n");
+            Assert.Equal("需要30级", LanguageManager.GetWord("Level.Limit", "30"));
+            Assert.Equal("a\nb", LanguageManager.GetWord("Two"));
+            Assert.Equal("No.Such.Key", LanguageManager.GetWord("No.Such.Key"));
+        }
     }
 }
