@@ -92,6 +92,19 @@ public static class Game
         throw new KeyNotFoundException(key);
     }
 
+    /// <summary>A fresh scene in this process holding the UI root's view tree; hold InProcess.</summary>
+    public static void NewScene()
+    {
+        // A prefab's component types are looked up among the loaded assemblies: load the plug-ins'.
+        System.Reflection.Assembly.Load("Plugins");
+        UnityEngine.Host.Reset();
+        UnityEngine.Host.Init(Path.Combine(Root, "Assets"), NewFolder(), UnityEngine.RuntimePlatform.WindowsEditor);
+        UnityEngine.GameObject tree = new UnityEngine.GameObject("viewtree");
+        new UnityEngine.GameObject("city").transform.parent = tree.transform;
+        new UnityEngine.GameObject("battle").transform.parent = tree.transform;
+        tree.AddComponent<com.game.module.ViewTree>();
+    }
+
     private static string FindRoot()
     {
         DirectoryInfo dir = new DirectoryInfo(AppContext.BaseDirectory);
@@ -109,15 +122,24 @@ public sealed class Server : IDisposable
     private readonly Process process;
     private readonly StringBuilder output = new StringBuilder();
     public readonly int HttpPort = Game.FreePort();
+    public readonly int TcpPort = Game.FreePort();
 
+    /// <summary>Given scenario lines, the game protocol is served too, on TcpPort.</summary>
     public Server(string root, string scenario = null)
     {
         ManualResetEventSlim ready = new ManualResetEventSlim();
-        process = Game.Start(Game.Bin("GameServer"), "--root \"" + root + "\" --http " + HttpPort);
+        string args = "--root \"" + root + "\" --http " + HttpPort;
+        if (scenario != null)
+        {
+            string file = Path.Combine(Game.NewFolder(), "scenario.txt");
+            File.WriteAllText(file, scenario);
+            args += " --tcp " + TcpPort + " --scenario \"" + file + "\"";
+        }
+        process = Game.Start(Game.Bin("GameServer"), args);
         process.OutputDataReceived += (s, e) =>
         {
             lock (output) output.AppendLine(e.Data);
-            if (e.Data != null && e.Data.StartsWith("http listening")) ready.Set();
+            if (e.Data != null && e.Data.StartsWith(scenario == null ? "http listening" : "tcp listening")) ready.Set();
         };
         process.BeginOutputReadLine();
         ready.Wait(30000);

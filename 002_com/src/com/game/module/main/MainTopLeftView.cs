@@ -253,7 +253,7 @@ namespace com.game.module.main
             numArray.Clear();
             if (num > 0)
             {
-                while (System.Math.Pow(10, num - 1) > value)
+                while (num > 1 && System.Math.Pow(10, num - 1) > value)
                 {
                    
                     numArray.Add(0);

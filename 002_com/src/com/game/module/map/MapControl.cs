@@ -2,9 +2,10 @@
  * The map messages of the server. 4_2 puts the player on a map: the map data is loaded once, the
  * displays of the old map go, the player's display, the NPCs and the map points of the new one
  * are made, the camera follows the player, 4_3 tells the server the map is entered and MapMode
- * sends 40010 (the first time also AppFacde.InitAfterIntoScene). 4_4 and 4_5 bring and take the
- * other players, 4_18 walks them; 4_1 answers a map change, 4_14 sets the phase, 4_15 ends the
- * map's fight, 4_28 takes a picked element and 4_30/4_31 bring the map's cheer.
+ * sends 40010 (the first time also AppFacde.InitAfterIntoScene); a city opens the main screens.
+ * 4_4 and 4_5 bring and take the other players, 4_18 walks them; 4_1 answers a map change, 4_14
+ * sets the phase, 4_15 ends the map's fight, 4_28 takes a picked element and 4_30/4_31 bring the
+ * map's cheer.
  */
 using System.Collections;
 using Assets.Scripts.com.game.utils.Tile;
@@ -145,6 +146,8 @@ namespace com.game.module.map
                 _intoScene = true;
                 AppFacde.instance.InitAfterIntoScene();
             }
+            if (isCityMap)
+                Singleton<main.MainView>.Instance.OpenView();
         }
 
         private void CreateNpcs(MapDataVo mapData)
