@@ -1,4 +1,5 @@
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using com.game.start;
 using UnityEngine;
@@ -65,6 +66,8 @@ public class StartUpTests
         {
             Host.Reset();
             Host.Init(Path.Combine(Game.Root, "Assets"), persistent, RuntimePlatform.WindowsEditor);
+            // ClientUpdate keeps the persistent folder of its first use in this process.
+            typeof(ClientUpdate).GetField("persistentDataPath", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, persistent);
             new GameObject("AppStart").AddComponent<AppStart>();
             for (int frame = 0; frame < 300 && Label() != word; frame++)
             {
