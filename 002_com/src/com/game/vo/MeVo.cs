@@ -50,9 +50,10 @@ namespace com.game.vo
             };
         }
 
+        /// <summary>The gold in ten-thousands, which the money labels show from one million up.</summary>
         public string DiamStr
         {
-            get { return diamond.ToString(); }
+            get { return gold / 10000 + "万"; }
         }
 
         public SysRoleBaseInfoVo SysRoleBaseInfo
