@@ -46,13 +46,6 @@ namespace UnityEngine
         public bool isPlaying { get { return states.Exists(s => s.enabled); } }
         public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
 
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            states.RemoveAll(s => s.name == newName);
-            states.Add(new AnimationState { clip = clip, name = newName });
-            if (this.clip == null) this.clip = clip;
-        }
-
         public bool Play(string animation)
         {
             AnimationState s = this[animation];

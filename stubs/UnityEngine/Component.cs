@@ -37,10 +37,6 @@ namespace UnityEngine
         public Component GetComponentInParent(Type t) { return go.GetComponentInParent(t); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { go.SendMessage(methodName, value, options); }
     }
 
     public partial class Behaviour : Component
@@ -60,7 +56,6 @@ namespace UnityEngine
         }
 
         internal void SetEnabledQuiet(bool value) { mEnabled = value; }
-        public bool isActiveAndEnabled { get { return mEnabled && go.activeInHierarchy; } }
     }
 
     public partial class MonoBehaviour : Behaviour
@@ -69,25 +64,11 @@ namespace UnityEngine
 
         public static void print(object message) { Debug.Log(message); }
 
-        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine, null); }
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
+        public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            object r = Host.CallMethod(this, methodName, value, value != null, true);
-            return Host.StartCoroutine(this, r as IEnumerator, methodName);
-        }
-
-        public void StopCoroutine(string methodName) { Host.StopCoroutines(this, c => c.methodName == methodName); }
         public void StopCoroutine(IEnumerator routine) { Host.StopCoroutines(this, c => c.root == routine); }
-        public void StopCoroutine(Coroutine routine) { Host.StopCoroutines(this, c => c == routine); }
         public void StopAllCoroutines() { Host.StopCoroutines(this, c => true); }
 
-        public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.InvokeEntry { owner = this, method = methodName, due = Host.time + time, rate = -1f }); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.invokes.Add(new Host.InvokeEntry { owner = this, method = methodName, due = Host.time + time, rate = repeatRate }); }
-        public void CancelInvoke() { foreach (Host.InvokeEntry e in Host.invokes) if (e.owner == this) e.cancelled = true; }
-        public void CancelInvoke(string methodName) { foreach (Host.InvokeEntry e in Host.invokes) if (e.owner == this && e.method == methodName) e.cancelled = true; }
-        public bool IsInvoking() { return Host.invokes.Exists(e => e.owner == this && !e.cancelled); }
-        public bool IsInvoking(string methodName) { return Host.invokes.Exists(e => e.owner == this && !e.cancelled && e.method == methodName); }
+        public void Invoke(string methodName, float time) { Host.invokes.Add(new Host.InvokeEntry { owner = this, method = methodName, due = Host.time + time }); }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine
     public partial class TextEditor
     {
         public GUIContent content = new GUIContent();
-        public string text { get { return content.text; } set { content.text = value; } }
         public void OnFocus() { }
         public void Copy() { GUIUtility.systemCopyBuffer = content.text; }
     }
@@ -27,7 +26,6 @@ namespace UnityEngine
         public static Color backgroundColor { get; set; } = Color.white;
         public static Color contentColor { get; set; } = Color.white;
         public static void Box(Rect position, string text) { }
-        public static void Label(Rect position, string text) { }
         public static bool Button(Rect position, string text) { return false; }
     }
 

@@ -67,10 +67,7 @@ namespace UnityEngine
                 return null;
             }
             foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                foreach (Type req in new Type[] { r.m_Type0, r.m_Type1, r.m_Type2 })
-                    if (req != null && GetComponent(req) == null) AddComponent(req);
-            }
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             Component c = Host.Create(componentType, this);
             components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
@@ -149,10 +146,7 @@ namespace UnityEngine
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
-        public void SendMessage(string methodName) { Host.SendMessage(this, methodName, null, false, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { Host.SendMessage(this, methodName, value, true, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { Host.SendMessage(this, methodName, null, false, options); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { Host.SendMessage(this, methodName, value, true, options); }
+        public void SendMessage(string methodName, SendMessageOptions options) { Host.SendMessage(this, methodName, options); }
 
         public static GameObject Find(string name)
         {

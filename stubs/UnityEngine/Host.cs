@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static List<InvokeEntry> invokes = new List<InvokeEntry>();
         internal static List<KeyValuePair<Object, double>> pendingDestroys = new List<KeyValuePair<Object, double>>();
         internal static GameObject creating;
-        internal static double time, unscaledTime;
+        internal static double time;
         internal static int frameCount;
         private static readonly Dictionary<string, MethodInfo[]> methodCache = new Dictionary<string, MethodInfo[]>();
         private const BindingFlags AnyInstance = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -25,7 +25,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string method;
             public double due;
-            public float rate;
             public bool cancelled;
         }
 
@@ -50,7 +49,7 @@ namespace UnityEngine
             coroutines = new List<Coroutine>();
             invokes = new List<InvokeEntry>();
             pendingDestroys = new List<KeyValuePair<Object, double>>();
-            time = unscaledTime = 0;
+            time = 0;
             frameCount = 0;
             QuitRequested = false;
             Resources.cache.Clear();
@@ -72,7 +71,7 @@ namespace UnityEngine
                 {
                     mb.started = true;
                     IEnumerator e = Call(mb, "Start") as IEnumerator;
-                    if (e != null) StartCoroutine(mb, e, "Start");
+                    if (e != null) StartCoroutine(mb, e);
                 }
             }
             RunMessage("Update");
@@ -84,7 +83,6 @@ namespace UnityEngine
             RunDestroys();
             float dt = 1f / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
             frameCount++;
-            unscaledTime += dt;
             time += dt * Time.timeScale;
         }
 
@@ -120,9 +118,8 @@ namespace UnityEngine
             foreach (InvokeEntry e in invokes.ToArray())
             {
                 if (e.cancelled || e.owner.destroyed || time < e.due - 1e-6) continue;
-                if (e.rate > 0f) e.due += e.rate;
-                else e.cancelled = true;
-                CallMethod(e.owner, e.method, null, false, true);
+                e.cancelled = true;
+                CallMethod(e.owner, e.method, true);
             }
         }
 
@@ -252,17 +249,17 @@ namespace UnityEngine
             return null;
         }
 
-        // Calls the method of this name on the target with the value (or none); returns what it returns.
-        internal static object CallMethod(object target, string name, object value, bool hasValue, bool mustExist)
+        // Calls the method of this name on the target (a parameter gets its default); returns what it returns.
+        internal static object CallMethod(object target, string name, bool mustExist)
         {
             MethodInfo zero = null, one = null;
             foreach (MethodInfo m in Methods(target.GetType(), name))
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (ps.Length == 0) { if (zero == null) zero = m; }
-                else if (one == null && (value == null || ps[0].ParameterType.IsInstanceOfType(value))) one = m;
+                else if (one == null) one = m;
             }
-            MethodInfo best = hasValue ? one ?? zero : zero ?? one;
+            MethodInfo best = zero ?? one;
             if (best == null)
             {
                 if (mustExist) Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + name + " couldn't be called.");
@@ -272,7 +269,7 @@ namespace UnityEngine
             if (best.GetParameters().Length == 1)
             {
                 Type pt = best.GetParameters()[0].ParameterType;
-                args = new object[] { value ?? (pt.IsValueType ? Activator.CreateInstance(pt) : null) };
+                args = new object[] { pt.IsValueType ? Activator.CreateInstance(pt) : null };
             }
             return Invoke(best, target, args);
         }
@@ -285,7 +282,7 @@ namespace UnityEngine
             return null;
         }
 
-        internal static void SendMessage(GameObject go, string name, object value, bool hasValue, SendMessageOptions options)
+        internal static void SendMessage(GameObject go, string name, SendMessageOptions options)
         {
             if (!go.activeInHierarchy) return;
             bool any = false;
@@ -294,8 +291,8 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if ((object)mb == null || mb.destroyed || Methods(mb.GetType(), name).Length == 0) continue;
                 any = true;
-                IEnumerator e = CallMethod(mb, name, value, hasValue, false) as IEnumerator;
-                if (e != null) StartCoroutine(mb, e, name);
+                IEnumerator e = CallMethod(mb, name, false) as IEnumerator;
+                if (e != null) StartCoroutine(mb, e);
             }
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
         }
@@ -322,7 +319,7 @@ namespace UnityEngine
             }
         }
 
-        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
         {
             if (routine == null) return null;
             if (mb.destroyed || !mb.go.Live)
@@ -330,7 +327,7 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
                 return null;
             }
-            Coroutine co = new Coroutine { owner = mb, root = routine, methodName = methodName };
+            Coroutine co = new Coroutine { owner = mb, root = routine };
             co.stack.Push(routine);
             coroutines.Add(co);
             Step(co);
@@ -478,7 +475,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator root;
-        internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal object wait;
         internal int waitFrame;

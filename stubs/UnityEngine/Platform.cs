@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum RuntimePlatform { OSXEditor = 0, WindowsPlayer = 2, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
     public enum LogType { Error, Assert, Warning, Log, Exception }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
@@ -33,7 +33,6 @@ namespace UnityEngine
         public static string dataPath { get; internal set; } = Path.GetFullPath("Assets").Replace('\\', '/');
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
         public static string persistentDataPath { get; internal set; } = Path.Combine(Path.GetTempPath(), "unity-persistent").Replace('\\', '/');
-        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; } }
         public static bool isPlaying { get { return true; } }
         public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;

@@ -67,7 +67,5 @@ namespace UnityEngine
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { object v; return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
         public static bool HasKey(string key) { return values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (values.Remove(key)) Save(); }
-        public static void DeleteAll() { values.Clear(); Save(); }
     }
 }
