@@ -17,6 +17,7 @@ namespace com.game.module.test
         private static bool cityHidden;
 
         public static List<IView> openViewList = new List<IView>();
+        private static readonly List<IView> updating = new List<IView>();
 
         public static void Register(IView view)
         {
@@ -71,7 +72,9 @@ namespace com.game.module.test
 
         public static void Update()
         {
-            foreach (IView view in openViewList.ToArray())
+            updating.Clear();
+            updating.AddRange(openViewList);
+            foreach (IView view in updating)
             {
                 if (view.gameObject != null)
                 {
