@@ -3,8 +3,6 @@
  * DataUpdate codes reach both DataUpdatedHandler and the views' DataUpdated(sender, code).
  */
 using com.game.consts;
-using com.game.data;
-using com.game.manager;
 
 namespace com.game.vo
 {
@@ -54,11 +52,6 @@ namespace com.game.vo
         public string DiamStr
         {
             get { return gold / 10000 + "万"; }
-        }
-
-        public SysRoleBaseInfoVo SysRoleBaseInfo
-        {
-            get { return BaseDataMgr.instance.GetDataListByType<SysRoleBaseInfoVo>().Find(vo => vo.JobId == job); }
         }
 
         public uint GetMoneyByType(StoreShopConst.MoneyType type)

@@ -3,6 +3,8 @@
  * (lingBaoList, grouped in groupTrumpList), its guard, titles and skills.
  */
 using System.Collections.Generic;
+using com.game.data;
+using com.game.manager;
 using com.u3d.bases.display.character;
 using UnityEngine;
 
@@ -27,6 +29,11 @@ namespace com.game.vo
         public int currTrumpGroup;
         public ulong followMasterId;
         public float followEndTime;
+
+        public SysRoleBaseInfoVo SysRoleBaseInfo
+        {
+            get { return BaseDataMgr.instance.GetDataListByType<SysRoleBaseInfoVo>().Find(vo => vo.JobId == job); }
+        }
 
         public void SetSkillList(List<uint> list)
         {

@@ -42,7 +42,7 @@ namespace com.u3d.bases.controller
             BaseRoleVo vo = MeController.GetMeVo();
             if (vo is PlayerVo)
             {
-                SysRoleBaseInfoVo info = BaseDataMgr.instance.GetDataListByType<SysRoleBaseInfoVo>().Find(v => v.JobId == vo.job);
+                SysRoleBaseInfoVo info = ((PlayerVo)vo).SysRoleBaseInfo;
                 if (info != null)
                     AddSkills(info.SkillList);
                 while (LearnedSkillList.Count < SlotStates.Length)

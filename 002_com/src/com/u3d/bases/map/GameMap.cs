@@ -123,14 +123,9 @@ namespace com.u3d.bases.map
 
         public GuardDisplay CreateGuard(GuardVo vo)
         {
-            GuardDisplay display = new GuardDisplay();
+            GuardDisplay display = GuardDisplay.CreateGuardDisplay(vo);
             display.GoBase.transform.parent = Root.transform.Find("Roles");
             _otherList.Add(display);
-            string model = vo.SysGuardVo.model.ToString();
-            vo.ModelID = model;
-            vo.ClothUrl = "Model/Monster/" + model + "/Model/BIP.assetbundle";
-            vo.Mapping = "Model/Monster/" + model + "/FBX/Materials/" + vo.SysGuardVo.print + ".assetbundle";
-            display.SetVo(vo);
             _displays[vo.Key] = display;
             return display;
         }
@@ -159,12 +154,12 @@ namespace com.u3d.bases.map
 
         private static void SetRoleUrl(PlayerVo vo)
         {
-            SysRoleBaseInfoVo info = BaseDataMgr.instance.GetDataListByType<SysRoleBaseInfoVo>().Find(v => v.JobId == vo.job);
+            SysRoleBaseInfoVo info = vo.SysRoleBaseInfo;
             if (info == null)
                 return;
             vo.ModelID = info.Model;
             vo.ClothUrl = "Model/Role/" + info.Model + "/Model/BIP.assetbundle";
-            vo.fashionId = vo.fashionId; // the material path follows the model
+            vo.fashionId = vo.fashionId; // the setter sets the material path from the model
         }
 
         public void remove(BaseDisplay display)
