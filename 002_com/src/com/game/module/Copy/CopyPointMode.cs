@@ -35,9 +35,9 @@ namespace Com.Game.Module.Copy
                 if (dicCopyTypeId == null)
                 {
                     dicCopyTypeId = new Dictionary<CopyType, List<uint>>();
-                    foreach (string section in StringUtils.GetValueListFromString(BaseDataMgr.instance.GetSysDungeonTree(0).list, ','))
+                    foreach (string section in GroupCopies(0))
                     {
-                        string[] groups = StringUtils.GetValueListFromString(BaseDataMgr.instance.GetSysDungeonTree(uint.Parse(section)).list, ',');
+                        string[] groups = GroupCopies(uint.Parse(section));
                         for (int i = 0; i < groups.Length; i++)
                         {
                             if (!dicCopyTypeId.ContainsKey((CopyType)i))
@@ -147,7 +147,7 @@ namespace Com.Game.Module.Copy
 
         public bool sectionAllCopyClear(uint sectionId, CopyType type, int star)
         {
-            string[] groups = StringUtils.GetValueListFromString(BaseDataMgr.instance.GetSysDungeonTree(sectionId).list, ',');
+            string[] groups = GroupCopies(sectionId);
             if ((int)type >= groups.Length)
             {
                 return false;

@@ -33,14 +33,7 @@ namespace Com.Game.Module.Role
             vo.FashionStar = fashionStar;
             vo.WingId = wingId;
             vo.WingStar = wingStar;
-            vo.ModelLoadCallBack = delegate(BaseDisplay display)
-            {
-                LoadPart(ref GoWeapon, vo.weaponUrl, null, GoCloth);
-                LoadPart(ref GoWing, vo.wingModelUrl, vo.wingMapping, GoCloth);
-                if (callback != null)
-                    callback(GoBase);
-            };
-            SetVo(vo);
+            ShowVo(vo, callback);
         }
 
         private static void SetRoleModel(PlayerVo vo)
@@ -57,6 +50,11 @@ namespace Com.Game.Module.Role
             PlayerVo vo = RoleVo;
             vo.fashionId = fashionId;
             vo.FashionStar = star;
+            ShowVo(vo, callback);
+        }
+
+        private void ShowVo(PlayerVo vo, ModelControl callback)
+        {
             vo.ModelLoadCallBack = delegate(BaseDisplay display)
             {
                 LoadPart(ref GoWeapon, vo.weaponUrl, null, GoCloth);

@@ -58,17 +58,6 @@ namespace Com.Game.Module.Role
             Singleton<SkillMode>.Instance.ReplaceSkill(oldId, proto_util.readUInt(ms));
         }
 
-        public void SetUsedSkill(uint[] used)
-        {
-            MemoryStream ms = new MemoryStream();
-            proto_util.writeShort(ms, (short)used.Length);
-            foreach (uint id in used)
-            {
-                proto_util.writeUInt(ms, id);
-            }
-            AppNet.gameNet.send(ms, 6, 3);
-        }
-
         private void Fun_6_3(INetData data)
         {
             MemoryStream ms = data.GetMemoryStream();

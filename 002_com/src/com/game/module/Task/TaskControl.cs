@@ -8,17 +8,17 @@ using Proto;
 namespace com.game.module.Task
 {
     /// <summary>
-    /// 任务消息(模块 7)：7_1 任务列表、7_2 任务变化、7_3 接取、7_4 交付。
+    /// 任务消息(模块 30)：30_1 任务列表、30_2 任务变化、30_3 接取、30_4 交付。
     /// 任务记录：编号 u32、状态 u8(0 为移除)、可交 bool、进度 u16、对话序号 u8。
     /// </summary>
     public class TaskControl : BaseControl<TaskControl>
     {
         protected override void NetListener()
         {
-            AppNet.main.addCMD("1793", Fun_7_1);
-            AppNet.main.addCMD("1794", Fun_7_2);
-            AppNet.main.addCMD("1795", Fun_7_3);
-            AppNet.main.addCMD("1796", Fun_7_4);
+            AppNet.main.addCMD("7681", Fun_30_1);
+            AppNet.main.addCMD("7682", Fun_30_2);
+            AppNet.main.addCMD("7683", Fun_30_3);
+            AppNet.main.addCMD("7684", Fun_30_4);
         }
 
         private static List<TaskVo> ReadTasks(MemoryStream ms)
@@ -41,7 +41,7 @@ namespace com.game.module.Task
         /// <summary>
         /// 任务列表与今日已完成的公会任务数
         /// </summary>
-        private void Fun_7_1(INetData data)
+        private void Fun_30_1(INetData data)
         {
             MemoryStream ms = data.GetMemoryStream();
             List<TaskVo> list = ReadTasks(ms);
@@ -49,12 +49,12 @@ namespace com.game.module.Task
             Singleton<TaskModel>.Instance.UpdateTasks(list);
         }
 
-        private void Fun_7_2(INetData data)
+        private void Fun_30_2(INetData data)
         {
             Singleton<TaskModel>.Instance.UpdateTasks(ReadTasks(data.GetMemoryStream()));
         }
 
-        private void Fun_7_3(INetData data)
+        private void Fun_30_3(INetData data)
         {
             ushort code = proto_util.readUShort(data.GetMemoryStream());
             if (code != 0)
@@ -63,7 +63,7 @@ namespace com.game.module.Task
             }
         }
 
-        private void Fun_7_4(INetData data)
+        private void Fun_30_4(INetData data)
         {
             MemoryStream ms = data.GetMemoryStream();
             ushort code = proto_util.readUShort(ms);

@@ -7,7 +7,7 @@ using Proto;
 namespace com.game.module.Task
 {
     /// <summary>
-    /// 任务数据(协议模块 7)：主线(type 1)与公会任务(type 2)；更新码 6 任务变化，7 交付后继续导航。
+    /// 任务数据(协议模块 30)：主线(type 1)与公会任务(type 2)；更新码 6 任务变化，7 交付后继续导航。
     /// </summary>
     public class TaskModel : BaseMode<TaskModel>
     {
@@ -53,14 +53,7 @@ namespace com.game.module.Task
 
         public void GetTaskInfo()
         {
-            AppNet.gameNet.send(new MemoryStream(), 7, 1);
-        }
-
-        public void AcceptTask(uint taskId)
-        {
-            MemoryStream ms = new MemoryStream();
-            proto_util.writeUInt(ms, taskId);
-            AppNet.gameNet.send(ms, 7, 3);
+            AppNet.gameNet.send(new MemoryStream(), 30, 1);
         }
 
         public void CommitTask(uint taskId, int choice)
@@ -68,7 +61,7 @@ namespace com.game.module.Task
             MemoryStream ms = new MemoryStream();
             proto_util.writeUInt(ms, taskId);
             proto_util.writeUByte(ms, (byte)choice);
-            AppNet.gameNet.send(ms, 7, 4);
+            AppNet.gameNet.send(ms, 30, 4);
         }
 
         public void UpdateTasks(List<TaskVo> tasks)
