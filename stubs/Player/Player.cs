@@ -146,7 +146,14 @@ public static class Player
         foreach (GameObject root in Host.Roots())
         {
             Transform ui = root.transform.Find("uiroot(Clone)");
-            Dump(ui != null ? ui : root.transform, (ui != null ? root.name + "/" : string.Empty) + (ui != null ? ui.name : root.name), text);
+            if (ui != null)
+            {
+                Dump(ui, root.name + "/" + ui.name, text);
+            }
+            else
+            {
+                Dump(root.transform, root.name, text);
+            }
         }
         Console.Out.Write(text.Append("end dump\n").ToString());
         Console.Out.Flush();
