@@ -65,6 +65,32 @@ public static class Game
         lock (output) return output.ToString();
     }
 
+    public const string Login = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/LoginView(Clone)";
+
+    /// <summary>
+    /// As `./start.sh` with the shipped scenario (plus any extra scenario lines): the player signs in as
+    /// player1 and reaches the city, then the commands run. Answers what the Player printed; the
+    /// stand-in's lines (`recv M_C HEX`) come back in serverLog.
+    /// </summary>
+    public static string PlayFromCity(string commands, out string serverLog, string extraScenario = "")
+    {
+        string folder = NewFolder(), persistent = Path.Combine(folder, "persistent"), www = Path.Combine(folder, "www");
+        string shipped = Path.Combine(Root, "stubs", "GameServer");
+        using (Server server = new Server(www, File.ReadAllText(Path.Combine(shipped, "example.scenario")) + "\n" + extraScenario))
+        {
+            foreach (string file in Directory.GetFiles(Path.Combine(shipped, "www"), "*", SearchOption.AllDirectories))
+            {
+                string copy = Path.Combine(www, Path.GetRelativePath(Path.Combine(shipped, "www"), file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, File.ReadAllText(file).Replace("port=\"8702\"", "port=\"" + server.TcpPort + "\""));
+            }
+            UseServer(persistent, server.HttpPort);
+            string output = Play(persistent, "wait 5\ninput " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands.Replace("\r", "") + "\nquit\n");
+            serverLog = server.Output;
+            return output;
+        }
+    }
+
     internal static Process Start(string dll, string args)
     {
         ProcessStartInfo info = new ProcessStartInfo("dotnet", "\"" + dll + "\" " + args)
