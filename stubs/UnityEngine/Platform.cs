@@ -57,11 +57,11 @@ namespace UnityEngine
 
     public static partial class Debug
     {
-        private static void Write(string tag, object message, LogType type)
+        private static void Write(string tag, object message, LogType type, string stack = "")
         {
             string text = message == null ? "Null" : message.ToString();
-            Console.Error.WriteLine("[" + tag + "] " + text.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' '));
-            Application.Log(text, "", type);
+            Console.Error.WriteLine("[" + tag + "] " + text.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' ') + (stack.Length > 0 ? "\n" + stack : ""));
+            Application.Log(text, stack, type);
         }
 
         public static void Log(object message) { Write("Log", message, LogType.Log); }
@@ -70,7 +70,7 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("Error", message, LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { Write("Exception", exception.GetType().Name + ": " + exception.Message, LogType.Exception); }
+        public static void LogException(Exception exception) { Write("Exception", exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? ""); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
     }
