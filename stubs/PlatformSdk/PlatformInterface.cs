@@ -1,5 +1,5 @@
 // Stand-in for the channel platform's sign-in and billing SDK (compiled into 001_com): it signs in with the
-// account name it is given and answers every purchase unpaid.
+// account that the player gives on the phone (JavaLayer.Account) and answers every purchase unpaid.
 using Assets.Plugins.SDKManager;
 using LitJson;
 using UnityEngine;
@@ -20,6 +20,7 @@ public class PlatformInterface
 
     public static void Login()
     {
+        accountName = JavaLayer.Account;
         JsonData result = new JsonData();
         result["loginUserId"] = accountName;
         if (LoginCallback != null)

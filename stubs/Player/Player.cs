@@ -25,6 +25,8 @@ public static class Player
                 case "--assets": assets = args[i + 1]; break;
                 case "--persistent": persistent = args[i + 1]; break;
                 case "--platform": platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]); break;
+                case "--sdk": JavaLayer.SDKType = args[i + 1]; break;
+                case "--account": JavaLayer.Account = args[i + 1]; break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }

@@ -64,6 +64,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            JavaLayer.Deliver();
             behaviours.RemoveAll(b => b.destroyed);
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
@@ -295,6 +296,18 @@ namespace UnityEngine
                 if (e != null) StartCoroutine(mb, e);
             }
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
+        }
+
+        // SendMessage with a value: the method of this name that takes one parameter, on each script of the object.
+        internal static void SendMessage(GameObject go, string name, object value)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if ((object)mb == null || mb.destroyed) continue;
+                MethodInfo m = Array.Find(Methods(mb.GetType(), name), x => x.GetParameters().Length == 1);
+                if (m != null) Invoke(m, mb, new object[] { value });
+            }
         }
 
         // Calls the event's function on each script of the object, with the parameter its signature takes.

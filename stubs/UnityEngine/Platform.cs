@@ -98,14 +98,16 @@ namespace UnityEngine
 
     public partial class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+        private readonly string className;
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public void Call(string methodName, params object[] args) { JavaLayer.Call(className, methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { return Cast<T>(JavaLayer.Call(className, methodName, args)); }
+        public void CallStatic(string methodName, params object[] args) { JavaLayer.Call(className, methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Cast<T>(JavaLayer.Call(className, methodName, args)); }
         public T Get<T>(string fieldName) { return default(T); }
         public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }
+        private static T Cast<T>(object value) { return value is T ? (T)value : default(T); }
     }
 
     public partial class AndroidJavaClass : AndroidJavaObject

@@ -43,6 +43,7 @@ namespace com.game
         private void Start()
         {
             MySDKManager = CreateSDKManager();
+            MySDKManager.SDKInit(new SDKInitData(gameObject.name, "AnySDKCallBack"), delegate { });
             DZLog.Init();
             gameObject.AddComponent<com.game.Public.InitManager.InitManager>();
             AssetManager.Instance.LoadAsset<TextAsset>(BaseDataMgr.DATA_URL, delegate(TextAsset data)

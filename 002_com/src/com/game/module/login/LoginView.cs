@@ -94,6 +94,17 @@ namespace com.game.module.login
         /// </summary>
         private void LoginOnClick(GameObject go)
         {
+            if (Application.platform == RuntimePlatform.Android && go != null)
+            {
+                // 渠道SDK登录：账号取SDK返回的用户ID
+                Main.MySDKManager.SDKLogin(new Assets.Plugins.SDKManager.SDKLoginData(), delegate(LitJson.JsonData result)
+                {
+                    EngLoginView.Instance.closeView();
+                    inpAccount.value = result["loginUserId"].ToString();
+                    LoginOnClick(null);
+                });
+                return;
+            }
             string account = inpAccount.value.Trim();
             if (account == string.Empty)
             {
