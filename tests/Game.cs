@@ -74,9 +74,16 @@ public static class Game
     /// </summary>
     public static string PlayFromCity(string commands, out string serverLog, string extraScenario = "")
     {
+        return PlayFromLogin("input " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands, out serverLog,
+            File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "example.scenario")) + "\n" + extraScenario);
+    }
+
+    /// <summary>As PlayFromCity, the commands starting at the login view, the stand-in answering with the given scenario.</summary>
+    public static string PlayFromLogin(string commands, out string serverLog, string scenario)
+    {
         string folder = NewFolder(), persistent = Path.Combine(folder, "persistent"), www = Path.Combine(folder, "www");
         string shipped = Path.Combine(Root, "stubs", "GameServer");
-        using (Server server = new Server(www, File.ReadAllText(Path.Combine(shipped, "example.scenario")) + "\n" + extraScenario))
+        using (Server server = new Server(www, scenario))
         {
             foreach (string file in Directory.GetFiles(Path.Combine(shipped, "www"), "*", SearchOption.AllDirectories))
             {
@@ -85,7 +92,7 @@ public static class Game
                 File.WriteAllText(copy, File.ReadAllText(file).Replace("port=\"8702\"", "port=\"" + server.TcpPort + "\""));
             }
             UseServer(persistent, server.HttpPort);
-            string output = Play(persistent, "wait 5\ninput " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands.Replace("\r", "") + "\nquit\n");
+            string output = Play(persistent, "wait 5\n" + commands.Replace("\r", "") + "\nquit\n");
             serverLog = server.Output;
             return output;
         }

@@ -1,0 +1,42 @@
+using System;
+using System.IO;
+using System.Text;
+using Xunit;
+
+/// <summary>J3: the login's other screens: the server list and its choice, the role creation.</summary>
+public class LoginScreensTests
+{
+    private const string Servers = "AppStart/uiroot(Clone)/viewtree/BaseLayer/ServerListView(Clone)";
+    private const string Create = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/RoleCreateView(Clone)";
+
+    private static string Hex(string text)
+    {
+        return Convert.ToHexString(Encoding.UTF8.GetBytes(text)).ToLowerInvariant();
+    }
+
+    [Fact]
+    public void TheServerListShowsTheServersAndTheChoiceIsTheOneTheLoginUses()
+    {
+        string server;
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_server\nwait 0.3\ndump\nclick " + Servers + "/severList/1\nwait 0.3\ndump\n"
+            + "input " + Game.Login + "/inp_account player1\nclick " + Game.Login + "/btn_login\nwait 2\n", out server,
+            File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")));
+        Assert.Contains(Servers + "/severList/0/name | 一区 云海", output);
+        Assert.Contains(Servers + "/severList/1/name | 二区 星河", output);
+        Assert.Contains(Game.Login + "/btn_server/name | 二区 星河", output);
+        Assert.Contains("recv 1_1 0007" + Hex("player1") + "00000002", server);
+    }
+
+    [Fact]
+    public void AnAccountWithoutARoleCreatesOneRefusingANameOfNoValidCharacter()
+    {
+        string server;
+        string output = Game.PlayFromLogin("input " + Game.Login + "/inp_account player1\nclick " + Game.Login + "/btn_login\nwait 2\n"
+            + "input " + Create + "/inp_name ★★\nclick " + Create + "/btn_create\nwait 0.3\ndump\n"
+            + "click " + Create + "/jobs/2\ninput " + Create + "/inp_name 云风\nclick " + Create + "/btn_create\nwait 3\ndump\n", out server,
+            File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "newrole.scenario")));
+        Assert.Contains("viewtree/Message/message | " + Game.Word("RoleCreateView_100"), output);
+        Assert.Contains("recv 1_3 0006" + Hex("云风") + "02", server);
+        Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
+    }
+}
