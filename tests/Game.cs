@@ -47,9 +47,9 @@ public static class Game
     }
 
     /// <summary>Runs the Player to the end of its commands; answers what it printed and logged.</summary>
-    public static string Play(string persistent, string commands)
+    public static string Play(string persistent, string commands, string playerArgs = "")
     {
-        Process player = Start(Bin("Player"), "--assets \"" + Path.Combine(Root, "Assets") + "\" --persistent \"" + persistent + "\"");
+        Process player = Start(Bin("Player"), "--assets \"" + Path.Combine(Root, "Assets") + "\" --persistent \"" + persistent + "\" " + playerArgs);
         StringBuilder output = new StringBuilder();
         player.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
         player.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
@@ -72,7 +72,7 @@ public static class Game
     /// player1 and reaches the city, then the commands run. Answers what the Player printed; the
     /// stand-in's lines (`recv M_C HEX`) come back in serverLog.
     /// </summary>
-    public static string PlayFromCity(string commands, out string serverLog, string extraScenario = "")
+    public static string PlayFromCity(string commands, out string serverLog, string extraScenario = "", string playerArgs = "")
     {
         string folder = NewFolder(), persistent = Path.Combine(folder, "persistent"), www = Path.Combine(folder, "www");
         string shipped = Path.Combine(Root, "stubs", "GameServer");
@@ -85,7 +85,7 @@ public static class Game
                 File.WriteAllText(copy, File.ReadAllText(file).Replace("port=\"8702\"", "port=\"" + server.TcpPort + "\""));
             }
             UseServer(persistent, server.HttpPort);
-            string output = Play(persistent, "wait 5\ninput " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands.Replace("\r", "") + "\nquit\n");
+            string output = Play(persistent, "wait 5\ninput " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands.Replace("\r", "") + "\nquit\n", playerArgs);
             serverLog = server.Output;
             return output;
         }

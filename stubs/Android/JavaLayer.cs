@@ -22,7 +22,7 @@ namespace UnityEngine
         // The channels whose sign-in answers a JSON object, and those that answer the user id alone; the others answer userId_token.
         private static readonly string[] JsonLogin = { "000028", "020001", "020002", "020003", "020004", "020005", "020006", "020007", "020008", "020009", "002002", "002004", "002005", "002006", "002007", "002008", "000601", "000602", "000603", "290601" };
         private static readonly string[] IdLogin = { "000011", "000015", "000019", "000026", "000034", "010002" };
-        private static List<string[]> pending = new List<string[]>();
+        internal static List<string[]> pending = new List<string[]>();
 
         /// <summary>A static method of a Java class; answers what the method returns.</summary>
         internal static object Call(string className, string method, object[] args)

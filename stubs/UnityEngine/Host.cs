@@ -53,6 +53,7 @@ namespace UnityEngine
             frameCount = 0;
             QuitRequested = false;
             Resources.cache.Clear();
+            lock (JavaLayer.pending) JavaLayer.pending.Clear();
         }
 
         private static void MarkDestroyed(GameObject g)

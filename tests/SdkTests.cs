@@ -1,0 +1,98 @@
+using System;
+using System.IO;
+using System.Text;
+using System.Threading;
+using Assets.Plugins.SDKManager;
+using com.game;
+using com.game.module.PaySelect;
+using com.game.module.test;
+using com.game.start;
+using LitJson;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The channel SDK bridges on Android (J2): sign-in through the channel's SDK, and pay, which is always unpaid.</summary>
+public class SdkTests
+{
+    private static string Hex(string text)
+    {
+        return Convert.ToHexString(Encoding.UTF8.GetBytes(text)).ToLowerInvariant();
+    }
+
+    [Fact]
+    public void OnAnEnglishPhoneTheSdksSignInReachesTheCityWithTheSdksAccount()
+    {
+        string server, eng = "AppStart/uiroot(Clone)/viewtree/EngLoginView(Clone)/login/";
+        string output = Game.PlayFromCity("click " + eng + "btn_login\nclick " + eng + "btn_facebookLogin\nwait 3\ndump", out server,
+            "", "--platform Android --sdk 001003 --account phone1");
+        Assert.Contains("GET /android/update_001003.xml", server);
+        Assert.Contains("java com.syribex.game.Utils.showTip(username is empty)", output);
+        Assert.Contains("java com.syribex.game.sdks.GameSDKManager.login()", output);
+        Assert.Contains("recv 1_1 0006" + Hex("phone1"), server);
+        Assert.Contains(Hex("001003"), server);
+        Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
+        Assert.DoesNotContain("EngLoginView(Clone)", output.Substring(output.LastIndexOf("AppStart/uiroot(Clone)\n")));
+    }
+
+    [Fact]
+    public void APurchaseChosenOnThePaySelectViewEndsUnpaid()
+    {
+        JsonData answer = null;
+        int runMode = AppStart.RunMode;
+        string sdkType = AppStart.SDKType;
+        lock (Game.InProcess)
+        {
+            Game.NewScene();
+            Host.Init(Path.Combine(Game.Root, "Assets"), Game.NewFolder(), RuntimePlatform.Android);
+            try
+            {
+                AppStart.RunMode = 1;
+                AppStart.SDKType = SDKChannelConstants.SDK_OFFICIAL_ENGLISH;
+                EngAndroidSDKManager manager = new GameObject("AppStart").AddComponent<EngAndroidSDKManager>();
+                SDKManager.instance = Main.MySDKManager = manager;
+                // PayView is internal to the game's assembly: reached as the Mall's pay page reaches it.
+                Type payView = typeof(PaySelectView).Assembly.GetType("com.game.module.Mall.PayView");
+                object pay = typeof(Singleton<>).MakeGenericType(payView).GetProperty("Instance").GetValue(null);
+                payView.GetMethod("GoToPay").Invoke(pay, new object[] { 10, 10, "100", "gold", false });
+                PaySelectView view = Singleton<PaySelectView>.Instance;
+                for (int i = 0; i < 300 && view.gameObject == null; i++)
+                {
+                    Host.Frame();
+                    Thread.Sleep(5);
+                }
+                view.gameObject.transform.Find("GooglePayBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                Assert.Equal("google", payView.GetField("PayChannel").GetValue(pay));
+                SDK_PayCallback game = manager.payCallback;
+                manager.payCallback = data => { answer = data; game(data); };
+                Host.Frame();
+            }
+            finally
+            {
+                AppStart.RunMode = runMode;
+                AppStart.SDKType = sdkType;
+                Main.MySDKManager = SDKManager.instance = null;
+            }
+        }
+        Assert.Equal("-1", answer["retCode"].ToString());
+        Assert.Equal("0", answer["saveNum"].ToString());
+    }
+
+    [Theory]
+    [InlineData("000014", "2_123_ab_cd", "123", "ab_cd")]
+    [InlineData("000011", "2_u9_x", "u9_x", null)]
+    [InlineData("000028", "2_{\"loginUserId\":\"q1\",\"loginAuthToken\":\"t\"}", "q1", "t")]
+    public void AnAndroidSignInIsReadAsTheChannelAnswersIt(string sdkType, string reply, string user, string token)
+    {
+        JsonData result = null;
+        lock (Game.InProcess)
+        {
+            Game.NewScene();
+            AndroidSDKManager manager = new GameObject("AppStart").AddComponent<AndroidSDKManager>();
+            manager.SetSDKType(sdkType);
+            manager.SDKLogin(new SDKLoginData(), data => result = data);
+            manager.AnySDKCallBack(reply);
+        }
+        Assert.Equal(user, result["loginUserId"].ToString());
+        Assert.Equal(token, result.ContainsKey("loginAuthToken") ? result["loginAuthToken"].ToString() : null);
+    }
+}
