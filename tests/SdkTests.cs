@@ -23,8 +23,8 @@ public class SdkTests
     public void OnAnEnglishPhoneTheSdksSignInReachesTheCityWithTheSdksAccount()
     {
         string server, eng = "AppStart/uiroot(Clone)/viewtree/EngLoginView(Clone)/login/";
-        string output = Game.PlayFromCity("click " + eng + "btn_login\nclick " + eng + "btn_facebookLogin\nwait 3\ndump", out server,
-            "", "--platform Android --sdk 001003 --account phone1");
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\nwait 0.5\nclick " + eng + "btn_login\nclick " + eng + "btn_facebookLogin\nwait 3\ndump",
+            out server, File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk 001003 --account phone1");
         Assert.Contains("GET /android/update_001003.xml", server);
         Assert.Contains("java com.syribex.game.Utils.showTip(username is empty)", output);
         Assert.Contains("java com.syribex.game.sdks.GameSDKManager.login()", output);
