@@ -19,17 +19,20 @@ public class SdkTests
         return Convert.ToHexString(Encoding.UTF8.GetBytes(text)).ToLowerInvariant();
     }
 
-    [Fact]
-    public void OnAnEnglishPhoneTheSdksSignInReachesTheCityWithTheSdksAccount()
+    /// <summary>Each channel's manager (plain, traditional Chinese, English with its own sign-in window) signs in with the phone's account.</summary>
+    [Theory]
+    [InlineData("000014", "", "java com.syribex.game.sdks.GameSDKManager.login()")]
+    [InlineData("000601", "", "platform role")]
+    [InlineData("001003", "wait 0.5\nclick EngLoginView(Clone)/login/btn_login\nclick EngLoginView(Clone)/login/btn_facebookLogin\n", "java com.syribex.game.Utils.showTip(username is empty)")]
+    public void OnAPhoneTheChannelsSignInReachesTheCityWithTheSdksAccount(string sdkType, string signIn, string shown)
     {
-        string server, eng = "AppStart/uiroot(Clone)/viewtree/EngLoginView(Clone)/login/";
-        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\nwait 0.5\nclick " + eng + "btn_login\nclick " + eng + "btn_facebookLogin\nwait 3\ndump",
-            out server, File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk 001003 --account phone1");
-        Assert.Contains("GET /android/update_001003.xml", server);
-        Assert.Contains("java com.syribex.game.Utils.showTip(username is empty)", output);
-        Assert.Contains("java com.syribex.game.sdks.GameSDKManager.login()", output);
+        string server;
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\n" + signIn.Replace("click ", "click AppStart/uiroot(Clone)/viewtree/") + "wait 2.5\ndump",
+            out server, File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk " + sdkType + " --account phone1");
+        Assert.Contains("GET /android/update_" + sdkType + ".xml", server);
+        Assert.Contains(shown, output);
         Assert.Contains("recv 1_1 0006" + Hex("phone1"), server);
-        Assert.Contains(Hex("001003"), server);
+        Assert.Contains(Hex(sdkType), server);
         Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
         Assert.DoesNotContain("EngLoginView(Clone)", output.Substring(output.LastIndexOf("AppStart/uiroot(Clone)\n")));
     }
