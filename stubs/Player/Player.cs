@@ -1,5 +1,5 @@
 // Stand-in for the host's part of Unity: it creates the GameObject that the first scene holds, adds
-// com.game.start.AppStart, runs frames in real time and takes a player's touches from standard input.
+// com.game.start.AppStart, runs frames in real time and takes a player's touches and keys from standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -94,6 +94,13 @@ public static class Player
                     SetText(field, parts.Length > 2 ? parts[2] : string.Empty);
                 }
                 break;
+            case "key":
+                Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]), parts.Length > 2 && parts[2] == "down");
+                break;
+            case "touch":
+                string[] xy = command.Substring(6).Split(' ');
+                Input.Tap(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
+                break;
             case "dump":
                 Dump();
                 break;
@@ -152,14 +159,15 @@ public static class Player
             }
             else
             {
-                Dump(root.transform, root.name, text);
+                Dump(root.transform, root.name, text, true);
             }
         }
         Console.Out.Write(text.Append("end dump\n").ToString());
         Console.Out.Flush();
     }
 
-    private static void Dump(Transform node, string path, StringBuilder text)
+    /// <summary>Objects of the scene (not of the UI) show where they stand.</summary>
+    private static void Dump(Transform node, string path, StringBuilder text, bool world = false)
     {
         if (!node.gameObject.activeInHierarchy)
         {
@@ -173,11 +181,15 @@ public static class Player
                 text.Append(" | ").Append(component.ToString());
             }
         }
+        if (world)
+        {
+            text.Append(" | at ").Append(node.position.ToString());
+        }
         text.Append('\n');
         for (int i = 0; i < node.childCount; i++)
         {
             Transform child = node.GetChild(i);
-            Dump(child, path + "/" + child.name, text);
+            Dump(child, path + "/" + child.name, text, world);
         }
     }
 

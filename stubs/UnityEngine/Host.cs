@@ -81,6 +81,7 @@ namespace UnityEngine
             RunCoroutines(true);
             RunInvokes();
             RunDestroys();
+            Input.EndFrame();
             float dt = 1f / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
             frameCount++;
             time += dt * Time.timeScale;

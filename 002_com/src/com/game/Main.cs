@@ -1,7 +1,7 @@
 /*
  * The game's main script, which AppStart adds to its own GameObject once the code bundle is
  * loaded (the network part is in Main.Net.cs). Start picks the channel's SDK manager, loads the
- * config data, creates the modules' controls, closes the update screen and opens the login view.
+ * action table and the config data, creates the modules' controls, closes the update screen and opens the login view.
  * Update hands the server's messages to their handlers, runs the open views, uploads the captured
  * errors and counts the frames per second.
  */
@@ -45,6 +45,7 @@ namespace com.game
             MySDKManager = CreateSDKManager();
             DZLog.Init();
             gameObject.AddComponent<com.game.Public.InitManager.InitManager>();
+            AssetManager.Instance.LoadAsset<TextAsset>(ActionMgr.DATA_URL, delegate(TextAsset data) { ActionMgr.initActData(data.bytes); });
             AssetManager.Instance.LoadAsset<TextAsset>(BaseDataMgr.DATA_URL, delegate(TextAsset data)
             {
                 BaseDataMgr.instance.Init(data.bytes);

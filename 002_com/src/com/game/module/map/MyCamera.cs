@@ -1,5 +1,6 @@
 /*
- * The map camera: it sits behind and above MeTransform (the player unless a view points it at
+ * The map camera, orthographic (a tap's ground point is found along its forward from the screen
+ * point): it sits behind and above MeTransform (the player unless a view points it at
  * something else), at the distance of its zoom, unless stopMove holds it. UiCamera is the camera
  * of the NGUI root.
  */
@@ -28,6 +29,7 @@ namespace com.game.module.map
                 GameObject go = new GameObject("MainCamera");
                 go.tag = "MainCamera";
                 camera = go.AddComponent<Camera>();
+                camera.orthographic = true;
             }
             return camera.gameObject.GetComponent<MyCamera>() ?? camera.gameObject.AddComponent<MyCamera>();
         }

@@ -18,6 +18,7 @@ using Proto;
 [RequireComponent(typeof(ActionEventController))]
 public class ActionMgr : MonoBehaviour
 {
+    public const string DATA_URL = "Data/ActionData.assetbundle";
     /// <summary>
     /// The requested state. CheckState_ compares against this value, while State follows the clip
     /// that actually started, so the two differ after a redirect or when an unmapped clip plays.
