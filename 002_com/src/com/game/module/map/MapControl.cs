@@ -134,6 +134,7 @@ namespace com.game.module.map
             me.Y = z;
             AppMap.Instance.CreateMe(me);
             CreateNpcs(mapData);
+            CreateMonsters(mapData, phase);
             CreateMapPoint(mapId);
             MyCamera.MeTransform = AppMap.Instance.me.GoBase.transform;
             MyCamera.toNormal();
@@ -147,7 +148,46 @@ namespace com.game.module.map
                 AppFacde.instance.InitAfterIntoScene();
             }
             if (isCityMap)
+            {
+                Singleton<BattleView>.Instance.CloseView();
                 Singleton<main.MainView>.Instance.OpenView();
+            }
+            else
+            {
+                Singleton<main.MainView>.Instance.CloseView();
+                Singleton<BattleView>.Instance.OpenView();
+            }
+        }
+
+        /// <summary>
+        /// The monsters that the map places (its MONSTER elements, by SysMonsterVo id and wave): this
+        /// phase's come in with the stats of their config row, the next phase's wait for 4_14.
+        /// </summary>
+        private void CreateMonsters(MapDataVo mapData, int phase)
+        {
+            MapMode mode = Singleton<MapMode>.Instance;
+            mode.waitMonList.Clear();
+            if (mapData == null)
+                return;
+            for (int i = 0; i < mapData.elements.Length; i++)
+            {
+                MapElementVo element = mapData.elements[i];
+                if (element.itemType != ItemTypeConstant.MONSTER || (element.monsterGroup != phase && element.monsterGroup != phase + 1))
+                    continue;
+                MonsterVo vo = new MonsterVo();
+                vo.Id = (ulong)(i + 1);
+                vo.monsterId = (uint)element.id;
+                vo.Name = vo.MonsterVO.name;
+                vo.Level = vo.MonsterVO.lvl;
+                vo.X = element.x;
+                vo.Y = element.z;
+                mode.GetMonsterBaseAttr(vo);
+                vo.CurHp = vo.Hp;
+                if (element.monsterGroup == phase)
+                    AppMap.Instance.CreateMonster(vo);
+                else
+                    mode.waitMonList.Add(vo);
+            }
         }
 
         private void CreateNpcs(MapDataVo mapData)
