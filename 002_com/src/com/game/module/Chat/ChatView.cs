@@ -80,6 +80,8 @@ namespace Com.Game.Module.Chat
             {
                 emotion.onClick = delegate(GameObject go) { msgInput.value += "#" + go.name; emotionObj.SetActive(false); };
             }
+            Singleton<PrivateChatView>.Instance.gameObject = FindChild("private");
+            FindChild("private").SetActive(false);
         }
 
         public override void RegisterUpdateHandler()
@@ -109,6 +111,11 @@ namespace Com.Game.Module.Chat
                 ShowMsgs();
             }
             tab.value = true;
+        }
+
+        protected override void HandleBeforeCloseView()
+        {
+            Singleton<PrivateChatView>.Instance.CloseView();
         }
 
         public void OpenGuildChatView()
@@ -210,10 +217,14 @@ namespace Com.Game.Module.Chat
         }
 
         /// <summary>
-        /// 先取对方基本信息(10_10)，回复后打开私聊界面。
+        /// 先取对方基本信息(10_10)，回复后打开私聊界面(本界面的一页)。
         /// </summary>
         public void OpenPrivateChatView(string name, ulong roleId)
         {
+            if (!IsOpened)
+            {
+                OpenView();
+            }
             SetPrivateChatObject(name, roleId, false);
             MemoryStream ms = new MemoryStream();
             proto_util.writeULong(ms, roleId);
