@@ -87,6 +87,17 @@ public static class Player
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 }
                 break;
+            case "press":
+                GameObject pressed = Find(command.Substring(6));
+                if (pressed != null)
+                {
+                    foreach (Component component in pressed.GetComponents<Component>())
+                    {
+                        MethodInfo onPress = component.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(bool) }, null);
+                        if (onPress != null) onPress.Invoke(component, new object[] { true });
+                    }
+                }
+                break;
             case "input":
                 GameObject field = Find(parts[1]);
                 if (field != null)

@@ -127,8 +127,8 @@ namespace Com.Game.Module.Role
                         }
                     }
                 }
-                isFirstUpdateGoodsInfo = false;
                 Singleton<GoodsMode>.Instance.UpdateGoodsInfo(goodsInfo);
+                isFirstUpdateGoodsInfo = false;
 
                 //掉落道具弹出框
                 Singleton<GetItemView>.Instance.OpenView();

@@ -1,0 +1,68 @@
+using Xunit;
+
+/// <summary>The player's run through the bag, as the README's J10 row gives it; the game starts once for the class.</summary>
+public class BagRun
+{
+    public const string V = "AppStart/uiroot(Clone)/viewtree/";
+    public const string Goods = V + "MiddleLayer/GoodsView(Clone)/";
+    public const string Detail = V + "MiddleLayer/GoodsDetailView(Clone)/";
+    public readonly string Output, Server;
+
+    public BagRun()
+    {
+        string server;
+        Output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_beibao\nwait 0.5\ndump\n" +
+            // the high-level gift bag: its tips on a press, then the level check
+            "click " + Goods + "items/Grid/1\nwait 0.3\npress " + Detail + "background/sprite_icon\nclick " + Detail + "btn_use\nclick " + Detail + "btn_close\n" +
+            // the consumables' tab: several pills at once fill the bag
+            "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/2\nwait 0.3\nclick " + Detail + "background/numSelect/btn_all\nclick " + Detail + "btn_use\nwait 0.3\nclick " + Detail + "btn_close\n" +
+            // one gift bag opened, then the rune sold
+            "click " + Goods + "items/Grid/0\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
+            "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/0\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
+            "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump", out server);
+        Server = server;
+    }
+}
+
+public class BagTests : IClassFixture<BagRun>
+{
+    private readonly BagRun run;
+
+    public BagTests(BagRun run)
+    {
+        this.run = run;
+    }
+
+    [Fact]
+    public void TheBagListsTheGoodsAndUsingOneShowsWhatItGave()
+    {
+        Assert.Contains(BagRun.Goods + "items/Grid/4/count | 10", run.Output);
+        Assert.Contains("recv 5_3 000027110000", run.Server);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 回春丹", run.Output);
+        Assert.Contains(BagRun.Detail + "background/lblGoodsCount | " + Game.Word("GoodsDetailView_800") + "[03cc04]1[-]", run.Output);
+        Assert.Contains("GetItemView(Clone)/obj(Clone)/name | [03cc04]回春丹[-]X2", run.Output);
+    }
+
+    [Fact]
+    public void PressingAnItemShowsItsTips()
+    {
+        Assert.Contains("GoodsTipsView(Clone)/background/label_goods_name_value | 仙人礼包", run.Output);
+    }
+
+    [Fact]
+    public void TooHighALevelOrAFullBagShowsTheMessageAndOnlyTheFullBagAsksTheServer()
+    {
+        Assert.Contains("Message/message | " + string.Format(Game.Word("GoodsDetailView_500"), 99), run.Output);
+        Assert.DoesNotContain("recv 5_3 00002715", run.Server);
+        Assert.Contains("recv 5_4 000027120005", run.Server);
+        Assert.Contains("Message/message | 背包已满", run.Output);
+    }
+
+    [Fact]
+    public void SellingSendsTheCountAndTheAnswerShows()
+    {
+        Assert.Contains("recv 5_5 000027130001", run.Server);
+        Assert.Contains("Message/message | " + Game.Word("GoodsControl_200"), run.Output);
+    }
+}
