@@ -1,0 +1,23 @@
+using Xunit;
+
+/// <summary>J12 trump: from the city's trump button, the list of the role's trumps, a summon and a refused star-up.</summary>
+public class TrumpTests
+{
+    const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
+    const string View = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/TrumpView(Clone)";
+
+    [Fact]
+    public void ThePlayerSummonsAPetAndCannotRaiseAStarWithoutSoulStones()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\n"
+            + "click " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
+            + "click " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
+            + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.3\ndump", out server);
+        Assert.Contains("recv 38_2 00002ee2", server);
+        Assert.Contains(View + "/trumplist/pets/right/container/12001/level/label | Lv.10", output);
+        Assert.Contains(View + "/trumplist/pets/right/container/12002/level/label | Lv.1", output);
+        Assert.Contains(View + "/trumpOperation/trumpinfo/info/expbar/label | 50/1000", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpInfoView_1200"), output);
+    }
+}
