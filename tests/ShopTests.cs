@@ -1,0 +1,38 @@
+using System;
+using Xunit;
+
+/// <summary>J29 shops: the city's shop button opens the mall; buying there and in its exchange tab.</summary>
+public class ShopTests
+{
+    const string Mall = "viewtree/TopLayer/MallShopView(Clone)";
+    const string Store = Mall + "/duihuan/StoreView/mainView/right/goodsListContainer/grid/01";
+
+    static readonly Lazy<Tuple<string, string>> Run = new Lazy<Tuple<string, string>>(() =>
+    {
+        string m = "AppStart/uiroot(Clone)/" + Mall, server;
+        string output = Game.PlayFromCity(
+            "click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_shangcheng\nwait 1\n" +
+            "click " + m + "/mall/scrollView/grid/1:29121\nwait 0.2\nclick " + m + "/mall/buyMall/window/btn_buy\nwait 1\ndump\n" +
+            "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle1\nwait 1\n" +
+            "click AppStart/uiroot(Clone)/" + Store + "\nwait 0.2\nclick " + m + "/duihuan/StoreView/alertView/btn_buy\nwait 1\ndump",
+            out server);
+        return Tuple.Create(output, server);
+    });
+
+    [Fact]
+    public void TheMallShowsTheServersGoodsAndBuyingTakesOneOffTheLimit()
+    {
+        Assert.Contains("recv 15_2 02", Run.Value.Item2);
+        Assert.Contains("recv 15_1 02000071c100000001", Run.Value.Item2);
+        Assert.Contains(Mall + "/mall/scrollView/grid/2:29122/name | 强化石礼包", Run.Value.Item1);
+        Assert.Contains(Mall + "/mall/scrollView/grid/1:29121/desc | VIP 2" + Game.Word("MallView_700") + "[03cc04]4/9[-]", Run.Value.Item1);
+    }
+
+    [Fact]
+    public void TheExchangeStoreListsItsGoodsAndTheServerRefusesWithoutEnoughCoin()
+    {
+        Assert.Contains("recv 5_10 02010000714a", Run.Value.Item2);
+        Assert.Contains(Store + "/mz | 强化石×5", Run.Value.Item1);
+        Assert.Contains("viewtree/Message/message | 竞技币不足", Run.Value.Item1);
+    }
+}
