@@ -1,0 +1,28 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>J32: the activity window from the main screen: the day's login gift and a CD key.</summary>
+public class ActivityTests
+{
+    private const string View = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/ActivityView(Clone)";
+    private const string Alert = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/CommonNewItemsAlertView(Clone)";
+
+    [Fact]
+    public void TheDaysLoginGiftAndACdKeyAreClaimedAndTheirGoodsShow()
+    {
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_denglujiangli\nwait 1\n"
+            + "click " + View + "/right_dl/grid/10002/btn_get\nwait 0.5\ndump\n"
+            + "click " + View + "/left/grid/906tab_cdkey\nclick " + View + "/right_cdkey/btn_queding\n"
+            + "input " + View + "/right_cdkey/inp_cdkey GIFT2026\nclick " + View + "/right_cdkey/btn_queding\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(View + "/right_dl/grid/10003/btn_get/label | " + Game.Word("ActivityItem_900"), dumps[0]);
+        Assert.Contains("recv 29_1 02", server);
+        Assert.Contains(Alert + "/win/title | " + Game.Word("ActivityView_100"), dumps[0]);
+        // the empty code asks nothing; the typed one is sent and its goods show
+        Assert.Single(Regex.Matches(server, "recv 29_18 "));
+        Assert.Contains("recv 29_18 01000847494654", server);
+        Assert.Contains(Alert + "/win/title | " + Game.Word("CdKeyView_200"), dumps[1]);
+        Assert.Contains(Alert + "/grid/3/num | 10", dumps[1]);
+    }
+}
