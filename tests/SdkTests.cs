@@ -41,10 +41,11 @@ public class SdkTests
     public void APurchaseChosenOnThePaySelectViewEndsUnpaid()
     {
         JsonData answer = null;
-        int runMode = AppStart.RunMode;
-        string sdkType = AppStart.SDKType;
         lock (Game.InProcess)
         {
+            int runMode = AppStart.RunMode;
+            string sdkType = AppStart.SDKType;
+            SDKManager sdk = Main.MySDKManager, instance = SDKManager.instance;
             Game.NewScene();
             Host.Init(Path.Combine(Game.Root, "Assets"), Game.NewFolder(), RuntimePlatform.Android);
             try
@@ -73,7 +74,8 @@ public class SdkTests
             {
                 AppStart.RunMode = runMode;
                 AppStart.SDKType = sdkType;
-                Main.MySDKManager = SDKManager.instance = null;
+                Main.MySDKManager = sdk;
+                SDKManager.instance = instance;
             }
         }
         Assert.Equal("-1", answer["retCode"].ToString());
