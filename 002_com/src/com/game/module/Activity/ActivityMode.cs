@@ -580,6 +580,10 @@ namespace Com.Game.Module.Activity
 
         public void checkLevelTips()
         {
+            if (LevelGiftList == null)
+            {
+                return;
+            }
             int count = 0;
             List<SysGiftVo> giftlist = BaseDataMgr.instance.GetGiftListByID(1000003);
             foreach (SysGiftVo vo in giftlist)

@@ -102,6 +102,10 @@ namespace Com.Game.Module.Role
         {
             RoleUpgradeMsg_3_11 msg = new RoleUpgradeMsg_3_11();
             msg.read(data.GetMemoryStream());
+            if (msg.lvl > MeVo.instance.Level)
+            {
+                Singleton<com.game.Public.LevelUpEffect.LevelUpEffect>.Instance.OpenView();
+            }
             MeVo.instance.Level = msg.lvl;
             MeVo.instance.TopLevel = msg.topLvl;
             MeVo.instance.exp = (uint)msg.exp;

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Com.Game.Module.UpdateAnnounce
 {
     /// <summary>
-    /// 更新公告：地址取自更新配置的 @announce；文本首行为标题，其余为内容；内容变化后才自动弹出。
+    /// 更新公告：地址取自更新配置的 @announce(相对地址在更新域名之下)；文本首行为标题，其余为内容；内容变化后才自动弹出。
     /// </summary>
     public class UpdateAnnounceMode : BaseMode<UpdateAnnounceMode>
     {
@@ -14,7 +14,7 @@ namespace Com.Game.Module.UpdateAnnounce
 
         public string URL
         {
-            get { return ClientUpdate.announceUrl; }
+            get { return ClientUpdate.announceUrl.Contains("://") ? ClientUpdate.announceUrl : ClientUpdate.UpdateURL + "/" + ClientUpdate.announceUrl; }
         }
 
         public void SaveAnnounce(string text)

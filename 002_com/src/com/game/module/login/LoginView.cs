@@ -1,6 +1,7 @@
 using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Message;
+using Com.Game.Module.UpdateAnnounce;
 using UnityEngine;
 
 namespace com.game.module.login
@@ -63,6 +64,10 @@ namespace com.game.module.login
         {
             SetCurrentServerInfo();
             Singleton<SelectServerMode>.Instance.RequestServerList();
+            if (ClientUpdate.announceUrl != string.Empty)
+            {
+                Singleton<UpdateAnnounceControl>.Instance.GetAnnounce();
+            }
         }
 
         private void ServerUpdated(object sender, int code)

@@ -2,7 +2,8 @@
  * Keeps the open views in the order they opened. Each view goes under a container named after its
  * layerType, beneath ViewTree.city for the city's views, ViewTree.battle for the battle's and
  * ViewTree.go for the others; resetAllDepth then gives the panels of each layer depths above those
- * of the lower layers, later views above earlier ones. While a full-screen view is open the
+ * of the lower layers, later views above earlier ones. CloseAllView leaves the city's views and
+ * their pages. While a full-screen view is open the
  * city's views are hidden. Main calls Update every frame for the open views.
  */
 using com.bases.utils;
@@ -44,11 +45,24 @@ namespace com.game.module.test
         {
             foreach (IView view in openViewList.ToArray())
             {
-                if (view != exceptView && (closeCityView || view.viewType == ViewType.NormalView))
+                if (view != exceptView && (closeCityView || view.viewType == ViewType.NormalView && !InCity(view)))
                 {
                     view.CloseView();
                 }
             }
+        }
+
+        /// <summary>A page of a city view (the main screen's parts) lies under the city's container.</summary>
+        private static bool InCity(IView view)
+        {
+            for (Transform t = view.gameObject == null ? null : view.gameObject.transform; t != null; t = t.parent)
+            {
+                if (t.gameObject == ViewTree.city)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public static void resetAllDepth()

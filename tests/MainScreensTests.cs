@@ -1,0 +1,39 @@
+using System.IO;
+using System.Linq;
+using Xunit;
+
+/// <summary>J4: the city's main screens, their buttons, the settings, the update notice and the level-up.</summary>
+public class MainScreensTests
+{
+    private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
+    private const string Settings = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/SystemSettingView(Clone)";
+    private const string SettingButton = Main + "/TopRight/vertical/btn_gongneng/function/grid/btn_setting";
+
+    [Fact]
+    public void EveryMainScreenButtonCallsItsViewWithoutThrowingAndTheUpdateNoticeShows()
+    {
+        string prefab = Path.Combine(Game.Root, "Assets", "StreamingAssets", "UI", "Main", "MainView.assetbundle");
+        string clicks = string.Concat(File.ReadAllLines(prefab).Where(l => l.EndsWith(" Button")).Select(l => "click " + Main + "/" + l.Split(' ')[0] + "\n"));
+        string server;
+        string output = Game.PlayFromCity("dump\n" + clicks + "wait 0.5\n", out server);
+        Assert.Contains("HighLayer/UpdateAnnounceView(Clone)/title | 更新公告", output);
+        Assert.DoesNotContain("[Exception]", output);
+    }
+
+    [Fact]
+    public void SettingsAreKeptAcrossOpeningsTheLineSwitchAsksForLevelFortyAndALevelUpShows()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + SettingButton + "\nwait 0.5\ndump\nclick " + Settings + "/window/chkMusic\nclick " + Settings
+            + "/window/fenxianButton\nclick " + Settings + "/window/btn_close\nclick " + SettingButton + "\nwait 0.5\ndump\n", out server,
+            "on 4_32 send 3_11 u8:36 u16:0 u64:0 u64:2000\n");
+        Assert.Contains(Settings + "/window/chkMusic | False", output);
+        Assert.Contains(Settings + "/window/chkAudio | True", output);
+        Assert.Contains(Settings + "/window/fenxianButton/Label | 1" + Game.Word("SystemSettingView_700"), output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("SystemSettingView_200"), output);
+        Assert.Contains("TopUILabyer/LevelUp(Clone)/LevelUp", output);
+        // Opening the settings closes the other views, not the main screen's parts: both dumps show the new level.
+        Assert.Equal(3, output.Split("MainView(Clone)/TopLeft/juese/lv | 36").Length);
+        Assert.DoesNotContain("[Exception]", output);
+    }
+}
