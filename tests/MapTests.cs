@@ -4,21 +4,49 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J5: walking on the map by keys and taps, and the action table that the role's clips follow.</summary>
+/// <summary>J5: walking by keys, taps and tasks, NPC dialogs, map change, and the action table that the role's clips follow.</summary>
 public class MapTests
 {
     private const string Role = "Map/Roles/100_10001 |";
 
+    private const string Task = "city/BaseLayer/MainView(Clone)/Left/task/taskMain";
+    private const string Dialog = "MiddleLayer/NpcDialogView(Clone)";
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+
     [Fact]
-    public void AKeyHeldAndATapOnTheGroundWalkTheRoleAndTellTheServer()
+    public void KeysAndATapWalkTheRoleAndTasksLeadToTheirNpcsOnThisMapAndTheNext()
     {
         string server;
-        string output = Game.PlayFromCity("key RightArrow down\nwait 0.5\nkey RightArrow up\nwait 0.2\ndump\ntouch 640 560\nwait 1.5\ndump", out server);
+        string output = Game.PlayFromCity("key RightArrow down\nwait 0.5\nkey RightArrow up\nwait 0.2\ndump\ntouch 640 560\nwait 1.5\ndump\n"
+            + "click " + V + Task + "/btn_renwu\nwait 2\ndump\nclick " + V + Dialog + "/btn_task\nwait 0.5\ndump\n"
+            + "click " + V + Task + "/btn_renwu\nwait 3\nclick " + V + Dialog + "/btn_task\nwait 0.5\nclick " + V + Task + "/btn_renwu\nwait 5\ndump", out server);
+        string[] dumps = output.Split("end dump");
         Vector3[] at = Positions(output);
         Assert.True(at[0].x > 5.5f && at[0].z == 5f, "after the key: " + at[0]);
         Assert.True(at[1].z > 6f, "after the tap: " + at[1]);
         Assert.Contains("recv 4_6 0001", server);
-        Assert.Contains("recv 4_2 ", server);
+        // The task's click walks the role to the elder (5001, at 8 8), whose dialog offers the task.
+        Assert.True(Vector3.Distance(at[2], new Vector3(8f, 0f, 8f)) < 1.3f, "at the NPC: " + at[2]);
+        Assert.Contains(Dialog + "/name | 长老", dumps[2]);
+        Assert.Contains(Dialog + "/btn_task/label | " + Game.Word("NpcDialogView_100"), dumps[2]);
+        Assert.Contains("recv 30_3 00001389", server);
+        Assert.Contains(Task + "/tips | " + string.Format(Game.Word("TaskUtil_2"), "拜见长老"), dumps[3]);
+        // Handed in to the smith, the next task lies on map 5001: the role goes through the transfer point to its NPC.
+        Assert.Contains("recv 30_4 0000138900", server);
+        Assert.Contains("recv 4_1 00001389", server);
+        Assert.Contains("Map/Roles/200_5003 |", dumps[4]);
+        Assert.Contains(Dialog + "/name | 樵夫", dumps[4]);
+    }
+
+    [Fact]
+    public void ATaskAboveTheRolesLevelShowsTheLevelUpPanel()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + Task + "/btn_renwu\nwait 0.5\ndump", out server, "on 30_1 send 30_2 u16:1 u32:5004 u8:1 bool:0 u16:0 u8:0");
+        Assert.Contains(Task + "/tips | " + Game.Word("TaskNavigator_200"), output);
+        Assert.Contains("NeedLevelUpPanel(Clone)/msg | [ff0000]40" + Game.Word("NeedLevelUpPanel_100"), output);
+        Assert.Contains("MiddleLayer/NeedLevelUpPanel(Clone)/main/grid/item(Clone)/name | 历练", output);
+        Assert.DoesNotContain("recv 4_6", server);
     }
 
     [Fact]

@@ -2,8 +2,8 @@
  * The game's main script, which AppStart adds to its own GameObject once the code bundle is
  * loaded (the network part is in Main.Net.cs). Start picks the channel's SDK manager, loads the
  * action table and the config data, creates the modules' controls, closes the update screen and opens the login view.
- * Update hands the server's messages to their handlers, runs the open views, uploads the captured
- * errors and counts the frames per second.
+ * Update hands the server's messages to their handlers, runs the open views and the map's transfer
+ * points, uploads the captured errors and counts the frames per second.
  */
 using System.Collections.Generic;
 using Assets.Plugins.SDKManager;
@@ -60,6 +60,7 @@ namespace com.game
         {
             DispatchNet();
             ViewManager.Update();
+            AppMap.Instance.Update();
             DZLog.UploadLog();
             if (CheckProgressNextFrame)
             {

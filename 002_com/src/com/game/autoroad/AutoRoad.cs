@@ -1,6 +1,7 @@
 /*
- * Walks roles along the map's tiles. moveTo finds a tile path with the Astar of the current map
- * and hands it to the role's controller as a move path (world units times 100). A target on
+ * Walks roles along the map's tiles. moveTo finds a tile path with the Astar of the current map, up
+ * to the target itself (the player's controller stops in reach of a clicked display), and hands it
+ * to the role's controller as a move path (world units times 100). A target on
  * another map first walks the player to the map point leading there (or asks for the map), and
  * ContinueRoad resumes the walk once that map is entered.
  */
@@ -46,7 +47,7 @@ namespace com.game.autoroad
             Vector3 pos = controler.transform.position;
             Vector2 start = new Vector2((int)(pos.x * TileConstant.TILE_SIZE3D), (int)(pos.z * TileConstant.TILE_SIZE3D));
             Vector2 end = new Vector2((int)(target.x * TileConstant.TILE_SIZE3D), (int)(target.z * TileConstant.TILE_SIZE3D));
-            List<Vector2> tiles = _astar.FindPath(start, end);
+            List<Vector2> tiles = _astar.FindPath(start, end, 0);
             if (tiles == null || tiles.Count == 0)
                 return false;
             List<PPath> paths = new List<PPath>();

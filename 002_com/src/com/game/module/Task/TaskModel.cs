@@ -56,6 +56,13 @@ namespace com.game.module.Task
             AppNet.gameNet.send(new MemoryStream(), 30, 1);
         }
 
+        public void AcceptTask(uint taskId)
+        {
+            MemoryStream ms = new MemoryStream();
+            proto_util.writeUInt(ms, taskId);
+            AppNet.gameNet.send(ms, 30, 3);
+        }
+
         public void CommitTask(uint taskId, int choice)
         {
             MemoryStream ms = new MemoryStream();

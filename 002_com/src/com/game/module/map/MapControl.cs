@@ -132,6 +132,8 @@ namespace com.game.module.map
             me.mapId = mapId;
             me.X = x;
             me.Y = z;
+            // The walk to a target on this map goes on once the player's model (and controller) is there.
+            me.ModelLoadCallBack = delegate { AutoRoad.intance.ContinueRoad(); };
             AppMap.Instance.CreateMe(me);
             CreateNpcs(mapData);
             CreateMapPoint(mapId);
@@ -140,7 +142,6 @@ namespace com.game.module.map
             mode.SendEnterConfirm();
             mode.IsChangingScene = false;
             mode.DataUpdate(MapMode.UPDATE_ENTER_MAP);
-            AutoRoad.intance.ContinueRoad();
             if (!_intoScene)
             {
                 _intoScene = true;
