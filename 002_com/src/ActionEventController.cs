@@ -14,6 +14,7 @@ using Com.Game.Module.Arena;
 using Com.Game.Module.Guild.GuildBoss;
 using Com.Game.Module.SummonBoss;
 using Com.Game.Module.Copy;
+using com.game.module.copy;
 using Com.Game.Module.ClimbTower;
 using Com.Game.Module.Exploration;
 using Com.Game.Module.Boss;
@@ -151,6 +152,7 @@ public class ActionEventController : MonoBehaviour
         {
             MonsterVo monsterVo = (MonsterVo)MeControler.GetMeVoByType<MonsterVo>();
             var sysVo = monsterVo.MonsterVO;
+            CopyClearManager.Instance.addCopyClearData(CopyClearDataType.TYPE_KILL_MONSTER, (uint)sysVo.id);
             Singleton<MonsterMgr>.Instance.RemoveMonster(cbv.Id.ToString( System.Globalization.CultureInfo.InvariantCulture));
         }
         else if (cbv.Type == 405)

@@ -36,7 +36,41 @@ namespace UnityEngine
     public sealed partial class Animation : Behaviour, IEnumerable
     {
         private static readonly List<Animation> playing = new List<Animation>();
-        private readonly List<AnimationState> states = new List<AnimationState>();
+        // The model's clips, as Unity keeps them with the model: each an asset shared by the copies, whose states are
+        // their own (not copied by Instantiate). A prefab lists them: animations=name:seconds[:loop],...
+        private AnimationClip[] clips = new AnimationClip[0];
+        [System.NonSerialized] private readonly List<AnimationState> mStates = new List<AnimationState>();
+
+        private string animations
+        {
+            set
+            {
+                List<AnimationClip> list = new List<AnimationClip>();
+                foreach (string item in value.Split(','))
+                {
+                    string[] p = item.Split(':');
+                    AnimationClip c = new AnimationClip();
+                    c.name = p[0];
+                    c.length = float.Parse(p[1], System.Globalization.CultureInfo.InvariantCulture);
+                    c.wrapMode = p.Length > 2 ? WrapMode.Loop : WrapMode.Once;
+                    list.Add(c);
+                }
+                clips = list.ToArray();
+            }
+        }
+
+        private List<AnimationState> states
+        {
+            get
+            {
+                if (mStates.Count != clips.Length)
+                {
+                    mStates.Clear();
+                    foreach (AnimationClip c in clips) mStates.Add(new AnimationState { clip = c, name = c.name });
+                }
+                return mStates;
+            }
+        }
 
         public AnimationClip clip { get; set; }
         public AnimationCullingType cullingType { get; set; }

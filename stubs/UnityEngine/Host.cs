@@ -455,7 +455,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(AnyInstance))
                 {
                     Type ft = f.FieldType;
-                    if (typeof(Delegate).IsAssignableFrom(ft) || ft.IsPointer) continue;
+                    if (typeof(Delegate).IsAssignableFrom(ft) || ft.IsPointer || f.IsNotSerialized) continue;
                     if (ft.IsGenericType && ft.Namespace == "System.Collections.Generic" && ft.GetGenericTypeDefinition() != typeof(List<>)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }

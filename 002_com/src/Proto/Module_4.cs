@@ -21,6 +21,10 @@ namespace Proto
         {
         }
 
+        public static void write_4_15(MemoryStream msdata)
+        {
+        }
+
         public static void write_4_6(MemoryStream msdata, List<PPath> paths)
         {
             PPath.writeLoop(msdata, paths);

@@ -35,7 +35,7 @@ namespace Com.Game.Module.Copy
             bWaitPlayWinAnim = false;
             if (AppMap.Instance.me != null && AppMap.Instance.me.Controller != null)
             {
-                AppMap.Instance.me.Controller.ACTControler.SetImmediately("win");
+                AppMap.Instance.me.Controller.ACTControler.SetImmediately(ActionState.NAME_Win);
             }
             else
             {

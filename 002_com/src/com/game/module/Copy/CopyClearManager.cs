@@ -1,3 +1,5 @@
+using com.game.module.map;
+using com.game.module.test;
 using com.u3d.bases.map;
 using UnityEngine;
 
@@ -31,6 +33,7 @@ namespace com.game.module.copy
             _hasOvered = true;
             IsStartOverEffect = true;
             overMapId = AppMap.Instance.mapParser.MapId;
+            Singleton<MapMode>.Instance.SendMapFinish();
             Time.timeScale = 0.2f;
             vp_Timer.In(0.4f, () =>
             {

@@ -97,6 +97,7 @@ namespace com.game.module.battle
             timeRunning = duration > 0;
             endTime = Time.time + duration;
             timeBarView.initData();
+            skillView.HandleAfterOpenView();
             foreach (BattleViewNode node in Nodes())
             {
                 node.TryOpen(this);
@@ -113,6 +114,7 @@ namespace com.game.module.battle
 
         public override void Update()
         {
+            skillView.Update();
             if (!timeRunning || Stop)
             {
                 return;

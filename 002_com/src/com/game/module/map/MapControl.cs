@@ -13,6 +13,7 @@ using com.game.autoroad;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
+using com.game.module.copy;
 using com.game.module.Guide;
 using com.game.module.SystemData;
 using com.game.module.test;
@@ -134,6 +135,7 @@ namespace com.game.module.map
             me.Y = z;
             AppMap.Instance.CreateMe(me);
             CreateNpcs(mapData);
+            CopyClearManager.Instance.clearCopyClearData();
             CreateMonsters(mapData, phase);
             CreateMapPoint(mapId);
             MyCamera.MeTransform = AppMap.Instance.me.GoBase.transform;

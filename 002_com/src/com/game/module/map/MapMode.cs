@@ -1,7 +1,7 @@
 /*
  * The state of the map the player is on and the map requests sent to the server: switching map
  * (4_1), the view point (4_2), having entered (4_3), walking (4_6), a pet's move (4_23), death
- * (4_13) and the cheer of a map (4_30, 4_31). dataUpdated tells the views: 40000 when a map change
+ * (4_13), the fight won (4_15) and the cheer of a map (4_30, 4_31). dataUpdated tells the views: 40000 when a map change
  * starts, 40010 when a map is entered, MapEvent codes for the rest.
  */
 using System.Collections.Generic;
@@ -72,6 +72,16 @@ namespace com.game.module.map
             MemoryStream ms = new MemoryStream();
             Module_4.write_4_23(ms, (uint)petId, isJump, x, y);
             AppNet.gameNet.send(ms, 4, 23);
+        }
+
+        /// <summary>
+        /// Tells the server the map's fight is won; it answers 4_15 and, for a copy, its award (8_5).
+        /// </summary>
+        public void SendMapFinish()
+        {
+            MemoryStream ms = new MemoryStream();
+            Module_4.write_4_15(ms);
+            AppNet.gameNet.send(ms, 4, 15);
         }
 
         public void RoleDeath(ulong id)
