@@ -13,7 +13,7 @@ public class IWantStrongTests
             + "click " + View + "/Container/grid/0/btn_ok\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(View + "/Container/grid/0/name | 强化装备", dumps[0]);
-        Assert.Contains(View + "/Container/grid/0(Clone)/slider/label | 0/3000", dumps[0]);
+        Assert.Contains(View + "/Container/grid/0(Clone)/slider/label | 4700/3000", dumps[0]);
         Assert.DoesNotContain(View, dumps[1]);
     }
 }
