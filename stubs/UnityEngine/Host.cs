@@ -53,6 +53,7 @@ namespace UnityEngine
             frameCount = 0;
             QuitRequested = false;
             Resources.cache.Clear();
+            lock (JavaLayer.pending) JavaLayer.pending.Clear();
         }
 
         private static void MarkDestroyed(GameObject g)
@@ -82,6 +83,7 @@ namespace UnityEngine
             RunCoroutines(true);
             RunInvokes();
             RunDestroys();
+            Input.EndFrame();
             float dt = 1f / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
             frameCount++;
             time += dt * Time.timeScale;
