@@ -1,0 +1,36 @@
+using System;
+using Xunit;
+
+/// <summary>J30 VIP and paying: the first pay's offer, paying, which stays unpaid, and the VIP view's due reward.</summary>
+public class PayTests
+{
+    const string Vip = "viewtree/MiddleLayer/VIPView(Clone)";
+    const string Mall = "viewtree/MiddleLayer/MallView(Clone)";
+
+    static readonly Lazy<Tuple<string, string>> Run = new Lazy<Tuple<string, string>>(() =>
+    {
+        string v = "AppStart/uiroot(Clone)/", server;
+        string output = Game.PlayFromCity(
+            "click " + v + "viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_shouchong\nwait 1\ndump\n" +
+            "click " + v + Mall + "/function/grid/1btn_menu_chongzhi\nwait 0.2\nclick " + v + Mall + "/pay/scrollView/grid/0_60\nwait 0.2\ndump\n" +
+            "click " + v + Mall + "/pay/vip/btn_vip\nwait 1\nclick " + v + Vip + "/right/btn_get\nwait 0.5\ndump",
+            out server);
+        return Tuple.Create(output, server);
+    });
+
+    [Fact]
+    public void TheVipLevelsDueRewardIsTaken()
+    {
+        Assert.Contains("recv 32_2 02", Run.Value.Item2);
+        Assert.Contains(Vip + "/vip_exp_panel/exp_progress_bar/progress_value | 150/300", Run.Value.Item1);
+        Assert.Contains(Vip + "/right/desc | " + Game.Word("VIPView_800"), Run.Value.Item1);
+    }
+
+    [Fact]
+    public void PayingListsTheOffersAndStaysUnpaid()
+    {
+        Assert.Contains(Mall + "/pay/scrollView/grid/0_300/name | 3000" + Game.Word("PayView_600"), Run.Value.Item1);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PayView_2800"), Run.Value.Item1);
+        Assert.Contains(Mall + "/firstpay/right/btn_pay/label | " + Game.Word("FirstPayView_400"), Run.Value.Item1);
+    }
+}
