@@ -14,11 +14,11 @@ public class BagRun
         Output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_beibao\nwait 0.5\ndump\n" +
             // the high-level gift bag: its tips on a press, then the level check
-            "click " + Goods + "items/Grid/2\nwait 0.3\npress " + Detail + "background/sprite_icon\nclick " + Detail + "btn_use\nclick " + Detail + "btn_close\n" +
+            "click " + Goods + "items/Grid/3\nwait 0.3\npress " + Detail + "background/sprite_icon\nclick " + Detail + "btn_use\nclick " + Detail + "btn_close\n" +
             // the consumables' tab: several pills at once fill the bag
-            "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/3\nwait 0.3\nclick " + Detail + "background/numSelect/btn_all\nclick " + Detail + "btn_use\nwait 0.3\nclick " + Detail + "btn_close\n" +
+            "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/4\nwait 0.3\nclick " + Detail + "background/numSelect/btn_all\nclick " + Detail + "btn_use\nwait 0.3\nclick " + Detail + "btn_close\n" +
             // one gift bag opened, then the rune sold
-            "click " + Goods + "items/Grid/1\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
+            "click " + Goods + "items/Grid/2\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
             "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/0\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
             "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump", out server);
         Server = server;
@@ -37,7 +37,7 @@ public class BagTests : IClassFixture<BagRun>
     [Fact]
     public void TheBagListsTheGoodsAndUsingOneShowsWhatItGave()
     {
-        Assert.Contains(BagRun.Goods + "items/Grid/5/count | 10", run.Output);
+        Assert.Contains(BagRun.Goods + "items/Grid/6/count | 10", run.Output);
         Assert.Contains("recv 5_3 000027110000", run.Server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 回春丹", run.Output);
         Assert.Contains(BagRun.Detail + "background/lblGoodsCount | " + Game.Word("GoodsDetailView_800") + "[03cc04]1[-]", run.Output);

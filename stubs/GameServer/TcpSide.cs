@@ -71,7 +71,7 @@ namespace GameServer
                     List<Message> answers;
                     if (scenario.Answers.TryGetValue(key, out answers))
                     {
-                        foreach (Message m in answers) Send(stream, m);
+                        foreach (Message m in answers) if (m.When == null || hex.StartsWith(m.When)) Send(stream, m);
                     }
                 }
             }
@@ -128,11 +128,13 @@ namespace GameServer
         public byte[] Payload;
         /// <summary>Bytes sent as they are, unframed (a `raw HEX` line).</summary>
         public byte[] Raw;
+        /// <summary>An answer's condition: the request's payload starts with these hex digits (`on M_C/HEX`).</summary>
+        public string When;
     }
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
-    /// M_C from the client), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
+    /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes.
     /// </summary>
     public class Scenario
@@ -157,10 +159,13 @@ namespace GameServer
                     }
                     else if (t[0] == "on" && t.Count >= 4 && (t[2] == "send" || t[2] == "raw"))
                     {
-                        Message trigger = ParseMessage(t.GetRange(1, 1), 0);
+                        string[] on = t[1].Split('/');
+                        Message trigger = ParseMessage(new List<string> { on[0] }, 0);
                         string key = trigger.Module + "_" + trigger.Command;
                         if (!s.Answers.ContainsKey(key)) s.Answers[key] = new List<Message>();
-                        s.Answers[key].Add(ParseLine(t, 2));
+                        Message answer = ParseLine(t, 2);
+                        answer.When = on.Length > 1 ? on[1].ToLowerInvariant() : null;
+                        s.Answers[key].Add(answer);
                     }
                     else
                     {
