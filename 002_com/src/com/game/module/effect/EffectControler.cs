@@ -21,6 +21,11 @@ namespace com.game.module.effect
             _loop = loop;
         }
 
+        public bool Loop
+        {
+            get { return _loop; }
+        }
+
         public float getActionTime()
         {
             return actionTime;

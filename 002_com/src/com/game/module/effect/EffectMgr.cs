@@ -201,7 +201,9 @@ namespace com.game.module.effect
             {
                 effect.PlayedCallback();
             }
-            if (effect.AutoDestroy)
+            // A looping effect (a trap's) stays until its owner clears it.
+            EffectControler controler = item.go != null ? item.go.GetComponent<EffectControler>() : null;
+            if (effect.AutoDestroy && (controler == null || !controler.Loop))
             {
                 Remove(item, true);
             }

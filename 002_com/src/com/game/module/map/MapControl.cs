@@ -72,6 +72,8 @@ namespace com.game.module.map
             AppNet.main.addCMD("1038", Fun_4_14);
             AppNet.main.addCMD("1039", Fun_4_15);
             AppNet.main.addCMD("1042", Fun_4_18);
+            AppNet.main.addCMD("1050", Fun_4_26);
+            AppNet.main.addCMD("1051", Fun_4_27);
             AppNet.main.addCMD("1052", Fun_4_28);
             AppNet.main.addCMD("1054", Fun_4_30);
             AppNet.main.addCMD("1055", Fun_4_31);
@@ -118,6 +120,7 @@ namespace com.game.module.map
                 return;
             }
             mode.DataUpdate(MapMode.UPDATE_CHANGE_SCENE);
+            Singleton<MapElemsMgr>.Instance.stop();
             AppMap.Instance.Clear();
             PlayerMgr.instance.Clear();
             AppMap.Instance.mapParser.Init(mapId, phase);
@@ -136,6 +139,7 @@ namespace com.game.module.map
             // The walk to a target on this map goes on once the player's model (and controller) is there.
             me.ModelLoadCallBack = delegate { AutoRoad.intance.ContinueRoad(); };
             AppMap.Instance.CreateMe(me);
+            Singleton<MapElemsMgr>.Instance.start();
             CreateNpcs(mapData);
             CopyClearManager.Instance.clearCopyClearData();
             CreateMonsters(mapData, phase);
@@ -301,6 +305,23 @@ namespace com.game.module.map
             PlayerDisplay player = AppMap.Instance.GetPlayer(msg.id.ToString());
             if (player != null && player != AppMap.Instance.me && player.Controller != null && msg.paths.Count > 0)
                 (player.Controller as ActionControler).SetMovePath(msg.paths);
+        }
+
+        /// <summary>The map's objects (collection points and the like) come in as traps of their config row.</summary>
+        private void Fun_4_26(INetData data)
+        {
+            MapElemEnterMsg_4_26 msg = new MapElemEnterMsg_4_26();
+            msg.read(data.GetMemoryStream());
+            foreach (PMapElem elem in msg.elems)
+                Singleton<MapElemsMgr>.Instance.AddTrap(new TrapVo { Id = elem.id, TrapId = elem.elemId, X = elem.x / 100f, Y = elem.y / 100f });
+        }
+
+        private void Fun_4_27(INetData data)
+        {
+            MapElemLeaveMsg_4_27 msg = new MapElemLeaveMsg_4_27();
+            msg.read(data.GetMemoryStream());
+            foreach (uint id in msg.ids)
+                Singleton<MapElemsMgr>.Instance.RemoveTrap(id);
         }
 
         private void Fun_4_28(INetData data)
