@@ -1,12 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
-using System.Threading;
 using Assets.Plugins.SDKManager;
-using com.game;
-using com.game.module.PaySelect;
-using com.game.module.test;
-using com.game.start;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -19,67 +14,45 @@ public class SdkTests
         return Convert.ToHexString(Encoding.UTF8.GetBytes(text)).ToLowerInvariant();
     }
 
-    /// <summary>Each channel's manager (plain, traditional Chinese, English with its own sign-in window) signs in with the phone's account.</summary>
-    [Theory]
-    [InlineData("000014", "", "java com.syribex.game.sdks.GameSDKManager.login()")]
-    [InlineData("000601", "", "platform role")]
-    [InlineData("001003", "wait 0.5\nclick EngLoginView(Clone)/login/btn_login\nclick EngLoginView(Clone)/login/btn_facebookLogin\n", "java com.syribex.game.Utils.showTip(username is empty)")]
-    public void OnAPhoneTheChannelsSignInReachesTheCityWithTheSdksAccount(string sdkType, string signIn, string shown)
+    private static string Play(string commands, string sdkType, out string server)
     {
-        string server;
-        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\n" + signIn.Replace("click ", "click AppStart/uiroot(Clone)/viewtree/") + "wait 2.5\ndump",
-            out server, File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk " + sdkType + " --account phone1");
+        // The login answer opens payment (its third field), which the pay page checks first.
+        string scenario = File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario"))
+            .Replace("on 1_1 send 1_1 u16:0 bool:0 bool:0", "on 1_1 send 1_1 u16:0 bool:0 bool:1");
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\n" + commands, out server, scenario, "--platform Android --sdk " + sdkType + " --account phone1");
         Assert.Contains("GET /android/update_" + sdkType + ".xml", server);
-        Assert.Contains(shown, output);
         Assert.Contains("recv 1_1 0006" + Hex("phone1"), server);
         Assert.Contains(Hex(sdkType), server);
         Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
-        Assert.DoesNotContain("EngLoginView(Clone)", output.Substring(output.LastIndexOf("AppStart/uiroot(Clone)\n")));
+        return output;
     }
 
-    [Fact]
-    public void APurchaseChosenOnThePaySelectViewEndsUnpaid()
+    /// <summary>The plain and the traditional Chinese channel's managers sign in at the login button with the phone's account.</summary>
+    [Theory]
+    [InlineData("000014", "java com.syribex.game.sdks.GameSDKManager.login()")]
+    [InlineData("000601", "platform role")]
+    public void OnAPhoneTheChannelsSignInReachesTheCityWithTheSdksAccount(string sdkType, string shown)
     {
-        JsonData answer = null;
-        lock (Game.InProcess)
-        {
-            int runMode = AppStart.RunMode;
-            string sdkType = AppStart.SDKType;
-            SDKManager sdk = Main.MySDKManager, instance = SDKManager.instance;
-            Game.NewScene();
-            Host.Init(Path.Combine(Game.Root, "Assets"), Game.NewFolder(), RuntimePlatform.Android);
-            try
-            {
-                AppStart.RunMode = 1;
-                AppStart.SDKType = SDKChannelConstants.SDK_OFFICIAL_ENGLISH;
-                EngAndroidSDKManager manager = new GameObject("AppStart").AddComponent<EngAndroidSDKManager>();
-                SDKManager.instance = Main.MySDKManager = manager;
-                // PayView is internal to the game's assembly: reached as the Mall's pay page reaches it.
-                Type payView = typeof(PaySelectView).Assembly.GetType("com.game.module.Mall.PayView");
-                object pay = typeof(Singleton<>).MakeGenericType(payView).GetProperty("Instance").GetValue(null);
-                payView.GetMethod("GoToPay").Invoke(pay, new object[] { 10, 10, "100", "gold", false });
-                PaySelectView view = Singleton<PaySelectView>.Instance;
-                for (int i = 0; i < 300 && view.gameObject == null; i++)
-                {
-                    Host.Frame();
-                    Thread.Sleep(5);
-                }
-                view.gameObject.transform.Find("GooglePayBtn").gameObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-                Assert.Equal("google", payView.GetField("PayChannel").GetValue(pay));
-                SDK_PayCallback game = manager.payCallback;
-                manager.payCallback = data => { answer = data; game(data); };
-                Host.Frame();
-            }
-            finally
-            {
-                AppStart.RunMode = runMode;
-                AppStart.SDKType = sdkType;
-                Main.MySDKManager = sdk;
-                SDKManager.instance = instance;
-            }
-        }
-        Assert.Equal("-1", answer["retCode"].ToString());
-        Assert.Equal("0", answer["saveNum"].ToString());
+        string server;
+        Assert.Contains(shown, Play("wait 2.5\ndump", sdkType, out server));
+    }
+
+    /// <summary>The English channel's own sign-in window, then a pay offer: its channels' choice, and the purchase answered unpaid.</summary>
+    [Fact]
+    public void OnAnEnglishPhoneTheSignInWindowLeadsToTheCityAndAPurchaseEndsUnpaid()
+    {
+        string server, v = "AppStart/uiroot(Clone)/viewtree/", eng = v + "EngLoginView(Clone)/login/", mall = v + "MiddleLayer/MallView(Clone)/";
+        string output = Play("wait 0.5\nclick " + eng + "btn_login\nclick " + eng + "btn_facebookLogin\nwait 2.5\n" +
+            "click " + v + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_shouchong\nwait 1\nclick " + mall + "function/grid/1btn_menu_chongzhi\n" +
+            "click " + mall + "pay/scrollView/grid/0_60\nwait 0.5\ndump\nclick " + v + "TopLayer/PaySelectView(Clone)/GooglePayBtn\nwait 0.3\ndump", "001003", out server);
+        Assert.Contains("java com.syribex.game.Utils.showTip(username is empty)", output);
+        Assert.Contains("TopLayer/PaySelectView(Clone)/GooglePayBtn | Button", output);
+        Assert.Matches("java com.syribex.game.sdks.GameSDKManager.pay\\(.*\"amount\":\"60\".*\"channel\":\"google\"", output);
+        Assert.Contains("Android回调Unity:3_{\"retCode\":\"-1\"", output);
+        string last = output.Substring(output.LastIndexOf("AppStart/uiroot(Clone)\n"));
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 678", last);
+        Assert.DoesNotContain("EngLoginView(Clone)", last);
+        Assert.DoesNotContain("PaySelectView(Clone)", last);
     }
 
     [Theory]
