@@ -27,14 +27,19 @@ public class SdkTests
         return output;
     }
 
-    /// <summary>The plain and the traditional Chinese channel's managers sign in at the login button with the phone's account.</summary>
+    /// <summary>
+    /// The plain and the traditional Chinese channel's managers sign in at the login button with the phone's account; where
+    /// the settings offer to change account, that reaches the channel's user centre.
+    /// </summary>
     [Theory]
-    [InlineData("000014", "java com.syribex.game.sdks.GameSDKManager.login()")]
-    [InlineData("000601", "platform role")]
-    public void OnAPhoneTheChannelsSignInReachesTheCityWithTheSdksAccount(string sdkType, string shown)
+    [InlineData("100007", "click $S/btn_gongneng/function/grid/btn_setting\nwait 0.5\nclick $V/MiddleLayer/SystemSettingView(Clone)/window/BtnChangeAccount\n",
+        "java com.syribex.game.sdks.GameSDKManager.userCenter()")]
+    [InlineData("000601", "", "platform role")]
+    public void OnAPhoneTheChannelsSignInReachesTheCityWithTheSdksAccount(string sdkType, string commands, string shown)
     {
-        string server;
-        Assert.Contains(shown, Play("wait 2.5\ndump", sdkType, out server));
+        string server, v = "AppStart/uiroot(Clone)/viewtree";
+        commands = "wait 2.5\n" + commands.Replace("$S", v + "/city/BaseLayer/MainView(Clone)/TopRight/vertical").Replace("$V", v) + "dump";
+        Assert.Contains(shown, Play(commands, sdkType, out server));
     }
 
     /// <summary>The English channel's own sign-in window, then a pay offer: its channels' choice, and the purchase answered unpaid.</summary>
