@@ -105,6 +105,7 @@ namespace Com.Game.Module.Role
             if (msg.lvl > MeVo.instance.Level)
             {
                 Singleton<com.game.Public.LevelUpEffect.LevelUpEffect>.Instance.OpenView();
+                Com.Game.Module.Story.StoryMode.Instance.TriggerStory(new Com.Game.Module.Story.ScriptLevelUpEntry(), null);
             }
             MeVo.instance.Level = msg.lvl;
             MeVo.instance.TopLevel = msg.topLvl;

@@ -37,8 +37,15 @@ namespace Com.Game.Module.Story
             cam = Camera.main == null ? null : Camera.main.transform;
             if (cam != null)
             {
+                // The camera stops following the role until the story ends.
+                com.game.module.map.MyCamera.stopMove = true;
                 speed = time > 0f ? Vector3.Distance(cam.position, target) / time : float.MaxValue;
             }
+        }
+
+        public override void Stop()
+        {
+            com.game.module.map.MyCamera.stopMove = false;
         }
     }
 }
