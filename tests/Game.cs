@@ -47,9 +47,9 @@ public static class Game
     }
 
     /// <summary>Runs the Player to the end of its commands; answers what it printed and logged.</summary>
-    public static string Play(string persistent, string commands)
+    public static string Play(string persistent, string commands, string playerArgs = "")
     {
-        Process player = Start(Bin("Player"), "--assets \"" + Path.Combine(Root, "Assets") + "\" --persistent \"" + persistent + "\"");
+        Process player = Start(Bin("Player"), "--assets \"" + Path.Combine(Root, "Assets") + "\" --persistent \"" + persistent + "\" " + playerArgs);
         StringBuilder output = new StringBuilder();
         player.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
         player.ErrorDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
@@ -79,7 +79,7 @@ public static class Game
     }
 
     /// <summary>As PlayFromCity, the commands starting at the login view, the stand-in answering with the given scenario.</summary>
-    public static string PlayFromLogin(string commands, out string serverLog, string scenario)
+    public static string PlayFromLogin(string commands, out string serverLog, string scenario, string playerArgs = "")
     {
         string folder = NewFolder(), persistent = Path.Combine(folder, "persistent"), www = Path.Combine(folder, "www");
         string shipped = Path.Combine(Root, "stubs", "GameServer");
@@ -92,7 +92,7 @@ public static class Game
                 File.WriteAllText(copy, File.ReadAllText(file).Replace("port=\"8702\"", "port=\"" + server.TcpPort + "\""));
             }
             UseServer(persistent, server.HttpPort);
-            string output = Play(persistent, "wait 5\n" + commands.Replace("\r", "") + "\nquit\n");
+            string output = Play(persistent, "wait 5\n" + commands.Replace("\r", "") + "\nquit\n", playerArgs);
             serverLog = server.Output;
             return output;
         }

@@ -53,6 +53,7 @@ namespace UnityEngine
             frameCount = 0;
             QuitRequested = false;
             Resources.cache.Clear();
+            lock (JavaLayer.pending) JavaLayer.pending.Clear();
         }
 
         private static void MarkDestroyed(GameObject g)
@@ -64,6 +65,7 @@ namespace UnityEngine
 
         public static void Frame()
         {
+            JavaLayer.Deliver();
             behaviours.RemoveAll(b => b.destroyed);
             foreach (MonoBehaviour mb in behaviours.ToArray())
             {
@@ -81,6 +83,7 @@ namespace UnityEngine
             RunCoroutines(true);
             RunInvokes();
             RunDestroys();
+            Input.EndFrame();
             float dt = 1f / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
             frameCount++;
             time += dt * Time.timeScale;
@@ -297,6 +300,18 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + name + " has no receiver!");
         }
 
+        // SendMessage with a value: the method of this name that takes one parameter, on each script of the object.
+        internal static void SendMessage(GameObject go, string name, object value)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if ((object)mb == null || mb.destroyed) continue;
+                MethodInfo m = Array.Find(Methods(mb.GetType(), name), x => x.GetParameters().Length == 1);
+                if (m != null) Invoke(m, mb, new object[] { value });
+            }
+        }
+
         // Calls the event's function on each script of the object, with the parameter its signature takes.
         internal static void SendAnimationEvent(GameObject go, AnimationEvent e)
         {
@@ -441,7 +456,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(AnyInstance))
                 {
                     Type ft = f.FieldType;
-                    if (typeof(Delegate).IsAssignableFrom(ft) || ft.IsPointer) continue;
+                    if (typeof(Delegate).IsAssignableFrom(ft) || ft.IsPointer || f.IsNotSerialized) continue;
                     if (ft.IsGenericType && ft.Namespace == "System.Collections.Generic" && ft.GetGenericTypeDefinition() != typeof(List<>)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
