@@ -2,8 +2,9 @@
  * The guide's pointer over every other view: an arrow at the target control and a bubble with
  * the hint on the side the arrow comes from (OpenDownGuide: the arrow points down, so the bubble
  * sits above the target). The pointer follows its target while open. OpenFlyButtonGuide first
- * flies a newly opened function button from the middle of the screen to the place the main
- * screens noted in moveButtons, then points at it. ShowUIEffect marks a control with a glow.
+ * flies a newly opened function button from the middle of the screen to its place, the other
+ * buttons moving to the places the main screens noted in moveButtons, then points at it.
+ * ShowUIEffect marks a control with a glow.
  */
 using System.Collections.Generic;
 using com.game.module.test;
@@ -16,7 +17,7 @@ namespace com.game.module.Guide
         private const float OFFSET = 120f;
         private const float FLY_TIME = 1f;
 
-        /// <summary>Function buttons and the local positions they fly to when they open.</summary>
+        /// <summary>Function buttons and the local positions they move to when a new one flies in.</summary>
         public Dictionary<GameObject, Vector3> moveButtons = new Dictionary<GameObject, Vector3>();
 
         private Transform arrow;
@@ -76,17 +77,17 @@ namespace com.game.module.Guide
             OpenGuide(target, text, Vector3.left);
         }
 
-        /// <summary>With fly, a button noted in moveButtons flies to its place before the pointer shows.</summary>
+        /// <summary>With fly, the button flies to its place before the pointer shows.</summary>
         public void OpenFlyButtonGuide(Transform target, string text, bool fly)
         {
-            Vector3 to;
-            if (fly && moveButtons.TryGetValue(target.gameObject, out to))
+            if (fly)
             {
                 flying = target;
-                flyTo = to;
+                flyTo = target.localPosition;
                 flyFrom = target.parent.InverseTransformPoint(Vector3.zero);
                 flyTime = 0f;
                 target.localPosition = flyFrom;
+                target.gameObject.SetActive(true);
             }
             OpenGuide(target, text, Vector3.up);
         }
@@ -133,7 +134,17 @@ namespace com.game.module.Guide
             {
                 flying.localPosition = flyTo;
                 flying = null;
+                MoveButtons();
             }
+        }
+
+        private void MoveButtons()
+        {
+            foreach (KeyValuePair<GameObject, Vector3> button in moveButtons)
+            {
+                button.Key.transform.localPosition = button.Value;
+            }
+            moveButtons.Clear();
         }
 
         public override void Update()
@@ -145,6 +156,7 @@ namespace com.game.module.Guide
                 if (flyTime >= FLY_TIME)
                 {
                     flying = null;
+                    MoveButtons();
                     HandleAfterOpenView();
                 }
             }

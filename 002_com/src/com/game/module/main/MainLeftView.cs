@@ -3,6 +3,7 @@ using Com.Game.Module.Arena;
 using Com.Game.Module.Boss;
 using com.game.module.Guild;
 using com.game.module.Guide;
+using com.game.module.Guide.GuideLogic;
 using Com.Game.Module.Chat;
 using com.game.module.test;
 using com.game.module.Task;
@@ -191,6 +192,7 @@ namespace com.game.module.main
                     break;
                 case 6:
                     UpdateTaskGuideStatu();
+                    GuideManager.Instance.CheckTaskGuide(TaskModel.Instance.CurrentMainTaskVo);
                     break;
             }
         }

@@ -1,10 +1,15 @@
 /*
  * Knows the guides by their GuideType id and which of them the player has been through. Callers
  * set CurrentGuideType, take the guide's logic from GetGuideLogic and begin it; a guide's flag,
- * saved for the player, marks it as done.
+ * saved for the player, marks it as done. CheckTaskGuide begins the guides of SysGuideVo that the
+ * main task has passed, as the main screens open their buttons.
  */
+using com.game.data;
+using com.game.manager;
+using com.game.module.Task;
 using com.game.module.test;
 using com.game.Public.LocalVar;
+using com.game.utils;
 
 namespace com.game.module.Guide.GuideLogic
 {
@@ -34,6 +39,30 @@ namespace com.game.module.Guide.GuideLogic
             }
             SetGuideFlag(CurrentGuideType, true);
             return true;
+        }
+
+        /// <summary>
+        /// Begins, once, each guide whose task and state (condition, trigger_type) the main task has
+        /// passed: the main screens' buttons open at the same point.
+        /// </summary>
+        public void CheckTaskGuide(TaskVo task)
+        {
+            if (task == null)
+            {
+                return;
+            }
+            int taskKey = (int)task.TaskId * 10 + TaskUtil.GetTaskTriggerType(task);
+            foreach (SysGuideVo vo in BaseDataMgr.instance.GetDataListByType<SysGuideVo>())
+            {
+                int[] condition = StringUtils.GetArrayStringToInt(vo.condition);
+                GuideBase logic = GetGuideLogic(vo.guideID);
+                if (logic != null && condition.Length > 0 && taskKey > vo.trigger_type + condition[0] * 10 && !GetGuideFlag(vo.guideID))
+                {
+                    CurrentGuideType = vo.guideID;
+                    logic.BeginGuide();
+                    SetGuideFlag(vo.guideID, true);
+                }
+            }
         }
 
         /// <summary>The logic of a guide id, or null for an id without one.</summary>
