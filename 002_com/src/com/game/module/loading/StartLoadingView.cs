@@ -235,6 +235,12 @@ namespace com.game.module.loading
 
         public override void Update()
         {
+            // The view covers a change of map: it closes once the map is entered or the change refused.
+            if (!Singleton<com.game.module.map.MapMode>.Instance.IsChangingScene)
+            {
+                CloseView();
+                return;
+            }
             //获取实际下载进度
             float progress = getProgress();
             // The counter stops once it reaches maxIndex but can overshoot it: from 88 with speed

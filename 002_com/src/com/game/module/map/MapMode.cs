@@ -41,6 +41,10 @@ namespace com.game.module.map
             if (IsChangingScene)
                 return;
             IsChangingScene = true;
+            if (showLoading)
+            {
+                Singleton<com.game.module.loading.StartLoadingView>.Instance.OpenView();
+            }
             MemoryStream ms = new MemoryStream();
             Module_4.write_4_1(ms, mapId);
             AppNet.gameNet.send(ms, 4, 1);
