@@ -68,10 +68,12 @@ namespace GameServer
                     string key = rest[6] + "_" + rest[7];
                     string hex = Convert.ToHexString(rest, 8, rest.Length - 8).ToLowerInvariant();
                     Program.Log("recv " + key + (hex.Length > 0 ? " " + hex : ""));
-                    List<Message> answers;
-                    if (scenario.Answers.TryGetValue(key, out answers))
+                    foreach (KeyValuePair<string, List<Message>> answers in scenario.Answers)
                     {
-                        foreach (Message m in answers) Send(stream, m);
+                        if (answers.Key == key || answers.Key.StartsWith(key + "/") && hex.StartsWith(answers.Key.Substring(key.Length + 1)))
+                        {
+                            foreach (Message m in answers.Value) Send(stream, m);
+                        }
                     }
                 }
             }
@@ -132,7 +134,7 @@ namespace GameServer
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
-    /// M_C from the client), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
+    /// M_C from the client; `on M_C/HEX` only on those whose payload starts with HEX), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes.
     /// </summary>
     public class Scenario
@@ -157,8 +159,9 @@ namespace GameServer
                     }
                     else if (t[0] == "on" && t.Count >= 4 && (t[2] == "send" || t[2] == "raw"))
                     {
-                        Message trigger = ParseMessage(t.GetRange(1, 1), 0);
-                        string key = trigger.Module + "_" + trigger.Command;
+                        string[] on = t[1].Split('/');
+                        Message trigger = ParseMessage(new List<string> { on[0] }, 0);
+                        string key = trigger.Module + "_" + trigger.Command + (on.Length > 1 ? "/" + on[1].ToLowerInvariant() : "");
                         if (!s.Answers.ContainsKey(key)) s.Answers[key] = new List<Message>();
                         s.Answers[key].Add(ParseLine(t, 2));
                     }
