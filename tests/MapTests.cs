@@ -19,7 +19,7 @@ public class MapTests
         string server;
         string output = Game.PlayFromCity("key RightArrow down\nwait 0.5\nkey RightArrow up\nwait 0.2\ndump\ntouch 640 560\nwait 1.5\ndump\n"
             + "click " + V + Task + "/btn_renwu\nwait 2\ndump\nclick " + V + Dialog + "/btn_task\nwait 0.5\ndump\n"
-            + "click " + V + Task + "/btn_renwu\nwait 3\nclick " + V + Dialog + "/btn_task\nwait 0.5\nclick " + V + Task + "/btn_renwu\nwait 5\ndump", out server);
+            + "click " + V + Task + "/btn_renwu\nwait 3\nclick " + V + Dialog + "/btn_task\nwait 5.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Vector3[] at = Positions(output);
         Assert.True(at[0].x > 5.5f && at[0].z == 5f, "after the key: " + at[0]);
@@ -31,7 +31,7 @@ public class MapTests
         Assert.Contains(Dialog + "/btn_task/label | " + Game.Word("NpcDialogView_100"), dumps[2]);
         Assert.Contains("recv 30_3 00001389", server);
         Assert.Contains(Task + "/tips | " + string.Format(Game.Word("TaskUtil_2"), "拜见长老"), dumps[3]);
-        // Handed in to the smith, the next task lies on map 5001: the role goes through the transfer point to its NPC.
+        // Handed in to the smith, the next task, on map 5001, leads on by itself: through the transfer point to its NPC.
         Assert.Contains("recv 30_4 0000138900", server);
         Assert.Contains("recv 4_1 00001389", server);
         Assert.Contains("Map/Roles/200_5003 |", dumps[4]);
