@@ -68,12 +68,10 @@ namespace GameServer
                     string key = rest[6] + "_" + rest[7];
                     string hex = Convert.ToHexString(rest, 8, rest.Length - 8).ToLowerInvariant();
                     Program.Log("recv " + key + (hex.Length > 0 ? " " + hex : ""));
-                    foreach (KeyValuePair<string, List<Message>> answers in scenario.Answers)
+                    List<Message> answers;
+                    if (scenario.Answers.TryGetValue(key, out answers))
                     {
-                        if (answers.Key == key || answers.Key.StartsWith(key + "/") && hex.StartsWith(answers.Key.Substring(key.Length + 1)))
-                        {
-                            foreach (Message m in answers.Value) Send(stream, m);
-                        }
+                        foreach (Message m in answers) if (m.When == null || hex.StartsWith(m.When)) Send(stream, m);
                     }
                 }
             }
@@ -130,11 +128,13 @@ namespace GameServer
         public byte[] Payload;
         /// <summary>Bytes sent as they are, unframed (a `raw HEX` line).</summary>
         public byte[] Raw;
+        /// <summary>An answer's condition: the request's payload starts with these hex digits (`on M_C/HEX`).</summary>
+        public string When;
     }
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
-    /// M_C from the client; `on M_C/HEX` only on those whose payload starts with HEX), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
+    /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes.
     /// </summary>
     public class Scenario
@@ -161,9 +161,11 @@ namespace GameServer
                     {
                         string[] on = t[1].Split('/');
                         Message trigger = ParseMessage(new List<string> { on[0] }, 0);
-                        string key = trigger.Module + "_" + trigger.Command + (on.Length > 1 ? "/" + on[1].ToLowerInvariant() : "");
+                        string key = trigger.Module + "_" + trigger.Command;
                         if (!s.Answers.ContainsKey(key)) s.Answers[key] = new List<Message>();
-                        s.Answers[key].Add(ParseLine(t, 2));
+                        Message answer = ParseLine(t, 2);
+                        answer.When = on.Length > 1 ? on[1].ToLowerInvariant() : null;
+                        s.Answers[key].Add(answer);
                     }
                     else
                     {
