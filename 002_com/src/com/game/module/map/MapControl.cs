@@ -1,8 +1,9 @@
 /*
  * The map messages of the server. 4_2 puts the player on a map: the map data is loaded once, the
- * displays of the old map go, the player's display, the NPCs and the map points of the new one
- * are made, the camera follows the player, 4_3 tells the server the map is entered and MapMode
- * sends 40010 (the first time also AppFacde.InitAfterIntoScene); a city opens the main screens.
+ * displays of the old map go, the player's display, the NPCs, the monsters of its elements and
+ * the map points of the new one are made, the camera follows the player, 4_3 tells the server the
+ * map is entered and MapMode sends 40010 (the first time also AppFacde.InitAfterIntoScene); a city
+ * opens the main screens, another map the battle view (and a copy its target).
  * 4_4 and 4_5 bring and take the other players, 4_18 walks them; 4_1 answers a map change, 4_14
  * sets the phase, 4_15 ends the map's fight, 4_28 takes a picked element and 4_30/4_31 bring the
  * map's cheer.
@@ -14,6 +15,8 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
 using com.game.module.copy;
+using Assets.Scripts.com.game.module.CopyTarget;
+using Com.Game.Module.Copy;
 using com.game.module.Guide;
 using com.game.module.SystemData;
 using com.game.module.test;
@@ -158,6 +161,11 @@ namespace com.game.module.map
             {
                 Singleton<main.MainView>.Instance.CloseView();
                 Singleton<BattleView>.Instance.OpenView();
+                if (CopyMode.isCopyMap(CurMapVo))
+                {
+                    CopyTargetModel target = Singleton<CopyTargetModel>.Instance;
+                    Singleton<CopyTargetView>.Instance.showTargetView(target.getCopyTargetTypeEffectId(mapId), target.getCopyTargetDesc(mapId));
+                }
             }
         }
 

@@ -14,10 +14,10 @@ namespace com.u3d.bases.display.controler
     {
         public const int Action_state_stand = ActionState.IDLE;
         public const int Action_state_run = ActionState.RUN;
-        public const int Action_state_be_attacked = ActionState.ROLL;
+        public const int Action_state_be_attacked = ActionState.HURT1;
         public const int Action_state_stiff_start = ActionState.HURT1;
         public const int Action_state_stiff_to_stand = ActionState.HURT2;
-        public const int Action_state_death = ActionState.HURTDOWN;
+        public const int Action_state_death = ActionState.DEATH;
         public const int Action_state_float_up_start = ActionState.FLOAT;
         public const int Action_state_float_static = ActionState.FLOAT2;
         public const string Action_born = ActionState.NAME_BORN;

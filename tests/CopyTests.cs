@@ -1,0 +1,37 @@
+using System;
+using Xunit;
+
+/// <summary>J17's story copy: from the main screen's copy button to a won copy's award and back to the city.</summary>
+public class CopyTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string Points = V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/";
+    private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
+
+    [Fact]
+    public void APointIsEnteredWonAndLeftForTheCity()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + Points + "17003\nwait 0.2\ndump\n" +
+            "click " + Points + "17002\nwait 0.3\ndump\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 5\ndump\n" +
+            "click " + Award + "win/bottom/btn_close\nwait 2\n" +
+            "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
+            "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The third point needs level 40: the role (35) is told so.
+        Assert.Contains("viewtree/Message/message | " + Game.Word("CopyPointView_600") + "40" + Game.Word("CopyPointView_700"), dumps[0]);
+        Assert.Contains("CopyDetailView(Clone)/name | 青丘·狐林", dumps[1]);
+        Assert.Contains("CopyDetailView(Clone)/count | 5/5", dumps[1]);
+        Assert.Contains("recv 4_1 0000426a", server);
+        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[2]);
+        Assert.Contains(Award + "win/top/time | " + Game.Word("CopyAwardView_600") + "00:42", dumps[2]);
+        Assert.Contains("recv 8_24", server);
+        Assert.Contains("recv 8_4", server);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[3]);
+        Assert.DoesNotContain("CopyAwardView(Clone)", dumps[3]);
+    }
+}

@@ -1,0 +1,28 @@
+using Xunit;
+
+/// <summary>J6: the copy's monster, placed by the map, is killed by the role's skill.</summary>
+public class FightTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+
+    [Fact]
+    public void TheRolesSkillKillsTheMonsterThatTheMapPlaces()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17002\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.4\ndump\nwait 2\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[0]);
+        Assert.Contains("at (3.0, 0.0, 5.0)", dumps[0]);
+        Assert.Contains("BattleView(Clone)/skills/jineng/btn_jineng1/icon | UISprite(17201)", dumps[0]);
+        Assert.DoesNotContain("MainView(Clone)", dumps[0]);
+        Assert.Contains("CopyTargetDescView(Clone)/copy_target_description | 击败所有怪物", dumps[0]);
+        // The skill's hurt (no attack, 100 fixed) over the monster's 60 health: its number shows, it dies.
+        Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
+        Assert.DoesNotContain("Map/Roles/400_2", dumps[2]);
+        Assert.Contains("recv 4_15", server);
+    }
+}
