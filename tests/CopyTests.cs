@@ -15,7 +15,7 @@ public class CopyTests
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
             "click " + Points + "17003\nwait 0.2\ndump\n" +
-            "click " + Points + "17002\nwait 0.3\ndump\n" +
+            "click " + Points + "17001\nwait 0.3\ndump\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 5\ndump\n" +
             "click " + Award + "win/bottom/btn_close\nwait 2\n" +
@@ -24,9 +24,9 @@ public class CopyTests
         string[] dumps = output.Split("end dump");
         // The third point needs level 40: the role (35) is told so.
         Assert.Contains("viewtree/Message/message | " + Game.Word("CopyPointView_600") + "40" + Game.Word("CopyPointView_700"), dumps[0]);
-        Assert.Contains("CopyDetailView(Clone)/name | 青丘·狐林", dumps[1]);
-        Assert.Contains("CopyDetailView(Clone)/count | 5/5", dumps[1]);
-        Assert.Contains("recv 4_1 0000426a", server);
+        Assert.Contains("CopyDetailView(Clone)/name | 青丘·山道", dumps[1]);
+        Assert.Contains("CopyDetailView(Clone)/count | 4/5", dumps[1]);
+        Assert.Contains("recv 4_1 00004269", server);
         Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[2]);
         Assert.Contains(Award + "win/top/time | " + Game.Word("CopyAwardView_600") + "00:42", dumps[2]);
         Assert.Contains("recv 8_24", server);

@@ -11,7 +11,7 @@ public class FightTests
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17002\nwait 0.3\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.4\ndump\nwait 2\ndump", out server);
         string[] dumps = output.Split("end dump");
