@@ -112,6 +112,34 @@ namespace com.game.module.battle
             }
         }
 
+        public override void RegisterUpdateHandler()
+        {
+            Singleton<BattleMode>.Instance.dataUpdated += GoodsPicked;
+        }
+
+        public override void CancelUpdateHandler()
+        {
+            Singleton<BattleMode>.Instance.dataUpdated -= GoodsPicked;
+        }
+
+        /// <summary>
+        /// Goods picked up in the fight: their icon flies from where they lay to the role, and the
+        /// drops counter counts them.
+        /// </summary>
+        private void GoodsPicked(object sender, int code)
+        {
+            if (code != BattleMode.UPDATE_GOODS)
+            {
+                return;
+            }
+            List<uint> goods = Singleton<BattleMode>.Instance.GoodsList;
+            UISprite icon = NGUITools.AddChild<UISprite>(gameObject, "drop_" + goods[0]);
+            icon.spriteName = goods[0].ToString();
+            icon.transform.position = Singleton<BattleMode>.Instance.GoodsPos;
+            icon.gameObject.AddComponent<DropGoodsFlyActionController>();
+            AddItemNum(goods[0], goods[1]);
+        }
+
         public override void Update()
         {
             skillView.Update();

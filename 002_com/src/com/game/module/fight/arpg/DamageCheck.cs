@@ -3,7 +3,7 @@
  * cover_width wide in front of the caster, in thousandths of a unit, or mon_spacing around it),
  * who is an enemy of whom (players and their pets by fight camp, monsters of camp 1 on the
  * players' side), the hurt of a hit (attack times the skill's rate plus its fixed part, less the
- * defence; doubled by a crit) and its result on the target.
+ * defence; doubled by a crit) and its result on the target, with the goods a hurt monster drops.
  */
 using com.game.data;
 using com.game.module.fight.vo;
@@ -91,6 +91,9 @@ namespace com.game.module.fight.arpg
                 OtherReduceHp(enemyVo, enemy, attacker.GoBase.transform, (uint)hurt, enemyVo.CurHp);
             }
             enemy.Controller.AiController.AddHudView(false, crit, false, hurt, (int)enemyVo.CurHp, crit ? Color.red : Color.yellow);
+            MonsterAiController monsterAi = enemy.Controller.AiController as MonsterAiController;
+            if (monsterAi != null)
+                monsterAi.CheckHurtDrop();
         }
 
         public void OtherDead(BaseRoleVo vo, ActionDisplay display, Transform attacker, uint hurt, Damage damage)
