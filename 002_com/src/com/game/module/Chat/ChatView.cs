@@ -26,7 +26,7 @@ namespace Com.Game.Module.Chat
         }
 
         private const float MAX_RECORD_TIME = 15f;
-        private static readonly byte[] CHANNELS = { (byte)ChatType.World, (byte)ChatType.Guild, (byte)ChatType.Team, (byte)ChatType.LaBa };
+        private static readonly byte[] CHANNELS = { (byte)ChatType.World, (byte)ChatType.Guild, (byte)ChatType.Team, (byte)ChatType.LaBa, (byte)ChatType.SiLiao };
 
         public SendMessage sendMessage = new SendMessage();
         public byte[] CurrentSound;
@@ -108,7 +108,7 @@ namespace Com.Game.Module.Chat
             UIToggle tab = tabs[Array.IndexOf(CHANNELS, openChannel)];
             if (tab.value)
             {
-                ShowMsgs();
+                OnTabChange();
             }
             tab.value = true;
         }
@@ -155,6 +155,12 @@ namespace Com.Game.Module.Chat
                     openChannel = sendMessage.sendChatType = CHANNELS[i];
                 }
             }
+            if (openChannel == (byte)ChatType.SiLiao)
+            {
+                Singleton<PrivateChatView>.Instance.OpenView();
+                return;
+            }
+            Singleton<PrivateChatView>.Instance.CloseView();
             ShowMsgs();
         }
 
@@ -217,14 +223,11 @@ namespace Com.Game.Module.Chat
         }
 
         /// <summary>
-        /// 先取对方基本信息(10_10)，回复后打开私聊界面(本界面的一页)。
+        /// 先取对方基本信息(10_10)，回复后打开私聊页(本界面的私聊频道)。
         /// </summary>
         public void OpenPrivateChatView(string name, ulong roleId)
         {
-            if (!IsOpened)
-            {
-                OpenView();
-            }
+            OpenChannel((byte)ChatType.SiLiao);
             SetPrivateChatObject(name, roleId, false);
             MemoryStream ms = new MemoryStream();
             proto_util.writeULong(ms, roleId);
