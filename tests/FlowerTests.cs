@@ -1,0 +1,38 @@
+using Xunit;
+
+/// <summary>J25: a flower received, answered with one from the bag; the shop-less case; the log.</summary>
+public class FlowerTests
+{
+    private const string City = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/";
+    private const string Flower = City + "FlowerView(Clone)/";
+    private const string Answer = "click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/Bottom/flowerTips\nwait 0.5\ndump\n"
+        + "click " + City + "FlowerReceiveAlert(Clone)/btn_flower\nwait 0.5\nclick " + Flower + "bottom/1/btn_ok\nwait 0.5\ndump\n";
+
+    [Fact]
+    public void AFlowerReceivedIsAnsweredWithOneFromTheBagAndFalls()
+    {
+        string server;
+        string output = Game.PlayFromCity(Answer, out server, "on 4_3 send 5_1 u8:1 u16:1 u32:25001 u32:100060 u8:0 u16:5 u32:0 u16:0");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("FlowerReceiveAlert(Clone)/content | 12-0605:46赠送了你[b258f7]九十九朵玫瑰[-]×1，你的魅力增加了[03cc04]10[-]，快去感谢她吧！", dumps[0]);
+        Assert.Contains("recv 52_4 0000000000004e22", server);
+        Assert.Contains("recv 52_3 0000000000004e2201010000", server);
+        Assert.Contains(Flower + "left/num | 1314", dumps[1]);
+        Assert.Contains(Flower + "history/1/num | [03cc04]红玫瑰[-] X3", dumps[1]);
+        Assert.Contains("viewtree/Message/message | 赠送成功", dumps[1]);
+        Assert.Contains("TopUILabyer/FlowerDropView(Clone)", dumps[1]);
+    }
+
+    [Fact]
+    public void WithoutTheFlowerBelowVip4ItAsksForVipAndTheLogListsTheFlowers()
+    {
+        string server;
+        string output = Game.PlayFromCity(Answer + "click " + Flower + "left/btn_my_flower\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | 背包中没有该鲜花，需花费9元宝购买，VIP4开放", dumps[1]);
+        Assert.DoesNotContain("recv 52_3", server);
+        Assert.Contains("recv 52_11 0101", server);
+        Assert.Contains(City + "FlowerLogView(Clone)/top/my_num | 520", dumps[2]);
+        Assert.Contains(City + "FlowerLogView(Clone)/list/grid/0(Clone)/num | 赠送[03cc04]红玫瑰[-] X 9", dumps[2]);
+    }
+}
