@@ -123,7 +123,7 @@ public class UIToggle : UIWidgetContainer
 
 public class UIInput : MonoBehaviour
 {
-    public UILabel label;
+    UILabel mLabel;
     public int characterLimit;
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public string mValue = "";
@@ -147,6 +147,13 @@ public class UIInput : MonoBehaviour
     {
         get { return value; }
         set { this.value = value; }
+    }
+
+    /// <summary>The label that shows the text: as set, or else the first one under the input.</summary>
+    public UILabel label
+    {
+        get { if (mLabel == null) mLabel = GetComponentInChildren<UILabel>(true); return mLabel; }
+        set { mLabel = value; }
     }
 
     public string defaultText
