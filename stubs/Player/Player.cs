@@ -1,5 +1,5 @@
 // Stand-in for the host's part of Unity: it creates the GameObject that the first scene holds, adds
-// com.game.start.AppStart, runs frames in real time and takes a player's touches from standard input.
+// com.game.start.AppStart, runs frames in real time and takes a player's touches and keys from standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -25,6 +25,8 @@ public static class Player
                 case "--assets": assets = args[i + 1]; break;
                 case "--persistent": persistent = args[i + 1]; break;
                 case "--platform": platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]); break;
+                case "--sdk": JavaLayer.SDKType = args[i + 1]; break;
+                case "--account": JavaLayer.Account = args[i + 1]; break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }
@@ -87,12 +89,30 @@ public static class Player
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 }
                 break;
+            case "press":
+                GameObject pressed = Find(command.Substring(6));
+                if (pressed != null)
+                {
+                    foreach (Component component in pressed.GetComponents<Component>())
+                    {
+                        MethodInfo onPress = component.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(bool) }, null);
+                        if (onPress != null) onPress.Invoke(component, new object[] { true });
+                    }
+                }
+                break;
             case "input":
                 GameObject field = Find(parts[1]);
                 if (field != null)
                 {
                     SetText(field, parts.Length > 2 ? parts[2] : string.Empty);
                 }
+                break;
+            case "key":
+                Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1]), parts.Length > 2 && parts[2] == "down");
+                break;
+            case "touch":
+                string[] xy = command.Substring(6).Split(' ');
+                Input.Tap(float.Parse(xy[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(xy[1], System.Globalization.CultureInfo.InvariantCulture));
                 break;
             case "dump":
                 Dump();
@@ -152,14 +172,15 @@ public static class Player
             }
             else
             {
-                Dump(root.transform, root.name, text);
+                Dump(root.transform, root.name, text, true);
             }
         }
         Console.Out.Write(text.Append("end dump\n").ToString());
         Console.Out.Flush();
     }
 
-    private static void Dump(Transform node, string path, StringBuilder text)
+    /// <summary>Objects of the scene (not of the UI) show where they stand.</summary>
+    private static void Dump(Transform node, string path, StringBuilder text, bool world = false)
     {
         if (!node.gameObject.activeInHierarchy)
         {
@@ -173,11 +194,15 @@ public static class Player
                 text.Append(" | ").Append(component.ToString());
             }
         }
+        if (world)
+        {
+            text.Append(" | at ").Append(node.position.ToString());
+        }
         text.Append('\n');
         for (int i = 0; i < node.childCount; i++)
         {
             Transform child = node.GetChild(i);
-            Dump(child, path + "/" + child.name, text);
+            Dump(child, path + "/" + child.name, text, world);
         }
     }
 

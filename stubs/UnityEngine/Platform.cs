@@ -57,11 +57,11 @@ namespace UnityEngine
 
     public static partial class Debug
     {
-        private static void Write(string tag, object message, LogType type)
+        private static void Write(string tag, object message, LogType type, string stack = "")
         {
             string text = message == null ? "Null" : message.ToString();
-            Console.Error.WriteLine("[" + tag + "] " + text.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' '));
-            Application.Log(text, "", type);
+            Console.Error.WriteLine("[" + tag + "] " + text.Replace("\r\n", " ").Replace('\n', ' ').Replace('\r', ' ') + (stack.Length > 0 ? "\n" + stack : ""));
+            Application.Log(text, stack, type);
         }
 
         public static void Log(object message) { Write("Log", message, LogType.Log); }
@@ -70,7 +70,7 @@ namespace UnityEngine
         public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("Error", message, LogType.Error); }
         public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogException(Exception exception) { Write("Exception", exception.GetType().Name + ": " + exception.Message, LogType.Exception); }
+        public static void LogException(Exception exception) { Write("Exception", exception.GetType().Name + ": " + exception.Message, LogType.Exception, exception.StackTrace ?? ""); }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
         public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
     }
@@ -98,14 +98,16 @@ namespace UnityEngine
 
     public partial class AndroidJavaObject : IDisposable
     {
-        public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) { return default(T); }
-        public void CallStatic(string methodName, params object[] args) { }
-        public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
+        private readonly string className;
+        public AndroidJavaObject(string className, params object[] args) { this.className = className; }
+        public void Call(string methodName, params object[] args) { JavaLayer.Call(className, methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { return Cast<T>(JavaLayer.Call(className, methodName, args)); }
+        public void CallStatic(string methodName, params object[] args) { JavaLayer.Call(className, methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { return Cast<T>(JavaLayer.Call(className, methodName, args)); }
         public T Get<T>(string fieldName) { return default(T); }
         public T GetStatic<T>(string fieldName) { return default(T); }
         public void Dispose() { }
+        private static T Cast<T>(object value) { return value is T ? (T)value : default(T); }
     }
 
     public partial class AndroidJavaClass : AndroidJavaObject
