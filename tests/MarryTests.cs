@@ -1,0 +1,36 @@
+using Xunit;
+
+/// <summary>J26: a proposal answered from the main screen's tip; a wedding's wishes from its button.</summary>
+public class MarryTests
+{
+    private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/";
+    private const string Middle = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/";
+    private const string Wish = "click " + Main + "TopRight/horizontal/btn_wedding\nwait 0.5\nclick " + Middle + "MarryPray(Clone)/btn_send\nwait 0.5\n";
+
+    [Fact]
+    public void TheProposalIsAcceptedAndAWishIsMadeAtTheWedding()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\ndump\nclick " + Middle + "MarryPropose(Clone)/btn_agree\nwait 0.3\n"
+            + Wish + "dump\nclick " + Middle + "MarryPrayChat(Clone)/pray1/btn_ok\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("MarryPropose(Clone)/desc | [a500ce][1094df]李逍遥[-]向你求婚，你愿意吗？", dumps[0]);
+        Assert.Contains("recv 61_3 01" + "0000000000004e21" + "01", server);
+        Assert.Contains("MarryPray(Clone)/desc | 第8对新人的婚礼", dumps[1]);
+        Assert.Contains("MarryPrayChat(Clone)/chatList/grid/1/desc | 送上祝福：[1094df]白头偕老", dumps[1]);
+        Assert.Contains("MarryPrayChat(Clone)/pray1/price | 20元宝", dumps[1]);
+        Assert.Contains("recv 61_10 02", server);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 喜糖礼盒", dumps[2]);
+        Assert.Contains("MarryPrayChat(Clone)/chatList/grid/0/name | [1094df]云中君", dumps[2]);
+        Assert.DoesNotContain("MarryPropose(Clone)", dumps[2]);
+    }
+
+    [Fact]
+    public void AWishRefusedShowsTheServersError()
+    {
+        string server;
+        string output = Game.PlayFromCity(Wish + "click " + Middle + "MarryPrayChat(Clone)/pray0/btn_ok\nwait 0.5\ndump", out server, "on 61_10 send 61_10 u16:26001 u8:1 u16:0");
+        Assert.Contains("recv 61_10 01", server);
+        Assert.Contains("viewtree/Message/message | 金币不足", output);
+    }
+}
