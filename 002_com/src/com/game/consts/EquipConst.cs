@@ -5,7 +5,7 @@ namespace com.game.consts
 {
     public class EquipConst
     {
-        public const uint FASHION = 10;
-        public const uint LIGHT_WEAPON = 11;
+        public const uint FASHION = 8;
+        public const uint LIGHT_WEAPON = 7;
     }
 }

@@ -16,6 +16,7 @@ namespace Com.Game.Module.Role
         public UIToggle ckb_lightWeapon;
         public UIToggle ckb_wing;
         private UIToggle openTab;
+        private string openTabPath;
 
         public override string url
         {
@@ -51,35 +52,39 @@ namespace Com.Game.Module.Role
 
         public void OpenProView()
         {
-            OpenTab(ckb_pro);
+            OpenTab("tabs/ckb_pro");
         }
 
         public void OpenSkill()
         {
-            OpenTab(ckb_skill);
+            OpenTab("tabs/ckb_skill");
         }
 
         public void OpenFashion()
         {
-            OpenTab(ckb_fashion);
+            OpenTab("tabs/ckb_fashion");
         }
 
         public void OpenGodWeapen()
         {
-            OpenTab(ckb_lightWeapon);
+            OpenTab("tabs/ckb_lightWeapon");
         }
 
         public void OpenWing()
         {
-            OpenTab(ckb_wing);
+            OpenTab("tabs/ckb_wing");
         }
 
-        private void OpenTab(UIToggle tab)
+        /// <summary>
+        /// 按路径记下要打开的页签：界面未加载时页签还不存在，加载后再取。
+        /// </summary>
+        private void OpenTab(string path)
         {
-            openTab = tab;
-            if (IsOpened && tab != null)
+            openTabPath = path;
+            if (IsOpened)
             {
-                tab.value = true;
+                openTab = FindInChild<UIToggle>(path);
+                openTab.value = true;
             }
             else
             {
@@ -89,10 +94,7 @@ namespace Com.Game.Module.Role
 
         protected override void HandleAfterOpenView()
         {
-            if (openTab == null)
-            {
-                openTab = ckb_pro;
-            }
+            openTab = FindInChild<UIToggle>(openTabPath ?? "tabs/ckb_pro");
             if (openTab.value)
             {
                 OnTabChange();
@@ -104,6 +106,7 @@ namespace Com.Game.Module.Role
         {
             CloseSubViews();
             openTab = null;
+            openTabPath = null;
         }
 
         private void CloseSubViews()

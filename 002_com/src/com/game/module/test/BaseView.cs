@@ -368,12 +368,12 @@ namespace com.game.module.test
 
         private void ShowView(bool opening)
         {
+            _gameObject.SetActive(true);
             if (!isInit)
             {
                 isInit = true;
                 Init();
             }
-            _gameObject.SetActive(true);
             if (opening)
             {
                 RegisterUpdateHandler();
