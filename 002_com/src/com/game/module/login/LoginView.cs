@@ -1,6 +1,7 @@
 using com.game.manager;
 using com.game.module.test;
 using com.game.Public.Message;
+using Com.Game.Module.UpdateAnnounce;
 using UnityEngine;
 
 namespace com.game.module.login
@@ -63,6 +64,10 @@ namespace com.game.module.login
         {
             SetCurrentServerInfo();
             Singleton<SelectServerMode>.Instance.RequestServerList();
+            if (ClientUpdate.announceUrl != string.Empty)
+            {
+                Singleton<UpdateAnnounceControl>.Instance.GetAnnounce();
+            }
         }
 
         private void ServerUpdated(object sender, int code)
@@ -94,6 +99,17 @@ namespace com.game.module.login
         /// </summary>
         private void LoginOnClick(GameObject go)
         {
+            if (Application.platform == RuntimePlatform.Android && go != null)
+            {
+                // 渠道SDK登录：账号取SDK返回的用户ID
+                Main.MySDKManager.SDKLogin(new Assets.Plugins.SDKManager.SDKLoginData(), delegate(LitJson.JsonData result)
+                {
+                    EngLoginView.Instance.closeView();
+                    inpAccount.value = result["loginUserId"].ToString();
+                    LoginOnClick(null);
+                });
+                return;
+            }
             string account = inpAccount.value.Trim();
             if (account == string.Empty)
             {

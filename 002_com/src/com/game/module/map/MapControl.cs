@@ -13,6 +13,7 @@ using com.game.autoroad;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
+using com.game.module.copy;
 using com.game.module.Guide;
 using com.game.module.SystemData;
 using com.game.module.test;
@@ -132,22 +133,64 @@ namespace com.game.module.map
             me.mapId = mapId;
             me.X = x;
             me.Y = z;
+            // The walk to a target on this map goes on once the player's model (and controller) is there.
+            me.ModelLoadCallBack = delegate { AutoRoad.intance.ContinueRoad(); };
             AppMap.Instance.CreateMe(me);
             CreateNpcs(mapData);
+            CopyClearManager.Instance.clearCopyClearData();
+            CreateMonsters(mapData, phase);
             CreateMapPoint(mapId);
             MyCamera.MeTransform = AppMap.Instance.me.GoBase.transform;
             MyCamera.toNormal();
             mode.SendEnterConfirm();
             mode.IsChangingScene = false;
             mode.DataUpdate(MapMode.UPDATE_ENTER_MAP);
-            AutoRoad.intance.ContinueRoad();
             if (!_intoScene)
             {
                 _intoScene = true;
                 AppFacde.instance.InitAfterIntoScene();
             }
             if (isCityMap)
+            {
+                Singleton<BattleView>.Instance.CloseView();
                 Singleton<main.MainView>.Instance.OpenView();
+            }
+            else
+            {
+                Singleton<main.MainView>.Instance.CloseView();
+                Singleton<BattleView>.Instance.OpenView();
+            }
+        }
+
+        /// <summary>
+        /// The monsters that the map places (its MONSTER elements, by SysMonsterVo id and wave): this
+        /// phase's come in with the stats of their config row, the next phase's wait for 4_14.
+        /// </summary>
+        private void CreateMonsters(MapDataVo mapData, int phase)
+        {
+            MapMode mode = Singleton<MapMode>.Instance;
+            mode.waitMonList.Clear();
+            if (mapData == null)
+                return;
+            for (int i = 0; i < mapData.elements.Length; i++)
+            {
+                MapElementVo element = mapData.elements[i];
+                if (element.itemType != ItemTypeConstant.MONSTER || (element.monsterGroup != phase && element.monsterGroup != phase + 1))
+                    continue;
+                MonsterVo vo = new MonsterVo();
+                vo.Id = (ulong)(i + 1);
+                vo.monsterId = (uint)element.id;
+                vo.Name = vo.MonsterVO.name;
+                vo.Level = vo.MonsterVO.lvl;
+                vo.X = element.x;
+                vo.Y = element.z;
+                mode.GetMonsterBaseAttr(vo);
+                vo.CurHp = vo.Hp;
+                if (element.monsterGroup == phase)
+                    AppMap.Instance.CreateMonster(vo);
+                else
+                    mode.waitMonList.Add(vo);
+            }
         }
 
         private void CreateNpcs(MapDataVo mapData)
