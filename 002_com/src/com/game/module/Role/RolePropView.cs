@@ -59,11 +59,6 @@ namespace Com.Game.Module.Role
             showRolePropEquipList();
         }
 
-        protected override void HandleBeforeCloseView()
-        {
-            Singleton<EquipList>.Instance.CloseView();
-        }
-
         private void ShowProperty()
         {
             MeVo me = MeVo.instance;
