@@ -5,19 +5,25 @@ public class TrumpTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     const string View = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/TrumpView(Clone)";
+    const string Exp = "AppStart/uiroot(Clone)/viewtree/city/HighLayer/TrumpExp(Clone)";
 
     [Fact]
-    public void ThePlayerSummonsAPetAndCannotRaiseAStarWithoutSoulStones()
+    public void ThePlayerSummonsAPetFeedsExpPillsAndCannotRaiseAStarWithoutSoulStones()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\n"
             + "click " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
             + "click " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
-            + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.3\ndump", out server);
+            + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.3\ndump\n"
+            + "click " + View + "/trumpOperation/trumpinfo/info/btn_expItem\nwait 1\nclick " + Exp + "/tab/ckb_lingbao\nwait 0.3\n"
+            + "click " + Exp + "/window/TrumpsScrollView/Grid/0\nclick " + Exp + "/window/btn_close\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
         Assert.Contains("recv 38_2 00002ee2", server);
         Assert.Contains(View + "/trumplist/pets/right/container/12001/level/label | Lv.10", output);
         Assert.Contains(View + "/trumplist/pets/right/container/12002/level/label | Lv.1", output);
-        Assert.Contains(View + "/trumpOperation/trumpinfo/info/expbar/label | 50/1000", output);
+        Assert.Contains(View + "/trumpOperation/trumpinfo/info/expbar/label | 50/1000", dumps[0]);
+        Assert.Contains("recv 38_11 010000000100002eff", server);
+        Assert.Contains(View + "/trumpOperation/trumpinfo/info/expbar/label | 150/1000", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpInfoView_1200"), output);
     }
 }

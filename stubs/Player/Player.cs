@@ -135,7 +135,18 @@ public static class Player
             }
             if (path.StartsWith(root.name + "/"))
             {
-                Transform found = root.transform.Find(path.Substring(root.name.Length + 1));
+                // As a touch lands on what shows: where siblings share a name, the active one.
+                Transform found = root.transform;
+                foreach (string part in path.Substring(root.name.Length + 1).Split('/'))
+                {
+                    Transform next = null;
+                    foreach (Transform child in found)
+                    {
+                        if (child.name == part && (next == null || (!next.gameObject.activeSelf && child.gameObject.activeSelf))) next = child;
+                    }
+                    found = next;
+                    if (found == null) break;
+                }
                 if (found != null)
                 {
                     return found.gameObject;
