@@ -37,7 +37,7 @@ public class BagTests : IClassFixture<BagRun>
     [Fact]
     public void TheBagListsTheGoodsAndUsingOneShowsWhatItGave()
     {
-        Assert.Contains(BagRun.Goods + "items/Grid/8/count | 10", run.Output);
+        Assert.Contains(BagRun.Goods + "items/Grid/9/count | 10", run.Output);
         Assert.Contains("recv 5_3 000027110000", run.Server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 回春丹", run.Output);
         Assert.Contains(BagRun.Detail + "background/lblGoodsCount | " + Game.Word("GoodsDetailView_800") + "[03cc04]1[-]", run.Output);

@@ -6,20 +6,24 @@ public class MountTests
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     const string View = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/MountView(Clone)";
     const string Feed = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/MountFeedView(Clone)";
+    const string Train = "AppStart/uiroot(Clone)/viewtree/HighLayer/MountTrainView(Clone)";
 
     [Fact]
-    public void ThePlayerRidesAMountAndFeedsItOnlyWithFeedChosen()
+    public void ThePlayerRidesAMountFeedsItOnlyWithFeedChosenAndTrainsIt()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_mount\nwait 1\n"
             + "click " + View + "/left/grid/0\nwait 0.3\nclick " + View + "/have/btn_on\nwait 0.5\n"
             + "click " + View + "/have/feed\nwait 1\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.2\n"
-            + "click " + Feed + "/main/bottom/btn_selected\nwait 0.2\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.5\ndump", out server);
+            + "click " + Feed + "/main/bottom/btn_selected\nwait 0.2\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.5\ndump\n"
+            + "click " + View + "/have/btn_develop\nwait 1\nclick " + Train + "/train/btn_train\nwait 0.5\nclick " + Train + "/train/btn_save\nwait 0.5\ndump", out server);
         Assert.Contains("recv 66_3 00003a9901", server);
         Assert.Contains("recv 66_4 00003a99000100003ac10000000c", server);
         Assert.Contains(View + "/left/grid/1/name | 赤焰麒麟", output);
         Assert.Contains(View + "/have/btn_on/label | " + Game.Word("MountView_800"), output);
         Assert.Contains(Feed + "/main/top/slider/hh | 170/600", output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("MountFeedView_300"), output);
+        Assert.Contains("recv 66_5 00003a9900", server);
+        Assert.Contains(Train + "/train/property/0/slider/hh | 810/2000", output);
     }
 }
