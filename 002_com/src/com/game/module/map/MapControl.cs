@@ -13,6 +13,7 @@ using com.game.autoroad;
 using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
+using com.game.module.copy;
 using com.game.module.Guide;
 using com.game.module.SystemData;
 using com.game.module.test;
@@ -132,8 +133,11 @@ namespace com.game.module.map
             me.mapId = mapId;
             me.X = x;
             me.Y = z;
+            // The walk to a target on this map goes on once the player's model (and controller) is there.
+            me.ModelLoadCallBack = delegate { AutoRoad.intance.ContinueRoad(); };
             AppMap.Instance.CreateMe(me);
             CreateNpcs(mapData);
+            CopyClearManager.Instance.clearCopyClearData();
             CreateMonsters(mapData, phase);
             CreateMapPoint(mapId);
             MyCamera.MeTransform = AppMap.Instance.me.GoBase.transform;
@@ -141,7 +145,6 @@ namespace com.game.module.map
             mode.SendEnterConfirm();
             mode.IsChangingScene = false;
             mode.DataUpdate(MapMode.UPDATE_ENTER_MAP);
-            AutoRoad.intance.ContinueRoad();
             if (!_intoScene)
             {
                 _intoScene = true;
