@@ -8,7 +8,7 @@ public class TrumpTests
     const string Exp = "AppStart/uiroot(Clone)/viewtree/city/HighLayer/TrumpExp(Clone)";
 
     [Fact]
-    public void ThePlayerSummonsAPetFeedsExpPillsEquipsItAndCannotRaiseAStarWithoutSoulStones()
+    public void ThePlayerSummonsAPetFeedsExpPillsEquipsAndMarksItAndCannotRaiseAStarWithoutSoulStones()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\n"
@@ -17,7 +17,8 @@ public class TrumpTests
             + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.3\ndump\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/btn_expItem\nwait 1\nclick " + Exp + "/tab/ckb_lingbao\nwait 0.3\n"
             + "click " + Exp + "/window/TrumpsScrollView/Grid/0\nclick " + Exp + "/window/btn_close\nwait 0.5\ndump\n"
-            + "click " + View + "/trumpOperation/trumpinfo/info/equips/1\nwait 0.5\nclick " + View + "/equip/info/left/button\nwait 0.5\ndump", out server);
+            + "click " + View + "/trumpOperation/trumpinfo/info/equips/1\nwait 0.5\nclick " + View + "/equip/info/left/button\nwait 0.5\ndump\n"
+            + "click " + View + "/trumpOperation/function/mark\nwait 0.5\nclick " + View + "/trumpOperation/Mark/summon/btn_summon\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 38_2 00002ee2", server);
         Assert.Contains(View + "/trumplist/pets/right/container/12001/level/label | Lv.10", output);
@@ -28,5 +29,7 @@ public class TrumpTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpInfoView_1200"), output);
         Assert.Contains("recv 38_6 00000000010100", server);
         Assert.Contains(View + "/trumpOperation/trumpinfo/info/equips/1/icon | UISprite(12101)", dumps[2]);
+        Assert.Contains("recv 38_28 00000001", server);
+        Assert.Contains(View + "/trumpOperation/Mark/recycle/attName | [1094df]灵印·破军[-]", dumps[3]);
     }
 }
