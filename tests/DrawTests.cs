@@ -1,0 +1,30 @@
+using Xunit;
+
+/// <summary>J31 draws: the treasure pavilion's ten draws and the roulette, whose spin needs a draw left.</summary>
+public class DrawTests
+{
+    const string V = "AppStart/uiroot(Clone)/viewtree/";
+
+    [Fact]
+    public void TenDrawsShowTheServersGiftsAroundTheWheel()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_zhenbaoge\nwait 1\n" +
+            "click " + V + "TopLayer/LuckDraw(Clone)/part1/btn_ten\nwait 1.5\ndump", out server);
+        Assert.Contains("recv 33_2 02", server);
+        Assert.Contains("TopLayer/LuckDraw(Clone)/part1/time | " + Game.Word("LuckDrawView_1000") + "3/5", output);
+        Assert.Contains("TopLayer/HunXiaRewardView(Clone)/icon/9/num | 10", output);
+    }
+
+    [Fact]
+    public void TheRouletteWithNoDrawsLeftSaysSoAndTheOtherSpins()
+    {
+        string server, r = V + "MiddleLayer/GiftLuckyRoulette(Clone)/";
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_roulette\nwait 1\n" +
+            "click " + r + "btn_openOne\nwait 0.2\ndump\nclick " + r + "menu_grid/btn_menu(Clone)\nclick " + r + "btn_openOne\nwait 0.5\ndump", out server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("GiftLuckyRouletteView_400"), output);
+        Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 3, 5), output);
+        Assert.Contains("recv 29_36 00007919", server);
+        Assert.DoesNotContain("recv 29_36 0000791a", server);
+    }
+}
