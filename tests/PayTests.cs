@@ -33,4 +33,18 @@ public class PayTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("PayView_2800"), Run.Value.Item1);
         Assert.Contains(Mall + "/firstpay/right/btn_pay/label | " + Game.Word("FirstPayView_400"), Run.Value.Item1);
     }
+
+    [Fact]
+    public void TheDueInvestmentReturnIsTakenAndBuyingAPlanWithoutDiamondsIsRefused()
+    {
+        string server, i = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/InvestPlanView(Clone)/";
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_czhd\nwait 1\n" +
+            "click " + i + "investplan/scrollView/grid/item/btn_quxiao\nwait 0.3\nclick " + i + "function/grid/2001\nwait 0.2\n" +
+            "click " + i + "investplan/head/btn_queding\nwait 0.3\ndump", out server);
+        Assert.Contains("recv 29_13 03e9", server);
+        Assert.Contains("recv 29_12 07d1", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("InvestPlanControl_600") + "成长基金" + Game.Word("InvestPlanControl_700"), output);
+        Assert.Contains("viewtree/Message/message | 钻石不足", output);
+        Assert.Contains("InvestPlanView(Clone)/investplan/head/btn_queding/label | " + Game.Word("InvestPlanView_500"), output);
+    }
 }
