@@ -17,14 +17,15 @@ public class DrawTests
     }
 
     [Fact]
-    public void TheRouletteWithNoDrawsLeftSaysSoAndTheOtherSpins()
+    public void TheRouletteWithNoDrawsLeftSaysSoAndTheOtherSpinsTenTimes()
     {
         string server, r = V + "MiddleLayer/GiftLuckyRoulette(Clone)/";
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_roulette\nwait 1\n" +
-            "click " + r + "btn_openOne\nwait 0.2\ndump\nclick " + r + "menu_grid/btn_menu(Clone)\nclick " + r + "btn_openOne\nwait 0.5\ndump", out server);
+            "click " + r + "btn_openOne\nwait 0.2\ndump\nclick " + r + "menu_grid/btn_menu(Clone)\nclick " + r + "btn_openOne\nwait 1.5\ndump", out server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("GiftLuckyRouletteView_400"), output);
-        Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 3, 5), output);
-        Assert.Contains("recv 29_36 00007919", server);
-        Assert.DoesNotContain("recv 29_36 0000791a", server);
+        Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 12, 20), output);
+        Assert.Contains("recv 29_38 00007919", server);
+        Assert.DoesNotContain("0000791a", server);
+        Assert.Contains("GiftLuckyRouletteRewardView(Clone)/icon/8/num | 3", output);
     }
 }
