@@ -6,14 +6,17 @@ public class DrawTests
     const string V = "AppStart/uiroot(Clone)/viewtree/";
 
     [Fact]
-    public void TenDrawsShowTheServersGiftsAroundTheWheel()
+    public void TheSpendingRankingShowsAndTenDrawsShowTheServersGiftsAroundTheWheel()
     {
         string server;
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_zhenbaoge\nwait 1\n" +
+            "click " + V + "TopLayer/LuckDraw(Clone)/btn_rank\nwait 0.5\ndump\nclick " + V + "TopLayer/LuckDrawRankView(Clone)/btn_close\n" +
             "click " + V + "TopLayer/LuckDraw(Clone)/part1/btn_ten\nwait 1.5\ndump", out server);
         Assert.Contains("recv 33_2 02", server);
         Assert.Contains("TopLayer/LuckDraw(Clone)/part1/time | " + Game.Word("LuckDrawView_1000") + "3/5", output);
         Assert.Contains("TopLayer/HunXiaRewardView(Clone)/icon/9/num | 10", output);
+        Assert.Contains("recv 33_5", server);
+        Assert.Contains("LuckDrawRankView(Clone)/right/rank/rank2/name | [03cc04]云中君[-]", output);
     }
 
     [Fact]
