@@ -35,13 +35,14 @@ public class PayTests
     }
 
     [Fact]
-    public void TheDueInvestmentReturnAndSpendingRewardAreTakenAndBuyingAPlanWithoutDiamondsIsRefused()
+    public void TheInvestPlanViewsTakeWhatIsDueRefuseAPlanWithoutDiamondsAndLeaveAGiftUnpaid()
     {
         string server, i = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/InvestPlanView(Clone)/";
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_czhd\nwait 1\n" +
             "click " + i + "investplan/scrollView/grid/item/btn_quxiao\nwait 0.3\nclick " + i + "function/grid/2001\nwait 0.2\n" +
             "click " + i + "investplan/head/btn_queding\nwait 0.3\ndump\n" +
-            "click " + i + "function/grid/30301\nwait 0.2\nclick " + i + "activities/items/grid/0/btn_get\nwait 0.3\ndump", out server);
+            "click " + i + "function/grid/30301\nwait 0.2\nclick " + i + "activities/items/grid/0/btn_get\nwait 0.3\ndump\n" +
+            "click " + i + "function/grid/30401\nwait 0.2\nclick " + i + "haoli/items/grid/0/btn_get\nwait 0.2\ndump", out server);
         Assert.Contains("recv 29_13 03e9", server);
         Assert.Contains("recv 29_12 07d1", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("InvestPlanControl_600") + "成长基金" + Game.Word("InvestPlanControl_700"), output);
@@ -50,5 +51,8 @@ public class PayTests
         Assert.Contains("recv 29_16 0000765d01", server);
         Assert.Contains("InvestPlanView(Clone)/activities/items/grid/0/hasget", output);
         Assert.Contains("InvestPlanView(Clone)/activities/value | " + Game.Word("ActivitiesView_500") + "500", output);
+        Assert.Contains("InvestPlanView(Clone)/haoli/items/grid/0/numtip | " + string.Format(Game.Word("HaoliItem_400"), 0, 1, 1), output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PayView_1900"), output);
+        Assert.DoesNotContain("recv 45_", server.Substring(server.IndexOf("recv 29_16")));
     }
 }
