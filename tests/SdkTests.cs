@@ -29,12 +29,15 @@ public class SdkTests
 
     /// <summary>
     /// The plain and the traditional Chinese channel's managers sign in at the login button with the phone's account; where
-    /// the settings offer to change account, that reaches the channel's user centre.
+    /// the settings offer to change account, that reaches the channel's user centre; where the main screen offers to share,
+    /// the share reaches the channel's SDK, its image link ahead of the page's.
     /// </summary>
     [Theory]
     [InlineData("100007", "click $S/btn_gongneng/function/grid/btn_setting\nwait 0.5\nclick $V/MiddleLayer/SystemSettingView(Clone)/window/BtnChangeAccount\n",
         "java com.syribex.game.sdks.GameSDKManager.userCenter()")]
     [InlineData("000601", "", "platform role")]
+    [InlineData("002002", "click $S/btn_tlfb\nwait 0.2\nclick $S/btn_tlfb/list/btn_fb_share\n",
+        "java com.syribex.game.sdks.GameSDKManager.facebookShare(1สงครามจอมยุทธ์สุดมัน, https://mw.game-portal.example/share/myth_wars_share.png, https://mobile")]
     public void OnAPhoneTheChannelsSignInReachesTheCityWithTheSdksAccount(string sdkType, string commands, string shown)
     {
         string server, v = "AppStart/uiroot(Clone)/viewtree";
