@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>The player's run through the bag, as the README's J10 row gives it; the game starts once for the class.</summary>
@@ -6,22 +7,31 @@ public class BagRun
     public const string V = "AppStart/uiroot(Clone)/viewtree/";
     public const string Goods = V + "MiddleLayer/GoodsView(Clone)/";
     public const string Detail = V + "MiddleLayer/GoodsDetailView(Clone)/";
-    public readonly string Output, Server;
+    public readonly string Output, Server, Pills;
 
     public BagRun()
     {
         string server;
+        // Other jobs serve goods at entry too: find this job's goods where the bag shows them.
+        string[] first = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_beibao\nwait 0.5\ndump\nclick " + Goods + "tabs/4\nwait 0.3\ndump\nclick " + Goods + "tabs/3\nwait 0.3\ndump", out server).Split("end dump");
+        Pills = At(first[0], "110204");
         Output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_beibao\nwait 0.5\ndump\n" +
             // the high-level gift bag: its tips on a press, then the level check
-            "click " + Goods + "items/Grid/3\nwait 0.3\npress " + Detail + "background/sprite_icon\nclick " + Detail + "btn_use\nclick " + Detail + "btn_close\n" +
+            "click " + Goods + "items/Grid/" + At(first[0], "110205") + "\nwait 0.3\npress " + Detail + "background/sprite_icon\nclick " + Detail + "btn_use\nclick " + Detail + "btn_close\n" +
             // the consumables' tab: several pills at once fill the bag
-            "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/4\nwait 0.3\nclick " + Detail + "background/numSelect/btn_all\nclick " + Detail + "btn_use\nwait 0.3\nclick " + Detail + "btn_close\n" +
+            "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/" + At(first[1], "110202") + "\nwait 0.3\nclick " + Detail + "background/numSelect/btn_all\nclick " + Detail + "btn_use\nwait 0.3\nclick " + Detail + "btn_close\n" +
             // one gift bag opened, then the rune sold
-            "click " + Goods + "items/Grid/2\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
-            "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/0\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
+            "click " + Goods + "items/Grid/" + At(first[1], "110201") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
+            "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/" + At(first[2], "110203") + "\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
             "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump", out server);
         Server = server;
+    }
+
+    /// <summary>The bag slot that shows the goods' icon in a dump.</summary>
+    private static string At(string dump, string icon)
+    {
+        return Regex.Match(dump, @"GoodsView\(Clone\)/items/Grid/(\d+)/icon \| UISprite\(" + icon + @"\)").Groups[1].Value;
     }
 }
 
@@ -37,7 +47,7 @@ public class BagTests : IClassFixture<BagRun>
     [Fact]
     public void TheBagListsTheGoodsAndUsingOneShowsWhatItGave()
     {
-        Assert.Contains(BagRun.Goods + "items/Grid/6/count | 10", run.Output);
+        Assert.Contains(BagRun.Goods + "items/Grid/" + run.Pills + "/count | 10", run.Output);
         Assert.Contains("recv 5_3 000027110000", run.Server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 回春丹", run.Output);
         Assert.Contains(BagRun.Detail + "background/lblGoodsCount | " + Game.Word("GoodsDetailView_800") + "[03cc04]1[-]", run.Output);
