@@ -10,13 +10,14 @@ public class MainScreensTests
     private const string SettingButton = Main + "/TopRight/vertical/btn_gongneng/function/grid/btn_setting";
 
     [Fact]
-    public void EveryMainScreenButtonCallsItsViewWithoutThrowingAndTheUpdateNoticeShows()
+    public void EveryMainScreenButtonCallsItsViewWithoutThrowingAndTheNoticesShow()
     {
         string prefab = Path.Combine(Game.Root, "Assets", "StreamingAssets", "UI", "Main", "MainView.assetbundle");
         string clicks = string.Concat(File.ReadAllLines(prefab).Where(l => l.EndsWith(" Button")).Select(l => "click " + Main + "/" + l.Split(' ')[0] + "\n"));
         string server;
         string output = Game.PlayFromCity("dump\n" + clicks + "wait 0.5\n", out server);
         Assert.Contains("HighLayer/UpdateAnnounceView(Clone)/title | 更新公告", output);
+        Assert.Contains(Main + "/notice/label | [ffd700]李逍遥[-]在寻宝中获得了[ff00ff]紫电青霜[-]", output);
         Assert.DoesNotContain("[Exception]", output);
     }
 
