@@ -1,8 +1,9 @@
 /*
  * The map messages of the server. 4_2 puts the player on a map: the map data is loaded once, the
- * displays of the old map go, the player's display, the NPCs and the map points of the new one
- * are made, the camera follows the player, 4_3 tells the server the map is entered and MapMode
- * sends 40010 (the first time also AppFacde.InitAfterIntoScene); a city opens the main screens.
+ * displays of the old map go, the player's display, the NPCs, the monsters of its elements and
+ * the map points of the new one are made, the camera follows the player, 4_3 tells the server the
+ * map is entered and MapMode sends 40010 (the first time also AppFacde.InitAfterIntoScene); a city
+ * opens the main screens, another map the battle view (and a copy its target).
  * 4_4 and 4_5 bring and take the other players, 4_18 walks them; 4_1 answers a map change, 4_14
  * sets the phase, 4_15 ends the map's fight, 4_28 takes a picked element and 4_30/4_31 bring the
  * map's cheer.
@@ -14,6 +15,8 @@ using com.game.data;
 using com.game.manager;
 using com.game.module.battle;
 using com.game.module.copy;
+using Assets.Scripts.com.game.module.CopyTarget;
+using Com.Game.Module.Copy;
 using com.game.module.Guide;
 using com.game.module.SystemData;
 using com.game.module.test;
@@ -72,6 +75,8 @@ namespace com.game.module.map
             AppNet.main.addCMD("1038", Fun_4_14);
             AppNet.main.addCMD("1039", Fun_4_15);
             AppNet.main.addCMD("1042", Fun_4_18);
+            AppNet.main.addCMD("1050", Fun_4_26);
+            AppNet.main.addCMD("1051", Fun_4_27);
             AppNet.main.addCMD("1052", Fun_4_28);
             AppNet.main.addCMD("1054", Fun_4_30);
             AppNet.main.addCMD("1055", Fun_4_31);
@@ -118,6 +123,7 @@ namespace com.game.module.map
                 return;
             }
             mode.DataUpdate(MapMode.UPDATE_CHANGE_SCENE);
+            Singleton<MapElemsMgr>.Instance.stop();
             AppMap.Instance.Clear();
             PlayerMgr.instance.Clear();
             AppMap.Instance.mapParser.Init(mapId, phase);
@@ -136,6 +142,7 @@ namespace com.game.module.map
             // The walk to a target on this map goes on once the player's model (and controller) is there.
             me.ModelLoadCallBack = delegate { AutoRoad.intance.ContinueRoad(); };
             AppMap.Instance.CreateMe(me);
+            Singleton<MapElemsMgr>.Instance.start();
             CreateNpcs(mapData);
             CopyClearManager.Instance.clearCopyClearData();
             CreateMonsters(mapData, phase);
@@ -159,6 +166,11 @@ namespace com.game.module.map
             {
                 Singleton<main.MainView>.Instance.CloseView();
                 Singleton<BattleView>.Instance.OpenView();
+                if (CopyMode.isCopyMap(CurMapVo))
+                {
+                    CopyTargetModel target = Singleton<CopyTargetModel>.Instance;
+                    Singleton<CopyTargetView>.Instance.showTargetView(target.getCopyTargetTypeEffectId(mapId), target.getCopyTargetDesc(mapId));
+                }
             }
         }
 
@@ -301,6 +313,23 @@ namespace com.game.module.map
             PlayerDisplay player = AppMap.Instance.GetPlayer(msg.id.ToString());
             if (player != null && player != AppMap.Instance.me && player.Controller != null && msg.paths.Count > 0)
                 (player.Controller as ActionControler).SetMovePath(msg.paths);
+        }
+
+        /// <summary>The map's objects (collection points and the like) come in as traps of their config row.</summary>
+        private void Fun_4_26(INetData data)
+        {
+            MapElemEnterMsg_4_26 msg = new MapElemEnterMsg_4_26();
+            msg.read(data.GetMemoryStream());
+            foreach (PMapElem elem in msg.elems)
+                Singleton<MapElemsMgr>.Instance.AddTrap(new TrapVo { Id = elem.id, TrapId = elem.elemId, X = elem.x / 100f, Y = elem.y / 100f });
+        }
+
+        private void Fun_4_27(INetData data)
+        {
+            MapElemLeaveMsg_4_27 msg = new MapElemLeaveMsg_4_27();
+            msg.read(data.GetMemoryStream());
+            foreach (uint id in msg.ids)
+                Singleton<MapElemsMgr>.Instance.RemoveTrap(id);
         }
 
         private void Fun_4_28(INetData data)

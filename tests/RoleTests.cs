@@ -1,0 +1,69 @@
+using Xunit;
+
+/// <summary>The role's views, as the README's J11 rows reach them; the game starts once for the class.</summary>
+public class RoleRun
+{
+    public const string V = "AppStart/uiroot(Clone)/viewtree/";
+    public const string Role = V + "MiddleLayer/RoleView(Clone)/";
+    public const string Closet = Role + "closet/main/";
+    public readonly string[] Dumps;
+    public readonly string Server;
+
+    public RoleRun()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            // the head button: the role's properties and worn equipment, a piece's tips
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\n" +
+            "click " + Role + "pro/equip/EquipList(Clone)/Background/left/item1\nwait 0.3\ndump\n" +
+            // the wardrobe: the worn fashion taken off, the other one put on and then worn in its slot
+            "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "evolve/btn_equip\nwait 0.5\ndump\n" +
+            "click " + Closet + "book/ScrollView/Grid/10004\nclick " + Closet + "evolve/btn_equip\nwait 0.5\n" +
+            "click " + Role + "tabs/ckb_pro\nwait 0.3\ndump\n" +
+            // the title button: the titles owned first, the chosen one worn
+            "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\ndump\n" +
+            "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump", out server);
+        Dumps = output.Split("end dump");
+        Server = server;
+    }
+}
+
+public class RoleTests : IClassFixture<RoleRun>
+{
+    private readonly RoleRun run;
+
+    public RoleTests(RoleRun run)
+    {
+        this.run = run;
+    }
+
+    [Fact]
+    public void TheHeadButtonShowsTheRoleAndItsWornEquipment()
+    {
+        Assert.Contains(RoleRun.Role + "pro/right/name | 云中君", run.Dumps[0]);
+        Assert.Contains("EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[0]);
+        Assert.Contains("EquipList(Clone)/Background/left/item1/stren | +3", run.Dumps[0]);
+        Assert.Contains("EquipList(Clone)/Background/left/item2/pos | " + Game.Word("Equip.Pos2"), run.Dumps[0]);
+        Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [1094df]青锋剑[-][FED600] +3[-]", run.Dumps[0]);
+    }
+
+    [Fact]
+    public void TheWardrobeTakesTheWornFashionOffAndPutsTheOtherOn()
+    {
+        Assert.Contains("recv 5_7 0000271d", run.Server);
+        Assert.Contains("Message/message | " + Game.Word("ClosetControl_100"), run.Dumps[1]);
+        Assert.Contains(RoleRun.Closet + "evolve/btn_equip/label | " + Game.Word("ClosetView_2800"), run.Dumps[1]);
+        Assert.Contains("recv 5_6 0000271e08", run.Server);
+        Assert.Contains("EquipList(Clone)/Background/left/item8/icon | UISprite(10004)", run.Dumps[2]);
+    }
+
+    [Fact]
+    public void TheTitlesListTheOwnedOnesFirstAndTheChosenOneIsWorn()
+    {
+        Assert.Contains("recv 42_1", run.Server);
+        Assert.Contains("TitleView(Clone)/right/grid/2/name | 一代宗师", run.Dumps[3]);
+        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_200"), run.Dumps[3]);
+        Assert.Contains("recv 42_2 0100002711", run.Server);
+        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_100"), run.Dumps[4]);
+    }
+}
