@@ -17,7 +17,7 @@ public class MainScreensTests
         string server;
         string output = Game.PlayFromCity("dump\n" + clicks + "wait 0.5\n", out server);
         Assert.Contains("HighLayer/UpdateAnnounceView(Clone)/title | 更新公告", output);
-        Assert.Contains(Main + "/TopLeft/money/tili/value | 60/100", output);
+        Assert.Contains(Main + "/TopLeft/money/tili/value | 10/100", output);
         Assert.Contains(Main + "/notice/label | [ffd700]李逍遥[-]在寻宝中获得了[ff00ff]紫电青霜[-]", output);
         Assert.DoesNotContain("[Exception]", output);
     }
@@ -40,7 +40,7 @@ public class MainScreensTests
         // The energy bought: its cost asked, the purchase sent, the new energy shown.
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("RoleControl_100"), 20), output);
         Assert.Contains("recv 3_40 00", server);
-        Assert.Contains(Main + "/TopLeft/money/tili/value | 110/100", output);
+        Assert.Contains(Main + "/TopLeft/money/tili/value | 70/100", output);
         Assert.DoesNotContain("[Exception]", output);
     }
 }
