@@ -31,10 +31,12 @@ public class LoginScreensTests
     public void AnAccountWithoutARoleCreatesOneRefusingANameOfNoValidCharacter()
     {
         string server;
-        string output = Game.PlayFromLogin("input " + Game.Login + "/inp_account player1\nclick " + Game.Login + "/btn_login\nwait 2\n"
+        string output = Game.PlayFromLogin("input " + Game.Login + "/inp_account player1\nclick " + Game.Login + "/btn_login\nwait 2\ndump\n"
             + "input " + Create + "/inp_name ★★\nclick " + Create + "/btn_create\nwait 0.3\ndump\n"
             + "click " + Create + "/jobs/2\ninput " + Create + "/inp_name 云风\nclick " + Create + "/btn_create\nwait 3\ndump\n", out server,
             File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "newrole.scenario")));
+        // The view opens with a random name of RandomName's pools.
+        Assert.Matches(Create.Replace("(", "\\(").Replace(")", "\\)") + "/inp_name \\| \\S+\n", output.Split("end dump")[0].Replace("\r", ""));
         Assert.Contains("viewtree/Message/message | " + Game.Word("RoleCreateView_100"), output);
         Assert.Contains("recv 1_3 0006" + Hex("云风") + "02", server);
         Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
