@@ -7,6 +7,7 @@ public class CopyTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string Points = V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/";
     private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
+    private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
 
     [Fact]
     public void APointIsEnteredWonAndLeftForTheCity()
@@ -17,7 +18,7 @@ public class CopyTests
             "click " + Points + "17003\nwait 0.2\ndump\n" +
             "click " + Points + "17001\nwait 0.3\ndump\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 5\ndump\n" +
+            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump\n" +
             "click " + Award + "win/bottom/btn_close\nwait 2\n" +
             "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
             "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump", out server);

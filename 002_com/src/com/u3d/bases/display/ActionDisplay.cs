@@ -76,7 +76,7 @@ namespace com.u3d.bases.display
             }
             else if (Type == EntityType.MONSTER)
             {
-                PlayerVo vo = Vo as PlayerVo;
+                BaseRoleVo vo = Vo as BaseRoleVo;
                 if (vo != null)
                     _healthSlider.value = (float)vo.CurHp / (float)vo.Hp;
             }

@@ -1,7 +1,7 @@
 /*
  * A monster: its model from its config row and, on a map, the monster controllers (AI, attack,
  * move, hit and death); one made by CreateMonster for a view gets only a BaseControler. It says its idle or fight words for four seconds, and isTransparent fades
- * it to 0.3.
+ * it to 0.3. Over it hangs its health bar (HUD), shown once it is hurt.
  */
 using com.game.data;
 using com.game.manager;
@@ -9,6 +9,7 @@ using com.game.utils;
 using com.game.vo;
 using com.u3d.bases.controller;
 using com.u3d.bases.display.controler;
+using com.game.module.hud;
 using UnityEngine;
 
 namespace com.u3d.bases.display.character
@@ -86,6 +87,25 @@ namespace com.u3d.bases.display.character
             ai.SetAi(true);
             BoxCollider = GoCloth.GetComponent<BoxCollider>();
             GetMeVoByType<MonsterVo>().Controller = Controller as ActionControler;
+            GameObject pivot = NGUITools.AddChild(go);
+            pivot.name = "pivot";
+            pivot.transform.localPosition = new Vector3(0, BoxCollider != null ? BoxCollider.center.y + BoxCollider.size.y / 2f + 0.3f : 2f, 0);
+            GameObject health = HudView.Instance.AddItem("health", pivot.transform, HudView.Type.Monster, 18);
+            InitHealthView(health);
+            Controller.GoHealth = health;
+            GetMeVoByType<MonsterVo>().DataUpdatedHandler += HealthUpdate;
+        }
+
+        /// <summary>
+        /// The bar over the monster shows once it is hurt, as much as it has left, and goes when it dies.
+        /// </summary>
+        private void HealthUpdate(int code)
+        {
+            MonsterVo vo = GetMeVoByType<MonsterVo>();
+            if (code != BaseRoleVo.DATA_HP_UPDATE || _healthSlider == null || vo == null)
+                return;
+            _healthSlider.value = (float)vo.CurHp / vo.Hp;
+            _healthSlider.transform.parent.gameObject.SetActive(vo.CurHp > 0);
         }
 
         private static void Destroy(Object obj)
