@@ -26,10 +26,11 @@ public class ChatTests
     }
 
     [Fact]
-    public void TheServersRefusalShowsItsErrorText()
+    public void TheMainScreensVoiceButtonCountsDownAndTheServersRefusalShowsItsErrorText()
     {
         string server;
-        string output = Game.PlayFromCity(Send, out server, "on 10_1 send 10_1 u16:9001 u8:10");
+        string output = Game.PlayFromCity("press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send, out server, "on 10_1 send 10_1 u16:9001 u8:10");
+        Assert.Contains(Main + "/soundBegin/label | 正在录音，还剩1", output);
         Assert.Contains("viewtree/Message/message | 发言过于频繁，请稍后再试", output);
     }
 }

@@ -43,6 +43,7 @@ namespace Com.Game.Module.Chat
         private float recordStart;
         private Vector2 recordDrag;
         private UILabel recordLabel;
+        private GameObject recordView;
         private string[] filterWords;
 
         public override string url
@@ -311,6 +312,7 @@ namespace Com.Game.Module.Chat
                 recordDrag = Vector2.zero;
                 recordStart = Time.time;
                 recordLabel = beginLabel;
+                recordView = beginView;
                 beginLabel.text = LanguageManager.GetWord("ChatView_100");
                 beginView.SetActive(true);
                 speaker.DoRecording(true);
@@ -336,9 +338,9 @@ namespace Com.Game.Module.Chat
         {
             if (recording && Time.time - recordStart >= MAX_RECORD_TIME)
             {
-                if (soundBeginView != null)
+                if (recordView != null)
                 {
-                    soundBeginView.SetActive(false);
+                    recordView.SetActive(false);
                 }
                 StopRecord();
             }
