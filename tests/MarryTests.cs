@@ -33,4 +33,20 @@ public class MarryTests
         Assert.Contains("recv 61_10 01", server);
         Assert.Contains("viewtree/Message/message | 金币不足", output);
     }
+
+    [Fact]
+    public void TheGroomsWeddingButtonOpensTheInvitationsAndAFriendIsInvited()
+    {
+        string server;
+        string invite = Middle + "MarryInvite(Clone)/";
+        string output = Game.PlayFromCity("click " + Main + "TopRight/horizontal/btn_wedding\nwait 0.7\ndump\nclick " + invite + "panel0/scroll/grid/0/btn_ok\nwait 0.5\ndump", out server,
+            "on 4_3 send 61_29 u8:1 u16:1 u64:10001 u8:1 u16:35 str:\"云中君\" u64:20007 u8:2 u16:34 str:\"林青儿\" u32:600 bool:1 u32:8");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(invite + "myInvite | 我邀请了1人，已到场0人", dumps[0]);
+        Assert.Contains(invite + "panel0/scroll/grid/0/name | 李逍遥", dumps[0]);
+        Assert.Contains(invite + "btn_ok/label | 婚礼未开始", dumps[0]);
+        Assert.Contains("recv 61_15 0000000000004e21", server);
+        Assert.Contains(invite + "myInvite | 我邀请了2人，已到场0人", dumps[1]);
+        Assert.Contains(invite + "panel0/scroll/grid/0/name | 赵灵儿", dumps[1]);
+    }
 }
