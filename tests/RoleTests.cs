@@ -16,6 +16,9 @@ public class RoleRun
             // the head button: the role's properties and worn equipment, a piece's tips
             "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\n" +
             "click " + Role + "pro/equip/EquipList(Clone)/Background/left/item1\nwait 0.3\ndump\n" +
+            // the light weapon, its pieces too few: where they come from
+            "click " + Role + "tabs/ckb_lightWeapon\nwait 0.5\nclick " + Closet + "active/btn_up\nwait 0.5\ndump\n" +
+            "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\n" +
             // the wardrobe: the worn fashion taken off, the other one put on and then worn in its slot
             "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "evolve/btn_equip\nwait 0.5\ndump\n" +
             "click " + Closet + "book/ScrollView/Grid/10004\nclick " + Closet + "evolve/btn_equip\nwait 0.5\n" +
@@ -51,19 +54,27 @@ public class RoleTests : IClassFixture<RoleRun>
     public void TheWardrobeTakesTheWornFashionOffAndPutsTheOtherOn()
     {
         Assert.Contains("recv 5_7 0000271d", run.Server);
-        Assert.Contains("Message/message | " + Game.Word("ClosetControl_100"), run.Dumps[1]);
-        Assert.Contains(RoleRun.Closet + "evolve/btn_equip/label | " + Game.Word("ClosetView_2800"), run.Dumps[1]);
+        Assert.Contains("Message/message | " + Game.Word("ClosetControl_100"), run.Dumps[2]);
+        Assert.Contains(RoleRun.Closet + "evolve/btn_equip/label | " + Game.Word("ClosetView_2800"), run.Dumps[2]);
         Assert.Contains("recv 5_6 0000271e08", run.Server);
-        Assert.Contains("EquipList(Clone)/Background/left/item8/icon | UISprite(10004)", run.Dumps[2]);
+        Assert.Contains("EquipList(Clone)/Background/left/item8/icon | UISprite(10004)", run.Dumps[3]);
+    }
+
+    [Fact]
+    public void TooFewPiecesForTheLightWeaponShowWhereTheyComeFrom()
+    {
+        Assert.Contains(RoleRun.Closet + "info/name | 赤霄神兵", run.Dumps[1]);
+        Assert.Contains("GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]神兵碎片[-]", run.Dumps[1]);
+        Assert.Contains("GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 历练", run.Dumps[1]);
     }
 
     [Fact]
     public void TheTitlesListTheOwnedOnesFirstAndTheChosenOneIsWorn()
     {
         Assert.Contains("recv 42_1", run.Server);
-        Assert.Contains("TitleView(Clone)/right/grid/2/name | 一代宗师", run.Dumps[3]);
-        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_200"), run.Dumps[3]);
+        Assert.Contains("TitleView(Clone)/right/grid/2/name | 一代宗师", run.Dumps[4]);
+        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_200"), run.Dumps[4]);
         Assert.Contains("recv 42_2 0100002711", run.Server);
-        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_100"), run.Dumps[4]);
+        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_100"), run.Dumps[5]);
     }
 }
