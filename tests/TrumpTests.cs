@@ -8,7 +8,7 @@ public class TrumpTests
     const string Exp = "AppStart/uiroot(Clone)/viewtree/city/HighLayer/TrumpExp(Clone)";
 
     [Fact]
-    public void ThePlayerSummonsAPetFeedsExpPillsEquipsAndMarksItAndCannotRaiseAStarWithoutSoulStones()
+    public void ThePlayerSummonsAPetFeedsExpPillsEquipsAndMarksItSeesItsGroupAndCannotRaiseAStarWithoutSoulStones()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\n"
@@ -18,7 +18,8 @@ public class TrumpTests
             + "click " + View + "/trumpOperation/trumpinfo/info/btn_expItem\nwait 1\nclick " + Exp + "/tab/ckb_lingbao\nwait 0.3\n"
             + "click " + Exp + "/window/TrumpsScrollView/Grid/0\nclick " + Exp + "/window/btn_close\nwait 0.5\ndump\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/equips/1\nwait 0.5\nclick " + View + "/equip/info/left/button\nwait 0.5\ndump\n"
-            + "click " + View + "/trumpOperation/function/mark\nwait 0.5\nclick " + View + "/trumpOperation/Mark/summon/btn_summon\nwait 0.5\ndump", out server);
+            + "click " + View + "/trumpOperation/function/mark\nwait 0.5\nclick " + View + "/trumpOperation/Mark/summon/btn_summon\nwait 0.5\ndump\n"
+            + "click " + View + "/trumplist/function/lingbao\nwait 1\nclick " + View + "/trumplist/LingBaoGroup/right/lab_yulan\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 38_2 00002ee2", server);
         Assert.Contains(View + "/trumplist/pets/right/container/12001/level/label | Lv.10", output);
@@ -31,5 +32,7 @@ public class TrumpTests
         Assert.Contains(View + "/trumpOperation/trumpinfo/info/equips/1/icon | UISprite(12101)", dumps[2]);
         Assert.Contains("recv 38_28 00000001", server);
         Assert.Contains(View + "/trumpOperation/Mark/recycle/attName | [1094df]灵印·破军[-]", dumps[3]);
+        Assert.Contains(View + "/trumplist/LingBaoGroup/group1/lingbaoItemTemp(Clone)/fightPoint/lab_fightPoint | 3300", dumps[4]);
+        Assert.Contains("TrumpTotalAttrTips(Clone)/content/lingbaotianfu/txtAttr1 | [03cc04]【灵兽天赋】[-]提升主人攻击", dumps[4]);
     }
 }
