@@ -19,7 +19,8 @@ public class TrumpTests
             + "click " + Exp + "/window/TrumpsScrollView/Grid/0\nclick " + Exp + "/window/btn_close\nwait 0.5\ndump\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/equips/1\nwait 0.5\nclick " + View + "/equip/info/left/button\nwait 0.5\ndump\n"
             + "click " + View + "/trumpOperation/function/mark\nwait 0.5\nclick " + View + "/trumpOperation/Mark/summon/btn_summon\nwait 0.5\ndump\n"
-            + "click " + View + "/trumplist/function/lingbao\nwait 1\nclick " + View + "/trumplist/LingBaoGroup/right/lab_yulan\nwait 0.5\ndump", out server);
+            + "click " + View + "/trumplist/function/lingbao\nwait 1\nclick " + View + "/trumplist/LingBaoGroup/right/lab_yulan\n"
+            + "press " + View + "/trumplist/LingBaoGroup/right/lingbao/ScrolView/grid/item(Clone)\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 38_2 00002ee2", server);
         Assert.Contains(View + "/trumplist/pets/right/container/12001/level/label | Lv.10", output);
@@ -34,5 +35,6 @@ public class TrumpTests
         Assert.Contains(View + "/trumpOperation/Mark/recycle/attName | [1094df]灵印·破军[-]", dumps[3]);
         Assert.Contains(View + "/trumplist/LingBaoGroup/group1/lingbaoItemTemp(Clone)/fightPoint/lab_fightPoint | 3300", dumps[4]);
         Assert.Contains("TrumpTotalAttrTips(Clone)/content/lingbaotianfu/txtAttr1 | [03cc04]【灵兽天赋】[-]提升主人攻击", dumps[4]);
+        Assert.Contains("TrumpTipsView(Clone)/window/top/head/lv | Lv.10", dumps[4]);
     }
 }
