@@ -1,0 +1,57 @@
+using System;
+using Xunit;
+
+/// <summary>J17's story copy: from the main screen's copy button to a won copy's award and back to the city.</summary>
+public class CopyTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string Points = V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/";
+    private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
+
+    [Fact]
+    public void APointIsEnteredWonAndLeftForTheCity()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + Points + "17003\nwait 0.2\ndump\n" +
+            "click " + Points + "17001\nwait 0.3\ndump\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 5\ndump\n" +
+            "click " + Award + "win/bottom/btn_close\nwait 2\n" +
+            "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
+            "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The third point needs level 40: the role (35) is told so.
+        Assert.Contains("viewtree/Message/message | " + Game.Word("CopyPointView_600") + "40" + Game.Word("CopyPointView_700"), dumps[0]);
+        Assert.Contains("CopyDetailView(Clone)/name | 青丘·山道", dumps[1]);
+        Assert.Contains("CopyDetailView(Clone)/count | 4/5", dumps[1]);
+        Assert.Contains("recv 4_1 00004269", server);
+        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[2]);
+        Assert.Contains(Award + "win/top/time | " + Game.Word("CopyAwardView_600") + "00:42", dumps[2]);
+        Assert.Contains("recv 8_24", server);
+        Assert.Contains("recv 8_4", server);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[3]);
+        Assert.DoesNotContain("CopyAwardView(Clone)", dumps[3]);
+    }
+
+    [Fact]
+    public void SweepingAllTheRunsLeftWantsVigourAndOneSweepPaysForTheTicketInDiamonds()
+    {
+        const string Detail = V + "HighLayer/CopyDetailView(Clone)/";
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\nclick " + Points + "17001\nwait 0.5\n" +
+            "click " + Detail + "btn_fast_fight10\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_cancel\n" +
+            "click " + Detail + "btn_fast_fight1\nwait 0.5\ndump\nclick " + V + "ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 1\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Four runs left at 6 vigour each, 10 held: the buy-vigour offer at the stand-in's price.
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("RoleControl_100"), 20), dumps[0]);
+        // One run: vigour enough, no ticket in the bag: its price in diamonds (SysPriceVo 1100).
+        Assert.Contains("ConfirmView2(Clone)/tanchuang1/tips | " + string.Format(Game.Word("FastFightView_700"), "扫荡券", 10), dumps[1]);
+        Assert.Single(System.Text.RegularExpressions.Regex.Matches(server, "recv 8_15"));
+        Assert.Contains("recv 8_15 0000426901", server);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/win/title | " + Game.Word("CopyControl_100"), dumps[2]);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/2/item_name_2 | 法力瓶", dumps[2]);
+    }
+}

@@ -1,0 +1,34 @@
+using Xunit;
+
+/// <summary>J31 draws: the treasure pavilion's ten draws and the roulette, whose spin needs a draw left.</summary>
+public class DrawTests
+{
+    const string V = "AppStart/uiroot(Clone)/viewtree/";
+
+    [Fact]
+    public void TheSpendingRankingShowsAndTenDrawsShowTheServersGiftsAroundTheWheel()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_zhenbaoge\nwait 1\n" +
+            "click " + V + "TopLayer/LuckDraw(Clone)/btn_rank\nwait 0.5\ndump\nclick " + V + "TopLayer/LuckDrawRankView(Clone)/btn_close\n" +
+            "click " + V + "TopLayer/LuckDraw(Clone)/part1/btn_ten\nwait 1.5\ndump", out server);
+        Assert.Contains("recv 33_2 02", server);
+        Assert.Contains("TopLayer/LuckDraw(Clone)/part1/time | " + Game.Word("LuckDrawView_1000") + "3/5", output);
+        Assert.Contains("TopLayer/HunXiaRewardView(Clone)/icon/9/num | 10", output);
+        Assert.Contains("recv 33_5", server);
+        Assert.Contains("LuckDrawRankView(Clone)/right/rank/rank2/name | [03cc04]云中君[-]", output);
+    }
+
+    [Fact]
+    public void TheRouletteWithNoDrawsLeftSaysSoAndTheOtherSpinsTenTimes()
+    {
+        string server, r = V + "MiddleLayer/GiftLuckyRoulette(Clone)/";
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_roulette\nwait 1\n" +
+            "click " + r + "btn_openOne\nwait 0.2\ndump\nclick " + r + "menu_grid/btn_menu(Clone)\nclick " + r + "btn_openOne\nwait 1.5\ndump", out server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("GiftLuckyRouletteView_400"), output);
+        Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 12, 20), output);
+        Assert.Contains("recv 29_38 00007919", server);
+        Assert.DoesNotContain("0000791a", server);
+        Assert.Contains("GiftLuckyRouletteRewardView(Clone)/icon/8/num | 3", output);
+    }
+}
