@@ -31,4 +31,16 @@ public class DrawTests
         Assert.DoesNotContain("0000791a", server);
         Assert.Contains("GiftLuckyRouletteRewardView(Clone)/icon/8/num | 3", output);
     }
+
+    [Fact]
+    public void DiggingBesideTheCrystalSpinsTheServersTreasuresAndTakesOne()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/Bottom/WabaoTips\nwait 1\ndump\n" +
+            "click " + V + "MiddleLayer/DiggerRewardView(Clone)/btn_get\nwait 4\ndump", out server);
+        Assert.Contains("recv 67_2 00094fe5", server);
+        Assert.Contains("DiggerRewardView(Clone)/content/grid/0005/name | 金刚石", output);
+        Assert.Contains("recv 67_4", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("DiggerModle_300"), output);
+    }
 }
