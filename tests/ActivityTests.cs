@@ -25,4 +25,19 @@ public class ActivityTests
         Assert.Contains(Alert + "/win/title | " + Game.Word("CdKeyView_200"), dumps[1]);
         Assert.Contains(Alert + "/grid/3/num | 10", dumps[1]);
     }
+
+    [Fact]
+    public void TheDaysSignInRewardGlowsAndIsTaken()
+    {
+        const string Sign = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/LoginAwardView(Clone)";
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_qiandao\nwait 1\ndump\n"
+            + "click " + Sign + "/content/grid/04\nwait 1\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Sign + "/content/grid/04/outGlow |", dumps[0]);
+        Assert.Contains(Sign + "/bottom/slider/label | 4/28", dumps[0]);
+        Assert.Contains("recv 29_4", server);
+        Assert.Contains(Alert + "/win/title | " + Game.Word("LoginAwardView_400"), dumps[1]);
+        Assert.Contains(Sign + "/content/grid/04/getTag |", dumps[1]);
+    }
 }
