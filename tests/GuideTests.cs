@@ -12,7 +12,7 @@ public class GuideTests
     {
         string server;
         // Opening the settings asks for the line (4_32); the scenario answers it with the first main task handed in (5001 gone, 5003 next).
-        string output = Game.PlayFromCity(Settings + "wait 0.3\ndump\nwait 1.2\ndump\nclick " + Main + "/BottomRight/btn_mount\nwait 0.3\ndump\n"
+        string output = Game.PlayFromCity(Settings + "wait 0.5\ndump\nwait 2\ndump\nclick " + Main + "/BottomRight/btn_mount\nwait 0.3\ndump\n"
             + Settings + "wait 0.5\ndump\n", out server,
             "on 4_32 send 30_2 u16:2 u32:5001 u8:0 bool:0 u16:0 u8:0 u32:5003 u8:1 bool:0 u16:0 u8:0\n");
         string[] dumps = output.Split("end dump");

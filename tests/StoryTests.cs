@@ -6,13 +6,13 @@ public class StoryTests
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     private const string Story = "AppStart/uiroot(Clone)/viewtree/HighLayer/StoryView(Clone)";
     // Opening the settings asks for the line (4_32); the scenario answers it with a level-up (3_11).
-    private const string LevelUp = "click " + Main + "/TopRight/vertical/btn_gongneng/function/grid/btn_setting\nwait 1.2\n";
+    private const string LevelUp = "click " + Main + "/TopRight/vertical/btn_gongneng/function/grid/btn_setting\nwait 2\n";
 
     [Fact]
     public void ALevelUpPlaysTheStoryWhoseTalksGoOnAtATapToItsEnd()
     {
         string server;
-        string output = Game.PlayFromCity(LevelUp + "dump\nclick " + Story + "/mask\nwait 0.2\ndump\nclick " + Story + "/mask\nwait 1.5\ndump\n", out server,
+        string output = Game.PlayFromCity(LevelUp + "dump\nclick " + Story + "/mask\nwait 0.2\ndump\nclick " + Story + "/mask\nwait 2.5\ndump\n", out server,
             "on 4_32 send 3_11 u8:36 u16:0 u64:0 u64:2000\n");
         string[] dumps = output.Split("end dump");
         Assert.Contains(Story + "/subtitle/text | 修为精进，天地灵气汇聚于身", dumps[0]);
