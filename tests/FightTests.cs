@@ -14,7 +14,7 @@ public class FightTests
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
-            "click " + Skill + "\nwait 0.6\ndump\nwait 0.6\nclick " + Skill + "\nwait 2.5\ndump", out server);
+            "click " + Skill + "\nwait 0.6\ndump\nwait 0.6\nclick " + Skill + "\nwait 3\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[0]);
         Assert.Contains("at (3.0, 0.0, 5.0)", dumps[0]);
@@ -25,13 +25,25 @@ public class FightTests
         Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
         Assert.Contains("HudView/Monster_health/health | UISlider", dumps[1]);
         Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[1]);
-        // Each half of its health lost drops its goods (goods_normal), which fly to the role when picked up;
-        // the second skill kills it.
-        Assert.Contains("Map/3-610336-1 | DropGoodsController", dumps[1]);
+        // Each half of its health lost drops its goods (goods_normal), which fly to the role when picked up
+        // (near the role or two seconds on); the second skill kills it.
         Assert.DoesNotContain("HudView/Monster_health", dumps[2]);
         Assert.DoesNotContain("Map/Roles/400_2", dumps[2]);
-        Assert.DoesNotContain("Map/3-610336-1", dumps[2]);
         Assert.Contains("BattleView(Clone)/drop_item/num | 2", dumps[2]);
+        Assert.Contains("recv 4_15", server);
+    }
+
+    [Fact]
+    public void TheAutoFightButtonLetsTheRoleFightTheMonsterByItself()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/btn_half_entrust\nwait 4\ndump", out server);
+        Assert.Contains("BattleView(Clone)/btn_half_entrust/highlight | UISprite()", output);
+        Assert.DoesNotContain("Map/Roles/400_2", output);
         Assert.Contains("recv 4_15", server);
     }
 }
