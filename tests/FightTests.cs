@@ -46,4 +46,24 @@ public class FightTests
         Assert.DoesNotContain("Map/Roles/400_2", output);
         Assert.Contains("recv 4_15", server);
     }
+
+    [Fact]
+    public void TheRoleKilledByTheMonsterFailsTheCopyAndIsRevivedInTheCity()
+    {
+        // The role comes in with 30 health, less than one bite of the monster (30 attack, 10 fixed).
+        string role = System.Array.Find(System.IO.File.ReadAllLines(System.IO.Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), l => l.StartsWith("on 1_2 send 3_1 "));
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 8\ndump\n" +
+            "click " + V + "HighLayer/CopyFailView(Clone)/btn_return\nwait 1.5\ndump", out server,
+            role.Replace("u8:0 u32:1000 u32:1000", "u8:0 u32:30 u32:1000"));
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("CopyFailView(Clone)/reason | " + Game.Word("CopyFailView_2"), dumps[0]);
+        Assert.Contains("recv 4_13 0000000000002711", server);
+        Assert.Contains("recv 3_20 03", server);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
+        Assert.DoesNotContain("CopyFailView(Clone)", dumps[1]);
+    }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using com.game;
+using com.u3d.bases.display.character;
 using com.game.consts;
 using com.game.manager;
 using com.game.module.test;
@@ -122,9 +123,18 @@ namespace Com.Game.Module.Role
             {
                 ErrorCodeManager.ShowError(msg.code);
             }
-            else if (msg.id == MeVo.instance.Id)
+            else
             {
-                Singleton<ReviveView>.Instance.CloseView();
+                PlayerDisplay player = msg.id == MeVo.instance.Id ? AppMap.Instance.me : AppMap.Instance.GetPlayer(msg.id.ToString());
+                if (player != null && player.Controller != null)
+                {
+                    player.GetVo().CurHp = player.GetVo().Hp;
+                    player.Relive();
+                }
+                if (msg.id == MeVo.instance.Id)
+                {
+                    Singleton<ReviveView>.Instance.CloseView();
+                }
             }
         }
 
