@@ -25,7 +25,10 @@ public class RoleRun
             "click " + Role + "tabs/ckb_pro\nwait 0.3\ndump\n" +
             // the title button: the titles owned first, the chosen one worn
             "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\ndump\n" +
-            "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump", out server);
+            "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
+            // another player: the red packet's sender, from its menu (J27's way in)
+            "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\ndump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -76,5 +79,15 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_200"), run.Dumps[4]);
         Assert.Contains("recv 42_2 0100002711", run.Server);
         Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_100"), run.Dumps[5]);
+    }
+
+    [Fact]
+    public void AnotherPlayersInfoShowsWhatTheServerAnswersOfThem()
+    {
+        const string other = RoleRun.V + "city/MiddleLayer/RoleView(Clone)/";
+        Assert.Contains("recv 3_3 0000000000004e21", run.Server);
+        Assert.Contains(other + "EquipList(Clone)/Background/rname | Lv.40 李逍遥", run.Dumps[6]);
+        Assert.Contains(other + "EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[6]);
+        Assert.Contains(other + "Property/right/labsm | " + Game.Word("RolePropView.shengming"), run.Dumps[6]);
     }
 }

@@ -23,6 +23,13 @@ namespace Com.Game.Module.Role
 
         private ulong playerId;
 
+        public OtherInfoView()
+        {
+            // 查看请求(3_3)的应答到来时打开界面、刷新装备：界面打开前就要收到
+            Singleton<RoleMode>.Instance.dataUpdated += UpdatePlayerInfoHandler;
+            Singleton<RoleMode>.Instance.dataUpdated += UpdateEquipHandler;
+        }
+
         public override string url
         {
             get { return "UI/Role/RoleView.assetbundle"; }

@@ -368,12 +368,14 @@ namespace com.game.module.test
 
         private void ShowView(bool opening)
         {
+            // 先激活，页的组件已 Awake 再 Init；Init 里自行隐藏的页随后仍然显示
             _gameObject.SetActive(true);
             if (!isInit)
             {
                 isInit = true;
                 Init();
             }
+            _gameObject.SetActive(true);
             if (opening)
             {
                 RegisterUpdateHandler();
