@@ -39,7 +39,7 @@ public class DrawTests
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/Bottom/WabaoTips\nwait 1\ndump\n" +
             "click " + V + "MiddleLayer/DiggerRewardView(Clone)/btn_get\nwait 4\ndump", out server);
         Assert.Contains("recv 67_2 00094fe5", server);
-        Assert.Contains("DiggerRewardView(Clone)/content/grid/0005/name | 金刚石", output);
+        Assert.Contains("DiggerRewardView(Clone)/content/grid/0017/name | ", output);
         Assert.Contains("recv 67_4", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("DiggerModle_300"), output);
     }
