@@ -34,14 +34,19 @@ public class FightTests
     }
 
     [Fact]
-    public void TheAutoFightButtonLetsTheRoleFightTheMonsterByItself()
+    public void CheeredTheAutoFightButtonLetsTheRoleFightTheMonsterByItself()
     {
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/guwu/btn_guwu\nwait 0.3\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/btn_half_entrust\nwait 4\ndump", out server);
+        // The copy's cheer (embrave): asked for on entering (4_30), bought (4_31), its hurt bonus and time shown.
+        Assert.Contains("recv 4_30 00004269", server);
+        Assert.Contains("recv 4_31 00004269", server);
+        Assert.Contains("BattleView(Clone)/guwu/btn_guwu/label | " + Game.Word("GuWuBattleView_700") + "10%", output);
         Assert.Contains("BattleView(Clone)/btn_half_entrust/highlight | UISprite()", output);
         Assert.DoesNotContain("Map/Roles/400_2", output);
         Assert.Contains("recv 4_15", server);

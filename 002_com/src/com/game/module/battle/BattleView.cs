@@ -76,6 +76,7 @@ namespace com.game.module.battle
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
             PetView.buildView(FindChild("pets"));
+            Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
