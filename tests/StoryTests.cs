@@ -32,4 +32,18 @@ public class StoryTests
         Assert.Contains(Story + "/talk/text", dumps[0]);
         Assert.DoesNotContain(Story, dumps[1]);
     }
+
+    [Fact]
+    public void EnteringTheCopysMapPlaysItsStoryWhichEndsByItself()
+    {
+        const string V = "AppStart/uiroot(Clone)/viewtree/";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/btn_fuben\nwait 0.5\nclick " + V
+            + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\nclick " + V
+            + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 0.5\ndump\nwait 3\ndump\n", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 4_1 00004269", server);
+        Assert.Contains(Story + "/subtitle/text | 青丘山道，妖气弥漫", dumps[0]);
+        Assert.DoesNotContain(Story, dumps[1]);
+    }
 }

@@ -152,6 +152,7 @@ namespace com.game.module.map
             mode.SendEnterConfirm();
             mode.IsChangingScene = false;
             mode.DataUpdate(MapMode.UPDATE_ENTER_MAP);
+            Com.Game.Module.Story.StoryMode.Instance.TriggerStory(new Com.Game.Module.Story.ScriptEnterSceneEntry { SceneId = mapId.ToString() }, null);
             if (!_intoScene)
             {
                 _intoScene = true;
