@@ -12,7 +12,7 @@ public class TrumpTests
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\n"
-            + "click " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
+            + "click " + View + "/trumplist/pets/right/container/12002\nwait 1\nclick AppStart/uiroot(Clone)/viewtree/TopLayer/CommonGetTreasureView(Clone)/mask\n"
             + "click " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.3\ndump\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/btn_expItem\nwait 1\nclick " + Exp + "/tab/ckb_lingbao\nwait 0.3\n"
