@@ -1,0 +1,43 @@
+using System;
+using Xunit;
+
+/// <summary>J21: the guild window from the main screen's guild button, for a role with no guild and for a guild's president.</summary>
+public class GuildTests
+{
+    private const string Guild = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/GuildView(Clone)";
+    private const string Open = "click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_zongpai\nwait 0.5\n"
+        + "click " + Guild + "/btn_manage\nwait 0.1\n";
+    // The role of the shipped scenario has no guild: this line makes it the president of the scenario's guild 21001.
+    private const string Member = "on 1_2 send 31_16 u32:21001 str:\"青云门\"";
+
+    [Fact]
+    public void ARoleWithNoGuildSeesTheOtherGuildsAndMayNotReviewApplications()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Guild + "/manage/qita/btn_other\nwait 0.3\nclick " + Guild + "/manage/qita/btn_apply\nwait 0.1\ndump", out server);
+        Assert.Contains("recv 31_6 00000000", server);
+        Assert.Contains("recv 31_8 0001", server);
+        Assert.Contains(Guild + "/manage/zplb/content/ScrolView/grid/item/xinxi/fmlname | 焚香谷", output);
+        Assert.Contains(Guild + "/manage/zplb/content/ScrolView/grid/item/xinxi/num | 30/30", output);
+        Assert.DoesNotContain(Guild + "/members/grid/item(Clone)", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("GuildManageView_800"), output);
+    }
+
+    [Fact]
+    public void APresidentSeesTheMembersAppointsAcceptsAnApplicantAndReadsTheLog()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Guild + "/manage/qita/btn_apply\nwait 0.3\nclick " + Guild + "/manage/rpsq/content/ScrolView/grid/item/btn_accept\n"
+            + "click " + Guild + "/manage/qita/btn_log\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_adjustpos\ndump\n"
+            + "click " + Guild + "/adjustpos/content/pos/10/btn_oper\nwait 0.3", out server, Member);
+        Assert.Contains("recv 31_7 00005209", server);
+        Assert.Contains("recv 31_13 000000000000526e01", server);
+        Assert.Contains("recv 31_18 01000000000000526d0a", server);
+        Assert.Contains(Guild + "/members/grid/item(Clone)/xinxi/rolename | 碧瑶", output);
+        Assert.Contains(Guild + "/members/grid/item(Clone)/xinxi/office | 宗主", output);
+        Assert.Contains(Guild + "/manage/xiugai-menxun/inp_menxun | 同心协力", output);
+        Assert.Contains(Guild + "/manage/rpsq/content/ScrolView/grid/item/xinxi/rolename | 林惊羽", output);
+        Assert.Contains("云中君将碧瑶任命为副宗主", output);
+        Assert.Contains(Guild + "/adjustpos/content/pos/2/num | 0/2", output);
+    }
+}
