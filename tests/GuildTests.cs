@@ -40,4 +40,22 @@ public class GuildTests
         Assert.Contains("云中君将碧瑶任命为副宗主", output);
         Assert.Contains(Guild + "/adjustpos/content/pos/2/num | 0/2", output);
     }
+
+    [Fact]
+    public void APresidentSendsAGuildMailButNotAnEmptyOneAndLearnsAGuildSkill()
+    {
+        const string Mail = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/GuildMailView(Clone)";
+        const string Skill = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/GuildSkillView(Clone)";
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Guild + "/manage/qita/btn_mail\nwait 0.3\nclick " + Mail + "/btn_send\ndump\ninput " + Mail + "/ipt_content 今晚八点\n"
+            + "click " + Mail + "/btn_send\nwait 0.3\nclick " + Guild + "/btn_skill\nwait 0.5\nclick " + Skill + "/right/learn/btn_learn\nwait 0.3\ndump", out server, Member);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Mail + "/lab_surplus | 3/3", dumps[0]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("GuildMailView_100"), dumps[0]);
+        Assert.Contains("recv 31_41 000ce4bb8ae6999ae585abe782b9", server);
+        Assert.DoesNotContain(Mail, dumps[1]);
+        Assert.Contains("recv 31_37 000de2b1", server);
+        Assert.Contains(Skill + "/right/name | 天罡诀  Lv.2", dumps[1]);
+        Assert.Contains(Skill + "/left/none/unlock/name | 宗派2级开放", dumps[1]);
+    }
 }
