@@ -1,0 +1,26 @@
+using System;
+using Xunit;
+
+/// <summary>J22: the guild battle from the main screen's button while the server says it runs: the scores, a team, the match.</summary>
+public class GuildBattleTests
+{
+    private const string Panel = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/GuildBattlePanel(Clone)";
+    // The role of the shipped scenario has no guild and no battle runs: these lines make it a guild's member, the battle started.
+    private const string Running = "on 1_2 send 31_16 u32:21001 str:\"青云门\"\non 1_2 send 55_2 u8:1 u8:1 u16:600";
+
+    [Fact]
+    public void AMemberSeesTheScoresMakesATeamAndIsMatched()
+    {
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_act_guildBattle\nwait 0.5\n"
+            + "click " + Panel + "/teamList/btn_create\nwait 0.3\nclick " + Panel + "/btn_match\nwait 0.5\ndump", out server, Running);
+        Assert.Contains("recv 55_8", server);
+        Assert.Contains("recv 55_6 01", server);
+        Assert.Contains("recv 49_4 00009c49", server);
+        Assert.Contains("recv 55_4", server);
+        Assert.Contains(Panel + "/rank/lab_myGuildScore | 150", output);
+        Assert.Contains(Panel + "/rank/panel/grid/01/lab_guildName | 焚香谷", output);
+        Assert.Contains(Panel + "/teamView/0/name | 云中君", output);
+        Assert.Contains("viewtree/TopLayer/GuildBattleMatchSucc(Clone)/group2/item(Clone)/name | 李洵", output);
+    }
+}
