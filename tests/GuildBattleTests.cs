@@ -36,4 +36,22 @@ public class GuildBattleTests
         Assert.DoesNotContain(Panel, output);
         Assert.Contains("viewtree/MiddleLayer/GuildBattleRank(Clone)/tb/1/name | 青云门", output);
     }
+
+    [Fact]
+    public void InTheStrongholdsBattleATeamsLeaderOccupiesAStrongholdButNotOneHeldAndSeesItsRoles()
+    {
+        const string Strongholds = "AppStart/uiroot(Clone)/viewtree/TopLayer/GuildStronghold(Clone)";
+        string server;
+        // The strongholds' battle (type 2) runs and a team on its map 40010 holds the role: the panel opens by itself.
+        string output = Game.PlayFromCity("click " + Panel + "/btn_match\nwait 0.5\nclick " + Strongholds + "/1\nwait 0.1\ndump\nclick " + Strongholds + "/2\nwait 0.2\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nclick " + Strongholds + "/1/btn_help\nwait 0.5\ndump", out server,
+            "on 1_2 send 31_16 u32:21001 str:\"青云门\"\non 1_2 send 55_2 u8:2 u8:1 u16:600\non 1_2 send 49_5 u32:22002 u32:40010 u16:1 u8:1 u64:10001 str:\"云中君\" u8:1 u8:1 u8:35 u32:8000 u32:0 u32:0 u32:0 u8:0 u8:0 u8:0");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Strongholds + "/ljf | + 120", dumps[0]);
+        Assert.Contains(Strongholds + "/2/lab_roleNum | 驻守1人", dumps[0]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("GuildStrongholdView_200"), dumps[0]);
+        Assert.Contains("recv 55_15 0002", server);
+        Assert.Contains("recv 55_23 0001", server);
+        Assert.Contains("viewtree/TopLayer/GuildStrongholdInfoView(Clone)/rightGrid/item(Clone)/lab_name | 李洵", dumps[1]);
+    }
 }
