@@ -26,7 +26,7 @@ public class UIProgressBar : UIWidgetContainer
 
     public UIWidget backgroundWidget
     {
-        get { return mBG; }
+        get { return mBG != null ? mBG : GetComponent<UIWidget>(); }
         set { mBG = value; }
     }
 

@@ -105,6 +105,7 @@ namespace com.game.manager
         /// <summary>Frees the cached asset of url, whoever still uses it.</summary>
         public void realReaseUrl(string url)
         {
+            if (url == null) return;
             users.Remove(url);
             cached.Remove(url);
             cache.Remove(url);
