@@ -72,6 +72,7 @@ namespace com.game.module.battle
             guideText = FindChild("guide_text");
             smallChatParent = FindChild("small_chat").transform;
             dropItem = FindChild("drop_item");
+            Singleton<TeamCopyTipsView>.Instance.gameObject = FindChild("teamcopy");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));

@@ -1,0 +1,36 @@
+using System;
+using Xunit;
+
+/// <summary>J18's team copy, from the experience view's team copy activity: the copies, the first killers, a team formed and matched, the copy fought and won.</summary>
+public class TeamCopyTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string C = V + "city/MiddleLayer/TeamCopyView(Clone)/";
+    private const string M = V + "city/MiddleLayer/TeamCopyMatchView(Clone)/";
+    private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
+
+    [Fact]
+    public void ATeamIsFormedMatchedAndTheCopyWon()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/3/join\nwait 0.5\n" +
+            "click " + C + "scrollView/grid/item(Clone)\nclick " + C + "scrollView/grid/item/firstkill\nwait 0.3\ndump\n" +
+            "click " + V + "city/MiddleLayer/TeamCopyFirstKillView(Clone)/btn_close\n" +
+            "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
+            "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 49_1", server);
+        Assert.Contains(C + "scrollView/grid/item/time | " + Game.Word("TeamCopyItem_200") + "2/3", dumps[0]);
+        // The second copy needs level 50: its tip, and the click on it tells so.
+        Assert.Contains("viewtree/Message/message | [db0d0d]50" + Game.Word("TeamCopyMode_500"), dumps[0]);
+        Assert.Contains("recv 49_11 00004651", server);
+        Assert.Contains("TeamCopyFirstKillView(Clone)/has/item1/name | 李逍遥", dumps[0]);
+        Assert.Contains("recv 49_4 00004651", server);
+        Assert.Contains(M + "main/20001/has/name | 李逍遥", dumps[1]);
+        Assert.Contains("recv 49_2 0200004651", server);
+        Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[2]);
+        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
+    }
+}
