@@ -72,10 +72,12 @@ namespace com.game.module.battle
             guideText = FindChild("guide_text");
             smallChatParent = FindChild("small_chat").transform;
             dropItem = FindChild("drop_item");
+            Singleton<TeamCopyTipsView>.Instance.gameObject = FindChild("teamcopy");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
             PetView.buildView(FindChild("pets"));
+            Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
