@@ -25,13 +25,14 @@ public class GuildBattleTests
     }
 
     [Fact]
-    public void ARoundsResultShowsAndTheEndOfTheBattleClosesThePanelForThePlaces()
+    public void ARoundsAndAFightsResultsShowAndTheEndOfTheBattleClosesThePanelForThePlaces()
     {
         string server;
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_act_guildBattle\nwait 0.8\ndump", out server,
-            Running + "\non 55_7 send 55_25 bool:1 u16:30 u16:2 u16:1 u16:1 u32:110201 u32:3\non 55_7 send 55_19 bool:0");
+            Running + "\non 55_7 send 55_25 bool:1 u16:30 u16:2 u16:1 u16:1 u32:110201 u32:3\non 55_7 send 55_19 bool:0\non 55_7 send 55_12 u8:1 u8:3 u16:30 u16:20 u16:1 u32:110201 u32:2");
         Assert.Contains("viewtree/TopUILabyer/GuildBattleRoundResult(Clone)/awardItems/score | 30", output);
         Assert.Contains("viewtree/TopUILabyer/GuildBattleRoundResult(Clone)/awardItems/drogScrollView/grid/110201/num | 3", output);
+        Assert.Contains("viewtree/battle/MiddleLayer/BattlelResultView(Clone)/lab_val2 | +30", output);
         Assert.Contains("recv 55_18", server);
         Assert.DoesNotContain(Panel, output);
         Assert.Contains("viewtree/MiddleLayer/GuildBattleRank(Clone)/tb/1/name | 青云门", output);
