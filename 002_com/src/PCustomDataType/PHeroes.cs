@@ -6,8 +6,19 @@ namespace PCustomDataType
 {
     public class PHeroes
     {
+        public ulong roleId;
+        public ushort rank;
+        public string name;
+        public uint level;
+        public uint fightNum;
+
         public void read(MemoryStream msdata)
         {
+            roleId = proto_util.readULong(msdata);
+            rank = proto_util.readUShort(msdata);
+            name = proto_util.readString(msdata);
+            level = proto_util.readUInt(msdata);
+            fightNum = proto_util.readUInt(msdata);
         }
 
         public static void readLoop(MemoryStream msdata, List<PHeroes> p)

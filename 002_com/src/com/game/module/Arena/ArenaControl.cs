@@ -18,8 +18,16 @@ namespace Com.Game.Module.Arena
     {
         protected override void NetListener()
         {
+            AppNet.main.addCMD("4866", Fun_19_2);
             AppNet.main.addCMD("4874", Fun_19_10);
             AppNet.main.addCMD("4875", Fun_19_11);
+        }
+
+        private void Fun_19_2(INetData data)
+        {
+            HeroesNearMsg_19_2 msg = new HeroesNearMsg_19_2();
+            msg.read(data.GetMemoryStream());
+            Singleton<ArenaMode>.Instance.SetChallengers(msg.list);
         }
 
         private void Fun_19_10(INetData data)

@@ -1,3 +1,6 @@
+using System.Collections.Generic;
+using System.IO;
+using com.game;
 using com.game.module.test;
 using com.game.vo;
 using Com.Game.Module.Trump;
@@ -11,11 +14,13 @@ namespace Com.Game.Module.Arena
 
         public readonly int UPDATE_RED_POINT = 1;
         public readonly int UPDATE_VS_PLAYER = 2;
+        public readonly int UPDATE_CHALLENGERS = 3;
 
         public byte NewBeChallengedCount;
         public bool IsBattleEnd;
 
         public PlayerVo baseVsPlayerAttr { get; set; }
+        public List<PCustomDataType.PHeroes> challengers = new List<PCustomDataType.PHeroes>();
 
         public override bool ShowTips
         {
@@ -39,6 +44,24 @@ namespace Com.Game.Module.Arena
             baseVsPlayerAttr = vo;
             IsBattleEnd = false;
             DataUpdate(UPDATE_VS_PLAYER);
+        }
+
+        public void RequestChallengers()
+        {
+            AppNet.gameNet.send(new MemoryStream(), 19, 2);
+        }
+
+        public void SetChallengers(List<PCustomDataType.PHeroes> list)
+        {
+            challengers = list;
+            DataUpdate(UPDATE_CHALLENGERS);
+        }
+
+        public void Challenge(ulong roleId)
+        {
+            MemoryStream msdata = new MemoryStream();
+            proto_util.writeULong(msdata, roleId);
+            AppNet.gameNet.send(msdata, 19, 10);
         }
 
         public void SetNewBeChallenged(byte count)
