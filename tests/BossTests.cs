@@ -14,7 +14,7 @@ public class BossTests
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
-            "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/0/join\nwait 0.5\ndump\n" +
+            "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/1/join\nwait 0.5\ndump\n" +
             "click " + B + "open/btn_start\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 22_1", server);
