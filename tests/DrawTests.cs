@@ -37,7 +37,8 @@ public class DrawTests
     {
         string server;
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/Bottom/WabaoTips\nwait 1\ndump\n" +
-            "click " + V + "MiddleLayer/DiggerRewardView(Clone)/btn_get\nwait 4\ndump", out server);
+            "click " + V + "MiddleLayer/DiggerRewardView(Clone)/btn_get\n" +
+            "wait 1.5\ndump\nwait 1.5\ndump\nwait 1.5\ndump\nwait 1.5\ndump", out server);
         Assert.Contains("recv 67_2 00094fe5", server);
         Assert.Contains("DiggerRewardView(Clone)/content/grid/0017/name | ", output);
         Assert.Contains("recv 67_4", server);
