@@ -26,4 +26,21 @@ public class AdventureTests
         Assert.Contains("recv 40_4", server);
         Assert.Contains("viewtree/Message/message | 本周重置次数已用完", dumps[1]);
     }
+
+    [Fact]
+    public void AFightIsBegunAgainstTheChosenOpponent()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/1/join\nwait 0.5\n" +
+            "click " + A + "MainView/copys/grid/1/chest\nwait 0.3\nclick " + A + "MainView/copys/grid/2\nclick " + A + "InfoView/btn_ks\nwait 0.3\n" +
+            "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\ndump", out server);
+        Assert.Contains("recv 40_2 0000445e", server);
+        const string F = V + "battle/BaseLayer/BattleView(Clone)/adventure/";
+        Assert.Contains(F + "lv | 38", output);
+        Assert.Contains(F + "sld_hp/hp | 4000/5000", output);
+        // The fight's time is set before it is first read: the fight is not lost on opening.
+        Assert.DoesNotContain("recv 40_3", server);
+    }
 }

@@ -74,9 +74,9 @@ namespace Com.Game.Module.Adventure
         protected override void HandleAfterOpenView()
         {
             base.HandleAfterOpenView();
+            Singleton<MapControl>.Instance.ChangeDungeonLeftTime(Singleton<AdventureMode>.Instance.RemainTime);
             UpdateLeftTime();
             InitPlayerInfo();
-            Singleton<MapControl>.Instance.ChangeDungeonLeftTime(Singleton<AdventureMode>.Instance.RemainTime);
         }
 
         public override void CancelUpdateHandler()
