@@ -33,4 +33,17 @@ public class TeamCopyTests
         Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[2]);
         Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
     }
+
+    [Fact]
+    public void TheFriendsThatCanBeInvitedList()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/3/join\nwait 0.5\n" +
+            "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\n" +
+            "click " + M + "main/none/btn_invite\nwait 0.3\ndump", out server);
+        Assert.Contains("recv 49_12 00004651", server);
+        Assert.Contains("TeamCopySelectView(Clone)/left/friend/scrollView/grid/20002/name | 赵灵儿", output);
+    }
 }
