@@ -73,6 +73,7 @@ namespace com.game.module.battle
             smallChatParent = FindChild("small_chat").transform;
             dropItem = FindChild("drop_item");
             Singleton<TeamCopyTipsView>.Instance.gameObject = FindChild("teamcopy");
+            Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
