@@ -20,6 +20,7 @@ public class FightTests
         Assert.Contains("at (3.0, 0.0, 5.0)", dumps[0]);
         Assert.Contains("BattleView(Clone)/skills/jineng/btn_jineng1/icon | UISprite(17201)", dumps[0]);
         Assert.DoesNotContain("MainView(Clone)", dumps[0]);
+        Assert.Contains("CopyTargetDescView(Clone)/copy_target_description | 击败所有怪物", dumps[0]);
         // The skill's hurt (no attack, 100 fixed) off the monster's 150: its number and the monster's bar show.
         Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
         Assert.Contains("HudView/Monster_health/health | UISlider", dumps[1]);

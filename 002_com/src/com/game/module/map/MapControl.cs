@@ -122,6 +122,13 @@ namespace com.game.module.map
                 });
                 return;
             }
+            // The map loads under the loading view: it is entered once that view shows.
+            com.game.module.loading.StartLoadingView loading = Singleton<com.game.module.loading.StartLoadingView>.Instance;
+            if (loading.IsOpened && loading.gameObject == null)
+            {
+                vp_Timer.In(0.05f, delegate { EnterMap(mapId, phase, x, z); });
+                return;
+            }
             mode.DataUpdate(MapMode.UPDATE_CHANGE_SCENE);
             Singleton<MapElemsMgr>.Instance.stop();
             AppMap.Instance.Clear();
