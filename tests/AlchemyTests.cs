@@ -23,4 +23,21 @@ public class AlchemyTests
         Assert.Contains(View + "/Refine/right/rate | 成功率：80%", dumps[2]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RefineView_300") + "精炼石" + Game.Word("RefineView_400"), dumps[2]);
     }
+
+    [Fact]
+    public void ThePlayerPolishesTheSwordKeepsTheNewAttributesAndCannotPolishTheFashion()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick " + View + "/function/chb_menu_xilian\nwait 1\n"
+            + "click " + View + "/Polish/right/btn_polish\nwait 0.5\ndump\nclick " + View + "/Polish/right/btn_replace\nwait 0.5\ndump\n"
+            + "click " + View + "/Polish/EquipList(Clone)/Background/left/item8\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(View + "/Polish/right/attrs/2/txtattr1 | 气血+200", dumps[0]);
+        Assert.Contains("recv 14_11 0000271b000000", server);
+        Assert.Contains(View + "/Polish/right/attrs/1/txtattr2 | 攻击+60", dumps[0]);
+        Assert.Contains("recv 14_12 0000271b", server);
+        Assert.Contains(View + "/Polish/right/attrs/1/txtattr1 | 攻击+60", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PolishControl_100"), dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_800"), dumps[2]);
+    }
 }

@@ -26,4 +26,29 @@ public class WingTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("WingControl_400"), output);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("WingAdvancedView_900") + "[db0d0d]灵羽[-]" + Game.Word("WingAdvancedView_1000"), output);
     }
+
+    [Fact]
+    public void ThePlayerListsTheChangeWingsAndWearsTheOwnedOne()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopLeft/juese/btn_head\nwait 1\nclick " + Role + "/tabs/ckb_wing\nwait 1\n"
+            + "click " + Role + "/wing/tab/huanhua\nwait 0.5\nclick " + Role + "/wing/change/scrollView/Grid/14003/item\nwait 0.3\n"
+            + "click " + Role + "/wing/left/btn_equip\nwait 0.5\ndump", out server);
+        Assert.Contains(Role + "/wing/change/scrollView/Grid/31011/name | [ff7616]金凤之翼[-]", output);
+        Assert.Contains(Role + "/wing/change/scrollView/Grid/14003/attr | 攻击+80", output);
+        Assert.Contains("recv 51_5 000036b3", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("WingControl_200"), output);
+    }
+
+    [Fact]
+    public void AWingRisingToTheTenthLevelShowsTheUpAlertWithTheNewWing()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopLeft/juese/btn_head\nwait 1\nclick " + Role + "/tabs/ckb_wing\nwait 1\n"
+            + "click " + Role + "/wing/advanced/train/btn_up\nwait 0.5\ndump", out server,
+            "on 51_2 send 51_2 u8:9 u16:3 u32:900 u32:360 u32:180 u16:0 u16:0 u16:1 u32:14001 u32:0 u16:0 u16:0");
+        Assert.Contains("recv 51_4", server);
+        Assert.Contains(Role + "/wing/WingUpAlert/info/name/label2 | [b258f7]凤凰之翼[-]", output);
+        Assert.Contains(Role + "/wing/WingUpAlert/info/lv/label2 | 10", output);
+    }
 }

@@ -122,6 +122,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
 
             Singleton<WingChangeView>.Instance.gameObject = FindChild("change");
             Singleton<WingChangeView>.Instance.gameObject.SetActive(false);
+            Singleton<WingUpAlert>.Instance.gameObject = FindChild("WingUpAlert");
+            Singleton<WingUpAlert>.Instance.gameObject.SetActive(false);
         }
 
         public void OpenView(WingViewType _subViewType = WingViewType.Advanced)
