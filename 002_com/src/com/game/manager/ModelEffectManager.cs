@@ -1,6 +1,6 @@
 /*
  * Colours and fades the models: ShowSpriteColorEffect tints every material of a model (grey for
- * a locked or dead one), ChangeAlpha makes it see-through with the transparent shader that Init
+ * a locked or dead one; nothing while it loads), ChangeAlpha makes it see-through with the transparent shader that Init
  * looks up at start.
  */
 using UnityEngine;
@@ -18,6 +18,7 @@ namespace com.game.manager
 
         public static void ShowSpriteColorEffect(GameObject model, Color color)
         {
+            if (model == null) return; // a model still loading: its callback tints it
             foreach (Renderer renderer in model.GetComponentsInChildren<Renderer>(true))
             {
                 foreach (Material material in renderer.materials)

@@ -78,6 +78,7 @@ namespace com.game.module.battle
             skillView.buildView(FindChild("skills"));
             PetView.buildView(FindChild("pets"));
             Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
+            Singleton<GuildBossTipsView>.Instance.gameObject = FindChild("guildboss");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
