@@ -44,4 +44,19 @@ public class ShopTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("MallVipView_300"), Run.Value.Item1);
         Assert.DoesNotContain("recv 15_1 030000", Run.Value.Item2);
     }
+
+    [Fact]
+    public void TheShopKeepersNpcOpensHisShopWhereBuyingTakesOneOffAndNoRefreshIsLeft()
+    {
+        const string Store = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/NPCShopView(Clone)/duihuan/StoreView";
+        string server;
+        string output = Game.PlayFromCity("touch 870 380\nwait 2\nclick " + Store + "/mainView/temp/btn_refresh\ndump\n" +
+            "click " + Store + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Store + "/alertView/btn_buy\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 5_9 09", server);
+        Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01(Clone)/mz | 洗练石×1", dumps[0]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("StoreShopView.refreshOver"), dumps[0]);
+        Assert.Contains("recv 5_10 09010000714a", server);
+        Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01/allNum | " + Game.Word("NPCShopView_100") + "[03cc04]2/5", dumps[1]);
+    }
 }

@@ -211,7 +211,11 @@ namespace com.game
                         {
                             component.SmoothAngleChange(Instance.me.GoBase.transform.position);
                         }
-                        if (id != 20000uL)
+                        if (id.ToString() == com.game.consts.StoreShopConst.NPC_SHOP_NPC_ID)
+                        {
+                            Singleton<com.game.module.Store.NPCShopView>.Instance.OpenView();
+                        }
+                        else if (id != 20000uL)
                         {
                             Singleton<com.game.module.NpcDialog.NpcDialogModel>.Instance.CurrentNpcId = (uint)display.GetVo().Id;
                             Singleton<com.game.module.NpcDialog.NpcDialogView>.Instance.OpenView();
