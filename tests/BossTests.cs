@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>J19's world boss, from the experience view's time-limited activities.</summary>
+/// <summary>J19's world boss, from the experience view's time-limited activities, and the wild bosses.</summary>
 public class BossTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -73,5 +73,46 @@ public class BossTests
         Assert.Contains("recv 8_4", server);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[4]);
         Assert.DoesNotContain("WorldBossRewardView", dumps[4]);
+    }
+
+    [Fact]
+    public void TheWildBossTabListsTheBossesAndItsFieldLinkWalksThroughThePointIntoTheField()
+    {
+        string W = V + "MiddleLayer/ExperienceView(Clone)/wildboss/";
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/left/ckb_boss\nwait 0.5\ndump\nclick " + W + "panel/grid/item(Clone)/lab_map\nwait 3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The tab lists the wild bosses of config (name, level, field, goods) and marks the dead one of 58_4.
+        Assert.Contains("recv 58_4", server);
+        Assert.Contains(W + "panel/grid/item(Clone)/lab_name | 九婴", dumps[0]);
+        Assert.Contains(W + "panel/grid/item(Clone)/lab_lv | 45", dumps[0]);
+        Assert.Contains(W + "panel/grid/item(Clone)/lab_map | [u]荒原[-]", dumps[0]);
+        Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(W + "panel/grid/item(Clone)/sp_dead"));
+        // Its field link walks the role to the city's point, which takes it into the field 19101 with its battle view.
+        Assert.Contains("recv 4_1 00004a9d", server);
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/wildboss/lab_roleNum | " + Game.Word("WildBossBattleView_500") + "0", dumps[1]);
+        Assert.Contains("Map/Roles/400_3 | ActionControler", dumps[1]);
+        Assert.DoesNotContain("ExperienceView(Clone)", dumps[1]);
+    }
+
+    [Fact]
+    public void WalkingOntoTheWildBossPointOpensItsListAndEnteringIsRefused()
+    {
+        string server;
+        string output = PlayInstead("on 4_1/00004a9d ", "on 4_1/00004a9d send 4_1 u16:19002 str:\"\"",
+            "key LeftArrow down\nwait 2\nkey LeftArrow up\nwait 1\ndump\nclick " + V + "MiddleLayer/WildBoss(Clone)/BossList/BossItem(Clone)/btn_enter\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        string L = V + "MiddleLayer/WildBoss(Clone)/";
+        // The point's list (58_1, its list 1): the field, and each boss's fights and guilds, the dead one marked.
+        Assert.Contains("recv 58_1 01", server);
+        Assert.Contains(L + "lab_mapName | 荒原", dumps[0]);
+        Assert.Contains(L + "lab_level | 30", dumps[0]);
+        Assert.Contains(L + "BossList/BossItem(Clone)/lab_title | 荒原·相柳", dumps[0]);
+        Assert.Contains(L + "BossList/BossItem(Clone)/lab_mapPNum | 本服人数：3/6", dumps[0]);
+        Assert.Contains(L + "BossList/BossItem(Clone)/lab_guildPNum | 宗门数：2/4", dumps[0]);
+        Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(L + "BossList/BossItem(Clone)/kill"));
+        Assert.Contains("recv 4_1 00004a9d", server);
+        Assert.Contains("Message/message | Boss已被击杀，请等待刷新", dumps[1]);
     }
 }

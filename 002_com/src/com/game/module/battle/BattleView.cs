@@ -74,6 +74,7 @@ namespace com.game.module.battle
             dropItem = FindChild("drop_item");
             Singleton<TeamCopyTipsView>.Instance.gameObject = FindChild("teamcopy");
             Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
+            Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
