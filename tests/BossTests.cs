@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>J19's world boss, from the experience view's time-limited activities, and the wild bosses.</summary>
+/// <summary>J19's world boss, from the experience view's time-limited activities, the wild bosses and the random boss.</summary>
 public class BossTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -114,5 +114,32 @@ public class BossTests
         Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(L + "BossList/BossItem(Clone)/kill"));
         Assert.Contains("recv 4_1 00004a9d", server);
         Assert.Contains("Message/message | Boss已被击杀，请等待刷新", dumps[1]);
+    }
+
+    [Fact]
+    public void TheRandomBossViewShowsTheDaysBossesAndTheOneOutAndEnteringIsRefused()
+    {
+        string server;
+        string R = V + "city/MiddleLayer/BossRandomView(Clone)/";
+        // The first boss out (state 2) rather than guessed: its row comes first.
+        string output = PlayInstead("on 47_1 ", "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x1000\" " +
+            "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\ndump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The day's bosses (47_1 at entry): the one out by its name, the next still guessed; the one out chosen (47_6):
+        // its model, hp, time left and the win and comfort goods.
+        Assert.Contains(R + "left/ScrolView/grid/1/reward | BOSS: 穷奇", dumps[0]);
+        Assert.Contains(R + "left/ScrolView/grid/1/state | [03cc04]" + Game.Word("BossLeftItem_600") + "[-]", dumps[0]);
+        Assert.Contains(R + "left/ScrolView/grid/2/reward | [03cc04]" + Game.Word("BossLeftItem_200") + "银两x2000[-]", dumps[0]);
+        Assert.Contains("recv 47_6 0001", server);
+        Assert.Contains(R + "right/bossinfo/bossname | 穷奇", dumps[0]);
+        Assert.Contains(R + "right/bossinfo/modelContianer/400_0 | BaseControler", dumps[0]);
+        Assert.Contains(R + "right/bossinfo/hp_progress/progress_value | 80%", dumps[0]);
+        Assert.Contains(R + "right/bottom/guessend/boss_state | " + Game.Word("BossRandomView_1600"), dumps[0]);
+        Assert.Contains(R + "right/reward/lbl_wintxt/reward_win/icon | UISprite(610336)", dumps[0]);
+        // Entering asks for its map 19201, refused here.
+        Assert.Contains("recv 4_1 00004b01", server);
+        Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[1]);
     }
 }
