@@ -40,4 +40,38 @@ public class AlchemyTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("PolishControl_100"), dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_800"), dumps[2]);
     }
+
+    [Fact]
+    public void ThePlayerInlaysARuneInTheSwordAndCannotInlayTheSameRuneTwice()
+    {
+        string server;
+        string rune = View + "/Rune/down/scrollView/Grid/13904";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick " + View + "/function/chb_menu_Fuwen\nwait 1\ndump\n"
+            + "click " + rune + "\nclick " + View + "/Rune/tips/btn_2\nwait 0.5\ndump\nclick " + rune + "\nclick " + View + "/Rune/tips/btn_2\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(View + "/Rune/equipList/10012/posName1 | 护甲", dumps[0]);
+        Assert.Contains(rune + "/num | 2", dumps[0]);
+        Assert.Contains("recv 14_21 0000271b00003650", server);
+        Assert.Contains(View + "/Rune/five/1/attrs/title | [03cc04]金之符文[-]", dumps[1]);
+        Assert.Contains(View + "/Rune/equipList/10011/desc1 | 符文总等级：1", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("RuneView_1300"), dumps[2]);
+    }
+
+    [Fact]
+    public void ThePlayerSummonsAMarkSetsItInTheSecondHoleAndLacksSpiritToRaiseTheFirst()
+    {
+        string server;
+        string mark = View + "/Mark/left/holeList/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick " + View + "/function/chb_menu_mark\nwait 1\ndump\n"
+            + "click " + View + "/Mark/middle/summon/btn_summon\nwait 0.5\nclick " + mark + "2/btn_replace\nwait 0.5\n"
+            + "click " + mark + "1/btn_up\nclick " + View + "/Mark/alert/btn_up\nwait 0.2\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(mark + "1/name | [03cc04]磐石印[-][03cc04] Lv.2/10[-]", dumps[0]);
+        Assert.Contains(mark + "3/status | [a3a3a3]40级开启[-]", dumps[0]);
+        Assert.Contains("recv 14_14 0000271b", server);
+        Assert.Contains("recv 14_16 0000271b02", server);
+        Assert.Contains(mark + "2/attr | 攻击：50", dumps[1]);
+        Assert.Contains(View + "/Mark/alert/attr/consume | 升级消耗15灵力", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("MarkView_2000"), dumps[1]);
+    }
 }
