@@ -1,10 +1,12 @@
 using Xunit;
 
-/// <summary>J16 growth: the state level from the main screen's title button, the spirit from its spirit button.</summary>
+/// <summary>J16 growth: the state level from the main screen's title button, the spirit and the power from its spirit button.</summary>
 public class GrowthTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     const string Spirit = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PrimordialSpiritView(Clone)";
+    const string Bag = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/PowerBagView(Clone)";
+    const string Up = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/PowerUpView(Clone)";
     const string Grid = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/StateLevelView/right/lingqu/scrollview/grid";
 
     [Fact]
@@ -26,5 +28,40 @@ public class GrowthTests
         Assert.Contains(Spirit + "/PrimordialSpirit/sublevel_content | 元婴：初成", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/slider/num | 4/64", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/points/4/label | [03cc04]命中 + 10[-]", output);
+    }
+
+    const string PowerTab = "click " + Main + "/BottomRight/btn_yuanshen\nwait 0.5\nclick " + Spirit + "/tab/ckb_power\nwait 0.5\n";
+
+    [Fact]
+    public void AnEmptyHoleOpensThePowerBagWhoseTipsEmbedThePower()
+    {
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_onekey_combian\ndump\n"
+            + "click " + Bag + "/bag/ScrollView/Grid/0000\nwait 0.3\nclick " + Bag + "/left/PowerTipsView(Clone)/power_item/btn_embed\nwait 0.5\ndump", out server);
+        Assert.Contains(Spirit + "/Power/middle/title/name | 雷界战力：200", output);
+        Assert.Contains(Spirit + "/Power/left/holeList/3/desc | [03cc04]可镶嵌[-]", output);
+        Assert.Contains(Bag + "/bag/ScrollView/Grid/0000/icon | UISprite(16303)", output);
+        Assert.Contains(Bag + "/bag/ScrollView/Grid/0001/num | 3", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerBagView_100"), output);
+        Assert.Contains(Bag + "/left/PowerTipsView(Clone)/top/name | [b258f7]雷霆之甲[-]", output);
+        Assert.Contains(Bag + "/left/PowerTipsView(Clone)/power_item/attr/suitAttr | [a3a3a3]2件：攻击 +50", output);
+        Assert.Contains("recv 56_4 0100004075", server);
+        Assert.Contains(Spirit + "/Power/left/holeList/3/name | [b258f7]雷霆之甲[-]", output);
+        Assert.Contains(Spirit + "/Power/middle/title/name | 雷界战力：290", output);
+    }
+
+    [Fact]
+    public void AVeinsPowerIsFedACrystalTheTooBigOneRefused()
+    {
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/1\nwait 0.3\nclick " + Bag + "/left/PowerTipsView(Clone)/power_item/btn_up\nwait 0.3\n"
+            + "click " + Up + "/right/ScrollView/Grid/0000\ndump\nclick " + Up + "/right/ScrollView/Grid/0001\nclick " + Up + "/right/btn_eat\nwait 0.5\ndump", out server);
+        Assert.Contains(Up + "/left/top/name | [1094df]雷霆之力[-]", output);
+        Assert.Contains(Up + "/left/top/exp/txt | 30/200", output);
+        Assert.Contains(Up + "/right/ScrollView/Grid/0000/icon | UISprite(16399)", output);
+        Assert.Contains(Up + "/right/ScrollView/Grid/0001/icon | UISprite(16398)", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerUpView_600"), output);
+        Assert.Contains("recv 56_6 010000407f00010000407700000001", server);
+        Assert.Contains(Up + "/left/top/exp/txt | 80/200", output);
     }
 }
