@@ -64,4 +64,23 @@ public class GrowthTests
         Assert.Contains("recv 56_6 010000407f00010000407700000001", server);
         Assert.Contains(Up + "/left/top/exp/txt | 80/200", output);
     }
+
+    [Fact]
+    public void ThePowerBagLeadsToThePowerStarWhereAStarIsLit()
+    {
+        const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_goto_collect\nwait 0.5\n"
+            + "click " + Star + "/btn_addStarMap\ndump\npress " + Star + "/worldPos/item2/btn_help\nclick " + Star + "/worldPos/item1\nwait 0.5\ndump", out server);
+        Assert.Contains("recv 57_1", server);
+        Assert.Contains(Star + "/leftTop/lab_freeNum | 今日免费次数：5/10", output);
+        Assert.Contains(Star + "/worldPos/item1/name | 天枢", output);
+        Assert.Contains(Star + "/worldPos/item3/value | 20", output);
+        Assert.Contains(Star + "/worldOrder/icon2/name | 天璇", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerStarView_500"), output);
+        Assert.Contains("viewtree/TopUILabyer/PowerStarTips(Clone)/lab_desc | 天璇星，产出雷霆甲片", output);
+        Assert.Contains("recv 57_2 40d9", server);
+        Assert.Contains(Star + "/leftTop/lab_freeNum | 今日免费次数：4/10", output);
+        Assert.Contains(Star + "/worldPos/item3/name | 天权", output);
+    }
 }
