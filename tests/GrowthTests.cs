@@ -83,4 +83,30 @@ public class GrowthTests
         Assert.Contains(Star + "/leftTop/lab_freeNum | 今日免费次数：4/10", output);
         Assert.Contains(Star + "/worldPos/item3/name | 天权", output);
     }
+
+    const string Guard = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/GuardSpriteView";
+    const string GuardTab = "click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/tab/ckb_guard\nwait 0.5\n";
+
+    [Fact]
+    public void TheGuardTabListsTheGuardsAndTheActivatedOneGoesOut()
+    {
+        string server;
+        string output = Game.PlayFromCity(GuardTab + "dump\nclick " + Guard + "/panel/grid/GuardItem(Clone)/btn_state\nwait 0.5\ndump", out server);
+        Assert.Contains(Guard + "/lab_activeNum | 已激活：1/3", output);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/btn_state/label | 出战", output);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_EquiptAttr | 出战加成：气血 +2.5%", output);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_desc | 境界达到筑基期可激活", output);
+        Assert.Contains("recv 63_3 01", server);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_active | 已出战", output);
+    }
+
+    [Fact]
+    public void AGuardsActivationRefusedShowsTheServersReason()
+    {
+        string server;
+        string output = Game.PlayFromCity(GuardTab + "click " + Guard + "/panel/grid/GuardItem(Clone)/btn_state\nwait 0.3\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server, "on 1_2 send 63_1 u8:0 u16:0");
+        Assert.Contains("recv 63_2 01", server);
+        Assert.Contains("viewtree/Message/message | 钻石不足，无法激活守护", output);
+    }
 }
