@@ -1,0 +1,39 @@
+using System;
+using Xunit;
+
+/// <summary>J23: guard shengzong from the experience view's time-limited activities.</summary>
+public class GuardTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
+    private const string G = V + "city/MiddleLayer/GuardMainView(Clone)/all/";
+    private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "left/ckb_xshd\nclick " + E + "right/Grid/3/join\nwait 0.5\n";
+
+    [Fact]
+    public void AGuildsMemberChoosesAHelperAndEntersTheGuard()
+    {
+        const string Select = V + "city/MiddleLayer/GuardSelectView(Clone)/all/scrollView/grid/";
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + G + "teammates/item1/button\nwait 0.3\ndump\nclick " + Select + "item000/btn_fight\nwait 0.3\n"
+            + "click " + G + "btn_kaisi\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 1.5\ndump", out server, "on 1_2 send 31_16 u32:21001 str:\"青云门\"");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 8_33", server);
+        Assert.Contains(G + "time | " + Game.Word("GuardMainView_300") + "[03cc04]1/3[-]", dumps[0]);
+        Assert.Contains("recv 8_34 01", server);
+        Assert.Contains(Select + "item001/juese/name | 林惊羽", dumps[0]);
+        Assert.Contains(G + "teammates/item1/line/name | 碧瑶", dumps[1]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("GuardMainView_200"), dumps[1]);
+        // The helpers chosen (碧瑶 21101 and two empty places), then the guard's map.
+        Assert.Contains("recv 8_35 0003000000000000526d", server);
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone) | UIPanel", dumps[2]);
+    }
+
+    [Fact]
+    public void ARoleWithNoGuildMayNotGuard()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "dump", out server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ExperienceMode_100"), output);
+        Assert.DoesNotContain("GuardMainView", output);
+    }
+}
