@@ -1,0 +1,39 @@
+using System;
+using Xunit;
+
+/// <summary>J23: shenmodian from the experience view's daily activities.</summary>
+public class ShenMoDianTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string S = V + "city/MiddleLayer/ShenMoDianView(Clone)/";
+
+    [Fact]
+    public void TheLayersDefenderShowsBuyingRunsIsRefusedAndTheChallengeAsksForItsMap()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/4/join\nwait 0.5\n"
+            + "click " + S + "btn_addNum\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.3\ndump\nclick " + S + "btn_ok\nwait 0.3", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 64_1 00", server);
+        Assert.Contains(S + "lab_floor | " + Game.Word("ShenMoDianView_400") + "1" + Game.Word("ShenMoDianView_500"), dumps[0]);
+        Assert.Contains(S + "lab_defName | [2]鬼厉", dumps[0]);
+        Assert.Contains(S + "lab_attk_name | 碧瑶", dumps[0]);
+        Assert.Contains(S + "lab_challengeNum | " + Game.Word("ShenMoDianView_800") + "4/5", dumps[0]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("ShenMoDianMode_100") + "10" + Game.Word("ShenMoDianMode_200"), dumps[0]);
+        Assert.Contains("recv 64_3", server);
+        Assert.Contains("viewtree/Message/message | 钻石不足，无法购买挑战次数", dumps[1]);
+        Assert.Contains("recv 4_1 0000f230", server);
+    }
+
+    [Fact]
+    public void TheNextLayerWithNoDefenderYetCannotBeChallenged()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/4/join\nwait 0.5\n"
+            + "click " + S + "arrowBtn/right\nwait 0.3\ndump", out server);
+        Assert.Contains("recv 64_1 02", server);
+        Assert.Contains(S + "lab_floor | " + Game.Word("ShenMoDianView_400") + "2" + Game.Word("ShenMoDianView_500"), output);
+        Assert.Contains(S + "lab_defName | " + Game.Word("ShenMoDianView_600"), output);
+        Assert.DoesNotContain(S + "btn_ok", output);
+    }
+}
