@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>J29 shops: the city's shop button opens the mall; buying there and in its exchange tab.</summary>
@@ -58,5 +59,29 @@ public class ShopTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("StoreShopView.refreshOver"), dumps[0]);
         Assert.Contains("recv 5_10 09010000714a", server);
         Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01/allNum | " + Game.Word("NPCShopView_100") + "[03cc04]2/5", dumps[1]);
+    }
+
+    [Fact]
+    public void TheBagsTokensLeadToTheActivityExchangeAndTheRecycleShopWhichRefusesWithoutPieces()
+    {
+        const string V = "AppStart/uiroot(Clone)/viewtree/", Bag = "click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_beibao\nwait 0.5\n";
+        const string Use = "\nwait 0.3\nclick " + V + "MiddleLayer/GoodsDetailView(Clone)/btn_use\nwait 1\n";
+        const string Row = V + "MiddleLayer/ActExchangeView(Clone)/all/scrollView/grid/item", Recycle = V + "MiddleLayer/RecycleShopView(Clone)/duihuan/StoreView";
+        string server, bag = Game.PlayFromCity(Bag + "dump", out server);
+        // other jobs fill the bag too: find the exchange token and the recycle ticket where it shows them
+        string token = Regex.Match(bag, @"GoodsView\(Clone\)/items/Grid/(\d+)/icon \| UISprite\(29901\)").Groups[1].Value;
+        string ticket = Regex.Match(bag, @"GoodsView\(Clone\)/items/Grid/(\d+)/icon \| UISprite\(29902\)").Groups[1].Value;
+        string output = Game.PlayFromCity(Bag + "click " + V + "MiddleLayer/GoodsView(Clone)/items/Grid/" + token + Use +
+            "click " + Row + "/btn_exchange\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
+            "click " + V + "MiddleLayer/ActExchangeView(Clone)/all/btn_close\n" + Bag + "click " + V + "MiddleLayer/GoodsView(Clone)/items/Grid/" + ticket + Use +
+            "click " + Recycle + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Recycle + "/alertView/btn_buy\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Row + "/num1 | 5/10", dumps[0]);
+        Assert.Contains("recv 16_2 71490002", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ExchangeControl_100"), dumps[0]);
+        Assert.Contains("recv 5_13", server);
+        Assert.Contains(Recycle + "/mainView/right/goodsListContainer/grid/01(Clone)/mz | 洗练石×5", dumps[1]);
+        Assert.Contains("recv 5_14 010000714a", server);
+        Assert.Contains("viewtree/Message/message | 碎片不足", dumps[1]);
     }
 }
