@@ -10,13 +10,19 @@ public class BossTests
     private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
         "click " + V + "MiddleLayer/ExperienceView(Clone)/left/ckb_xshd\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/1/join\nwait 0.5\n";
     private const string Tips = V + "battle/BaseLayer/BattleView(Clone)/boss/";
+    private const string R = V + "city/MiddleLayer/BossRandomView(Clone)/";
+    /// <summary>The day's random bosses with the first out (state 2) rather than guessed: its row comes first.</summary>
+    private const string Out = "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x1000\" " +
+        "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"";
+    private const string Join = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+        "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\n";
 
-    /// <summary>As Game.PlayFromCity, the shipped scenario's lines that start with `drop` left out for the extra ones.</summary>
+    /// <summary>As Game.PlayFromCity, the shipped scenario's lines that start with one of `drop` (split by |) left out for the extra ones.</summary>
     private static string PlayInstead(string drop, string extra, string commands, out string server)
     {
         string[] shipped = File.ReadAllLines(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario"));
         return Game.PlayFromLogin("input " + Game.Login + "/inp_account player1\nclick " + Game.Login + "/btn_login\nwait 5\n" + commands, out server,
-            string.Join("\n", Array.FindAll(shipped, l => !l.StartsWith(drop))) + "\n" + extra);
+            string.Join("\n", Array.FindAll(shipped, l => Array.TrueForAll(drop.Split('|'), d => !l.StartsWith(d)))) + "\n" + extra);
     }
 
     [Fact]
@@ -120,12 +126,8 @@ public class BossTests
     public void TheRandomBossViewShowsTheDaysBossesAndTheOneOutAndEnteringIsRefused()
     {
         string server;
-        string R = V + "city/MiddleLayer/BossRandomView(Clone)/";
-        // The first boss out (state 2) rather than guessed: its row comes first.
-        string output = PlayInstead("on 47_1 ", "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x1000\" " +
-            "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
-            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\ndump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
+        string output = PlayInstead("on 47_1 |on 4_1/00004b01 ", Out + "\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
+            Join + "dump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The day's bosses (47_1 at entry): the one out by its name, the next still guessed; the one out chosen (47_6):
         // its model, hp, time left and the win and comfort goods.
@@ -141,5 +143,25 @@ public class BossTests
         // Entering asks for its map 19201, refused here.
         Assert.Contains("recv 4_1 00004b01", server);
         Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[1]);
+    }
+
+    [Fact]
+    public void TheRoleFightsTheRandomBossOnItsMap()
+    {
+        string server;
+        string G = V + "battle/BaseLayer/BattleView(Clone)/guildboss/";
+        string output = PlayInstead("on 47_1 ", Out, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Its map 19201 (a summoned boss's) shows the guild boss's tips with the random boss's part, the boss 穷奇 placed.
+        Assert.Contains("recv 4_1 00004b01", server);
+        Assert.Contains(G + "BossRandom", dumps[0]);
+        Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[0]);
+        Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
+        // Killed by its bite, the role counts down to its revive; the damage share comes (47_7).
+        Assert.Contains("recv 4_13", server);
+        Assert.Contains(Game.Word("GuildBossTipsView_400"), dumps[2]);
+        Assert.Contains(G + "BossRandom/lab_myHUrt | " + Game.Word("BossRandomBattleView_100") + "12.34%", dumps[2]);
+        Assert.Contains(G + "BossRandom/lab_rewardRate | " + Game.Word("BossRandomBattleView_200") + "50%", dumps[2]);
     }
 }
