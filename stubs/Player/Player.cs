@@ -57,6 +57,11 @@ public static class Player
             {
                 Thread.Sleep(TimeSpan.FromSeconds(ahead));
             }
+            else
+            {
+                // As Unity, a slow frame is not made up for by a burst of quick ones: game time never runs ahead of real time.
+                next = clock.Elapsed.TotalSeconds;
+            }
         }
         return 0;
     }
