@@ -37,4 +37,29 @@ public class TrumpTests
         Assert.Contains("TrumpTotalAttrTips(Clone)/content/lingbaotianfu/txtAttr1 | [03cc04]【灵兽天赋】[-]提升主人攻击", dumps[4]);
         Assert.Contains("TrumpTipsView(Clone)/window/top/head/lv | Lv.10", dumps[4]);
     }
+
+    [Fact]
+    public void ThePlayerRaisesTheSummonedPetsStarAndSeesItsUpView()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
+            + "click AppStart/uiroot(Clone)/viewtree/TopLayer/CommonGetTreasureView(Clone)/mask\nclick " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
+            + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.5\ndump", out server);
+        Assert.Contains("recv 38_3 0000000003", server);
+        Assert.Contains(View + "/trumpUp/info/skill/desc | 天赋技能效果随2星提升", output);
+        Assert.Contains(View + "/trumpUp/info/fightValue/label2 | 1500", output);
+    }
+
+    [Fact]
+    public void ThePlayerSetsTheSummonedMarkInAHoleAndLacksSpiritToRaiseIt()
+    {
+        string server;
+        string mark = View + "/trumpOperation/Mark/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
+            + "click " + View + "/trumpOperation/function/mark\nwait 0.5\nclick " + mark + "summon/btn_summon\nwait 0.5\nclick " + mark + "marks/1/btn_change\nwait 0.5\n"
+            + "click " + mark + "marks/1/btn_up\nclick " + mark + "alert/btn_up\nwait 0.2\ndump", out server);
+        Assert.Contains("recv 38_30 0000000101", server);
+        Assert.Contains(mark + "marks/1/name | [1094df]灵印·破军[-][1094df] Lv.1/10[-]", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpMarkView_1700"), output);
+    }
 }
