@@ -74,4 +74,21 @@ public class AlchemyTests
         Assert.Contains(View + "/Mark/alert/attr/consume | 升级消耗15灵力", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("MarkView_2000"), dumps[1]);
     }
+
+    [Fact]
+    public void ThePlayerAbsorbsTheAttackPillsAndWithoutPillsIsShownWhereToGetThem()
+    {
+        string server;
+        string medicine = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PrimordialSpiritView(Clone)/Medicine/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_yuanshen\nwait 1\ndump\nclick " + medicine + "right/btn_absorb\nwait 0.5\ndump\n"
+            + "click " + medicine + "right/btn_absorb\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(medicine + "left/content/grid/icon1(Clone)/lable_attr | 攻击 +40", dumps[0]);
+        Assert.Contains(medicine + "left/content/grid/icon1(Clone)/lable_attr | 气血 +200", dumps[0]);
+        Assert.Contains(medicine + "right/content/grid/item1(Clone)/num | 3", dumps[0]);
+        Assert.Contains("recv 39_3", server);
+        Assert.Contains(medicine + "left/content/grid/icon1(Clone)/lable_attr | 攻击 +60", dumps[1]);
+        Assert.Contains(medicine + "right/txt1 | " + Game.Word("MedicineView_100") + "5200", dumps[1]);
+        Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/none", dumps[2]);
+    }
 }
