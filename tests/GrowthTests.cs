@@ -1,10 +1,12 @@
 using Xunit;
 
-/// <summary>J16 growth: the state level from the main screen's title button, the spirit from its spirit button.</summary>
+/// <summary>J16 growth: the state level from the main screen's title button, the spirit and the power from its spirit button.</summary>
 public class GrowthTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     const string Spirit = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PrimordialSpiritView(Clone)";
+    const string Bag = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/PowerBagView(Clone)";
+    const string Up = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/PowerUpView(Clone)";
     const string Grid = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/StateLevelView/right/lingqu/scrollview/grid";
 
     [Fact]
@@ -26,5 +28,85 @@ public class GrowthTests
         Assert.Contains(Spirit + "/PrimordialSpirit/sublevel_content | 元婴：初成", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/slider/num | 4/64", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/points/4/label | [03cc04]命中 + 10[-]", output);
+    }
+
+    const string PowerTab = "click " + Main + "/BottomRight/btn_yuanshen\nwait 0.5\nclick " + Spirit + "/tab/ckb_power\nwait 0.5\n";
+
+    [Fact]
+    public void AnEmptyHoleOpensThePowerBagWhoseTipsEmbedThePower()
+    {
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_onekey_combian\ndump\n"
+            + "click " + Bag + "/bag/ScrollView/Grid/0000\nwait 0.3\nclick " + Bag + "/left/PowerTipsView(Clone)/power_item/btn_embed\nwait 0.5\ndump", out server);
+        Assert.Contains(Spirit + "/Power/middle/title/name | 雷界战力：200", output);
+        Assert.Contains(Spirit + "/Power/left/holeList/3/desc | [03cc04]可镶嵌[-]", output);
+        Assert.Contains(Bag + "/bag/ScrollView/Grid/0000/icon | UISprite(16303)", output);
+        Assert.Contains(Bag + "/bag/ScrollView/Grid/0001/num | 3", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerBagView_100"), output);
+        Assert.Contains(Bag + "/left/PowerTipsView(Clone)/top/name | [b258f7]雷霆之甲[-]", output);
+        Assert.Contains(Bag + "/left/PowerTipsView(Clone)/power_item/attr/suitAttr | [a3a3a3]2件：攻击 +50", output);
+        Assert.Contains("recv 56_4 0100004075", server);
+        Assert.Contains(Spirit + "/Power/left/holeList/3/name | [b258f7]雷霆之甲[-]", output);
+        Assert.Contains(Spirit + "/Power/middle/title/name | 雷界战力：290", output);
+    }
+
+    [Fact]
+    public void AVeinsPowerIsFedACrystalTheTooBigOneRefused()
+    {
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/1\nwait 0.3\nclick " + Bag + "/left/PowerTipsView(Clone)/power_item/btn_up\nwait 0.3\n"
+            + "click " + Up + "/right/ScrollView/Grid/0000\ndump\nclick " + Up + "/right/ScrollView/Grid/0001\nclick " + Up + "/right/btn_eat\nwait 0.5\ndump", out server);
+        Assert.Contains(Up + "/left/top/name | [1094df]雷霆之力[-]", output);
+        Assert.Contains(Up + "/left/top/exp/txt | 30/200", output);
+        Assert.Contains(Up + "/right/ScrollView/Grid/0000/icon | UISprite(16399)", output);
+        Assert.Contains(Up + "/right/ScrollView/Grid/0001/icon | UISprite(16398)", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerUpView_600"), output);
+        Assert.Contains("recv 56_6 010000407f00010000407700000001", server);
+        Assert.Contains(Up + "/left/top/exp/txt | 80/200", output);
+    }
+
+    [Fact]
+    public void ThePowerBagLeadsToThePowerStarWhereAStarIsLit()
+    {
+        const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_goto_collect\nwait 0.5\n"
+            + "click " + Star + "/btn_addStarMap\ndump\npress " + Star + "/worldPos/item2/btn_help\nclick " + Star + "/worldPos/item1\nwait 0.5\ndump", out server);
+        Assert.Contains("recv 57_1", server);
+        Assert.Contains(Star + "/leftTop/lab_freeNum | 今日免费次数：5/10", output);
+        Assert.Contains(Star + "/worldPos/item1/name | 天枢", output);
+        Assert.Contains(Star + "/worldPos/item3/value | 20", output);
+        Assert.Contains(Star + "/worldOrder/icon2/name | 天璇", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerStarView_500"), output);
+        Assert.Contains("viewtree/TopUILabyer/PowerStarTips(Clone)/lab_desc | 天璇星，产出雷霆甲片", output);
+        Assert.Contains("recv 57_2 40d9", server);
+        Assert.Contains(Star + "/leftTop/lab_freeNum | 今日免费次数：4/10", output);
+        Assert.Contains(Star + "/worldPos/item3/name | 天权", output);
+    }
+
+    const string Guard = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/GuardSpriteView";
+    const string GuardTab = "click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/tab/ckb_guard\nwait 0.5\n";
+
+    [Fact]
+    public void TheGuardTabListsTheGuardsAndTheActivatedOneGoesOut()
+    {
+        string server;
+        string output = Game.PlayFromCity(GuardTab + "dump\nclick " + Guard + "/panel/grid/GuardItem(Clone)/btn_state\nwait 0.5\ndump", out server);
+        Assert.Contains(Guard + "/lab_activeNum | 已激活：1/3", output);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/btn_state/label | 出战", output);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_EquiptAttr | 出战加成：气血 +2.5%", output);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_desc | 境界达到筑基期可激活", output);
+        Assert.Contains("recv 63_3 01", server);
+        Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_active | 已出战", output);
+    }
+
+    [Fact]
+    public void AGuardsActivationRefusedShowsTheServersReason()
+    {
+        string server;
+        string output = Game.PlayFromCity(GuardTab + "click " + Guard + "/panel/grid/GuardItem(Clone)/btn_state\nwait 0.3\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server, "on 1_2 send 63_1 u8:0 u16:0");
+        Assert.Contains("recv 63_2 01", server);
+        Assert.Contains("viewtree/Message/message | 钻石不足，无法激活守护", output);
     }
 }
