@@ -109,4 +109,61 @@ public class GrowthTests
         Assert.Contains("recv 63_2 01", server);
         Assert.Contains("viewtree/Message/message | 钻石不足，无法激活守护", output);
     }
+
+    [Fact]
+    public void TheExperiencesFiveRefineListsTheTrialsAndEnteringOneIsRefused()
+    {
+        const string Trials = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/5/join\nwait 0.5\n"
+            + "press " + Trials + "/item1/pic\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
+        Assert.Contains("recv 8_41", server);
+        Assert.Contains("FiveRefineView(Clone)/head/info/jingli | 精力：[03cc04]150/200[-]", output);
+        Assert.Contains(Trials + "/item1/sldWave/wave | 波数：3/10", output);
+        Assert.Contains(Trials + "/item2/sldWave/wave | 已通关", output);
+        Assert.Contains(Trials + "/item1/tips/txt | 金灵守关，十波妖灵", output);
+        Assert.Contains("recv 4_1 00016b49", server);
+        Assert.Contains("viewtree/Message/message | 精力不足，无法进入试炼", output);
+    }
+
+    [Fact]
+    public void TheTianGongTabListsTheRoomsAndPutsATrumpInOne()
+    {
+        const string Rooms = Spirit + "/TianGongView";
+        const string LevelUp = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TangongLevlUp(Clone)";
+        const string Select = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TianGongSelectTrumpView(Clone)";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_yuanshen\nwait 0.5\nclick " + Spirit + "/tab/ckb_tiangong\nwait 0.5\n"
+            + "click " + Rooms + "/btn_upLevel\nwait 0.3\npress " + LevelUp + "/panel/grid/GoodsItemView(Clone)/btn_use\ndump\nclick " + LevelUp + "/btn_close\n"
+            + "click " + Rooms + "/fabaoBox\nwait 0.3\nclick " + Select + "/panel/grid/btn_fabao(Clone)/item\nclick " + Select + "/btn_ok\nwait 0.5\ndump", out server);
+        Assert.Contains("recv 50_1", server);
+        Assert.Contains(Rooms + "/lab_tiangongName | Lv.2 青龙阁", output);
+        Assert.Contains(Rooms + "/lab_fabaoNextRate | 下级加成：8% [03cc04]+2%[-]", output);
+        Assert.Contains(Rooms + "/itemGrid/TianGongItem(Clone)/lab_name | 白虎阁", output);
+        Assert.Contains(Rooms + "/itemGrid/TianGongItem(Clone)/suo/lab_jiesuo | 99级解锁", output);
+        Assert.Contains(LevelUp + "/panel/grid/GoodsItemView(Clone)/lab_effect | +100经验", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("TianGongGoodsView_200"), output);
+        Assert.Contains("recv 50_3 0100000002", server);
+        Assert.Contains(Rooms + "/fabaoBox/icon | UISprite(12003)", output);
+        Assert.Contains(Rooms + "/lab_tiangongPower | 天工战力：800", output);
+    }
+
+    [Fact]
+    public void ALevel80RolesEquipmentOpensTheTopLevelWhoseSkillIsUpgraded()
+    {
+        const string Top = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopLevel(Clone)";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopLeft/juese/btn_head\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/RoleView(Clone)/pro/equip/EquipList(Clone)/Background/toplvl\nwait 0.5\ndump\n"
+            + "click " + Top + "/skillList/item(Clone)/btn_ok\nwait 0.5\nclick " + Top + "/btn_reset\nwait 0.2\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.3\ndump",
+            out server, "on 1_2 send 3_11 u8:80 u16:85 u64:0 u64:1000");
+        Assert.Contains("recv 3_52", server);
+        Assert.Contains(Top + "/lab_level | 85级巅峰", output);
+        Assert.Contains(Top + "/lab_Point | 剩余巅峰点：5/6", output);
+        Assert.Contains(Top + "/skillList/item(Clone)/lab_name | 破军[ffff00](1/ 50)[-]", output);
+        Assert.Contains(Top + "/skillList/item(Clone)/btn_ok/label | 激活", output);
+        Assert.Contains("recv 3_54 000041a1", server);
+        Assert.Contains(Top + "/skillList/item(Clone)/lab_name | 破军[ffff00](2/ 50)[-]", output);
+        Assert.Contains("recv 3_55 00", server);
+        Assert.Contains("viewtree/Message/message | 钻石不足，无法重置巅峰点", output);
+    }
 }
