@@ -55,4 +55,15 @@ public class GuildBattleTests
         Assert.Contains("recv 55_23 0001", server);
         Assert.Contains("viewtree/TopLayer/GuildStrongholdInfoView(Clone)/rightGrid/item(Clone)/lab_name | 李洵", dumps[1]);
     }
+    [Fact]
+    public void TheMatchLeadsToTheBattlesMapWhereItsTipsShowAndTheRoleIsReady()
+    {
+        string server;
+        // The server puts the matched team on the match's map 40009 (4_2).
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_act_guildBattle\nwait 0.5\n"
+            + "click " + Panel + "/teamList/btn_create\nwait 0.3\nclick " + Panel + "/btn_match\nwait 1.5\ndump", out server, Running + "\non 55_4 send 4_2 u32:40009 u16:1 u16:0 u16:0 u8:0");
+        Assert.Contains("AppStart/uiroot(Clone)/viewtree/battle/BaseLayer/BattleView(Clone)/guildwar", output);
+        Assert.DoesNotContain("BattleView(Clone)/guildwar/promotion", output);
+        Assert.Contains("recv 55_10", server);
+    }
 }

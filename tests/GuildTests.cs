@@ -58,4 +58,24 @@ public class GuildTests
         Assert.Contains(Skill + "/right/name | 天罡诀  Lv.2", dumps[1]);
         Assert.Contains(Skill + "/left/none/unlock/name | 宗派2级开放", dumps[1]);
     }
+    [Fact]
+    public void ATrumpLentToTheGuildIsCalledBackAndLendingItAgainIsRefused()
+    {
+        const string V = "AppStart/uiroot(Clone)/viewtree/";
+        const string Rent = V + "MiddleLayer/TrumpRentView(Clone)/rent/";
+        string server;
+        // From the experience view's daily activity 妖界争霸: 12003 (id 2) is lent.
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/5/join\nwait 0.5\ndump\n"
+            + "click " + Rent + "items/ScrolView/grid/item/rent/btn_return\nwait 0.3\nclick " + Rent + "myrents/ScrolView/grid/2\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 31_26", server);
+        Assert.Contains(Rent + "myrents/rentnum | " + Game.Word("TrumpRentView_100") + "1/2", dumps[0]);
+        Assert.Contains(Rent + "items/ScrolView/grid/item/item/lv/lv | Lv.5", dumps[0]);
+        Assert.DoesNotContain(Rent + "myrents/ScrolView/grid/2", dumps[0]);
+        Assert.Contains("recv 31_24 00000002", server);
+        Assert.Contains(Rent + "myrents/rentnum | " + Game.Word("TrumpRentView_100") + "0/2", dumps[1]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("TrumpRentView_300"), dumps[1]);
+        Assert.Contains("recv 31_23 00000002", server);
+        Assert.Contains("viewtree/Message/message | 出租法宝已达上限", dumps[2]);
+    }
 }

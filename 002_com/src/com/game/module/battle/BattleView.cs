@@ -79,6 +79,7 @@ namespace com.game.module.battle
             PetView.buildView(FindChild("pets"));
             Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
             Singleton<GuildBossTipsView>.Instance.gameObject = FindChild("guildboss");
+            Singleton<GuildWarTipsView>.Instance.gameObject = FindChild("guildwar");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
