@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's arena: from the main screen's arena button to the challengers and a refused challenge.</summary>
+/// <summary>J20's arena: from the main screen's arena button to the challengers, a refused challenge and a won fight.</summary>
 public class ArenaTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -21,5 +21,26 @@ public class ArenaTests
         // The second challenger's id goes with the challenge; the stand-in answers that none are left today.
         Assert.Contains("recv 19_10 0000000000004e22", server);
         Assert.Contains("viewtree/Message/message | 今日挑战次数已用完", dumps[1]);
+    }
+
+    [Fact]
+    public void TheChallengedHeroIsMetOnTheArenaMapAndKilledItWinsTheChallenge()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_fengyunbang\nwait 1\n" +
+            "click " + V + "MiddleLayer/ArenaView(Clone)/challengers/0/btn_challenge\nwait 1.5\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 1\ndump\nwait 4\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The first challenger's id goes with the challenge; granted, it leads to the arena's map 60001.
+        Assert.Contains("recv 19_10 0000000000004e21", server);
+        Assert.Contains("recv 4_1 0000ea61", server);
+        Assert.Contains("Map/Roles/100_4294967295 | PlayerControler", dumps[0]);
+        Assert.Contains("BattleView(Clone)", dumps[0]);
+        // The skill takes its 100 off the hero's 100 health: the won fight goes to the server, then the arena is left.
+        Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 19_5 01") + 1, int.MaxValue);
+        Assert.DoesNotContain("Map/Roles/100_4294967295", dumps[2]);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
     }
 }

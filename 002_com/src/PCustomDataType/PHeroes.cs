@@ -11,6 +11,8 @@ namespace PCustomDataType
         public string name;
         public uint level;
         public uint fightNum;
+        public byte job;
+        public byte sex;
 
         public void read(MemoryStream msdata)
         {
@@ -19,6 +21,8 @@ namespace PCustomDataType
             name = proto_util.readString(msdata);
             level = proto_util.readUInt(msdata);
             fightNum = proto_util.readUInt(msdata);
+            job = proto_util.readUByte(msdata);
+            sex = proto_util.readUByte(msdata);
         }
 
         public static void readLoop(MemoryStream msdata, List<PHeroes> p)

@@ -21,6 +21,20 @@ namespace Com.Game.Module.Arena
             AppNet.main.addCMD("4866", Fun_19_2);
             AppNet.main.addCMD("4874", Fun_19_10);
             AppNet.main.addCMD("4875", Fun_19_11);
+            Singleton<MapMode>.Instance.dataUpdated += MapUpdated;
+        }
+
+        /// <summary>On entering the arena the challenged hero, fighting for the other camp, stands before the player.</summary>
+        private void MapUpdated(object sender, int code)
+        {
+            if (code != MapMode.UPDATE_ENTER_MAP || !InArena())
+            {
+                return;
+            }
+            PlayerVo vo = Singleton<ArenaMode>.Instance.baseVsPlayerAttr;
+            vo.X = MeVo.instance.X + 1;
+            vo.Y = MeVo.instance.Y;
+            PlayerMgr.instance.addPlayer(vo);
         }
 
         private void Fun_19_2(INetData data)

@@ -21,6 +21,7 @@ namespace Com.Game.Module.Arena
 
         public PlayerVo baseVsPlayerAttr { get; set; }
         public List<PCustomDataType.PHeroes> challengers = new List<PCustomDataType.PHeroes>();
+        private PCustomDataType.PHeroes challenged;
 
         public override bool ShowTips
         {
@@ -31,6 +32,13 @@ namespace Com.Game.Module.Arena
         {
             PlayerVo vo = new PlayerVo();
             vo.Id = uint.MaxValue;
+            if (challenged != null)
+            {
+                vo.Name = challenged.name;
+                vo.Level = (int)challenged.level;
+                vo.job = challenged.job;
+                vo.sex = challenged.sex;
+            }
             vo.WeaponId = msg.weapon;
             vo.fashionId = msg.fashion;
             vo.WingId = msg.wing;
@@ -57,8 +65,10 @@ namespace Com.Game.Module.Arena
             DataUpdate(UPDATE_CHALLENGERS);
         }
 
-        public void Challenge(ulong roleId)
+        public void Challenge(PCustomDataType.PHeroes hero)
         {
+            challenged = hero;
+            ulong roleId = hero.roleId;
             MemoryStream msdata = new MemoryStream();
             proto_util.writeULong(msdata, roleId);
             AppNet.gameNet.send(msdata, 19, 10);

@@ -67,7 +67,7 @@ namespace Com.Game.Module.Arena
         private void ChallengeOnClick(GameObject go)
         {
             int index = int.Parse(go.transform.parent.name);
-            Singleton<ArenaMode>.Instance.Challenge(Singleton<ArenaMode>.Instance.challengers[index].roleId);
+            Singleton<ArenaMode>.Instance.Challenge(Singleton<ArenaMode>.Instance.challengers[index]);
         }
 
         public void OpenArenaMainView()
