@@ -28,7 +28,9 @@ public class RoleRun
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
             // another player: the red packet's sender, from its menu (J27's way in)
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\ndump", out server);
+            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\ndump\n" +
+            // the same player standing in the city (4_4), left of the born point: a tap on them
+            "click " + V + "city/MiddleLayer/RoleView(Clone)/btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -89,5 +91,13 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains(other + "EquipList(Clone)/Background/rname | Lv.40 李逍遥", run.Dumps[6]);
         Assert.Contains(other + "EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[6]);
         Assert.Contains(other + "Property/right/labsm | " + Game.Word("RolePropView.shengming"), run.Dumps[6]);
+    }
+
+    [Fact]
+    public void TappingAnotherPlayerInTheCityShowsTheirInfo()
+    {
+        Assert.Contains("Map/Roles/100_20001 | PlayerControler", run.Dumps[7]);
+        Assert.Contains("OtherInfoAlertView(Clone)/window/name | 李逍遥", run.Dumps[7]);
+        Assert.Contains("OtherInfoAlertView(Clone)/window/head/lv | 40", run.Dumps[7]);
     }
 }
