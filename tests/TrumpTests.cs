@@ -62,4 +62,17 @@ public class TrumpTests
         Assert.Contains(mark + "marks/1/name | [1094df]灵印·破军[-][1094df] Lv.1/10[-]", output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpMarkView_1700"), output);
     }
+
+    [Fact]
+    public void APetWearingItsFivePiecesRisesInQualityAndShowsItsUpView()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
+            + "click " + View + "/trumpOperation/trumpinfo/info/function/upgrade\nwait 0.5\ndump", out server,
+            "on 1_2 send 38_8 u16:1 u32:1 u32:12001 str:\"\" u16:10 u32:50 u32:2 u8:0 u8:0 u32:12011 u16:3 u32:12012 u32:1 u32:12013 u32:1 u32:0 u32:0 "
+            + "u16:5 u32:1 u32:12101 u32:2 u32:12102 u32:3 u32:12103 u32:4 u32:12104 u32:5 u32:12105 u16:0 u32:0 str:\"\" u32:3300 u16:0 u16:0");
+        Assert.Contains("recv 38_4 0000000001", server);
+        Assert.Contains(View + "/trumpUp/info/name/label2 | [03cc04]青鸾[-]", output);
+        Assert.Contains(View + "/trumpUp/info/fightValue/label2 | 3900", output);
+    }
 }
