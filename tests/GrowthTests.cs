@@ -166,4 +166,17 @@ public class GrowthTests
         Assert.Contains("recv 3_55 00", server);
         Assert.Contains("viewtree/Message/message | 钻石不足，无法重置巅峰点", output);
     }
+
+    [Fact]
+    public void AStateLevelRaisedByTheServerOpensTheLevelUpView()
+    {
+        const string Up = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/StateLevelUpView(Clone)/window/body";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\nclick " + Grid + "/2/btn_get_reward\nwait 0.5\ndump", out server,
+            "on 43_3/02 send 43_1 u16:16002 u16:0");
+        Assert.Contains(Up + "/info/txt_title | " + string.Format(Game.Word("StateLevelUpView_100"), "筑基期"), output);
+        Assert.Contains(Up + "/info/zhanli | 300", output);
+        Assert.Contains(Up + "/reward/1/icon | UISprite(16101)", output);
+        Assert.Contains(Up + "/reward/2/num | 2", output);
+    }
 }
