@@ -135,7 +135,8 @@ public class GrowthTests
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_yuanshen\nwait 0.5\nclick " + Spirit + "/tab/ckb_tiangong\nwait 0.5\n"
             + "click " + Rooms + "/btn_upLevel\nwait 0.3\npress " + LevelUp + "/panel/grid/GoodsItemView(Clone)/btn_use\ndump\nclick " + LevelUp + "/btn_close\n"
-            + "click " + Rooms + "/fabaoBox\nwait 0.3\nclick " + Select + "/panel/grid/btn_fabao(Clone)/item\nclick " + Select + "/btn_ok\nwait 0.5\ndump", out server);
+            + "click " + Rooms + "/fabaoBox\nwait 0.3\nclick " + Select + "/panel/grid/btn_fabao(Clone)/item\nclick " + Select + "/btn_ok\nwait 0.5\ndump\n"
+            + "click " + Rooms + "/btn_wenhao\nwait 0.3\nclick " + Rooms + "/btn_showCompent\nwait 0.3\ndump", out server);
         Assert.Contains("recv 50_1", server);
         Assert.Contains(Rooms + "/lab_tiangongName | Lv.2 青龙阁", output);
         Assert.Contains(Rooms + "/lab_fabaoNextRate | 下级加成：8% [03cc04]+2%[-]", output);
@@ -146,6 +147,9 @@ public class GrowthTests
         Assert.Contains("recv 50_3 0100000002", server);
         Assert.Contains(Rooms + "/fabaoBox/icon | UISprite(12003)", output);
         Assert.Contains(Rooms + "/lab_tiangongPower | 天工战力：800", output);
+        Assert.Contains("TianGongProperty(Clone)/lab_prop1 | 气血: 57", output);
+        Assert.Contains("TianGongSuitView(Clone)/suitPanel/grid/SuitItem(Clone)/lab_effect | 套装效果：攻击+100", output);
+        Assert.Contains("TianGongSuitView(Clone)/suitPanel/grid/SuitItem(Clone)/lab_name | [1094df]白虎套[-]", output);
     }
 
     [Fact]
