@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>J19's world boss, from the experience view's time-limited activities.</summary>
+/// <summary>J19's world boss, from the experience view's time-limited activities, the wild bosses and the random boss.</summary>
 public class BossTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -73,5 +73,73 @@ public class BossTests
         Assert.Contains("recv 8_4", server);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[4]);
         Assert.DoesNotContain("WorldBossRewardView", dumps[4]);
+    }
+
+    [Fact]
+    public void TheWildBossTabListsTheBossesAndItsFieldLinkWalksThroughThePointIntoTheField()
+    {
+        string W = V + "MiddleLayer/ExperienceView(Clone)/wildboss/";
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/left/ckb_boss\nwait 0.5\ndump\nclick " + W + "panel/grid/item(Clone)/lab_map\nwait 3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The tab lists the wild bosses of config (name, level, field, goods) and marks the dead one of 58_4.
+        Assert.Contains("recv 58_4", server);
+        Assert.Contains(W + "panel/grid/item(Clone)/lab_name | 九婴", dumps[0]);
+        Assert.Contains(W + "panel/grid/item(Clone)/lab_lv | 45", dumps[0]);
+        Assert.Contains(W + "panel/grid/item(Clone)/lab_map | [u]荒原[-]", dumps[0]);
+        Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(W + "panel/grid/item(Clone)/sp_dead"));
+        // Its field link walks the role to the city's point, which takes it into the field 19101 with its battle view.
+        Assert.Contains("recv 4_1 00004a9d", server);
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/wildboss/lab_roleNum | " + Game.Word("WildBossBattleView_500") + "0", dumps[1]);
+        Assert.Contains("Map/Roles/400_3 | ActionControler", dumps[1]);
+        Assert.DoesNotContain("ExperienceView(Clone)", dumps[1]);
+    }
+
+    [Fact]
+    public void WalkingOntoTheWildBossPointOpensItsListAndEnteringIsRefused()
+    {
+        string server;
+        string output = PlayInstead("on 4_1/00004a9d ", "on 4_1/00004a9d send 4_1 u16:19002 str:\"\"",
+            "key LeftArrow down\nwait 2\nkey LeftArrow up\nwait 1\ndump\nclick " + V + "MiddleLayer/WildBoss(Clone)/BossList/BossItem(Clone)/btn_enter\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        string L = V + "MiddleLayer/WildBoss(Clone)/";
+        // The point's list (58_1, its list 1): the field, and each boss's fights and guilds, the dead one marked.
+        Assert.Contains("recv 58_1 01", server);
+        Assert.Contains(L + "lab_mapName | 荒原", dumps[0]);
+        Assert.Contains(L + "lab_level | 30", dumps[0]);
+        Assert.Contains(L + "BossList/BossItem(Clone)/lab_title | 荒原·相柳", dumps[0]);
+        Assert.Contains(L + "BossList/BossItem(Clone)/lab_mapPNum | 本服人数：3/6", dumps[0]);
+        Assert.Contains(L + "BossList/BossItem(Clone)/lab_guildPNum | 宗门数：2/4", dumps[0]);
+        Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(L + "BossList/BossItem(Clone)/kill"));
+        Assert.Contains("recv 4_1 00004a9d", server);
+        Assert.Contains("Message/message | Boss已被击杀，请等待刷新", dumps[1]);
+    }
+
+    [Fact]
+    public void TheRandomBossViewShowsTheDaysBossesAndTheOneOutAndEnteringIsRefused()
+    {
+        string server;
+        string R = V + "city/MiddleLayer/BossRandomView(Clone)/";
+        // The first boss out (state 2) rather than guessed: its row comes first.
+        string output = PlayInstead("on 47_1 ", "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x1000\" " +
+            "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\ndump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The day's bosses (47_1 at entry): the one out by its name, the next still guessed; the one out chosen (47_6):
+        // its model, hp, time left and the win and comfort goods.
+        Assert.Contains(R + "left/ScrolView/grid/1/reward | BOSS: 穷奇", dumps[0]);
+        Assert.Contains(R + "left/ScrolView/grid/1/state | [03cc04]" + Game.Word("BossLeftItem_600") + "[-]", dumps[0]);
+        Assert.Contains(R + "left/ScrolView/grid/2/reward | [03cc04]" + Game.Word("BossLeftItem_200") + "银两x2000[-]", dumps[0]);
+        Assert.Contains("recv 47_6 0001", server);
+        Assert.Contains(R + "right/bossinfo/bossname | 穷奇", dumps[0]);
+        Assert.Contains(R + "right/bossinfo/modelContianer/400_0 | BaseControler", dumps[0]);
+        Assert.Contains(R + "right/bossinfo/hp_progress/progress_value | 80%", dumps[0]);
+        Assert.Contains(R + "right/bottom/guessend/boss_state | " + Game.Word("BossRandomView_1600"), dumps[0]);
+        Assert.Contains(R + "right/reward/lbl_wintxt/reward_win/icon | UISprite(610336)", dumps[0]);
+        // Entering asks for its map 19201, refused here.
+        Assert.Contains("recv 4_1 00004b01", server);
+        Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[1]);
     }
 }
