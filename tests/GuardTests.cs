@@ -36,4 +36,19 @@ public class GuardTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("ExperienceMode_100"), output);
         Assert.DoesNotContain("GuardMainView", output);
     }
+    [Fact]
+    public void ALevel48MemberSweepsTheGuardAndSeesItsRewards()
+    {
+        string role = System.Array.Find(System.IO.File.ReadAllLines(System.IO.Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), l => l.StartsWith("on 1_2 send 3_1 "));
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + G + "teammates/sweep/btn_sweep\nwait 0.3\ndump\nclick " + V + "ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server,
+            role.Replace("str:\"云中君\" u8:1 u8:35", "str:\"云中君\" u8:1 u8:50") + "\non 1_2 send 31_16 u32:21001 str:\"青云门\"");
+        string[] dumps = output.Split("end dump");
+        // Without ten sweep tickets the sweep asks for diamonds; the guard's sweep (8_15 for map 40002) shows its 500 灵石.
+        Assert.Contains(G + "teammates/sweep/info | " + Game.Word("GuardMainView_400") + "[db0d0d]0/10[-]", dumps[0]);
+        Assert.Contains("ConfirmView2(Clone)/tanchuang1/tips", dumps[0]);
+        Assert.Contains("recv 8_15 00009c4201", server);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/", dumps[1]);
+        Assert.Contains("/num | 500", dumps[1]);
+    }
 }
