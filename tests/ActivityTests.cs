@@ -40,4 +40,33 @@ public class ActivityTests
         Assert.Contains(Alert + "/win/title | " + Game.Word("LoginAwardView_400"), dumps[1]);
         Assert.Contains(Sign + "/content/grid/04/getTag |", dumps[1]);
     }
+
+    [Fact]
+    public void TheMainScreensNoticeButtonShowsTheServersNoticesOneByOneAndThenGoes()
+    {
+        const string Tips = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/Bottom/gonggaoTips";
+        const string Notice = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/ActivityNoticeView(Clone)";
+        string server;
+        string output = Game.PlayFromCity("wait 1.5\nclick " + Tips + "\nwait 0.5\ndump\nclick " + Notice + "/btn_close\nclick " + Tips + "\nwait 0.5\ndump\n"
+            + "click " + Notice + "/btn_close\nwait 1.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 29_40 02", server);
+        Assert.Contains(Notice + "/titel | 开服庆典", dumps[0]);
+        Assert.Contains(Notice + "/scrollview/txt | 活动期间充值返还钻石", dumps[1]);
+        Assert.DoesNotContain(Tips, dumps[2]);
+    }
+
+    [Fact]
+    public void AnActivitysTipsAndTheWeeksScheduleShowTheirConfig()
+    {
+        const string E = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)", Tips = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/ActivityTipsView(Clone)";
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n"
+            + "click " + E + "/right/Grid/0/bg\nwait 0.3\ndump\nclick " + Tips + "/mask\nclick " + E + "/left/ckb_schedule\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Tips + "/lab_level | " + string.Format(Game.Word("ActivityTipsView_300"), 20), dumps[0]);
+        Assert.Contains(Tips + "/grid/item(Clone)/icon | UISprite(610336)", dumps[0]);
+        Assert.Contains(E + "/week/items/item/1/Label | 皇陵Boss", dumps[1]);
+        Assert.Contains(E + "/week/items/item(Clone)/6/Label | 宗门战", dumps[1]);
+    }
 }
