@@ -115,7 +115,10 @@ public class GrowthTests
     {
         const string Trials = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid";
         string server;
-        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/5/join\nwait 0.5\n"
+        // other jobs' activities share the list: find the five refine's row where it shows
+        string row = System.Text.RegularExpressions.Regex.Match(Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\ndump", out server),
+            @"ExperienceView\(Clone\)/right/Grid/(\d+)/title \| 五行炼石").Groups[1].Value;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/" + row + "/join\nwait 0.5\n"
             + "press " + Trials + "/item1/pic\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
         Assert.Contains("recv 8_41", server);
         Assert.Contains("FiveRefineView(Clone)/head/info/jingli | 精力：[03cc04]150/200[-]", output);
