@@ -115,7 +115,7 @@ public class GrowthTests
     {
         const string Trials = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid";
         string server;
-        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/5/join\nwait 0.5\n"
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/6/join\nwait 0.5\n"
             + "press " + Trials + "/item1/pic\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
         Assert.Contains("recv 8_41", server);
         Assert.Contains("FiveRefineView(Clone)/head/info/jingli | 精力：[03cc04]150/200[-]", output);
