@@ -73,12 +73,16 @@ namespace com.game.module.battle
             smallChatParent = FindChild("small_chat").transform;
             dropItem = FindChild("drop_item");
             Singleton<TeamCopyTipsView>.Instance.gameObject = FindChild("teamcopy");
+            Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
+            Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
             Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
             PetView.buildView(FindChild("pets"));
             Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
+            Singleton<GuildBossTipsView>.Instance.gameObject = FindChild("guildboss");
+            Singleton<GuildWarTipsView>.Instance.gameObject = FindChild("guildwar");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
