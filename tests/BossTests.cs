@@ -11,8 +11,8 @@ public class BossTests
         "click " + V + "MiddleLayer/ExperienceView(Clone)/left/ckb_xshd\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/1/join\nwait 0.5\n";
     private const string Tips = V + "battle/BaseLayer/BattleView(Clone)/boss/";
     private const string R = V + "city/MiddleLayer/BossRandomView(Clone)/";
-    /// <summary>The day's random bosses with the first out (state 2) rather than guessed: its row comes first.</summary>
-    private const string Out = "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x1000\" " +
+    /// <summary>The day's random bosses with the first out (state 2, 穷奇 and 梼杌 guessed at twice) rather than guessed: its row comes first.</summary>
+    private const string Out = "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:2 u32:19004 u32:19005 u8:2 u8:0 str:\"银两x1000\" " +
         "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"";
     private const string Join = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
         "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\n";
@@ -127,7 +127,7 @@ public class BossTests
     {
         string server;
         string output = PlayInstead("on 47_1 |on 4_1/00004b01 ", Out + "\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
-            Join + "dump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
+            Join + "dump\nclick " + R + "right/bottom/guessend/btn_history\nwait 0.5\ndump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The day's bosses (47_1 at entry): the one out by its name, the next still guessed; the one out chosen (47_6):
         // its model, hp, time left and the win and comfort goods.
@@ -140,9 +140,14 @@ public class BossTests
         Assert.Contains(R + "right/bossinfo/hp_progress/progress_value | 80%", dumps[0]);
         Assert.Contains(R + "right/bottom/guessend/boss_state | " + Game.Word("BossRandomView_1600"), dumps[0]);
         Assert.Contains(R + "right/reward/lbl_wintxt/reward_win/icon | UISprite(610336)", dumps[0]);
+        // Guessed at, its history: the guess, the boss out, the guess's gain and cost.
+        string H = V + "city/TopUILabyer/BossHistoryView(Clone)/scroll/";
+        Assert.Contains(H + "title | [FED600]" + string.Format(Game.Word("BossHistoryView_100"), 1), dumps[1]);
+        Assert.Contains(H + "txt | " + Game.Word("BossHistoryView_200") + "[03cc04]穷奇、 梼杌[-]", dumps[1]);
+        Assert.Contains(Game.Word("BossHistoryView_600") + "2\n" + Game.Word("BossHistoryView_700") + "2", dumps[1]);
         // Entering asks for its map 19201, refused here.
         Assert.Contains("recv 4_1 00004b01", server);
-        Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[1]);
+        Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[2]);
     }
 
     [Fact]
