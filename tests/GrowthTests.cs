@@ -135,7 +135,8 @@ public class GrowthTests
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_yuanshen\nwait 0.5\nclick " + Spirit + "/tab/ckb_tiangong\nwait 0.5\n"
             + "click " + Rooms + "/btn_upLevel\nwait 0.3\npress " + LevelUp + "/panel/grid/GoodsItemView(Clone)/btn_use\ndump\nclick " + LevelUp + "/btn_close\n"
-            + "click " + Rooms + "/fabaoBox\nwait 0.3\nclick " + Select + "/panel/grid/btn_fabao(Clone)/item\nclick " + Select + "/btn_ok\nwait 0.5\ndump", out server);
+            + "click " + Rooms + "/fabaoBox\nwait 0.3\nclick " + Select + "/panel/grid/btn_fabao(Clone)/item\nclick " + Select + "/btn_ok\nwait 0.5\ndump\n"
+            + "click " + Rooms + "/btn_wenhao\nwait 0.3\nclick " + Rooms + "/btn_showCompent\nwait 0.3\ndump", out server);
         Assert.Contains("recv 50_1", server);
         Assert.Contains(Rooms + "/lab_tiangongName | Lv.2 青龙阁", output);
         Assert.Contains(Rooms + "/lab_fabaoNextRate | 下级加成：8% [03cc04]+2%[-]", output);
@@ -146,6 +147,9 @@ public class GrowthTests
         Assert.Contains("recv 50_3 0100000002", server);
         Assert.Contains(Rooms + "/fabaoBox/icon | UISprite(12003)", output);
         Assert.Contains(Rooms + "/lab_tiangongPower | 天工战力：800", output);
+        Assert.Contains("TianGongProperty(Clone)/lab_prop1 | 气血: 57", output);
+        Assert.Contains("TianGongSuitView(Clone)/suitPanel/grid/SuitItem(Clone)/lab_effect | 套装效果：攻击+100", output);
+        Assert.Contains("TianGongSuitView(Clone)/suitPanel/grid/SuitItem(Clone)/lab_name | [1094df]白虎套[-]", output);
     }
 
     [Fact]
@@ -165,5 +169,18 @@ public class GrowthTests
         Assert.Contains(Top + "/skillList/item(Clone)/lab_name | 破军[ffff00](2/ 50)[-]", output);
         Assert.Contains("recv 3_55 00", server);
         Assert.Contains("viewtree/Message/message | 钻石不足，无法重置巅峰点", output);
+    }
+
+    [Fact]
+    public void AStateLevelRaisedByTheServerOpensTheLevelUpView()
+    {
+        const string Up = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/StateLevelUpView(Clone)/window/body";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\nclick " + Grid + "/2/btn_get_reward\nwait 0.5\ndump", out server,
+            "on 43_3/02 send 43_1 u16:16002 u16:0");
+        Assert.Contains(Up + "/info/txt_title | " + string.Format(Game.Word("StateLevelUpView_100"), "筑基期"), output);
+        Assert.Contains(Up + "/info/zhanli | 300", output);
+        Assert.Contains(Up + "/reward/1/icon | UISprite(16101)", output);
+        Assert.Contains(Up + "/reward/2/num | 2", output);
     }
 }

@@ -75,6 +75,7 @@ namespace com.game.module.battle
             Singleton<TeamCopyTipsView>.Instance.gameObject = FindChild("teamcopy");
             Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
             Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
+            Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
