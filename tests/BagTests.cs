@@ -75,4 +75,18 @@ public class BagTests : IClassFixture<BagRun>
         Assert.Contains("recv 5_5 000027130001", run.Server);
         Assert.Contains("Message/message | " + Game.Word("GoodsControl_200"), run.Output);
     }
+
+    [Fact]
+    public void TheFightsMpBottleTappedWithFullMpSaysSo()
+    {
+        const string V = "AppStart/uiroot(Clone)/viewtree/";
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_MP/item\ndump", out server);
+        Assert.Contains("btn_MP/item/icon | UISprite(610336)", output);
+        Assert.Contains("Message/message | " + Game.Word("BattleMpBottle_100"), output);
+    }
 }

@@ -10,7 +10,7 @@ using Proto;
 namespace Com.Game.Module.Role
 {
     /// <summary>
-    /// 技能消息(模块 6)：6_1 技能信息、6_2 升级、6_3 出战位置、6_9 使用法力瓶、6_10 购买法力瓶。
+    /// 技能消息(模块 6)：6_1 技能信息、6_2 升级、6_3 出战位置、法力瓶在模块 13：13_25 剩余数量、13_26 使用、13_27 购买。
     /// </summary>
     public class SkillControl : BaseControl<SkillControl>
     {
@@ -24,8 +24,9 @@ namespace Com.Game.Module.Role
             AppNet.main.addCMD("1537", Fun_6_1);
             AppNet.main.addCMD("1538", Fun_6_2);
             AppNet.main.addCMD("1539", Fun_6_3);
-            AppNet.main.addCMD("1545", Fun_6_9);
-            AppNet.main.addCMD("1546", Fun_6_9);
+            AppNet.main.addCMD("3353", Fun_13_25);
+            AppNet.main.addCMD("3354", Fun_13_26);
+            AppNet.main.addCMD("3355", Fun_13_26);
         }
 
         private void Fun_6_1(INetData data)
@@ -81,20 +82,20 @@ namespace Com.Game.Module.Role
         {
             MemoryStream ms = new MemoryStream();
             proto_util.writeUShort(ms, (ushort)count);
-            AppNet.gameNet.send(ms, 6, 9);
+            AppNet.gameNet.send(ms, 13, 26);
         }
 
         public void ReqBuyMpBottle(int num)
         {
             MemoryStream ms = new MemoryStream();
             proto_util.writeUShort(ms, (ushort)num);
-            AppNet.gameNet.send(ms, 6, 10);
+            AppNet.gameNet.send(ms, 13, 27);
         }
 
         /// <summary>
-        /// 6_9/6_10 回复：错误码与剩余法力瓶数
+        /// 13_26/13_27 回复：错误码与剩余法力瓶数
         /// </summary>
-        private void Fun_6_9(INetData data)
+        private void Fun_13_26(INetData data)
         {
             MemoryStream ms = data.GetMemoryStream();
             ushort code = proto_util.readUShort(ms);
@@ -104,7 +105,15 @@ namespace Com.Game.Module.Role
                 return;
             }
             MeVo.instance.MpBottle = proto_util.readUInt(ms);
-            MeVo.instance.DataUpdate(MeVo.DataHpMpUpdate);
+            MeVo.instance.DataUpdate(15);
+        }
+
+        private void Fun_13_25(INetData data)
+        {
+            SkillMpBottleInfoMsg_13_25 msg = new SkillMpBottleInfoMsg_13_25();
+            msg.read(data.GetMemoryStream());
+            MeVo.instance.MpBottle = msg.num;
+            MeVo.instance.DataUpdate(15);
         }
     }
 }
