@@ -7,7 +7,7 @@ public class GuildBossTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
     private const string B = V + "MiddleLayer/GuildBossView(Clone)/boss/Items/Grid/";
-    private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "left/ckb_xshd\nclick " + E + "right/Grid/2/join\nwait 0.5\n";
+    private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "left/ckb_xshd\nclick " + E + "right/Grid/3/join\nwait 0.5\n";
 
     [Fact]
     public void TheGuildBossShowsItsStateAndRanksAndIsEntered()
