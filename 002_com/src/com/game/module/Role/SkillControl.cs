@@ -93,18 +93,18 @@ namespace Com.Game.Module.Role
         }
 
         /// <summary>
-        /// 13_26/13_27 回复：错误码与剩余法力瓶数
+        /// 13_26/13_27 回复：错误码与剩余法力瓶数(两者同一格式)
         /// </summary>
         private void Fun_13_26(INetData data)
         {
-            MemoryStream ms = data.GetMemoryStream();
-            ushort code = proto_util.readUShort(ms);
-            if (code != 0)
+            SkillUseMpBottleMsg_13_26 msg = new SkillUseMpBottleMsg_13_26();
+            msg.read(data.GetMemoryStream());
+            if (msg.code != 0)
             {
-                ErrorCodeManager.ShowError(code);
+                ErrorCodeManager.ShowError(msg.code);
                 return;
             }
-            MeVo.instance.MpBottle = proto_util.readUInt(ms);
+            MeVo.instance.MpBottle = msg.restNum;
             MeVo.instance.DataUpdate(15);
         }
 
