@@ -56,7 +56,7 @@ public class FightTests
     public void TheRoleKilledByTheMonsterFailsTheCopyAndIsRevivedInTheCity()
     {
         // The role comes in with 30 health, less than one bite of the monster (30 attack, 10 fixed).
-        string role = System.Array.Find(System.IO.File.ReadAllLines(System.IO.Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), l => l.StartsWith("on 1_2 send 3_1 "));
+        string role = Game.ShippedLine("on 1_2 send 3_1 ");
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +

@@ -112,6 +112,12 @@ public static class Game
         return Process.Start(info);
     }
 
+    /// <summary>The shipped scenario's first line that starts with start (a test sends it changed as an extra line).</summary>
+    public static string ShippedLine(string start)
+    {
+        return Array.Find(File.ReadAllLines(Path.Combine(Root, "stubs", "GameServer", "example.scenario")), l => l.StartsWith(start));
+    }
+
     /// <summary>A word of the shipped language file, as LanguageManager shows it.</summary>
     public static string Word(string key)
     {

@@ -39,7 +39,7 @@ public class GuardTests
     [Fact]
     public void ALevel48MemberSweepsTheGuardAndSeesItsRewards()
     {
-        string role = System.Array.Find(System.IO.File.ReadAllLines(System.IO.Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), l => l.StartsWith("on 1_2 send 3_1 "));
+        string role = Game.ShippedLine("on 1_2 send 3_1 ");
         string server;
         string output = Game.PlayFromCity(Open + "click " + G + "teammates/sweep/btn_sweep\nwait 0.3\ndump\nclick " + V + "ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server,
             role.Replace("str:\"云中君\" u8:1 u8:35", "str:\"云中君\" u8:1 u8:50") + "\non 1_2 send 31_16 u32:21001 str:\"青云门\"");
