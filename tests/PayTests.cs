@@ -39,7 +39,7 @@ public class PayTests
     {
         string server, i = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/InvestPlanView(Clone)/";
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_czhd\nwait 1\n" +
-            "click " + i + "investplan/scrollView/grid/item/btn_quxiao\nwait 0.3\nclick " + i + "function/grid/2001\nwait 0.2\n" +
+            "click " + i + "function/grid/1001\nwait 0.2\nclick " + i + "investplan/scrollView/grid/item/btn_quxiao\nwait 0.3\nclick " + i + "function/grid/2001\nwait 0.2\n" +
             "click " + i + "investplan/head/btn_queding\nwait 0.3\ndump\n" +
             "click " + i + "function/grid/30301\nwait 0.2\nclick " + i + "activities/items/grid/0/btn_get\nwait 0.3\ndump\n" +
             "click " + i + "function/grid/30401\nwait 0.2\nclick " + i + "haoli/items/grid/0/btn_get\nwait 0.2\ndump", out server);
@@ -54,6 +54,22 @@ public class PayTests
         Assert.Contains("InvestPlanView(Clone)/haoli/items/grid/0/numtip | " + string.Format(Game.Word("HaoliItem_400"), 0, 1, 1), output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("PayView_1900"), output);
         Assert.DoesNotContain("recv 45_", server.Substring(server.IndexOf("recv 29_16")));
+    }
+
+    [Fact]
+    public void ThePayRankingListsItsRolesWithTheRolesOwnRankAndLeadsToPaying()
+    {
+        string server, i = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/InvestPlanView(Clone)/";
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_czhd\nwait 1\n" +
+            "click " + i + "function/grid/0\nwait 0.3\ndump\nclick " + i + "payTopList/btn_go\nwait 1\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 29_51", server);
+        Assert.Contains(i + "function/grid/0/name | 充值排行", dumps[0]);
+        Assert.Contains(i + "payTopList/items/grid/1/name | 云中君", dumps[0]);
+        Assert.Contains(i + "payTopList/items/grid/0/server | 一区 云海", dumps[0]);
+        Assert.Contains(i + "payTopList/ranking | 2", dumps[0]);
+        Assert.Contains(i + "payTopList/time | " + Game.Word("PayTopList_600"), dumps[0]);
+        Assert.Contains("viewtree/MiddleLayer/MallView(Clone) |", dumps[1]);
     }
 
     [Fact]
