@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J31 draws: the treasure pavilion's ten draws and the roulette, whose spin needs a draw left.</summary>
+/// <summary>J31 draws: the treasure pavilion's ten draws, the roulette, whose spin needs a draw left, the gold box and digging.</summary>
 public class DrawTests
 {
     const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -30,6 +30,22 @@ public class DrawTests
         Assert.Contains("recv 29_38 00007919", server);
         Assert.DoesNotContain("0000791a", server);
         Assert.Contains("GiftLuckyRouletteRewardView(Clone)/icon/8/num | 3", output);
+    }
+
+    [Fact]
+    public void TheGoldBoxBuysOnceWithItsCritsAndRefusesABatchWithoutDiamonds()
+    {
+        string server, g = V + "MiddleLayer/GoldBoxView(Clone)/";
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/money/huangjin/btn_add\nwait 1\ndump\n" +
+            "click " + g + "btn_buy\nwait 0.5\ndump\nclick " + g + "btn_batch\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(g + "times | 8/10", dumps[0]);
+        Assert.Contains(g + "gold | 10000", dumps[0]);
+        Assert.Contains("recv 3_43 01", server);
+        Assert.Contains(g + "crits/01/gold | 20000", dumps[1]);
+        Assert.Contains(g + "times | 7/10", dumps[1]);
+        Assert.Contains("recv 3_43 02", server);
+        Assert.Contains("viewtree/Message/message | 钻石不足", dumps[2]);
     }
 
     [Fact]

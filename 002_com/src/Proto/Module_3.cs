@@ -18,6 +18,11 @@ namespace Proto
             proto_util.writeString(msdata, name);
         }
 
+        public static void write_3_43(MemoryStream msdata, byte type)
+        {
+            proto_util.writeUByte(msdata, type);
+        }
+
         public static void write_3_52(MemoryStream msdata)
         {
         }
