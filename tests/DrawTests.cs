@@ -44,6 +44,7 @@ public class DrawTests
         Assert.Contains("recv 3_43 01", server);
         Assert.Contains(g + "crits/01/gold | 20000", dumps[1]);
         Assert.Contains(g + "times | 7/10", dumps[1]);
+        Assert.Contains("MainView(Clone)/TopLeft/money/huangjin/value | 42345", dumps[1]);
         Assert.Contains("recv 3_43 02", server);
         Assert.Contains("viewtree/Message/message | 钻石不足", dumps[2]);
     }
