@@ -61,15 +61,19 @@ public class PayTests
     {
         string server, i = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/InvestPlanView(Clone)/";
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_czhd\nwait 1\n" +
-            "click " + i + "function/grid/0\nwait 0.3\ndump\nclick " + i + "payTopList/btn_go\nwait 1\ndump", out server);
+            "click " + i + "function/grid/1\nwait 0.3\ndump\nclick " + i + "function/grid/0\nwait 0.3\ndump\nclick " + i + "payTopList/btn_go\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 29_51", server);
-        Assert.Contains(i + "function/grid/0/name | 充值排行", dumps[0]);
-        Assert.Contains(i + "payTopList/items/grid/1/name | 云中君", dumps[0]);
-        Assert.Contains(i + "payTopList/items/grid/0/server | 一区 云海", dumps[0]);
-        Assert.Contains(i + "payTopList/ranking | 2", dumps[0]);
-        Assert.Contains(i + "payTopList/time | " + Game.Word("PayTopList_600"), dumps[0]);
-        Assert.Contains("viewtree/MiddleLayer/MallView(Clone) |", dumps[1]);
+        Assert.Contains(i + "payTopList/items/grid/0/name | " + Game.Word("PayTopList_300"), dumps[0]);
+        Assert.Contains(i + "payTopList/ranking | 1+", dumps[0]);
+        Assert.Contains(i + "payTopList/btn_go/label | " + Game.Word("PayTopList_800"), dumps[0]);
+        Assert.Contains(i + "function/grid/0/name | 充值排行", dumps[1]);
+        Assert.Contains(i + "payTopList/items/grid/1/name | 云中君", dumps[1]);
+        Assert.Contains(i + "payTopList/items/grid/0/server | 一区 云海", dumps[1]);
+        Assert.Contains(i + "payTopList/ranking | 2", dumps[1]);
+        Assert.Contains(i + "payTopList/time | " + Game.Word("PayTopList_600"), dumps[1]);
+        Assert.DoesNotContain(i + "payTopList/items/grid/1/name | 云中君", dumps[0]);
+        Assert.Contains("viewtree/MiddleLayer/MallView(Clone) |", dumps[2]);
     }
 
     [Fact]
