@@ -17,19 +17,11 @@ public class BossTests
     private const string Join = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
         "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\n";
 
-    /// <summary>As Game.PlayFromCity, the shipped scenario's lines that start with one of `drop` (split by |) left out for the extra ones.</summary>
-    private static string PlayInstead(string drop, string extra, string commands, out string server)
-    {
-        string[] shipped = File.ReadAllLines(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario"));
-        return Game.PlayFromLogin("input " + Game.Login + "/inp_account player1\nclick " + Game.Login + "/btn_login\nwait 5\n" + commands, out server,
-            string.Join("\n", Array.FindAll(shipped, l => Array.TrueForAll(drop.Split('|'), d => !l.StartsWith(d)))) + "\n" + extra);
-    }
-
     [Fact]
     public void TheWorldBossShowsItsStateAndRanksTakesACheerAndEnteringIsRefused()
     {
         string server;
-        string output = PlayInstead("on 4_1/00009c41 ", "on 4_1/00009c41 send 4_1 u16:19001 str:\"\"",
+        string output = Game.PlayInstead("on 4_1/00009c41 ", "on 4_1/00009c41 send 4_1 u16:19001 str:\"\"",
             Open + "dump\nclick " + B + "open/btn_guwu\nwait 0.3\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\n" +
             "click " + B + "open/btn_start\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
@@ -106,7 +98,7 @@ public class BossTests
     public void WalkingOntoTheWildBossPointOpensItsListAndEnteringIsRefused()
     {
         string server;
-        string output = PlayInstead("on 4_1/00004a9d ", "on 4_1/00004a9d send 4_1 u16:19002 str:\"\"",
+        string output = Game.PlayInstead("on 4_1/00004a9d ", "on 4_1/00004a9d send 4_1 u16:19002 str:\"\"",
             "key LeftArrow down\nwait 2\nkey LeftArrow up\nwait 1\ndump\nclick " + V + "MiddleLayer/WildBoss(Clone)/BossList/BossItem(Clone)/btn_enter\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         string L = V + "MiddleLayer/WildBoss(Clone)/";
@@ -126,7 +118,7 @@ public class BossTests
     public void TheRandomBossViewShowsTheDaysBossesAndTheOneOutAndEnteringIsRefused()
     {
         string server;
-        string output = PlayInstead("on 47_1 |on 4_1/00004b01 ", Out + "\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
+        string output = Game.PlayInstead("on 47_1 |on 4_1/00004b01 ", Out + "\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
             Join + "dump\nclick " + R + "right/bottom/guessend/btn_history\nwait 0.5\ndump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The day's bosses (47_1 at entry): the one out by its name, the next still guessed; the one out chosen (47_6):
@@ -155,7 +147,7 @@ public class BossTests
     {
         string server;
         string G = V + "battle/BaseLayer/BattleView(Clone)/guildboss/";
-        string output = PlayInstead("on 47_1 ", Out, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
+        string output = Game.PlayInstead("on 47_1 ", Out, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Its map 19201 (a summoned boss's) shows the guild boss's tips with the random boss's part, the boss 穷奇 placed.

@@ -78,6 +78,14 @@ public static class Game
             File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "example.scenario")) + "\n" + extraScenario);
     }
 
+    /// <summary>As PlayFromCity, the shipped scenario's lines that start with one of `drop` (split by |) left out for the extra ones.</summary>
+    public static string PlayInstead(string drop, string extra, string commands, out string server)
+    {
+        string[] shipped = File.ReadAllLines(Path.Combine(Root, "stubs", "GameServer", "example.scenario"));
+        return PlayFromLogin("input " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands, out server,
+            string.Join("\n", Array.FindAll(shipped, l => Array.TrueForAll(drop.Split('|'), d => !l.StartsWith(d)))) + "\n" + extra);
+    }
+
     /// <summary>As PlayFromCity, the commands starting at the login view, the stand-in answering with the given scenario.</summary>
     public static string PlayFromLogin(string commands, out string serverLog, string scenario, string playerArgs = "")
     {

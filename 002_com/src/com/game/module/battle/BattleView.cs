@@ -76,6 +76,7 @@ namespace com.game.module.battle
             Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
             Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
             Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
+            Singleton<PVPFightView>.Instance.gameObject = FindChild("pvp");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
