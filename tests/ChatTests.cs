@@ -7,6 +7,7 @@ public class ChatTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     private const string Chat = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/ChatView(Clone)";
+    private const string Small = Main + "/Left/MainChat/ChatSmallView(Clone)";
     private const string Send = "click " + Main + "/Left/btn_liaotian\nwait 0.5\ninput " + Chat + "/bottom/inp_msg 大家好 外挂\nclick " + Chat + "/bottom/btn_send\nwait 0.5\ndump";
 
     private static string Hex(string text)
@@ -16,13 +17,18 @@ public class ChatTests
     }
 
     [Fact]
-    public void AMessageSentOnTheWorldChannelIsFilteredAndShowsWithTheOthers()
+    public void AMessageSentOnTheWorldChannelIsFilteredAndShowsWithTheOthersInBothChatViews()
     {
         string server;
-        string output = Game.PlayFromCity(Send, out server);
+        string output = Game.PlayFromCity(Send + "\nclick " + Chat + "/btn_close\nwait 0.3\ndump\nclick " + Small + "/background2\nwait 0.5\ndump", out server);
+        string[] dumps = output.Replace("\r", "").Split("end dump");
         Assert.Contains("recv 10_1 01" + "0000000000000000" + Hex("大家好 **"), server);
-        Assert.Contains(Chat + "/msg/content | [世界][李逍遥]: 有人一起打副本吗\n[世界][赵灵儿]: 我来\n[世界][云中君]: 大家好", output.Replace("\r", ""));
-        Assert.Contains(Chat + "/bottom/inp_msg | \n", output.Replace("\r", ""));
+        Assert.Contains(Chat + "/msg/content | [世界][李逍遥]: 有人一起打副本吗\n[世界][赵灵儿]: 我来\n[世界][云中君]: 大家好\n[世界][李逍遥]: 走，去副本", dumps[0]);
+        Assert.Contains(Chat + "/bottom/inp_msg | \n", dumps[0]);
+        Assert.Contains(Small + "/TXT/zy/content | [世界][云中君]: 大家好", dumps[1]);
+        Assert.Contains(Small + "/TXT/zy(Clone)/content | [世界][李逍遥]: 走，去副本", dumps[1]);
+        Assert.DoesNotContain(Chat, dumps[1]);
+        Assert.Contains(Chat + "/msg/content | [世界][李逍遥]: 有人一起打副本吗", dumps[2]);
     }
 
     [Fact]

@@ -26,6 +26,17 @@ public class MarryTests
     }
 
     [Fact]
+    public void ADivorceAskedByThePartnerIsAnsweredInAConfirmation()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_cancel\nwait 0.3", out server,
+            "on 4_3 send 61_21 u64:20001 str:\"李逍遥\" u8:1\non 4_3 send 61_4 u8:2 u64:20001 str:\"李逍遥\"");
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | [1094df]李逍遥[-]向你提出离婚，是否同意？", output);
+        Assert.DoesNotContain("MarryPropose(Clone)", output);
+        Assert.Contains("recv 61_3 02" + "0000000000004e21" + "00", server);
+    }
+
+    [Fact]
     public void AWishRefusedShowsTheServersError()
     {
         string server;
