@@ -66,6 +66,41 @@ public class GrowthTests
     }
 
     [Fact]
+    public void AVeinsPowersAreEmbeddedAtOneKeyAndAllTakenOff()
+    {
+        const string Power = Spirit + "/Power";
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Power + "/middle/btn_onekey_on\nwait 0.5\ndump\n"
+            + "click " + Power + "/middle/btn_onekey_off\nwait 0.5\ndump\nclick " + Power + "/middle/btn_onekey_off\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 56_5 01", server);
+        Assert.Contains(Power + "/left/holeList/3/name | [b258f7]雷霆之甲[-]", dumps[0]);
+        Assert.Contains("recv 56_3 0100030000407f0000408000004075", server);
+        Assert.Contains(Power + "/left/holeList/1/name | [a3a3a3]天雷孔[-]", dumps[1]);
+        Assert.Contains(Power + "/left/holeList/3/desc | [a3a3a3]" + Game.Word("PowerView_500") + "[-]", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("PowerView_200"), dumps[2]);
+    }
+
+    [Fact]
+    public void ThePowerStarsAreRefreshedAndAStarMapIsBought()
+    {
+        const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
+        const string Confirm = "AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/";
+        string server;
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_goto_collect\nwait 0.5\n"
+            + "click " + Star + "/btn_refresh\nwait 0.2\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\n"
+            + "click " + Star + "/btn_addStarMap\nwait 0.2\ndump\nclick " + Confirm + "btn_ok\nwait 0.5\nclick " + Star + "/btn_addStarMap\nwait 0.2\ndump", out server,
+            "on 57_1 send 57_1 u8:5 u8:4 u8:0 u16:3 u16:16601 u16:16602 u16:16603 u16:2 u16:16601 u16:16602 u8:0");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 57_3", server);
+        Assert.Contains(Star + "/worldPos/item1/name | 天权", dumps[0]);
+        Assert.Contains(Star + "/xh_val | 20", dumps[0]);
+        Assert.Contains(Confirm + "tips | " + string.Format(Game.Word("PowerStarView_600"), 20, 4), dumps[0]);
+        Assert.Contains("recv 57_4", server);
+        Assert.Contains(Confirm + "tips | " + string.Format(Game.Word("PowerStarView_600"), 50, 3), dumps[1]);
+    }
+
+    [Fact]
     public void ThePowerBagLeadsToThePowerStarWhereAStarIsLit()
     {
         const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
@@ -124,6 +159,33 @@ public class GrowthTests
         Assert.Contains(Trials + "/item1/tips/txt | 金灵守关，十波妖灵", output);
         Assert.Contains("recv 4_1 00016b49", server);
         Assert.Contains("viewtree/Message/message | 精力不足，无法进入试炼", output);
+    }
+
+    [Fact]
+    public void AFiveRefineTrialIsFoughtAndItsRewardTaken()
+    {
+        const string V = "AppStart/uiroot(Clone)/viewtree/";
+        const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
+        const string Reward = V + "city/MiddleLayer/FiveRefineRewardView(Clone)";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/7/join\nwait 0.5\n"
+            + "click " + V + "city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid/item3/btn_enter\nwait 0.3\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\ndump\n"
+            + "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\ndump\nclick " + Reward + "/top/rank_up/body/btn_danbei\nwait 0.3\ndump", out server,
+            "on 4_15 send 8_42 u32:93003 u8:2 u8:10 u8:20 u16:2 u32:100002 u32:50 u32:610336 u32:3");
+        string[] dumps = output.Split("end dump");
+        // The trial's map: the battle view with the trial's part, its guard 水灵 placed by the map.
+        Assert.Contains("recv 4_1 00016b4b", server);
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/fiverefine", dumps[0]);
+        Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[0]);
+        // The guard killed ends the fight (4_15); the server's reward (8_42) shows: energy spent, waves, goods.
+        Assert.Contains("recv 4_15", server);
+        Assert.Contains(Reward + "/top/energy | 20", dumps[1]);
+        Assert.Contains(Reward + "/top/wave | 2/10", dumps[1]);
+        Assert.Contains(Reward + "/top/rank_up/body/item1/name | 扫荡券", dumps[1]);
+        Assert.Contains(Reward + "/top/rank_up/body/btn_duobei/reward/num | 19", dumps[1]);
+        Assert.Contains("recv 8_43 00", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("FiveRefineControl_100"), dumps[2]);
+        Assert.DoesNotContain("FiveRefineRewardView(Clone)", dumps[2]);
     }
 
     [Fact]

@@ -83,6 +83,7 @@ namespace com.game.module.battle
             Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
             Singleton<GuildBossTipsView>.Instance.gameObject = FindChild("guildboss");
             Singleton<GuildWarTipsView>.Instance.gameObject = FindChild("guildwar");
+            Singleton<FiveRefineTipsView>.Instance.gameObject = FindChild("fiverefine");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
