@@ -16,4 +16,22 @@ public class RankTests
         Assert.Contains("TopListView(Clone)/role/right/container/oncenter/0001/zhanli | 52", output);
         Assert.Contains("TopListView(Clone)/role/right/self/numvalue | 5", output);
     }
+
+    [Fact]
+    public void TheOpenServerPetRankingsLookListsItsPetsAndShowsTheChosenOne()
+    {
+        const string Acts = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListActivitiesView(Clone)", Pet = Rank + "/pet";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_kfhd\nwait 1\nclick " + Acts + "/function/grid/20021\n"
+            + "click " + Acts + "/activities/look\nwait 1\ndump\nclick " + Pet + "/right/list/container/oncenter/0001\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 20_1 001501", server);
+        Assert.Contains(Pet + "/right/list/container/oncenter/0001/petName | [FFFFFF]小伞[-]", dumps[0]);
+        Assert.Contains(Pet + "/right/self/numvalue | " + Game.Word("TopListVIew.OutRank"), dumps[0]);
+        // the first is chosen at once: its stars, its talent and embedded goods; a tap on the second shows its own
+        Assert.Contains(Pet + "/left/top/stars/3", dumps[0]);
+        Assert.Contains(Pet + "/left/zhuanbei/1/icon | UISprite(12101)", dumps[0]);
+        Assert.Contains(Pet + "/left/top/name | [FFFFFF]小伞[-]", dumps[1]);
+        Assert.DoesNotContain(Pet + "/left/top/stars/3", dumps[1]);
+    }
 }
