@@ -24,6 +24,20 @@ public class GuildTests
     }
 
     [Fact]
+    public void ARoleWithNoGuildAppliesToOneOfTheListedGuildsButNotToAFullOne()
+    {
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_zongpai\nwait 0.5\ndump\n" +
+            "click " + Guild + "/join/grid/0/btn_apply\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Guild + "/join/grid/0/xinxi/fmlname | 焚香谷", dumps[0]);
+        Assert.Contains(Guild + "/join/grid/0/btn_apply/label | " + Game.Word("GuildItem_500"), dumps[0]);
+        Assert.Contains(Guild + "/join/grid/1/btn_apply/label | " + Game.Word("GuildItem_400"), dumps[0]);
+        Assert.Contains("recv 31_11 0000520a", server);
+        Assert.Contains(Guild + "/join/grid/0/btn_apply/label | " + Game.Word("GuildItem_300"), dumps[1]);
+    }
+
+    [Fact]
     public void APresidentSeesTheMembersAppointsAcceptsAnApplicantAndReadsTheLog()
     {
         string server;

@@ -8,7 +8,8 @@ namespace Com.Game.Module.Guild
 {
     /// <summary>
     /// The guild window: it hands its child nodes to the panels that open inside it, lists the
-    /// members of the player's guild, and shows the pray page when opened through OpenQifuView.
+    /// members of the player's guild (for a role with none, the guilds it may apply to), and shows the
+    /// pray page when opened through OpenQifuView.
     /// </summary>
     public class GuildView : BaseView<GuildView>
     {
@@ -17,6 +18,10 @@ namespace Com.Game.Module.Guild
         private GameObject qifu;
         private bool showQifu;
         private readonly List<GuildMemberItem> memberItems = new List<GuildMemberItem>();
+        private GameObject join;
+        private UIGrid guildGrid;
+        private GameObject guildItemObj;
+        private readonly List<GuildItem> guildItems = new List<GuildItem>();
 
         public override string url
         {
@@ -40,6 +45,11 @@ namespace Com.Game.Module.Guild
             memberGrid = FindInChild<UIGrid>("members/grid");
             memberItemObj = FindChild("members/grid/item");
             memberItemObj.SetActive(false);
+            // a role with no guild (GuildBattlePanel's join button leads here) applies to one of the listed guilds
+            join = FindChild("join");
+            guildGrid = FindInChild<UIGrid>("join/grid");
+            guildItemObj = FindChild("join/grid/item");
+            guildItemObj.SetActive(false);
             FindInChild<Button>("btn_close").onClick = go => CloseView();
             FindInChild<Button>("btn_manage").onClick = go => Singleton<GuildManageView>.Instance.OpenView();
             FindInChild<Button>("btn_skill").onClick = go => Singleton<GuildSkillView>.Instance.OpenView();
@@ -68,6 +78,11 @@ namespace Com.Game.Module.Guild
             mode.GetGuildMembersInfo(MeVo.instance.guildId);
             mode.VerifyGuildList();
             ShowMembers();
+            join.SetActive(MeVo.instance.guildId == 0);
+            if (MeVo.instance.guildId == 0)
+            {
+                mode.GetOtherGuildInfo(1, false);
+            }
         }
 
         public override void RegisterUpdateHandler()
@@ -86,6 +101,27 @@ namespace Com.Game.Module.Guild
             {
                 ShowMembers();
             }
+            else if (code == Singleton<GuildMode>.Instance.UPDATE_OTHERGUILD_LIST && MeVo.instance.guildId == 0)
+            {
+                ShowGuilds();
+            }
+        }
+
+        private void ShowGuilds()
+        {
+            List<PGuildBase> list = Singleton<GuildMode>.Instance.OtherGuildListWithoutMe;
+            while (guildItems.Count < list.Count)
+            {
+                GuildItem item = new GuildItem();
+                item.Init(NGUITools.AddChild(guildGrid.gameObject, guildItemObj));
+                item.guildGameObejct.name = guildItems.Count.ToString();
+                guildItems.Add(item);
+            }
+            for (int i = 0; i < guildItems.Count; i++)
+            {
+                guildItems[i].SetGuildInfo(i < list.Count ? list[i] : null);
+            }
+            guildGrid.Reposition();
         }
 
         private void ShowMembers()
