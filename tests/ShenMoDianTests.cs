@@ -36,4 +36,24 @@ public class ShenMoDianTests
         Assert.Contains(S + "lab_defName | " + Game.Word("ShenMoDianView_600"), output);
         Assert.DoesNotContain(S + "btn_ok", output);
     }
+
+    [Fact]
+    public void TheDefenderIsMetOnItsMapAfterTheCountdownAndKilledTheFightEndsWithItsResult()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/4/join\nwait 0.5\n"
+            + "click " + S + "btn_ok\nwait 1.5\ndump\nwait 2\nclick " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\n"
+            + "wait 1\ndump\nwait 0.5\ndump\nwait 0.5\ndump\nwait 4\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Its map 62000 granted, the layer's defender stands before the role while the countdown runs.
+        Assert.Contains("Map/Roles/100_4294967295 | PlayerControler", dumps[0]);
+        Assert.Contains(V + "30021(Clone)", dumps[0]);
+        // The skill takes the defender's 100: the won fight goes to the server (layer 1, won), its result shows, then the map is left.
+        Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
+        Assert.Contains("recv 64_2 0101", server);
+        Assert.Contains(dumps, d => d.Contains(V + "30002(Clone)"));
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 64_2 0101") + 1, int.MaxValue);
+        Assert.DoesNotContain("Map/Roles/100_4294967295", dumps[4]);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[4]);
+    }
 }

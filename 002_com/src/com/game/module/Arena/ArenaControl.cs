@@ -3,6 +3,7 @@ using System.IO;
 using com.game;
 using com.game.module.effect;
 using com.game.module.map;
+using com.game.module.ShenMoDian;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.vo;
@@ -24,14 +25,28 @@ namespace Com.Game.Module.Arena
             Singleton<MapMode>.Instance.dataUpdated += MapUpdated;
         }
 
-        /// <summary>On entering the arena the challenged hero, fighting for the other camp, stands before the player.</summary>
+        /// <summary>On entering the arena the challenged hero, fighting for the other camp, stands before the player;
+        /// on ShenMoDian's map its layer's defender does, who fights once the countdown has run.</summary>
         private void MapUpdated(object sender, int code)
         {
+            if (code == MapMode.UPDATE_ENTER_MAP && AppMap.Instance.mapParser.IsShenMoDian)
+            {
+                ShenMoDianMode mode = Singleton<ShenMoDianMode>.Instance;
+                mode.IsBattleEnd = false;
+                PlayerVo defender = mode.vsPlayerAttr;
+                defender.ModelLoadCallBack = display => mode.setChallenger(display as PlayerDisplay);
+                PlaceBeforeMe(defender);
+                mode.CountdownArena();
+            }
             if (code != MapMode.UPDATE_ENTER_MAP || !InArena())
             {
                 return;
             }
-            PlayerVo vo = Singleton<ArenaMode>.Instance.baseVsPlayerAttr;
+            PlaceBeforeMe(Singleton<ArenaMode>.Instance.baseVsPlayerAttr);
+        }
+
+        private static void PlaceBeforeMe(PlayerVo vo)
+        {
             vo.X = MeVo.instance.X + 1;
             vo.Y = MeVo.instance.Y;
             PlayerMgr.instance.addPlayer(vo);
@@ -71,6 +86,14 @@ namespace Com.Game.Module.Arena
 
         public void OneHeroDeath(PlayerDisplay playerDisplay)
         {
+            if (AppMap.Instance.mapParser.IsShenMoDian && MeVo.instance.Id == playerDisplay.GetVo().Id)
+            {
+                Singleton<ShenMoDianMode>.Instance.SendChallengeResult(0);
+            }
+            else if (AppMap.Instance.mapParser.IsShenMoDian && playerDisplay.CheckPetsDeath())
+            {
+                Singleton<ShenMoDianMode>.Instance.SendChallengeResult(1);
+            }
             if (!InArena())
             {
                 return;
