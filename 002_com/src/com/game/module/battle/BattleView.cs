@@ -76,6 +76,7 @@ namespace com.game.module.battle
             Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
             Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
             Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
+            Singleton<PVPFightView>.Instance.gameObject = FindChild("pvp");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
@@ -83,6 +84,7 @@ namespace com.game.module.battle
             Singleton<GuWuBattleView>.Instance.gameObject = FindChild("guwu");
             Singleton<GuildBossTipsView>.Instance.gameObject = FindChild("guildboss");
             Singleton<GuildWarTipsView>.Instance.gameObject = FindChild("guildwar");
+            Singleton<FiveRefineTipsView>.Instance.gameObject = FindChild("fiverefine");
             timeBarView = new BattleTimeBarView(FindChild("timebar"), FindChild("timebar1"));
             _btnStop.onClick = StopGame;
             _btnStop2.onClick = StopGame;
