@@ -14,6 +14,8 @@ public class BossTests
     /// <summary>The day's random bosses with the first out (state 2, 穷奇 and 梼杌 guessed at twice) rather than guessed: its row comes first.</summary>
     private const string Out = "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:2 u32:19004 u32:19005 u8:2 u8:0 str:\"银两x1000\" " +
         "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"";
+    /// <summary>The random boss's round reward (47_3: the role's damage; goods (count; id, count)), here on the role's death.</summary>
+    private const string RoundReward = "on 4_13 send 47_3 u32:1234 u16:2 u32:610336 u32:2 u32:100002 u32:5";
     private const string Join = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
         "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\n";
 
@@ -147,8 +149,9 @@ public class BossTests
     {
         string server;
         string G = V + "battle/BaseLayer/BattleView(Clone)/guildboss/";
-        string output = Game.PlayInstead("on 47_1 ", Out, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump", out server);
+        string W = V + "city/MiddleLayer/SummonBossRewardView(Clone)/";
+        string output = Game.PlayInstead("on 47_1 ", Out + "\n" + RoundReward, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nclick " + W + "mask\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Its map 19201 (a summoned boss's) shows the guild boss's tips with the random boss's part, the boss 穷奇 placed.
         Assert.Contains("recv 4_1 00004b01", server);
@@ -160,5 +163,11 @@ public class BossTests
         Assert.Contains(Game.Word("GuildBossTipsView_400"), dumps[2]);
         Assert.Contains(G + "BossRandom/lab_myHUrt | " + Game.Word("BossRandomBattleView_100") + "12.34%", dumps[2]);
         Assert.Contains(G + "BossRandom/lab_rewardRate | " + Game.Word("BossRandomBattleView_200") + "50%", dumps[2]);
+        // The round's reward (47_3, the server's when the round ends) shows the role's damage and its goods, until its mask is tapped.
+        Assert.Contains(W + "window/body/Damage/Value | 1234", dumps[2]);
+        Assert.Contains(W + "window/body/Award0/itemName | 法力瓶", dumps[2]);
+        Assert.Contains(W + "window/body/Award1/itemName | 扫荡券", dumps[2]);
+        Assert.DoesNotContain(W + "window/body/Award2", dumps[2]);
+        Assert.DoesNotContain("SummonBossRewardView", dumps[3]);
     }
 }
