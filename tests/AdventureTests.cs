@@ -31,16 +31,41 @@ public class AdventureTests
     public void AFightIsBegunAgainstTheChosenOpponent()
     {
         string server;
-        string output = Game.PlayFromCity(
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
-            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/1/join\nwait 0.5\n" +
-            "click " + A + "MainView/copys/grid/1/chest\nwait 0.3\nclick " + A + "MainView/copys/grid/2\nclick " + A + "InfoView/btn_ks\nwait 0.3\n" +
-            "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\ndump", out server);
+        string output = Game.PlayFromCity(Fight, out server);
         Assert.Contains("recv 40_2 0000445e", server);
         const string F = V + "battle/BaseLayer/BattleView(Clone)/adventure/";
         Assert.Contains(F + "lv | 38", output);
-        Assert.Contains(F + "sld_hp/hp | 4000/5000", output);
+        Assert.Contains(F + "sld_hp/hp | 100/5000", output);
         // The fight's time is set before it is first read: the fight is not lost on opening.
         Assert.DoesNotContain("recv 40_3", server);
     }
+
+    [Fact]
+    public void TheOpponentStandsKilledItWinsTheFightAndTheRoleLeavesForTheCity()
+    {
+        string server;
+        string output = Game.PlayFromCity(Fight + "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 1\ndump\nwait 4\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("Map/Roles/100_4294967295 | PlayerControler", dumps[0]);
+        Assert.Contains("BattleView(Clone)/adventure/sld_hp/hp | 0/5000", dumps[1]);
+        // Won with time left on the server's clock (it ticks from 1_0): the won adventure comes back (40_3), then the city.
+        Assert.Matches("recv 40_3 01[0-9a-f]{4}00002710", server);
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 40_3") + 1, int.MaxValue);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
+    }
+
+    [Fact]
+    public void TheFightsTimeRunningOutLosesIt()
+    {
+        string server;
+        string output = Game.PlayFromCity(Fight + "wait 5\ndump", out server, Game.ShippedLine("on 40_1 ").Replace("u32:1800", "u32:2"));
+        Assert.Contains("recv 40_3 000000", server);
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 40_3") + 1, int.MaxValue);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", output.Split("end dump")[1]);
+    }
+
+    private const string Fight = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+        "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/1/join\nwait 0.5\n" +
+        "click " + A + "MainView/copys/grid/1/chest\nwait 0.3\nclick " + A + "MainView/copys/grid/2\nclick " + A + "InfoView/btn_ks\nwait 0.3\n" +
+        "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\ndump\n";
 }

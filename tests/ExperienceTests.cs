@@ -21,4 +21,34 @@ public class ExperienceTests
         Assert.Contains("recv 53_3 001e", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 扫荡券", dumps[1]);
     }
+
+    [Fact]
+    public void TheResourceFightShowsItsResourcesAndRewardsAndADrawIsMade()
+    {
+        string server;
+        string output = Game.PlayFromCity(ResourceFight + "dump\nclick " + R + "btnDraw\nwait 7\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 80_1", server);
+        Assert.Contains(R + "model1/name | 玄铁矿", dumps[0]);
+        Assert.Contains(R + "items/3/icon | UISprite(610336)", dumps[0]);
+        Assert.Contains(R + "itemCount | " + Game.Word("ResourceFightView_600"), dumps[0]);
+        // All four resources collected: the draw (80_2) runs the frame round to the drawn goods, which then show.
+        Assert.Contains("recv 80_2 0101", server);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 法力瓶", output);
+        Assert.Contains(R + "itemCount | " + Game.Word("ResourceFightView_700"), dumps[1]);
+    }
+
+    [Fact]
+    public void WithNoDrawsLeftTheDrawIsRefused()
+    {
+        string server;
+        string output = Game.PlayFromCity(ResourceFight + "click " + R + "btnDraw\ndump", out server,
+            Game.ShippedLine("on 80_1 ").Replace("u8:1 u8:1 u16:4", "u8:1 u8:0 u16:4"));
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ResourceFightView_500"), output);
+        Assert.DoesNotContain("recv 80_2", server);
+    }
+
+    private const string R = V + "MiddleLayer/ResourceFightView(Clone)/";
+    private const string ResourceFight = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+        "click " + E + "right/Grid/8/join\nwait 0.5\n";
 }

@@ -232,6 +232,7 @@ namespace UnityEngine
             if (t == typeof(string)) return v;
             if (t.IsEnum) return Enum.Parse(t, v, true);
             if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
+            if (t == typeof(Material)) return new Material(Shader.Find(v));
             string[] p = v.Split(',');
             if (t == typeof(Vector2)) return new Vector2(F(p, 0), F(p, 1));
             if (t == typeof(Vector3)) return new Vector3(F(p, 0), F(p, 1), F(p, 2));

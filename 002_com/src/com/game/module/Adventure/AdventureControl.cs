@@ -29,6 +29,19 @@ namespace Com.Game.Module.Adventure
             AppNet.main.addCMD("10243", Fun_40_3);
             AppNet.main.addCMD("10244", Fun_40_4);
             AppNet.main.addCMD("10245", Fun_40_5);
+            Singleton<MapMode>.Instance.dataUpdated += MapUpdated;
+        }
+
+        /// <summary>On entering the fight's map the chosen opponent, fighting for the other camp, stands before the player.</summary>
+        private void MapUpdated(object sender, int code)
+        {
+            if (code == MapMode.UPDATE_ENTER_MAP && AppMap.Instance.mapParser.MapVo.type == 3 && AppMap.Instance.mapParser.MapVo.subtype == 7)
+            {
+                PlayerVo vo = Singleton<AdventureMode>.Instance.vsPlayerAttr;
+                vo.X = MeVo.instance.X + 1;
+                vo.Y = MeVo.instance.Y;
+                PlayerMgr.instance.addPlayer(vo);
+            }
         }
 
         #endregion;

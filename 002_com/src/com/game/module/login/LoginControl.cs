@@ -6,6 +6,7 @@ using System.Security.Cryptography;
 using System.Text;
 using com.game.manager;
 using com.game.module.login.rolecreate;
+using com.game.module.SystemData;
 using com.game.module.test;
 using com.game.Public.Message;
 using com.game.start;
@@ -180,6 +181,9 @@ namespace com.game.module.login
         private void Fun_1_0(INetData data)
         {
             lastDelayTime = Time.realtimeSinceStartup - heartSendTime;
+            LoginHeartMsg_1_0 msg = new LoginHeartMsg_1_0();
+            msg.read(data.GetMemoryStream());
+            ServerTime.Instance.Timestamp = (int)msg.serverTime;
         }
 
         public float getLastDelayTime()
