@@ -77,6 +77,7 @@ namespace com.game.module.battle
             Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
             Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
             Singleton<PVPFightView>.Instance.gameObject = FindChild("pvp");
+            Singleton<PVPLuanDouBattleView>.Instance.gameObject = FindChild("luandou");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
