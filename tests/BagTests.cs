@@ -77,16 +77,27 @@ public class BagTests : IClassFixture<BagRun>
     }
 
     [Fact]
-    public void TheFightsMpBottleTappedWithFullMpSaysSo()
+    public void TheFightsMpBottleSaysMpIsFullOrWithNoneLeftOffersToBuySome()
     {
         const string V = "AppStart/uiroot(Clone)/viewtree/";
+        const string Bottle = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_MP/item";
+        const string Buy = V + "TopLayer/QuickBuyWindow(Clone)/";
         string server;
+        // The skill costs 2 MP; with no bottles, the bottle offers to buy them, 10 more a tap.
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
-            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_MP/item\ndump", out server);
-        Assert.Contains("btn_MP/item/icon | UISprite(610336)", output);
-        Assert.Contains("Message/message | " + Game.Word("BattleMpBottle_100"), output);
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Bottle + "\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nclick " + Bottle + "\nwait 0.3\n" +
+            "click " + Buy + "num/btn_a\ndump\nclick " + Buy + "btn_buy\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("btn_MP/item/icon | UISprite(610336)", dumps[0]);
+        Assert.Contains("Message/message | " + Game.Word("BattleMpBottle_100"), dumps[0]);
+        Assert.Contains(Buy + "title/label | " + Game.Word("BattleMpBottle_200") + "法力瓶", dumps[1]);
+        Assert.Contains(Buy + "num/lab_num | 20", dumps[1]);
+        Assert.Contains(Buy + "need/value | 200", dumps[1]);
+        Assert.Contains("recv 13_27 0014", server);
+        Assert.DoesNotContain("QuickBuyWindow", dumps[2]);
+        Assert.Contains(Bottle + "/num | 10", dumps[2]);
     }
 }
