@@ -75,4 +75,19 @@ public class TrumpTests
         Assert.Contains(View + "/trumpUp/info/name/label2 | [03cc04]青鸾[-]", output);
         Assert.Contains(View + "/trumpUp/info/fightValue/label2 | 3900", output);
     }
+
+    [Fact]
+    public void ThePlayerShowsOffAPetInTheWorldChatButNotTwiceInFiveSeconds()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
+            + "click " + View + "/trumpOperation/trumpinfo/info/btn_show\ndump\nclick " + View + "/trumpOperation/trumpinfo/info/btn_show\ndump\n"
+            + "click " + View + "/trumplist/btn_close\nclick " + Main + "/Left/btn_liaotian\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("viewtree/Message/message | " + string.Format(Game.Word("TrumpControl_100"), Game.Word("TrumpControl_200")), dumps[0]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpInfoView_2100"), dumps[1]);
+        Assert.Contains("recv 38_21 0000000101", server);
+        Assert.Contains("ChatView(Clone)/msg/content | ", dumps[2]);
+        Assert.Contains("[世界][云中君]: " + string.Format(Game.Word("TrumpControl_400"), 10001, 1, "[FFFFFF]" + string.Format(Game.Word("TrumpLogic_100"), 2) + "青鸾][-]", Game.Word("TrumpControl_500")), dumps[2]);
+    }
 }
