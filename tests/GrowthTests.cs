@@ -234,6 +234,25 @@ public class GrowthTests
     }
 
     [Fact]
+    public void AllConditionsMetTheBreakthroughsBlessingIsRefusedAndItsFightEntered()
+    {
+        const string Dujie = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/StateLevelView/right/dujie";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\ndump\nclick " + Dujie + "/btn_qifu\nwait 0.2\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.3\ndump\nclick " + Dujie + "/btn_fight\nwait 1\ndump", out server,
+            "on 43_1 send 43_1 u16:16001 u16:4 u8:1 u32:16213 u8:1 u8:2 u32:3 u8:1 u8:4 u32:20 u8:1 u8:5 u32:30 u8:1");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Dujie + "/title | 渡劫·心魔", dumps[0]);
+        Assert.Contains(Dujie + "/desc2 | 战胜心魔，方可突破境界", dumps[0]);
+        Assert.DoesNotContain("StateLevelView/right/lingqu", dumps[0]);
+        Assert.Contains("recv 43_5 00003eb3", server);
+        Assert.Contains("viewtree/Message/message | 今日已祈福", dumps[1]);
+        Assert.Contains("recv 4_1 00003eb3", server);
+        Assert.Contains("viewtree/battle/BaseLayer/BattleView(Clone)", dumps[2]);
+        Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[2]);
+    }
+
+    [Fact]
     public void AStateLevelRaisedByTheServerOpensTheLevelUpView()
     {
         const string Up = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/StateLevelUpView(Clone)/window/body";
