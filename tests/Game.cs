@@ -70,12 +70,13 @@ public static class Game
     /// <summary>
     /// As `./start.sh` with the shipped scenario (plus any extra scenario lines): the player signs in as
     /// player1 and reaches the city, then the commands run. Answers what the Player printed; the
-    /// stand-in's lines (`recv M_C HEX`) come back in serverLog.
+    /// stand-in's lines (`recv M_C HEX`) come back in serverLog. The shipped lines that start with dropShipped are left out.
     /// </summary>
-    public static string PlayFromCity(string commands, out string serverLog, string extraScenario = "")
+    public static string PlayFromCity(string commands, out string serverLog, string extraScenario = "", string dropShipped = null)
     {
+        string[] shipped = File.ReadAllLines(Path.Combine(Root, "stubs", "GameServer", "example.scenario"));
         return PlayFromLogin("input " + Login + "/inp_account player1\nclick " + Login + "/btn_login\nwait 5\n" + commands, out serverLog,
-            File.ReadAllText(Path.Combine(Root, "stubs", "GameServer", "example.scenario")) + "\n" + extraScenario);
+            string.Join("\n", Array.FindAll(shipped, l => dropShipped == null || !l.StartsWith(dropShipped))) + "\n" + extraScenario);
     }
 
     /// <summary>As PlayFromCity, the commands starting at the login view, the stand-in answering with the given scenario.</summary>

@@ -15,6 +15,7 @@ public class IWantStrongTests
         Assert.Contains(View + "/Container/grid/0/name | 强化装备", dumps[0]);
         Assert.Contains(View + "/Container/grid/0(Clone)/name | 培养法宝", dumps[0]);
         Assert.DoesNotContain(View, dumps[1]);
+        Assert.Contains("viewtree/MiddleLayer/Alchemy(Clone) |", dumps[1]);
     }
 }
 
