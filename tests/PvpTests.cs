@@ -120,4 +120,77 @@ public class PvpTests
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
         Assert.DoesNotContain(B, dumps[1]);
     }
+
+    private const string Z = V + "city/MiddleLayer/ZiFuView(Clone)/";
+    /// <summary>Zifu is the last of the experience view's daily activities.</summary>
+    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "right/Grid/8/join\nwait 1\n";
+
+    [Fact]
+    public void ZifuShowsItsHolesStartsARefineAndGivesItsRewardsOnceDone()
+    {
+        string server;
+        string output = Game.PlayFromCity(ZiFu + "dump\nclick " + Z + "left/btn_start\nwait 0.3\ndump\nwait 4\nclick " + Z + "left/refresh/btn_refresh\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Its row (guide id 108) opens the view: the state asked for (60_1) shows the level, the refines left and the holes' goods.
+        Assert.Contains(E + "right/Grid/8/title | 紫府", dumps[0]);
+        Assert.Contains("recv 60_1", server);
+        Assert.Contains(Z + "left/holenum | " + string.Format(Game.Word("ZiFuView_400"), 2, 4), dumps[0]);
+        Assert.Contains(Z + "left/Grid/item/icon | UISprite(12022)", dumps[0]);
+        Assert.Contains(Z + "left/Grid/item/lockdesc | " + string.Format(Game.Word("ZiFuView_1200"), 40), dumps[0]);
+        Assert.Contains(Z + "right/slider/time | [FED600]" + Game.Word("ZiFuView_2100") + "[-]", dumps[0]);
+        // With a trump in its defense group (38_14 type 5), the start sends it (60_3); the refine runs its three seconds.
+        Assert.Contains("recv 60_3 0001010100010100000001", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuControl_100"), dumps[1]);
+        Assert.Contains(Z + "right/slider/time | [FED600]" + string.Format(Game.Word("ZiFuView_2000"), "00:00:03") + "[-]", dumps[1]);
+        // Done, the refresh button takes the rewards (60_5): the experience and spirit stones show.
+        Assert.Contains("recv 60_5", server);
+        string A = V + "TopUILabyer/CommonNewItemsAlertView(Clone)/";
+        Assert.Contains(A + "win/title | " + Game.Word("ZiFuControl_300"), dumps[2]);
+        Assert.Contains(A + "grid/2/num | 3000", dumps[2]);
+    }
+
+    [Fact]
+    public void AZifuRefineWithNoneLeftTodayIsRefused()
+    {
+        string server;
+        string output = Game.PlayInstead("on 60_1 ", Game.ShippedLine("on 60_1 ").Replace("u8:0 u8:2 u32:20", "u8:2 u8:2 u32:20"),
+            ZiFu + "click " + Z + "left/btn_start\nwait 0.3\ndump", out server);
+        Assert.Contains(Z + "right/desc/txt | " + string.Format(Game.Word("ZiFuView_1800"), 0), output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuView_1600"), output);
+        Assert.DoesNotContain("recv 60_3", server);
+    }
+
+    private const string K = V + "city/MiddleLayer/KingWarView(Clone)/";
+    /// <summary>The king war comes last of the time-limited activities (after the luandou).</summary>
+    private const string KingWar = Limited + "click " + E + "right/Grid/7/join\nwait 1\n";
+
+    [Fact]
+    public void TheKingWarShowsItsQualifyingRanksAndMyGradeAndIsNotStartedYet()
+    {
+        string server;
+        string output = Game.PlayFromCity(KingWar + "dump", out server);
+        // Its row (guide id 122) opens the view; at entry (65_1) the war has not started: the fight button says so.
+        Assert.Contains(E + "right/Grid/7/title | 王者之战", output);
+        Assert.Contains("recv 65_2", server);
+        Assert.Contains("recv 65_3 01", server);
+        Assert.Contains(K + "left/rank/ScrollView/Grid/000/name | 李逍遥", output);
+        Assert.Contains(K + "left/rank/ScrollView/Grid/001/txt1 | A级", output);
+        Assert.Contains(K + "right_1/txts/duanwei | " + Game.Word("KingWarView_1200") + "C级", output);
+        Assert.Contains(K + "right_1/txts/nextScore | " + string.Format(Game.Word("KingWarView_1000"), 1500), output);
+        Assert.Contains(K + "left/desc | " + Game.Word("KingWarView_600"), output);
+    }
+
+    [Fact]
+    public void OnceStartedTheKingWarMatchMeetsTheOpponentOnItsMap()
+    {
+        string server;
+        string output = Game.PlayFromCity(KingWar + "click " + K + "left/btn_fight\nwait 0.1\ndump\nwait 1.5\ndump", out server, "on 65_2 send 65_1 u8:2");
+        string[] dumps = output.Split("end dump");
+        // Started (65_1 state 2), the fight asks for a match (65_5); the opponent (65_7) shows and the server puts both on map 65001.
+        Assert.Contains("recv 65_5", server);
+        Assert.Contains(K + "matchOk/headEnemy/name | 李逍遥", dumps[0]);
+        string F = V + "battle/BaseLayer/BattleView(Clone)/kingwar/";
+        Assert.Contains("Map/Roles/100_20001 | PlayerControler", dumps[1]);
+        Assert.Contains(F + "sld_hp/hp | 2000/2000", dumps[1]);
+    }
 }

@@ -78,6 +78,7 @@ namespace com.game.module.battle
             Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
             Singleton<PVPFightView>.Instance.gameObject = FindChild("pvp");
             Singleton<PVPLuanDouBattleView>.Instance.gameObject = FindChild("luandou");
+            Singleton<KingWarFightView>.Instance.gameObject = FindChild("kingwar");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
