@@ -123,7 +123,7 @@ public class PvpTests
 
     private const string Z = V + "city/MiddleLayer/ZiFuView(Clone)/";
     /// <summary>Zifu is the last of the experience view's daily activities.</summary>
-    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "right/Grid/8/join\nwait 1\n";
+    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "right/Grid/9/join\nwait 1\n";
 
     [Fact]
     public void ZifuShowsItsHolesStartsARefineAndGivesItsRewardsOnceDone()
@@ -132,7 +132,7 @@ public class PvpTests
         string output = Game.PlayFromCity(ZiFu + "dump\nclick " + Z + "left/btn_start\nwait 0.3\ndump\nwait 4\nclick " + Z + "left/refresh/btn_refresh\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Its row (guide id 108) opens the view: the state asked for (60_1) shows the level, the refines left and the holes' goods.
-        Assert.Contains(E + "right/Grid/8/title | 紫府", dumps[0]);
+        Assert.Contains(E + "right/Grid/9/title | 紫府", dumps[0]);
         Assert.Contains("recv 60_1", server);
         Assert.Contains(Z + "left/holenum | " + string.Format(Game.Word("ZiFuView_400"), 2, 4), dumps[0]);
         Assert.Contains(Z + "left/Grid/item/icon | UISprite(12022)", dumps[0]);
