@@ -23,16 +23,17 @@ public class RankTests
         const string Acts = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListActivitiesView(Clone)", Pet = Rank + "/pet";
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_kfhd\nwait 1\nclick " + Acts + "/function/grid/20021\n"
-            + "click " + Acts + "/activities/look\nwait 1\ndump\nclick " + Pet + "/right/list/container/oncenter/0001\nwait 0.3\ndump", out server);
+            + "click " + Acts + "/activities/look\nwait 1\ndump\nclick " + Pet + "/right/list/container/oncenter/0001\nclick " + Pet + "/left/btn_show\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 20_1 001501", server);
         Assert.Contains(Pet + "/right/list/container/oncenter/0001/petName | [FFFFFF]小伞[-]", dumps[0]);
         Assert.Contains(Pet + "/right/self/numvalue | " + Game.Word("TopListVIew.OutRank"), dumps[0]);
-        // the first is chosen at once: its stars, its talent and embedded goods; a tap on the second shows its own
+        // the first is chosen at once: its stars, its talent and embedded goods; a tap on the second shows its own, and its properties
         Assert.Contains(Pet + "/left/top/stars/3", dumps[0]);
         Assert.Contains(Pet + "/left/zhuanbei/1/icon | UISprite(12101)", dumps[0]);
         Assert.Contains(Pet + "/left/top/name | [FFFFFF]小伞[-]", dumps[1]);
         Assert.DoesNotContain(Pet + "/left/top/stars/3", dumps[1]);
+        Assert.Contains(Pet + "/property/content/txt1 | 混元伞法宝", dumps[1]);
     }
 
     [Fact]
