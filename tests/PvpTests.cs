@@ -51,4 +51,146 @@ public class PvpTests
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
         Assert.DoesNotContain(R, dumps[2]);
     }
+
+    /// <summary>The experience view's time-limited activities.</summary>
+    private const string Limited = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "left/ckb_xshd\n";
+
+    [Fact]
+    public void TheQuizIsRefusedBeforeItIsReady()
+    {
+        string server;
+        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/5/join\nwait 0.3\ndump", out server);
+        // The quiz comes last of the time-limited activities; with no 46_10 (ready) from the server, joining is refused.
+        Assert.Contains(E + "right/Grid/5/title | 长今榜", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ExperienceMode_200"), output);
+        Assert.DoesNotContain("recv 4_1 00009c43", server);
+    }
+
+    [Fact]
+    public void OnceReadyTheQuizLeadsToItsMapAndEndsWithItsReward()
+    {
+        string server;
+        string Q = V + "MiddleLayer/QuizRewardView(Clone)/";
+        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/1/join\nwait 1.5\ndump\nclick " + Q + "mask\nwait 1\ndump", out server,
+            "on 1_2 send 46_10 u8:60");
+        string[] dumps = output.Split("end dump");
+        // Ready (46_10), the quiz is open and comes right after the star maze; joining asks for its map 40003.
+        Assert.Contains(E + "right/Grid/1/title | 长今榜", dumps[0]);
+        Assert.Contains("recv 4_1 00009c43", server);
+        // The questions over (46_3), the reward: the right answers and the spirit stones won; its mask leaves the map.
+        Assert.Contains(Q + "window/body/RemainTime/Value | 18/30 (60%)", dumps[0]);
+        Assert.Contains(Q + "window/body/Award/item/num | 3000", dumps[0]);
+        Assert.Contains("recv 8_4", server);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
+        Assert.DoesNotContain(Q, dumps[1]);
+    }
+
+    private const string L = V + "city/MiddleLayer/PVPLDView(Clone)/";
+
+    [Fact]
+    public void TheLuandouShowsTheRanksMyScoreAndItsGoalsAndIsNotOpenYet()
+    {
+        string server;
+        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/6/join\nwait 1\ndump", out server);
+        // The luandou comes last of the time-limited activities (after the quiz): its row opens the view by its guide id 99.
+        Assert.Contains(E + "right/Grid/6/title | 大乱斗", output);
+        Assert.Contains("recv 59_2 01", server);
+        Assert.Contains(L + "panel/rankGrid/01/lab_name | [b258f7]李逍遥[-]", output);
+        Assert.Contains(L + "MyRankItem/lab_rank | [ffffff]" + Game.Word("PVPLuanDouRankItem_100") + "[-]", output);
+        Assert.Contains(L + "MyRankItem/lab_count | [ffffff]350[-]", output);
+        // The goals reached (300 of 350; 100 taken) show their effect; the state at entry (59_1: not open) keeps the fight shut.
+        Assert.Single(output.Split('\n'), l => l.StartsWith(L + "rewardGrid/reward(Clone)/effect/effect"));
+        Assert.Contains(L + "lab_time | " + Game.Word("PVPLuanDouView_200"), output);
+    }
+
+    [Fact]
+    public void OnceOpenTheLuandouMatchLeadsToItsMapWhoseQuitGoesBackToTheCity()
+    {
+        string server;
+        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/6/join\nwait 1\nclick " + L + "btn_startFight\nwait 1.5\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/top/btn_stop\nwait 7\ndump", out server, "on 59_3 send 59_1 u8:1 u32:600");
+        string[] dumps = output.Split("end dump");
+        // Open now (59_1, ten minutes left), the start asks for a match (59_10) and the server puts the role on map 59001.
+        Assert.Contains("recv 59_10", server);
+        string B = V + "battle/BaseLayer/BattleView(Clone)/luandou/";
+        Assert.Contains(B + "lab_currCount | " + Game.Word("PVPLuanDouBattleView_1000") + "120", dumps[0]);
+        Assert.Contains(B + "lab_hurtAdd | " + Game.Word("PVPLuanDouBattleView_1100") + "5%", dumps[0]);
+        // The battle's stop button counts five seconds down, then leaves the map (8_4) for the city.
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 59_10") + 1, int.MaxValue);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
+        Assert.DoesNotContain(B, dumps[1]);
+    }
+
+    private const string Z = V + "city/MiddleLayer/ZiFuView(Clone)/";
+    /// <summary>Zifu is the last of the experience view's daily activities.</summary>
+    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "right/Grid/9/join\nwait 1\n";
+
+    [Fact]
+    public void ZifuShowsItsHolesStartsARefineAndGivesItsRewardsOnceDone()
+    {
+        string server;
+        string output = Game.PlayFromCity(ZiFu + "dump\nclick " + Z + "left/btn_start\nwait 0.3\ndump\nwait 4\nclick " + Z + "left/refresh/btn_refresh\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Its row (guide id 108) opens the view: the state asked for (60_1) shows the level, the refines left and the holes' goods.
+        Assert.Contains(E + "right/Grid/9/title | 紫府", dumps[0]);
+        Assert.Contains("recv 60_1", server);
+        Assert.Contains(Z + "left/holenum | " + string.Format(Game.Word("ZiFuView_400"), 2, 4), dumps[0]);
+        Assert.Contains(Z + "left/Grid/item/icon | UISprite(12022)", dumps[0]);
+        Assert.Contains(Z + "left/Grid/item/lockdesc | " + string.Format(Game.Word("ZiFuView_1200"), 40), dumps[0]);
+        Assert.Contains(Z + "right/slider/time | [FED600]" + Game.Word("ZiFuView_2100") + "[-]", dumps[0]);
+        // With a trump in its defense group (38_14 type 5), the start sends it (60_3); the refine runs its three seconds.
+        Assert.Contains("recv 60_3 0001010100010100000001", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuControl_100"), dumps[1]);
+        Assert.Contains(Z + "right/slider/time | [FED600]" + string.Format(Game.Word("ZiFuView_2000"), "00:00:03") + "[-]", dumps[1]);
+        // Done, the refresh button takes the rewards (60_5): the experience and spirit stones show.
+        Assert.Contains("recv 60_5", server);
+        string A = V + "TopUILabyer/CommonNewItemsAlertView(Clone)/";
+        Assert.Contains(A + "win/title | " + Game.Word("ZiFuControl_300"), dumps[2]);
+        Assert.Contains(A + "grid/2/num | 3000", dumps[2]);
+    }
+
+    [Fact]
+    public void AZifuRefineWithNoneLeftTodayIsRefused()
+    {
+        string server;
+        string output = Game.PlayInstead("on 60_1 ", Game.ShippedLine("on 60_1 ").Replace("u8:0 u8:2 u32:20", "u8:2 u8:2 u32:20"),
+            ZiFu + "click " + Z + "left/btn_start\nwait 0.3\ndump", out server);
+        Assert.Contains(Z + "right/desc/txt | " + string.Format(Game.Word("ZiFuView_1800"), 0), output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuView_1600"), output);
+        Assert.DoesNotContain("recv 60_3", server);
+    }
+
+    private const string K = V + "city/MiddleLayer/KingWarView(Clone)/";
+    /// <summary>The king war comes last of the time-limited activities (after the luandou).</summary>
+    private const string KingWar = Limited + "click " + E + "right/Grid/7/join\nwait 1\n";
+
+    [Fact]
+    public void TheKingWarShowsItsQualifyingRanksAndMyGradeAndIsNotStartedYet()
+    {
+        string server;
+        string output = Game.PlayFromCity(KingWar + "dump", out server);
+        // Its row (guide id 122) opens the view; at entry (65_1) the war has not started: the fight button says so.
+        Assert.Contains(E + "right/Grid/7/title | 王者之战", output);
+        Assert.Contains("recv 65_2", server);
+        Assert.Contains("recv 65_3 01", server);
+        Assert.Contains(K + "left/rank/ScrollView/Grid/000/name | 李逍遥", output);
+        Assert.Contains(K + "left/rank/ScrollView/Grid/001/txt1 | A级", output);
+        Assert.Contains(K + "right_1/txts/duanwei | " + Game.Word("KingWarView_1200") + "C级", output);
+        Assert.Contains(K + "right_1/txts/nextScore | " + string.Format(Game.Word("KingWarView_1000"), 1500), output);
+        Assert.Contains(K + "left/desc | " + Game.Word("KingWarView_600"), output);
+    }
+
+    [Fact]
+    public void OnceStartedTheKingWarMatchMeetsTheOpponentOnItsMap()
+    {
+        string server;
+        string output = Game.PlayFromCity(KingWar + "click " + K + "left/btn_fight\nwait 0.1\ndump\nwait 1.5\ndump", out server, "on 65_2 send 65_1 u8:2");
+        string[] dumps = output.Split("end dump");
+        // Started (65_1 state 2), the fight asks for a match (65_5); the opponent (65_7) shows and the server puts both on map 65001.
+        Assert.Contains("recv 65_5", server);
+        Assert.Contains(K + "matchOk/headEnemy/name | 李逍遥", dumps[0]);
+        string F = V + "battle/BaseLayer/BattleView(Clone)/kingwar/";
+        Assert.Contains("Map/Roles/100_20001 | PlayerControler", dumps[1]);
+        Assert.Contains(F + "sld_hp/hp | 2000/2000", dumps[1]);
+    }
 }
