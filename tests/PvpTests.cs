@@ -15,7 +15,7 @@ public class PvpTests
     public void TheDuelShowsTheRanksAndAMatchWithNoDuelsLeftIsRefused()
     {
         string server;
-        string output = Game.PlayInstead("on 36_5 ", "on 36_5 send 36_5 u16:20011 u16:0", Open + "dump\nclick " + D + "btn_start\nwait 0.3\ndump", out server);
+        string output = Game.PlayInstead("on 36_5 ", "on 36_5 send 36_5 u16:20011 u16:0", Open + "dump\nclick " + D + "btn_start\nwait 0.3\ndump\nclick " + D + "longhu/btn_jl\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 36_1", server);
         Assert.Contains(D + "longhu/myjf | 1250", dumps[0]);
@@ -26,6 +26,11 @@ public class PvpTests
         Assert.Contains("recv 36_5", server);
         Assert.Contains("viewtree/Message/message | 今日对决次数已用完", dumps[1]);
         Assert.DoesNotContain(D + "matching", dumps[1]);
+        // The rewards button lists the rank rewards (config), my rank 2 marked in its band.
+        string R = V + "TopLayer/PVPDuelRankView(Clone)/";
+        Assert.Contains(R + "lab_myRank | " + Game.Word("PVPDuelRankView_200") + "2", dumps[2]);
+        Assert.Contains(R + "panel/grid/rankItem(Clone)/label | 第4-10名", dumps[2]);
+        Assert.Single(dumps[2].Split('\n'), l => l.StartsWith(R + "panel/grid/rankItem(Clone)/select"));
     }
 
     [Fact]
