@@ -32,4 +32,21 @@ public class ClimbTowerTests
         Assert.Contains("recv 4_15", server);
         Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[2]);
     }
+
+    [Fact]
+    public void TheSoulsToTakeShowAndAreTaken()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 0.5\n" +
+            "click " + T + "Main/btn_ljjl\ndump\nclick " + T + "Reward/btn_ok\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(T + "Reward/cur_sh/value | 20", dumps[0]);
+        Assert.Contains(T + "Reward/cur_sp/value | 10", dumps[0]);
+        // Taken (8_21): each kind of soul taken shows its message.
+        Assert.Contains("recv 8_21", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ClimbTowerControl_100") + "20", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ClimbTowerControl_200") + "10", dumps[1]);
+    }
 }
