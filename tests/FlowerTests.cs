@@ -24,6 +24,18 @@ public class FlowerTests
     }
 
     [Fact]
+    public void TheReceivedFlowersChatButtonOpensTheSendersPrivateChat()
+    {
+        string server;
+        string page = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/ChatView(Clone)/private/right/";
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/Bottom/flowerTips\nwait 0.5\nclick " + City + "FlowerReceiveAlert(Clone)/btn_chat\nwait 0.5\n"
+            + "input " + page + "bottom/inp_msg 谢谢\nclick " + page + "bottom/btn_send\nwait 0.3\ndump", out server);
+        Assert.Contains("recv 10_10 0000000000004e22", server);
+        Assert.Contains(page + "name | [03cc04]VIP0[-] [FFFFFF]赵灵儿[-]", output);
+        Assert.Contains(page + "TXT/right/content | 谢谢", output);
+    }
+
+    [Fact]
     public void WithoutTheFlowerBelowVip4ItAsksForVipAndTheLogListsTheFlowers()
     {
         string server;

@@ -83,6 +83,11 @@ namespace Com.Game.Module.Chat
             }
             Singleton<PrivateChatView>.Instance.gameObject = FindChild("private");
             FindChild("private").SetActive(false);
+            if (infoAskedBeforeLoad > 0)
+            {
+                AskBasicInfo(infoAskedBeforeLoad);
+                infoAskedBeforeLoad = 0;
+            }
         }
 
         public override void RegisterUpdateHandler()
@@ -230,6 +235,19 @@ namespace Com.Game.Module.Chat
         {
             OpenChannel((byte)ChatType.SiLiao);
             SetPrivateChatObject(name, roleId, false);
+            // 界面未载入时，私聊页还没有对象：载入(Init)后再取
+            if (gameObject == null)
+            {
+                infoAskedBeforeLoad = roleId;
+                return;
+            }
+            AskBasicInfo(roleId);
+        }
+
+        private ulong infoAskedBeforeLoad;
+
+        private void AskBasicInfo(ulong roleId)
+        {
             MemoryStream ms = new MemoryStream();
             proto_util.writeULong(ms, roleId);
             AppNet.gameNet.send(ms, 10, 10);

@@ -115,10 +115,14 @@ namespace Com.Game.Module.Chat
         }
 
         /// <summary>
-        /// 好友排序：在线在前，有未读在前，亲密度高在前。
+        /// 好友排序：打开私聊页所为的好友在前(页面自动选中第一个)，在线在前，有未读在前，亲密度高在前。
         /// </summary>
         public int FriendSortFunc(PRelationInfo a, PRelationInfo b)
         {
+            if ((a.roleId == PrivChatOpenViewRoleId) != (b.roleId == PrivChatOpenViewRoleId))
+            {
+                return a.roleId == PrivChatOpenViewRoleId ? -1 : 1;
+            }
             if (a.isOnline != b.isOnline)
             {
                 return b.isOnline.CompareTo(a.isOnline);
