@@ -91,4 +91,18 @@ public class AlchemyTests
         Assert.Contains(medicine + "right/txt1 | " + Game.Word("MedicineView_100") + "5200", dumps[1]);
         Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/none", dumps[2]);
     }
+
+    [Fact]
+    public void ThePlayerRaisesTheSwordsColourAndTheUpAlertShowsItsOldAndNewFight()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\ndump\nclick " + View + "/EquipmentIntensify/right/colorUp/btn_color\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(View + "/EquipmentIntensify/right/colorUp/psb_gundongtiao/value | 2/2", dumps[0]);
+        Assert.Contains("recv 14_7 0000271b", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("AlchemyControl_200"), dumps[1]);
+        Assert.Contains(View + "/EquipmentUpAlert/info/name/label2 | [b258f7]40%" + Game.Word("EquipmentUpAlert_300") + "[-]", dumps[1]);
+        Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label1 | " + Game.Word("EquipmentUpAlert_100") + "1200", dumps[1]);
+        Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label2 | 1400", dumps[1]);
+    }
 }
