@@ -100,4 +100,19 @@ public class BagTests : IClassFixture<BagRun>
         Assert.DoesNotContain("QuickBuyWindow", dumps[2]);
         Assert.Contains(Bottle + "/num | 10", dumps[2]);
     }
+
+    [Fact]
+    public void PressingAMonstersHeadShowsItsTips()
+    {
+        const string V = "AppStart/uiroot(Clone)/viewtree/";
+        string server;
+        // The tower's layer (J17) shows its monsters' heads; a press shows the monster's tips.
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/ClimbTowerView(Clone)/Main/Items/Grid/1\nwait 0.3\n" +
+            "press " + V + "city/MiddleLayer/ClimbTowerView(Clone)/Info/monsters/1\nwait 0.3\ndump", out server);
+        Assert.Contains("MonsterTipsView(Clone)/background/label_monster_name_value | [ff7616]灵狐[-]", output);
+        Assert.Contains("MonsterTipsView(Clone)/background/label_level_value | Lv.1", output);
+    }
 }
