@@ -16,7 +16,8 @@ public class ShopTests
             "click " + m + "/mall/scrollView/grid/1:29121\nwait 0.2\nclick " + m + "/mall/buyMall/window/btn_buy\nwait 1\ndump\n" +
             "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle1\nwait 1\n" +
             "click AppStart/uiroot(Clone)/" + Store + "\nwait 0.2\nclick " + m + "/duihuan/StoreView/alertView/btn_buy\nwait 1\ndump\n" +
-            "click " + m + "/function/grid/2btn_menu_vip\nwait 1\nclick " + m + "/vipMall/scrollView/grid/2:29132/btn_buy\nwait 0.2\ndump",
+            "click " + m + "/function/grid/2btn_menu_vip\nwait 1\nclick " + m + "/vipMall/scrollView/grid/2:29132/btn_buy\nwait 0.2\ndump\n" +
+            "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle2\nwait 1\ndump",
             out server);
         return Tuple.Create(output, server);
     });
@@ -36,6 +37,9 @@ public class ShopTests
         Assert.Contains("recv 5_10 02010000714a", Run.Value.Item2);
         Assert.Contains(Store + "/mz | 强化石×5", Run.Value.Item1);
         Assert.Contains("viewtree/Message/message | 竞技币不足", Run.Value.Item1);
+        // the duel's store tab asks for its goods and lists them by its own config row
+        Assert.Contains("recv 5_9 06", Run.Value.Item2);
+        Assert.DoesNotContain("StoreMode.GetGridNum", Run.Value.Item1);
     }
 
     [Fact]
