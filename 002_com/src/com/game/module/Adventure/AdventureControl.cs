@@ -37,10 +37,7 @@ namespace Com.Game.Module.Adventure
         {
             if (code == MapMode.UPDATE_ENTER_MAP && AppMap.Instance.mapParser.MapVo.type == 3 && AppMap.Instance.mapParser.MapVo.subtype == 7)
             {
-                PlayerVo vo = Singleton<AdventureMode>.Instance.vsPlayerAttr;
-                vo.X = MeVo.instance.X + 1;
-                vo.Y = MeVo.instance.Y;
-                PlayerMgr.instance.addPlayer(vo);
+                Com.Game.Module.Arena.ArenaControl.PlaceBeforeMe(Singleton<AdventureMode>.Instance.vsPlayerAttr);
             }
         }
 

@@ -45,7 +45,8 @@ namespace Com.Game.Module.Arena
             PlaceBeforeMe(Singleton<ArenaMode>.Instance.baseVsPlayerAttr);
         }
 
-        private static void PlaceBeforeMe(PlayerVo vo)
+        /// <summary>Places a fighter of the other camp one step before the player (the arena's hero, shenmodian's defender, the adventure's opponent).</summary>
+        internal static void PlaceBeforeMe(PlayerVo vo)
         {
             vo.X = MeVo.instance.X + 1;
             vo.Y = MeVo.instance.Y;
