@@ -1,0 +1,56 @@
+using System;
+using Xunit;
+
+/// <summary>J20's duel: the cross-server ranks from the duel's view, its dragon cards.</summary>
+public class PvpDuelRankTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string D = V + "city/MiddleLayer/PVPDuelView(Clone)/";
+    private const string C = V + "TopLayer/PVPDuelRankCrossView(Clone)/";
+    private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
+    /// <summary>The duel's view from the experience view's time-limited activities, then its cross-server ranks button.</summary>
+    private const string OpenCrossRank = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+        "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/2/join\nwait 0.5\nclick " + D + "longhu/btn_kfph\nwait 0.5\ndump\n";
+
+    [Fact]
+    public void TheCrossRankButtonListsTheServersRanksWithMineMarkedAndItsNextPage()
+    {
+        string server;
+        string output = Game.PlayFromCity(OpenCrossRank + "click " + C + "panel/grid/more\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The duel's view shows my dragon cards (36_12); its button asks for the first page of the cross ranks (36_13).
+        Assert.Contains(D + "longhu/num | 35", dumps[0]);
+        Assert.Contains("recv 36_13 01", server);
+        Assert.Contains(C + "desclbls/lab_myRank | " + Game.Word("PVPDuelRankView_200") + "2", dumps[0]);
+        Assert.Contains(C + "panel/grid/001/name | 独孤剑", dumps[0]);
+        Assert.Contains(C + "panel/grid/001/fwq | 二区 星河", dumps[0]);
+        Assert.Contains(C + "panel/grid/002/fwq | 一区 云海", dumps[0]);
+        // The first three by their medals, the others by number; the first's title is the champion's.
+        Assert.Contains(C + "panel/grid/001/icon | UISprite(icon_LVone)", dumps[0]);
+        Assert.Contains(C + "panel/grid/001/titleParent/title/0/name | 巅峰王者", dumps[0]);
+        Assert.Contains(C + "panel/grid/004/rank | 4", dumps[0]);
+        Assert.DoesNotContain(C + "panel/grid/004/icon", dumps[0]);
+        Assert.Contains(C + "panel/grid/004/titleParent/title/0/name | 巅峰强者", dumps[0]);
+        // My own entry (10001) alone is marked.
+        Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(C + "panel/grid/") && l.Contains("/select"));
+        Assert.Contains(C + "panel/grid/002/select", dumps[0]);
+        // One page of two: more asks for the second, which adds the fifth and leaves no more.
+        Assert.Contains(C + "panel/grid/more", dumps[0]);
+        Assert.Contains("recv 36_13 02", server);
+        Assert.Contains(C + "panel/grid/005/name | 李逍遥", dumps[1]);
+        Assert.Contains(C + "panel/grid/001/name | 独孤剑", dumps[1]);
+        Assert.DoesNotContain(C + "panel/grid/more", dumps[1]);
+    }
+
+    [Fact]
+    public void OutOfTheCrossRanksNoEntryIsMarkedAndMyRankSaysSo()
+    {
+        string server;
+        string output = Game.PlayInstead("on 36_13/01 ", "on 36_13/01 send 36_13 u8:1 u8:1 u16:0 u16:2 u16:1 u64:30001 str:\"独孤剑\" u32:3600 u16:2 u16:2 u64:30002 str:\"剑无痕\" u32:2900 u16:2",
+            OpenCrossRank, out server);
+        Assert.Contains(C + "desclbls/lab_myRank | " + Game.Word("PVPDuelRankView_200") + Game.Word("PVPDuelRankView_100"), output);
+        Assert.Contains(C + "panel/grid/002/name | 剑无痕", output);
+        Assert.DoesNotContain(output.Split('\n'), l => l.StartsWith(C) && l.Contains("/select"));
+        Assert.DoesNotContain(C + "panel/grid/more", output);
+    }
+}
