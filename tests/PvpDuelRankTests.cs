@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's duel: the cross-server ranks from the duel's view, its dragon cards.</summary>
+/// <summary>J20's duel: the cross-server ranks from the duel's view, its dragon cards, trumps and rules, a cancelled match, a lost fight.</summary>
 public class PvpDuelRankTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -9,8 +9,9 @@ public class PvpDuelRankTests
     private const string C = V + "TopLayer/PVPDuelRankCrossView(Clone)/";
     private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
     /// <summary>The duel's view from the experience view's time-limited activities, then its cross-server ranks button.</summary>
-    private const string OpenCrossRank = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
-        "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/2/join\nwait 0.5\nclick " + D + "longhu/btn_kfph\nwait 0.5\ndump\n";
+    private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+        "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/2/join\nwait 0.5\n";
+    private const string OpenCrossRank = Open + "click " + D + "longhu/btn_kfph\nwait 0.5\ndump\n";
 
     [Fact]
     public void TheCrossRankButtonListsTheServersRanksWithMineMarkedAndItsNextPage()
@@ -52,5 +53,36 @@ public class PvpDuelRankTests
         Assert.Contains(C + "panel/grid/002/name | 剑无痕", output);
         Assert.DoesNotContain(output.Split('\n'), l => l.StartsWith(C) && l.Contains("/select"));
         Assert.DoesNotContain(C + "panel/grid/more", output);
+    }
+
+    [Fact]
+    public void TheDuelShowsItsTrumpsAndRulesAndAWaitingMatchIsCancelled()
+    {
+        string server;
+        string output = Game.PlayInstead("on 36_5 send 36_7|on 36_5 send 4_2", "", Open + "click " + D + "rule\nwait 0.3\ndump\n" +
+            "click " + V + "RulesView(Clone)/btn_close\nclick " + D + "btn_start\nwait 0.3\ndump\nclick " + D + "matching/btn_cel\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The duel's trump group (38_14 type 4) fills the view's first slot; the rule button shows the duel's rules (panel 61).
+        Assert.Contains("recv 38_14 04", server);
+        Assert.Contains(D + "right/group/1/lv/lv | Lv.10", dumps[0]);
+        Assert.Contains(V + "RulesView(Clone)/tip/tip | 每天21:00-21:30开放", dumps[0]);
+        // A granted match waits with no opponent yet; cancelled (36_6), the waiting goes.
+        Assert.Contains(D + "matching/time | " + Game.Word("PVPDuelView_100"), dumps[1]);
+        Assert.Contains("recv 36_6", server);
+        Assert.DoesNotContain(D + "matching", dumps[2]);
+        Assert.DoesNotContain(D + "matchOk/", dumps[2]);
+    }
+
+    [Fact]
+    public void ALostDuelShowsTheLossAndTheScoreTakenOff()
+    {
+        string server;
+        string output = Game.PlayInstead("on 36_10 send 36_9", "on 36_10 send 36_9 u8:2 u16:4 u8:0 u32:0 u32:0 u8:0 u32:20 u16:1 u32:12031 u32:1",
+            Open + "click " + D + "btn_start\nwait 1.6\ndump", out server);
+        string R = V + "battle/MiddleLayer/PVPDuelResultView(Clone)/";
+        Assert.Contains("recv 36_10", server);
+        Assert.Contains(R + "title | " + Game.Word("PvPDuelResultView_200"), output);
+        Assert.Contains(R + "jifen | [03cc04]-20", output);
+        Assert.Contains(R + "times | 4", output);
     }
 }
