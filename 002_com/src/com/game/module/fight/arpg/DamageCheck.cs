@@ -3,9 +3,11 @@
  * cover_width wide in front of the caster, in thousandths of a unit, or mon_spacing around it),
  * who is an enemy of whom (players and their pets by fight camp, monsters of camp 1 on the
  * players' side), the hurt of a hit (attack times the skill's rate plus its fixed part, less the
- * defence; doubled by a crit) and its result on the target, with the goods a hurt monster drops.
+ * defence; doubled by a crit) and its result on the target, with the goods a hurt monster drops
+ * and the hurt counted in the damage statistics (DamageInfoView).
  */
 using com.game.data;
+using com.game.module.DamageInfo;
 using com.game.module.fight.vo;
 using com.game.vo;
 using com.u3d.bases.controller;
@@ -82,6 +84,9 @@ namespace com.game.module.fight.arpg
             if (crit)
                 hurt *= 2;
             LookAt(enemy.GoBase.transform, attacker);
+            CacheDamageVo record = DamageRecord(attVo);
+            if (record != null)
+                record.DamageNomal += hurt;
             if (hurt >= enemyVo.CurHp)
             {
                 OtherDead(enemyVo, enemy, attacker.GoBase.transform, enemyVo.CurHp, damage);
@@ -94,6 +99,21 @@ namespace com.game.module.fight.arpg
             MonsterAiController monsterAi = enemy.Controller.AiController as MonsterAiController;
             if (monsterAi != null)
                 monsterAi.CheckHurtDrop();
+        }
+
+        /// <summary>
+        /// The damage statistics' record of my hits (0) or an enemy player's (3), or of the player's pet (1, 4); none for a monster or a player of my camp.
+        /// </summary>
+        private CacheDamageVo DamageRecord(BaseRoleVo vo)
+        {
+            TrumpVo trump = vo as TrumpVo;
+            PlayerVo master = trump != null ? trump.MasterVo : vo as PlayerVo;
+            bool mine = master != null && master.Id == MeVo.instance.Id;
+            if (master == null || (!mine && master.fightCamp == MeVo.instance.fightCamp))
+                return null;
+            CacheDamageVo record = DamageInfoView.DamageVos[(mine ? 0 : 3) + (trump != null ? 1 : 0)];
+            record.Name = vo.Name;
+            return record;
         }
 
         public void OtherDead(BaseRoleVo vo, ActionDisplay display, Transform attacker, uint hurt, Damage damage)
