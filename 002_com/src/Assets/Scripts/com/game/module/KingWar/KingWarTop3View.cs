@@ -91,7 +91,7 @@ namespace Assets.Scripts.com.game.module.KingWar
                 showRole1(this.parentList[i - 1].gameObject, null);
             }
             this.txtDesc.text = isFinals ? string.Empty : "向本服决战选手送花可收获双倍魅力！";
-            if (isFinals)
+            if (!isFinals)
             {
                 Singleton<KingWarControl>.Instance.request17();
             }
