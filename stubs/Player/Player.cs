@@ -95,13 +95,14 @@ public static class Player
                 }
                 break;
             case "press":
-                GameObject pressed = Find(command.Substring(6));
+            case "release":
+                GameObject pressed = Find(command.Substring(parts[0].Length + 1));
                 if (pressed != null)
                 {
                     foreach (Component component in pressed.GetComponents<Component>())
                     {
                         MethodInfo onPress = component.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(bool) }, null);
-                        if (onPress != null) onPress.Invoke(component, new object[] { true });
+                        if (onPress != null) onPress.Invoke(component, new object[] { parts[0] == "press" });
                     }
                 }
                 break;

@@ -1,0 +1,42 @@
+using Xunit;
+
+/// <summary>J10 tips: the raised attributes of a pet (AttributeTipsView) and a widget's text (TextTipsView).</summary>
+public class TipsTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string T = V + "city/MiddleLayer/TrumpView(Clone)/trumpOperation/trumpinfo/info/";
+    private const string X = V + "city/HighLayer/TrumpExp(Clone)/";
+    private const string A = V + "TopUILabyer/AttributeTipsView(Clone)/";
+
+    [Fact]
+    public void APetsRaisedQualityShowsItsRaisedAttributesAndExpWithinItsLevelShowsNone()
+    {
+        // The pet wears its five pieces at entry and keeps them when fed (38_8), so its quality can be raised after.
+        string pet = "u16:1 u32:1 u32:12001 str:\"\" u16:10 u32:{0} u32:2 u8:0 u8:0 u32:12011 u16:3 u32:12012 u32:1 u32:12013 u32:1 u32:0 u32:0 "
+            + "u16:5 u32:1 u32:12101 u32:2 u32:12102 u32:3 u32:12103 u32:4 u32:12104 u32:5 u32:12105 u16:0 u32:0 str:\"\" u32:3300 u16:0 u16:0";
+        string server;
+        string output = Game.PlayInstead("on 38_11 send 38_8", "on 1_2 send 38_8 " + string.Format(pet, 50) + "\non 38_11 send 38_8 " + string.Format(pet, 150),
+            "click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_fabao\nwait 1\nclick " + V + "city/MiddleLayer/TrumpView(Clone)/trumplist/pets/right/container/12001\nwait 1\n"
+            + "click " + T + "btn_expItem\nwait 1\nclick " + X + "tab/ckb_lingbao\nwait 0.3\nclick " + X + "window/TrumpsScrollView/Grid/0\nclick " + X + "window/btn_close\nwait 0.5\ndump\n"
+            + "click " + T + "function/upgrade" + string.Concat(System.Linq.Enumerable.Repeat("\nwait 0.5\ndump", 9)), out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(T + "expbar/label | 150/1000", dumps[0]);
+        Assert.DoesNotContain(A + "Label", dumps[0]);
+        // Quality 0 to 10: each raised attribute in turn, half a second apart.
+        Assert.Contains("recv 38_4 0000000001", server);
+        Assert.Contains(A + "Label | 生命+8", output);
+        Assert.Contains(A + "Label(Clone) | 命中+8", output);
+    }
+
+    [Fact]
+    public void AResourcePressedShowsWhereItIsFoundUntilLetGo()
+    {
+        string model = V + "MiddleLayer/ResourceFightView(Clone)/model1";
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n"
+            + "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/8/join\nwait 0.5\npress " + model + "\nwait 0.2\ndump\nrelease " + model + "\ndump", out _);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(V + "TopUILabyer/TextTipsView(Clone)/content | 玄铁矿" + Game.Word("ResourceFightView_100") + "城外 " + Game.Word("ResourceFightView_200"), dumps[0]);
+        Assert.DoesNotContain("TextTipsView(Clone)/btn_close", dumps[0]);
+        Assert.DoesNotContain("TextTipsView(Clone)", dumps[1]);
+    }
+}
