@@ -33,7 +33,7 @@ public class TipsTests
     {
         string model = V + "MiddleLayer/ResourceFightView(Clone)/model1";
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n"
-            + "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/8/join\nwait 0.5\npress " + model + "\nwait 0.2\ndump\nrelease " + model + "\ndump", out _);
+            + "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/8/join\nwait 0.5\npress " + model + "\nwait 0.3\ndump\nrelease " + model + "\ndump", out _);
         string[] dumps = output.Split("end dump");
         Assert.Contains(V + "TopUILabyer/TextTipsView(Clone)/content | 玄铁矿" + Game.Word("ResourceFightView_100") + "城外 " + Game.Word("ResourceFightView_200"), dumps[0]);
         Assert.DoesNotContain("TextTipsView(Clone)/btn_close", dumps[0]);
