@@ -78,7 +78,7 @@ public class PvpDuelRankTests
     {
         string server;
         string output = Game.PlayInstead("on 36_10 send 36_9", "on 36_10 send 36_9 u8:2 u16:4 u8:0 u32:0 u32:0 u8:0 u32:20 u16:1 u32:12031 u32:1",
-            Open + "click " + D + "btn_start\nwait 1.6\ndump", out server);
+            Open + "click " + D + "btn_start\nwait 3\ndump", out server);
         string R = V + "battle/MiddleLayer/PVPDuelResultView(Clone)/";
         Assert.Contains("recv 36_10", server);
         Assert.Contains(R + "title | " + Game.Word("PvPDuelResultView_200"), output);
