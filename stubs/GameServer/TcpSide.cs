@@ -71,7 +71,11 @@ namespace GameServer
                     List<Message> answers;
                     if (scenario.Answers.TryGetValue(key, out answers))
                     {
-                        foreach (Message m in answers) if (m.When == null || hex.StartsWith(m.When)) Send(stream, m);
+                        foreach (Message m in answers) if (m.When == null || hex.StartsWith(m.When))
+                        {
+                            if (m.After > 0) { Message later = m; System.Threading.Tasks.Task.Delay(m.After).ContinueWith(_ => Send(stream, later)); }
+                            else Send(stream, m);
+                        }
                     }
                 }
             }
@@ -130,11 +134,13 @@ namespace GameServer
         public byte[] Raw;
         /// <summary>An answer's condition: the request's payload starts with these hex digits (`on M_C/HEX`).</summary>
         public string When;
+        /// <summary>An answer sent that many milliseconds after its request (`on M_C after SECONDS send ...`): what the server ends by itself, such as a fight.</summary>
+        public int After;
     }
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
-    /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
+    /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX; `on M_C after SECONDS send ...` that much later), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes.
     /// </summary>
     public class Scenario
@@ -157,13 +163,14 @@ namespace GameServer
                     {
                         s.AtConnect.Add(ParseLine(t, 0));
                     }
-                    else if (t[0] == "on" && t.Count >= 4 && (t[2] == "send" || t[2] == "raw"))
+                    else if (t[0] == "on" && t.Count >= 4 && (t[2] == "send" || t[2] == "raw" || t[2] == "after"))
                     {
                         string[] on = t[1].Split('/');
                         Message trigger = ParseMessage(new List<string> { on[0] }, 0);
                         string key = trigger.Module + "_" + trigger.Command;
                         if (!s.Answers.ContainsKey(key)) s.Answers[key] = new List<Message>();
-                        Message answer = ParseLine(t, 2);
+                        Message answer = ParseLine(t, t[2] == "after" ? 4 : 2);
+                        if (t[2] == "after") answer.After = (int)(double.Parse(t[3], System.Globalization.CultureInfo.InvariantCulture) * 1000);
                         answer.When = on.Length > 1 ? on[1].ToLowerInvariant() : null;
                         s.Answers[key].Add(answer);
                     }

@@ -1,0 +1,54 @@
+using System;
+using Xunit;
+
+/// <summary>J20's king war fight: once started, the match leads to map 65001, where the server ends the fight with its result.</summary>
+public class PvpKingWarTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
+    private const string K = V + "city/MiddleLayer/KingWarView(Clone)/";
+    private const string R = V + "battle/MiddleLayer/KingWarResultView(Clone)/";
+    private const string Started = "on 65_2 send 65_1 u8:2";
+    /// <summary>The king war's row (the time-limited list's last), its fight asked for and the map entered.</summary>
+    private const string Fight = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E +
+        "left/ckb_xshd\nclick " + E + "right/Grid/7/join\nwait 1\nclick " + K + "left/btn_fight\nwait 1.5\n";
+
+    [Fact]
+    public void TheWonFightShowsItsResultAndTheGradeUpAndGoesBackToTheCity()
+    {
+        string server;
+        string output = Game.PlayFromCity(Fight + "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 2\ndump\nclick " +
+            R + "AutoGoCity/btn_back\nwait 1\ndump", out server, Started);
+        string[] dumps = output.Split("end dump");
+        // The countdown over (65_9), the skill hits the opponent; the server ends the fight (65_10: won) and raises my grade (65_11).
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/kingwar/sld_hp/hp | 1900/2000", dumps[0]);
+        Assert.Contains(R + "title | " + Game.Word("PvPDuelResultView_100"), dumps[0]);
+        Assert.Contains(R + "jifen | [03cc04]+200", dumps[0]);
+        Assert.Contains(R + "phase | 7/11", dumps[0]);
+        Assert.Contains(R + "grid/item(Clone)/icon | UISprite(12031)", dumps[0]);
+        Assert.Contains(K + "PhaseUp/info/name | " + string.Format(Game.Word("KingWarPhaseUp_100"), "B级"), dumps[0]);
+        // Its back button leaves the map (8_4) for the city, where the grade up still shows till tapped.
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 65_5") + 1, int.MaxValue);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
+        Assert.DoesNotContain(R, dumps[1]);
+        Assert.Contains(K + "PhaseUp/info/name", dumps[1]);
+    }
+
+    [Fact]
+    public void ALostFightShowsItsLossAndItsCountdownGoesBackToTheCity()
+    {
+        string server;
+        string output = Game.PlayInstead("on 65_5 after 3 send 65_1", Started + "\non 65_5 after 2 send 65_10 u8:2 u16:6 u16:11 bool:0 u32:10 u16:0",
+            Fight + "wait 1\ndump\nwait 11\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Lost (65_10 result 2), the score goes down, no rewards and no grade up.
+        Assert.Contains(R + "title | " + Game.Word("PvPDuelResultView_200"), dumps[0]);
+        Assert.Contains(R + "jifen | [03cc04]-10", dumps[0]);
+        Assert.DoesNotContain(R + "grid/item(Clone)", dumps[0]);
+        Assert.DoesNotContain(K + "PhaseUp/info", dumps[0]);
+        // Untouched, the result's countdown goes back to the city by itself.
+        Assert.Contains("recv 8_4", server);
+        Assert.DoesNotContain(R, dumps[1]);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
+    }
+}
