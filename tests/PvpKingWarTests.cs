@@ -71,4 +71,25 @@ public class PvpKingWarTests
         Assert.DoesNotContain(A, dumps[1]);
         Assert.DoesNotContain(T, dumps[1]);
     }
+
+    [Fact]
+    public void TheFinalsFightShowsItsRecordAndWhenTheFinalsAreOverGoesBackToTheCity()
+    {
+        string server, F = V + "battle/BaseLayer/BattleView(Clone)/kingwarfinal/";
+        // In the finals (65_1 stage 4) the king war is open, so second of the time-limited list.
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E +
+            "left/ckb_xshd\nclick " + E + "right/Grid/1/join\nwait 1\nclick " + K + "left/btn_fight\nwait 2\ndump\nwait 2\ndump\nwait 14\ndump", out server,
+            "on 1_2 send 65_1 u8:4");
+        string[] dumps = output.Split("end dump");
+        // The finals' match (65_16) puts the role on their map 65002, whose panel shows the record (65_14).
+        Assert.Contains("recv 65_16", server);
+        Assert.Contains(F + "lab_roleNum | " + Game.Word("PVPLuanDouBattleView_900") + "6", dumps[0]);
+        Assert.Contains(F + "lab_kill | " + Game.Word("PVPLuanDouBattleView_1200") + "2", dumps[0]);
+        Assert.DoesNotContain(F + "timeover", dumps[0]);
+        // The finals over (65_1 stage 5), it says so, and its countdown leaves the map (8_4) for the city.
+        Assert.Contains(F + "timeover | " + Game.Word("KingWarFinalFightView_100"), dumps[1]);
+        Assert.Contains("recv 8_4", server);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
+        Assert.DoesNotContain(F, dumps[2]);
+    }
 }

@@ -79,6 +79,7 @@ namespace com.game.module.battle
             Singleton<PVPFightView>.Instance.gameObject = FindChild("pvp");
             Singleton<PVPLuanDouBattleView>.Instance.gameObject = FindChild("luandou");
             Singleton<KingWarFightView>.Instance.gameObject = FindChild("kingwar");
+            Singleton<KingWarFinalFightView>.Instance.gameObject = FindChild("kingwarfinal");
             timePos = _topTimeLabel.transform.localPosition;
             zantingPos = _btnStop.transform.localPosition;
             skillView.buildView(FindChild("skills"));
