@@ -612,7 +612,7 @@ namespace Com.Game.Module.Trump
 
         public void CloseView()
         {
-            Close();
+            if (IsOpened) Close();
             base.CloseView();
         }
 

@@ -22,6 +22,7 @@ namespace com.game.module.test
         private bool isLoading;
         private bool isWaiting;
         private bool isOpened;
+        private bool isClearing;
         private Vector3 clickWorldPos;
 
         /// <summary>Called once, after the next opening; a guide sets it before it leads there.</summary>
@@ -229,8 +230,10 @@ namespace com.game.module.test
         /// <summary>Closes the view and destroys its GameObject.</summary>
         public override void Clear()
         {
+            isClearing = true;
             CloseView();
             DestroyView();
+            isClearing = false;
         }
 
         public T1 FindInChild<T1>(string path = null) where T1 : Component
@@ -418,7 +421,7 @@ namespace com.game.module.test
             GameObject go = _gameObject;
             gameObject = null;
             Destroy();
-            Clear();
+            if (!isClearing) Clear();
             Object.Destroy(go);
             if (!string.IsNullOrEmpty(url))
             {
