@@ -1,0 +1,34 @@
+using Xunit;
+
+/// <summary>J13 equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short.</summary>
+public class EquipUpgradeTests
+{
+    const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
+    const string View = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/Alchemy(Clone)";
+    // At entry the worn sword 紫电剑 and armour 紫电甲 at +10 (their maximum), and one 进阶石.
+    const string Entry = "on 1_2 send 5_1 u8:2 u16:2 u32:10011 u32:13001 u8:1 u16:1 u32:0 u16:1 u8:10 u8:0 u8:4 u32:2000 u16:0 u16:0 u16:0 u16:0"
+        + " u32:10012 u32:13003 u8:5 u16:1 u32:0 u16:1 u8:10 u8:0 u8:4 u32:1800 u16:0 u16:0 u16:0 u16:0\n"
+        + "on 1_2 send 5_1 u8:1 u16:1 u32:13908 u32:13011 u8:0 u16:1 u32:0 u16:0";
+
+    [Fact]
+    public void ThePlayerAdvancesTheFullSwordAndLacksTheArmoursMaterial()
+    {
+        string server;
+        string right = View + "/EquipmentIntensify/right/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\ndump\nclick " + right + "btn_upgrade\nwait 0.5\ndump\n"
+            + "click " + View + "/EquipmentIntensify/EquipList(Clone)/Background/left/item5\nclick " + right + "btn_upgrade\nwait 0.5\ndump", out server, Entry);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(right + "levelAndName | [b258f7]紫电剑[-] [FED600]+10[-]", dumps[0]);
+        Assert.Contains(right + "tip | " + Game.Word("AlchemyView_1900"), dumps[0]);
+        Assert.Contains(right + "material1_count | 1/1", dumps[0]);
+        Assert.Contains(right + "propValue | 攻击 560 + 140", dumps[0]);
+        Assert.Contains("recv 14_6 0000271b", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("AlchemyControl_100"), dumps[1]);
+        Assert.Contains(View + "/EquipmentUpAlert/info/name/label2 | [b258f7]紫电神剑[-]", dumps[1]);
+        Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label2 | 2600", dumps[1]);
+        Assert.Contains(right + "levelAndName | [b258f7]紫电神剑[-] [FED600]+0[-]", dumps[1]);
+        Assert.Contains(right + "material1_count | 0/2", dumps[2]);
+        Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/none", dumps[2]);
+        Assert.Equal(2, server.Split("recv 14_6").Length);
+    }
+}
