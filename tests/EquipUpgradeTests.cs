@@ -1,6 +1,7 @@
 using Xunit;
 
-/// <summary>J13 equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short.</summary>
+/// <summary>J13 equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short;
+/// J12 the pet's skills (the other part of issue 21 left): a skill raised by a skill point (38_5), and without points the offer to buy them (38_12).</summary>
 public class EquipUpgradeTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -30,5 +31,27 @@ public class EquipUpgradeTests
         Assert.Contains(right + "material1_count | 0/2", dumps[2]);
         Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/none", dumps[2]);
         Assert.Equal(2, server.Split("recv 14_6").Length);
+    }
+
+    [Fact]
+    public void ThePlayerRaisesAPetSkillWithItsLastPointAndBuysMorePoints()
+    {
+        string server;
+        string view = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/TrumpView(Clone)";
+        string skill = view + "/trumpOperation/trumpinfo/skill/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + view + "/trumplist/pets/right/container/12001\nwait 0.5\ndump\n"
+            + "click " + skill + "1/add\nwait 0.5\ndump\nclick " + skill + "2/add\nwait 0.3\ndump\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(skill + "pointvalue | 1", dumps[0]);
+        Assert.Contains(skill + "1/level | Lv.1", dumps[0]);
+        Assert.Contains(skill + "1/add/label | 100", dumps[0]);
+        Assert.Contains("recv 38_5 000000000101", server);
+        Assert.Contains(skill + "1/level | Lv.2", dumps[1]);
+        Assert.Contains(skill + "pointvalue | 0", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpSkillView_700"), dumps[2]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | 是否花费20钻石购买10点技能点？今日还可购买3次", dumps[2]);
+        Assert.Contains("recv 38_12", server);
+        Assert.Contains(skill + "pointvalue | 10", dumps[3]);
     }
 }
