@@ -1,7 +1,8 @@
 using Xunit;
 
 /// <summary>J13 equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short;
-/// J12 the pet's skills (the other part of issue 21 left): a skill raised by a skill point (38_5), and without points the offer to buy them (38_12).</summary>
+/// J12 the pet's skills (the other part of issue 21 left): a skill raised by a skill point (38_5), and without points the offer to buy them (38_12);
+/// J15 the mount's advance (66_7).</summary>
 public class EquipUpgradeTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -53,5 +54,24 @@ public class EquipUpgradeTests
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | 是否花费20钻石购买10点技能点？今日还可购买3次", dumps[2]);
         Assert.Contains("recv 38_12", server);
         Assert.Contains(skill + "pointvalue | 10", dumps[3]);
+    }
+
+    [Fact]
+    public void ThePlayerAdvancesTheMountWithItsPillsToTheSecondStar()
+    {
+        string server;
+        string view = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/MountView(Clone)";
+        // With two 进化丹 in the bag the server grants the advance (the shipped one refuses: the role has none).
+        string output = Game.PlayInstead("on 66_7", "on 1_2 send 5_1 u8:1 u16:1 u32:15903 u32:15031 u8:0 u16:2 u32:0 u16:0\n"
+            + "on 66_7 send 5_1 u8:1 u16:1 u32:15903 u32:15031 u8:0 u16:0 u32:0 u16:0\non 66_7 send 66_7 u16:0 u32:15001 u8:2\n"
+            + "on 66_7 send 66_8 u32:15001 u32:2800 u32:0 u32:880 u32:0 u32:0 u32:165 u32:44" + string.Concat(System.Linq.Enumerable.Repeat(" u32:0", 26)),
+            "click " + Main + "/BottomRight/btn_mount\nwait 1\nclick " + view + "/left/grid/0\nwait 0.3\ndump\nclick " + view + "/have/btn_Evolution\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(view + "/have/item/num | 2/2", dumps[0]);
+        Assert.Contains(view + "/have/stars/1 | UISprite(star80_2)", dumps[0]);
+        Assert.Contains("recv 66_7 00003a9900", server);
+        Assert.Contains(view + "/have/stars/1 | UISprite(star80)", dumps[1]);
+        Assert.Contains(view + "/have/item/num | 0/3", dumps[1]);
+        Assert.Contains(view + "/left/grid/0/fightPoint | 战力：2800", dumps[1]);
     }
 }
