@@ -2,7 +2,7 @@ using Xunit;
 
 /// <summary>J13 equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short;
 /// J12 the pet's skills (the other part of issue 21 left): a skill raised by a skill point (38_5), and without points the offer to buy them (38_12);
-/// J15 the mount's advance (66_7).</summary>
+/// J15 the mount's advance (66_7) and a mount made of its souls (66_2).</summary>
 public class EquipUpgradeTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -57,15 +57,16 @@ public class EquipUpgradeTests
     }
 
     [Fact]
-    public void ThePlayerAdvancesTheMountWithItsPillsToTheSecondStar()
+    public void ThePlayerAdvancesTheMountWithItsPillsAndMakesTheSecondOfItsSouls()
     {
         string server;
         string view = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/MountView(Clone)";
-        // With two 进化丹 in the bag the server grants the advance (the shipped one refuses: the role has none).
-        string output = Game.PlayInstead("on 66_7", "on 1_2 send 5_1 u8:1 u16:1 u32:15903 u32:15031 u8:0 u16:2 u32:0 u16:0\n"
+        // With two 进化丹 in the bag the server grants the advance (the shipped one refuses: the role has none); 20 souls of 赤焰麒麟.
+        string output = Game.PlayInstead("on 66_7", "on 1_2 send 5_1 u8:1 u16:2 u32:15903 u32:15031 u8:0 u16:2 u32:0 u16:0 u32:15904 u32:15022 u8:0 u16:20 u32:0 u16:0\n"
             + "on 66_7 send 5_1 u8:1 u16:1 u32:15903 u32:15031 u8:0 u16:0 u32:0 u16:0\non 66_7 send 66_7 u16:0 u32:15001 u8:2\n"
             + "on 66_7 send 66_8 u32:15001 u32:2800 u32:0 u32:880 u32:0 u32:0 u32:165 u32:44" + string.Concat(System.Linq.Enumerable.Repeat(" u32:0", 26)),
-            "click " + Main + "/BottomRight/btn_mount\nwait 1\nclick " + view + "/left/grid/0\nwait 0.3\ndump\nclick " + view + "/have/btn_Evolution\nwait 0.5\ndump", out server);
+            "click " + Main + "/BottomRight/btn_mount\nwait 1\nclick " + view + "/left/grid/0\nwait 0.3\ndump\nclick " + view + "/have/btn_Evolution\nwait 0.5\ndump\n"
+            + "click " + view + "/left/grid/1\nwait 0.3\nclick " + view + "/noHave/btn_Evolution\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(view + "/have/item/num | 2/2", dumps[0]);
         Assert.Contains(view + "/have/stars/1 | UISprite(star80_2)", dumps[0]);
@@ -73,5 +74,9 @@ public class EquipUpgradeTests
         Assert.Contains(view + "/have/stars/1 | UISprite(star80)", dumps[1]);
         Assert.Contains(view + "/have/item/num | 0/3", dumps[1]);
         Assert.Contains(view + "/left/grid/0/fightPoint | 战力：2800", dumps[1]);
+        Assert.Contains("recv 66_2 00003a9a", server);
+        Assert.Contains(view + "/name | 赤焰麒麟", dumps[2]);
+        Assert.Contains(view + "/left/grid/0/fightPoint | 战力：1200", dumps[2]);
+        Assert.DoesNotContain(view + "/noHave/", dumps[2]);
     }
 }
