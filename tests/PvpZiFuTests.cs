@@ -1,0 +1,59 @@
+using System;
+using Xunit;
+
+/// <summary>J20 zifu's attack and log, from ZiFuView (the last of the experience view's daily activities).</summary>
+public class PvpZiFuTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string Z = V + "city/MiddleLayer/ZiFuView(Clone)/";
+    private const string A = V + "city/MiddleLayer/ZiFuAttackView(Clone)/window/";
+    private const string L = V + "city/MiddleLayer/ZiFuLogView(Clone)/window/";
+    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " +
+        V + "MiddleLayer/ExperienceView(Clone)/right/Grid/9/join\nwait 1\n";
+
+    [Fact]
+    public void TheAttackListsItsPlayersAnAttackAsksForTheFightAndTheLogShowsBothSides()
+    {
+        string server;
+        string output = Game.PlayFromCity(ZiFu + "click " + Z + "right/record\nwait 0.5\ndump\nclick " + L + "menu/ckb_attack\nwait 0.3\ndump\nclick " +
+            L + "btn_close\nclick " + Z + "right/btn_rob\nwait 0.5\ndump\nclick " + A + "1/bottom/btn_fight\nwait 0.2\nclick " +
+            V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5", out server);
+        string[] dumps = output.Split("end dump");
+        dumps = new[] { dumps[2], dumps[0], dumps[1] };
+        // The players to attack (60_8): their names, guilds, goods to rob and trumps' fight; one has nothing to rob.
+        Assert.Contains("recv 60_8", server);
+        Assert.Contains(A + "1/name | 碧瑶", dumps[0]);
+        Assert.Contains(A + "1/guild | [FED600]" + string.Format(Game.Word("ZiFuRoleItemView_100"), "青云门") + "[-]", dumps[0]);
+        Assert.Contains(A + "1/bottom/items/1/num | 200", dumps[0]);
+        Assert.Contains(A + "1/petFightValue/txt | " + string.Format(Game.Word("ZiFuRoleItemView_200"), 2500), dumps[0]);
+        Assert.Contains(A + "1(Clone)/name | 林惊羽", dumps[0]);
+        Assert.Contains(A + "1(Clone)/canotAttack", dumps[0]);
+        Assert.Contains(A + "count | 2", dumps[0]);
+        // The attack through the attack group (type 6) asks for the fight on the first player (id 30001).
+        Assert.Contains("recv 38_14 06", server);
+        Assert.Contains("recv 60_10 0000000000007531", server);
+        // The log (60_12) shows the defense page first, the first entry's player beside it; then the attack page.
+        Assert.Contains("recv 60_12 0101", server);
+        Assert.Contains(L + "right/ScrollView/Grid/0/time | " + string.Format(Game.Word("TimeUtil_200"), 2), dumps[1]);
+        Assert.Contains(L + "right/ScrollView/Grid/0/result | [db0d0d]" + Game.Word("ZiFuLogView_700") + Game.Word("ZiFuLogView_900") + "[-]", dumps[1]);
+        Assert.Contains(L + "right/ScrollView/Grid/1/name | 林惊羽", dumps[1]);
+        Assert.Contains(L + "right/ScrollView/Grid/1/lost | " + Game.Word("ZiFuDefenseView_300"), dumps[1]);
+        Assert.Contains(L + "role/name | 碧瑶", dumps[1]);
+        Assert.Contains("recv 60_12 0201", server);
+        Assert.Contains(L + "bg/title_bg/title | " + Game.Word("ZiFuLogView_400"), dumps[2]);
+        Assert.Contains(L + "right/ScrollView/Grid/0/result | [03cc04]" + Game.Word("ZiFuLogView_800") + Game.Word("ZiFuLogView_1000") + "[-]", dumps[2]);
+        Assert.DoesNotContain(L + "right/ScrollView/Grid/1/", dumps[2]);
+    }
+
+    [Fact]
+    public void WithNoAttacksLeftTheAttackIsRefused()
+    {
+        string server;
+        string list = Game.ShippedLine("on 60_8 ").Replace("send 60_8 u8:1 u8:3", "send 60_8 u8:3 u8:3");
+        string output = Game.PlayInstead("on 60_8 ", list, ZiFu + "click " + Z + "right/btn_rob\nwait 0.5\nclick " + A + "1/bottom/btn_fight\nwait 0.1\ndump", out server);
+        Assert.Contains(A + "count | 0", output);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuRoleItemView_300"), output);
+        Assert.DoesNotContain("LingBaoGroupPanel(Clone)", output);
+        Assert.DoesNotContain("recv 60_10", server);
+    }
+}
