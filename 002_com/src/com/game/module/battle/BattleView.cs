@@ -76,6 +76,7 @@ namespace com.game.module.battle
             Singleton<BossTipsView>.Instance.gameObject = FindChild("boss");
             Singleton<WildBossBattleView>.Instance.gameObject = FindChild("wildboss");
             Singleton<AdventureFightView>.Instance.gameObject = FindChild("adventure");
+            Singleton<ZiFuCopyTipsView>.Instance.gameObject = FindChild("zifu");
             Singleton<PVPFightView>.Instance.gameObject = FindChild("pvp");
             Singleton<PVPLuanDouBattleView>.Instance.gameObject = FindChild("luandou");
             Singleton<KingWarFightView>.Instance.gameObject = FindChild("kingwar");

@@ -37,7 +37,17 @@ namespace Assets.Scripts.com.game.module.ZiFu
             AppNet.main.addCMD("15374", Fun_60_14);
 
             Singleton<ZiFuMode>.Instance.InitConfig();
+            Singleton<MapMode>.Instance.dataUpdated += MapUpdated;
          
+        }
+
+        /// <summary>Entering zifu's maps starts their part; entering another leaves zifu (its attack's rewards shown).</summary>
+        private void MapUpdated(object sender, int code)
+        {
+            if (code != MapMode.UPDATE_ENTER_MAP) return;
+            if (AppMap.Instance.mapParser.IsZiFuFight) OnEnterZiFuFightMap();
+            else if (AppMap.Instance.mapParser.IsZiFuSelf) OnEnterZiFuMap();
+            else EnterCity();
         }
 
         public void getZifuInfo()
