@@ -59,14 +59,21 @@ public class PvpZiFuTests
     }
 
     [Fact]
-    public void WithNoAttacksLeftTheAttackIsRefused()
+    public void WithNoAttacksLeftTheAttackIsRefusedAndTheListCanBeRefreshed()
     {
         string server;
         string list = Game.ShippedLine("on 60_8 ").Replace("send 60_8 u8:1 u8:3", "send 60_8 u8:3 u8:3");
-        string output = Game.PlayInstead("on 60_8 ", list, ZiFu + "click " + Z + "right/btn_rob\nwait 0.5\nclick " + A + "1/bottom/btn_fight\nwait 0.1\ndump", out server);
-        Assert.Contains(A + "count | 0", output);
-        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuRoleItemView_300"), output);
-        Assert.DoesNotContain("LingBaoGroupPanel(Clone)", output);
+        string output = Game.PlayInstead("on 60_8 ", list, ZiFu + "click " + Z + "right/btn_rob\nwait 0.5\nclick " + A + "1/bottom/btn_fight\nwait 0.1\ndump\nclick " +
+            A + "btn_refresh\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(A + "count | 0", dumps[0]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuRoleItemView_300"), dumps[0]);
+        Assert.DoesNotContain("LingBaoGroupPanel(Clone)", dumps[0]);
         Assert.DoesNotContain("recv 60_10", server);
+        // The refresh (its price 2000 from config) asks for other players (60_9): one now, the second row hidden.
+        Assert.Contains(A + "jinbi/num | 2000", dumps[0]);
+        Assert.Contains("recv 60_9", server);
+        Assert.Contains(A + "1/name | 陆雪琪", dumps[1]);
+        Assert.DoesNotContain(A + "1(Clone)/name", dumps[1]);
     }
 }
