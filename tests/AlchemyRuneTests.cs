@@ -1,0 +1,37 @@
+using Xunit;
+
+/// <summary>J13 alchemy's rune page: an inlaid rune raised and removed, the one-key inlay, and the one-key raise with nothing to raise.</summary>
+public class AlchemyRuneTests
+{
+    const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
+    const string Rune = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/Alchemy(Clone)/Rune/";
+    const string Open = "click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/Alchemy(Clone)/function/chb_menu_Fuwen\nwait 1\n";
+
+    [Fact]
+    public void ThePlayerRaisesTheInlaidRuneRemovesItAndInlaysAllByOneKey()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Rune + "down/scrollView/Grid/13904\nclick " + Rune + "tips/btn_2\nwait 0.5\n"
+            + "click " + Rune + "five/1/item\ndump\nclick " + Rune + "tips/btn_1\nwait 0.5\ndump\n"
+            + "click " + Rune + "five/1/item\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\nclick " + Rune + "btn_onekey_on\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Rune + "tips/btn_2/label | " + Game.Word("RuneView_900"), dumps[0]);
+        Assert.Contains("recv 14_23 0000271b0000332d00003337", server);
+        Assert.Contains(Rune + "five/1/attrs/title | [1094df]二级金之符文[-]", dumps[1]);
+        Assert.Contains("recv 14_22 0000271b00003337", server);
+        Assert.Contains(Rune + "five/1/attrs | [03cc04]" + Game.Word("RuneView_300") + "[-]", dumps[2]);
+        Assert.Contains(Rune + "down/scrollView/Grid/13909/icon | UISprite(13101)", dumps[2]);
+        Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：0", dumps[2]);
+        Assert.Contains("recv 14_24 0000271b010000", server);
+        Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：3", dumps[3]);
+    }
+
+    [Fact]
+    public void TheOneKeyRaiseOfTheArmourWithoutItsRunesSaysThereIsNothingToRaise()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Rune + "equipList/10012\nclick " + Rune + "btn_onekey_off\nwait 0.2\ndump", out server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("RuneView_1400"), output);
+        Assert.DoesNotContain("recv 14_24", server);
+    }
+}
