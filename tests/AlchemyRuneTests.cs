@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy's rune page: an inlaid rune raised and removed, the one-key inlay, and the one-key raise with nothing to raise.</summary>
+/// <summary>J13 alchemy's rune page: an inlaid rune raised and removed, the one-key inlay, and the one-key raise, with runes to raise and with none.</summary>
 public class AlchemyRuneTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -24,6 +24,19 @@ public class AlchemyRuneTests
         Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：0", dumps[2]);
         Assert.Contains("recv 14_24 0000271b010000", server);
         Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：3", dumps[3]);
+    }
+
+    [Fact]
+    public void TheOneKeyRaiseMakesTheSwordsTwoGoldRunesOneOfTheNextLevel()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Rune + "btn_onekey_off\nwait 0.2\ndump\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RuneView_1500") + "[03cc04]500[-]" + Game.Word("RuneView_1600"), dumps[0]);
+        Assert.Contains("recv 14_24 0000271b03000100010000333700000001", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("RuneControl_100"), dumps[1]);
+        Assert.Contains(Rune + "down/scrollView/Grid/13909/icon | UISprite(13101)", dumps[1]);
     }
 
     [Fact]
