@@ -155,6 +155,7 @@ namespace com.game.module.battle
         public override void Update()
         {
             skillView.Update();
+            PetView.Update();
             if (!timeRunning || Stop)
             {
                 return;

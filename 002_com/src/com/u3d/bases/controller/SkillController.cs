@@ -1,6 +1,6 @@
 /*
  * The skills of a role: LearnedSkillList holds the skill ids by slot (0-3 normal attacks, 4-7
- * skills, 8 the roll for a player; the configured list for monsters and pets), with their cool
+ * skills, 8 the roll for a player; the configured list for monsters; a pet's normal skills, then its talent), with their cool
  * downs and mana costs. RequestUseSkill starts a ready skill: it sets the cool down, takes the
  * mana and plays the skill's action; the action's events then call CheckDamage, which hurts the
  * enemies the skill covers.
@@ -56,6 +56,7 @@ namespace com.u3d.bases.controller
             {
                 foreach (com.game.vo.TrumpNormalSkillVo skill in ((TrumpVo)vo).normalSkillList)
                     LearnedSkillList.Add(skill.id);
+                LearnedSkillList.Add(((TrumpVo)vo).talentSkill);
             }
             InitTotalCdTime();
         }

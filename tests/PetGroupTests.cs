@@ -1,0 +1,34 @@
+using Xunit;
+
+/// <summary>J12 pet group: in the copy, the battle view's pet panel changes the fighting pet group.</summary>
+public class PetGroupTests
+{
+    private const string V = "AppStart/uiroot(Clone)/viewtree/";
+    private const string Pets = V + "battle/BaseLayer/BattleView(Clone)/pets/";
+
+    [Fact]
+    public void TheTappedGroupFightsWithItsPetAndAnotherChangeWaitsForTheCoolDown()
+    {
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
+            "click " + Pets + "group2/bg\nwait 1.5\ndump\nclick " + Pets + "group1/bg\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // On entering, no group fights yet (38_13's group 0): no pet on the map.
+        Assert.DoesNotContain("Map/Roles/402_", dumps[0]);
+        // Group 2 asked for (38_24) and granted: its trump fights, both groups' trumps show and group 2 is marked.
+        Assert.Contains("recv 38_24 02", server);
+        Assert.Contains("Map/Roles/402_2 | ActionControler", dumps[1]);
+        Assert.Contains(Pets + "group2/item1/trump/icon | UISprite(12003)", dumps[1]);
+        Assert.Contains(Pets + "group1/item1/trump/icon | UISprite(12001)", dumps[1]);
+        Assert.Contains(Pets + "group2/chuzhan | UISprite()", dumps[1]);
+        Assert.DoesNotContain(Pets + "group1/chuzhan", dumps[1]);
+        Assert.Contains(Game.Word("BattlePetView_500"), dumps[1].Split(Pets + "group1/lab_qiehuan | ")[1].Split('\n')[0]);
+        // Another change within the 30 s cool down is refused by the view: its message, no request.
+        Assert.Contains("viewtree/Message/message | ", dumps[2]);
+        Assert.Contains(Game.Word("BattlePetView_300"), dumps[2]);
+        Assert.DoesNotContain("recv 38_24 01", server);
+    }
+}
