@@ -31,4 +31,19 @@ public class PetGroupTests
         Assert.Contains(Game.Word("BattlePetView_300"), dumps[2]);
         Assert.DoesNotContain("recv 38_24 01", server);
     }
+
+    [Fact]
+    public void AGroupWhosePetsAllFellIsRefusedWhereTheMapRevivesNoPet()
+    {
+        // Group 2's trump comes in with no health left (38_13); copy 17001's pet_revive is 0.
+        string groups = Game.ShippedLine("on 4_1/00004269 send 38_13 ");
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Pets + "group2/bg\ndump", out server,
+            groups.Replace("u8:2 u8:1 u32:300", "u8:2 u8:1 u32:0"), "on 4_1/00004269 send 38_13 ");
+        Assert.Contains("viewtree/Message/message | " + Game.Word("BattlePetView_200"), output);
+        Assert.DoesNotContain("recv 38_24", server);
+    }
 }
