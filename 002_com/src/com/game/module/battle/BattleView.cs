@@ -156,6 +156,7 @@ namespace com.game.module.battle
         public override void Update()
         {
             skillView.Update();
+            PetView.Update();
             if (!timeRunning || Stop)
             {
                 return;
