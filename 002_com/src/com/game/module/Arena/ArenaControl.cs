@@ -25,19 +25,9 @@ namespace Com.Game.Module.Arena
             Singleton<MapMode>.Instance.dataUpdated += MapUpdated;
         }
 
-        /// <summary>On entering the arena the challenged hero, fighting for the other camp, stands before the player;
-        /// on ShenMoDian's map its layer's defender does, who fights once the countdown has run.</summary>
+        /// <summary>On entering the arena the challenged hero, fighting for the other camp, stands before the player.</summary>
         private void MapUpdated(object sender, int code)
         {
-            if (code == MapMode.UPDATE_ENTER_MAP && AppMap.Instance.mapParser.IsShenMoDian)
-            {
-                ShenMoDianMode mode = Singleton<ShenMoDianMode>.Instance;
-                mode.IsBattleEnd = false;
-                PlayerVo defender = mode.vsPlayerAttr;
-                defender.ModelLoadCallBack = display => mode.setChallenger(display as PlayerDisplay);
-                PlaceBeforeMe(defender);
-                mode.CountdownArena();
-            }
             if (code != MapMode.UPDATE_ENTER_MAP || !InArena())
             {
                 return;

@@ -14,6 +14,8 @@ using UnityEngine;
 using com.game.vo;
 using Com.Game.Module.Arena;
 using Com.Game.Module.Copy;
+using com.game.module.map;
+using com.u3d.bases.display.character;
 
 namespace com.game.module.ShenMoDian
 {
@@ -28,6 +30,22 @@ namespace com.game.module.ShenMoDian
             AppNet.main.addCMD("16385", Fun_64_1);
             AppNet.main.addCMD("16386", Fun_64_2);
             AppNet.main.addCMD("16387", Fun_64_3);
+            Singleton<MapMode>.Instance.dataUpdated += MapUpdated;
+        }
+
+        /// <summary>On ShenMoDian's map its layer's defender, fighting for the other camp, stands before the player and fights once the countdown has run.</summary>
+        private void MapUpdated(object sender, int code)
+        {
+            if (code != MapMode.UPDATE_ENTER_MAP || !AppMap.Instance.mapParser.IsShenMoDian)
+            {
+                return;
+            }
+            ShenMoDianMode mode = Singleton<ShenMoDianMode>.Instance;
+            mode.IsBattleEnd = false;
+            PlayerVo defender = mode.vsPlayerAttr;
+            defender.ModelLoadCallBack = display => mode.setChallenger(display as PlayerDisplay);
+            ArenaControl.PlaceBeforeMe(defender);
+            mode.CountdownArena();
         }
 
         /// <summary>
