@@ -7,10 +7,8 @@ public class PvpDuelRankTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string D = V + "city/MiddleLayer/PVPDuelView(Clone)/";
     private const string C = V + "TopLayer/PVPDuelRankCrossView(Clone)/";
-    private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
     /// <summary>The duel's view from the experience view's time-limited activities, then its cross-server ranks button.</summary>
-    private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
-        "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/2/join\nwait 0.5\n";
+    private const string Open = PvpTests.Open;
     private const string OpenCrossRank = Open + "click " + D + "longhu/btn_kfph\nwait 0.5\ndump\n";
 
     [Fact]

@@ -5,13 +5,11 @@ using Xunit;
 public class PvpKingWarRankTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
-    private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
     private const string K = V + "city/MiddleLayer/KingWarView(Clone)/";
     private const string A = V + "city/MiddleLayer/KingWarAwardsShowView(Clone)/";
     private const string T = V + "city/MiddleLayer/KingWarTop3View(Clone)/";
     /// <summary>The king war is the last of the experience view's time-limited activities.</summary>
-    private const string KingWar = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
-        "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/7/join\nwait 1\n";
+    private const string KingWar = PvpTests.KingWar;
 
     [Fact]
     public void InTheQualifyingTheRankButtonShowsTheCrossServerRanksAndTheAwardsButtonTheGradesAwards()

@@ -10,8 +10,7 @@ public class PvpKingWarTests
     private const string R = V + "battle/MiddleLayer/KingWarResultView(Clone)/";
     private const string Started = "on 65_2 send 65_1 u8:2";
     /// <summary>The king war's row (the time-limited list's last), its fight asked for and the map entered.</summary>
-    private const string Fight = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E +
-        "left/ckb_xshd\nclick " + E + "right/Grid/7/join\nwait 1\nclick " + K + "left/btn_fight\nwait 1.5\n";
+    private const string Fight = PvpTests.KingWar + "click " + K + "left/btn_fight\nwait 1.5\n";
 
     [Fact]
     public void TheWonFightShowsItsResultAndTheGradeUpAndGoesBackToTheCity()
@@ -77,8 +76,7 @@ public class PvpKingWarTests
     {
         string server, F = V + "battle/BaseLayer/BattleView(Clone)/kingwarfinal/";
         // In the finals (65_1 stage 4) the king war is open, so second of the time-limited list.
-        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E +
-            "left/ckb_xshd\nclick " + E + "right/Grid/1/join\nwait 1\nclick " + K + "left/btn_fight\nwait 2\ndump\nwait 2\ndump\nwait 14\ndump", out server,
+        string output = Game.PlayFromCity(PvpTests.Limited + "click " + E + "right/Grid/1/join\nwait 1\nclick " + K + "left/btn_fight\nwait 2\ndump\nwait 2\ndump\nwait 14\ndump", out server,
             "on 1_2 send 65_1 u8:4");
         string[] dumps = output.Split("end dump");
         // The finals' match (65_16) puts the role on their map 65002, whose panel shows the record (65_14).

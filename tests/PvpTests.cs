@@ -8,7 +8,7 @@ public class PvpTests
     private const string D = V + "city/MiddleLayer/PVPDuelView(Clone)/";
     private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
     /// <summary>The duel is the third of the experience view's time-limited activities (after the star maze and the world boss).</summary>
-    private const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
+    internal const string Open = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
         "click " + E + "left/ckb_xshd\nclick " + E + "right/Grid/2/join\nwait 0.5\n";
 
     [Fact]
@@ -58,7 +58,7 @@ public class PvpTests
     }
 
     /// <summary>The experience view's time-limited activities.</summary>
-    private const string Limited = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "left/ckb_xshd\n";
+    internal const string Limited = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "left/ckb_xshd\n";
 
     [Fact]
     public void TheQuizIsRefusedBeforeItIsReady()
@@ -128,7 +128,7 @@ public class PvpTests
 
     private const string Z = V + "city/MiddleLayer/ZiFuView(Clone)/";
     /// <summary>Zifu is the last of the experience view's daily activities.</summary>
-    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "right/Grid/9/join\nwait 1\n";
+    internal const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + E + "right/Grid/9/join\nwait 1\n";
 
     [Fact]
     public void ZifuShowsItsHolesStartsARefineAndGivesItsRewardsOnceDone()
@@ -167,7 +167,7 @@ public class PvpTests
 
     private const string K = V + "city/MiddleLayer/KingWarView(Clone)/";
     /// <summary>The king war comes last of the time-limited activities (after the luandou).</summary>
-    private const string KingWar = Limited + "click " + E + "right/Grid/7/join\nwait 1\n";
+    internal const string KingWar = Limited + "click " + E + "right/Grid/7/join\nwait 1\n";
 
     [Fact]
     public void TheKingWarShowsItsQualifyingRanksAndMyGradeAndIsNotStartedYet()

@@ -9,8 +9,7 @@ public class PvpZiFuTests
     private const string A = V + "city/MiddleLayer/ZiFuAttackView(Clone)/window/";
     private const string L = V + "city/MiddleLayer/ZiFuLogView(Clone)/window/";
     private const string F = V + "battle/BaseLayer/BattleView(Clone)/zifu/fight/";
-    private const string ZiFu = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " +
-        V + "MiddleLayer/ExperienceView(Clone)/right/Grid/9/join\nwait 1\n";
+    private const string ZiFu = PvpTests.ZiFu;
 
     [Fact]
     public void TheLogShowsBothSidesAndAnAttackOnAListedPlayerIsFoughtOnZifusMapAndRewarded()
