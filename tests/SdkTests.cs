@@ -63,6 +63,23 @@ public class SdkTests
         Assert.DoesNotContain("PaySelectView(Clone)", last);
     }
 
+    /// <summary>On the Thai channel the main screen's Facebook menu opens the invite view: the server's invite rewards, one taken, and the invite reaching the SDK.</summary>
+    [Fact]
+    public void OnAThaiPhoneTheFacebookInviteShowsItsRewardsAndReachesTheSdk()
+    {
+        string server, s = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_tlfb", f = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FbInviteView(Clone)/";
+        string output = Play("wait 2.5\nclick " + s + "\nwait 0.2\nclick " + s + "/list/btn_fb_invite\nwait 0.5\ndump\nclick " + f + "right_invite/grid/3/btn_get\n"
+            + "click " + f + "invitehead/btn_invite\nwait 0.5\ndump", "002002", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(f + "invitehead/num | Invited Friends: 3", dumps[0]);
+        Assert.Contains(f + "right_invite/grid/3/item/icon | UISprite(29001)", dumps[0]);
+        Assert.Contains(f + "right_invite/grid/5/btn_get/label | ยังไม่ถึง", dumps[0]);
+        Assert.Contains("recv 29_46 0003", server);
+        Assert.Contains("Message/message | " + Game.Word("ActivityControl_200"), dumps[1]);
+        // the role's id and the server's month, the invite's link parts, reach the SDK's share
+        Assert.Matches("java com.syribex.game.sdks.GameSDKManager.facebookShare\\(2Myth Wars, \\d+, 10001, play Myth Wars\\)", dumps[1]);
+    }
+
     [Theory]
     [InlineData("000014", "2_123_ab_cd", "123", "ab_cd")]
     [InlineData("000011", "2_u9_x", "u9_x", null)]
