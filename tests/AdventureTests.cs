@@ -14,10 +14,11 @@ public class AdventureTests
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/1/join\nwait 0.5\n" +
-            "click " + A + "MainView/copys/grid/1/chest\nwait 0.3\nclick " + A + "MainView/copys/grid/2\nwait 0.2\ndump\n" +
+            "click " + A + "MainView/btn_gz\nclick " + A + "MainView/copys/grid/1/chest\nwait 0.3\nclick " + A + "MainView/copys/grid/2\nwait 0.2\ndump\n" +
             "click " + A + "MainView/btn_cz\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 40_1", server);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每周可挑战奇遇对手", dumps[0]);
         Assert.Contains(A + "MainView/Background/restTimes | " + Game.Word("AdventureMainView_600") + "2", dumps[0]);
         Assert.Contains(A + "InfoView/name | LV.38赵灵儿  (2/15)", dumps[0]);
         Assert.Contains("recv 40_5 0000445d", server);

@@ -15,13 +15,14 @@ public class ClimbTowerTests
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 0.5\n" +
-            "click " + T + "Main/btn_cxks\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.2\n" +
+            "click " + T + "Main/rule\nclick " + T + "Main/btn_cxks\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.2\n" +
             "click " + T + "Main/Items/Grid/1\nwait 0.3\ndump\nclick " + T + "Info/btn_fight\nwait 0.3\n" +
             "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\n" +
             "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 8_20", server);
         Assert.Contains(T + "Main/curLayer/label | 通天塔" + Game.Word("ClimbTowerMode_100") + "一" + Game.Word("ClimbTowerMode_200"), dumps[0]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每层击败守关妖灵即可通关", dumps[0]);
         Assert.Contains(T + "Main/remain | " + Game.Word("ClimbTowerMainView_800") + "1", dumps[0]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("ClimbTowerMainView_100") + "50" + Game.Word("ClimbTowerMainView_200"), dumps[0]);
         // The stand-in refuses the reset: its error code's words.

@@ -7,6 +7,7 @@ public class CopyTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string Points = V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/";
     private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
+    private const string Chest = V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelTop/jiangli/box/1";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
 
     [Fact]
@@ -14,7 +15,7 @@ public class CopyTests
     {
         string server;
         string output = Game.PlayFromCity(
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\nclick " + Chest + "\n" +
             "click " + Points + "17003\nwait 0.2\ndump\n" +
             "click " + Points + "17001\nwait 0.3\ndump\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
@@ -23,6 +24,9 @@ public class CopyTests
             "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
             "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump", out server);
         string[] dumps = output.Split("end dump");
+        // The chapter's three stars open its first chest: taken (8_26), it shows as taken.
+        Assert.Contains("recv 8_26 000006a501", server);
+        Assert.Contains(Chest + "/hightlight", dumps[0]);
         // The third point needs level 40: the role (35) is told so.
         Assert.Contains("viewtree/Message/message | " + Game.Word("CopyPointView_600") + "40" + Game.Word("CopyPointView_700"), dumps[0]);
         Assert.Contains("CopyDetailView(Clone)/name | 青丘·山道", dumps[1]);

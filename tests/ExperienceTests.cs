@@ -26,11 +26,12 @@ public class ExperienceTests
     public void TheResourceFightShowsItsResourcesAndRewardsAndADrawIsMade()
     {
         string server;
-        string output = Game.PlayFromCity(ResourceFight + "dump\nclick " + R + "btnDraw\nwait 7\ndump", out server);
+        string output = Game.PlayFromCity(ResourceFight + "click " + R + "rule\nwait 0.2\ndump\nclick " + R + "btnDraw\nwait 7\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 80_1", server);
         Assert.Contains(R + "model1/name | 玄铁矿", dumps[0]);
         Assert.Contains(R + "items/3/icon | UISprite(610336)", dumps[0]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 在城外采集四种资源", dumps[0]);
         Assert.Contains(R + "itemCount | " + Game.Word("ResourceFightView_600"), dumps[0]);
         // All four resources collected: the draw (80_2) runs the frame round to the drawn goods, which then show.
         Assert.Contains("recv 80_2 0101", server);

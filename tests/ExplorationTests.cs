@@ -15,10 +15,11 @@ public class ExplorationTests
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/2/join\nwait 0.5\n" +
-            "click " + X + "btn_refresh\nwait 0.3\ndump\nclick " + X + "copy_1/btn_fight\nwait 1.5\n" +
+            "click " + X + "rule\nclick " + X + "btn_refresh\nwait 0.3\ndump\nclick " + X + "copy_1/btn_fight\nwait 1.5\n" +
             "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(X + "count | 1/10", dumps[0]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每日可挑战三个探索副本", dumps[0]);
         Assert.Contains(X + "copy_3/title | 断魂崖", dumps[0]);
         // The stand-in refuses the refresh: its error's words.
         Assert.Contains("recv 8_31", server);

@@ -25,6 +25,8 @@ public class GrowthTests
         Assert.Contains(Grid + "/4/btn_get_reward/label | " + Game.Word("StateLevelView_1600"), output);
         Assert.Contains("viewtree/Message/message | 法宝祭练尚未达到要求", output);
         Assert.Contains("recv 41_2", server);
+        // The spirit's tabs are one group: the medicine tab that the view opened on is off.
+        Assert.Contains(Spirit + "/tab/ckb_medicine | False", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/sublevel_content | 元婴：初成", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/slider/num | 4/64", output);
         Assert.Contains(Spirit + "/PrimordialSpirit/points/4/label | [03cc04]命中 + 10[-]", output);
@@ -36,7 +38,9 @@ public class GrowthTests
     public void AnEmptyHoleOpensThePowerBagWhoseTipsEmbedThePower()
     {
         string server;
-        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_onekey_combian\ndump\n"
+        // The veins and the bag's tabs are groups each: the first vein and the hole's tab are chosen back.
+        string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/right/xuemaiList/2\nclick " + Spirit + "/Power/right/xuemaiList/1\nwait 0.3\n"
+            + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/function/1\nclick " + Bag + "/bag/function/3\nclick " + Bag + "/bag/btn_onekey_combian\ndump\n"
             + "click " + Bag + "/bag/ScrollView/Grid/0000\nwait 0.3\nclick " + Bag + "/left/PowerTipsView(Clone)/power_item/btn_embed\nwait 0.5\ndump", out server);
         Assert.Contains(Spirit + "/Power/middle/title/name | 雷界战力：200", output);
         Assert.Contains(Spirit + "/Power/left/holeList/3/desc | [03cc04]可镶嵌[-]", output);
@@ -106,11 +110,12 @@ public class GrowthTests
         const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
         string server;
         string output = Game.PlayFromCity(PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_goto_collect\nwait 0.5\n"
-            + "click " + Star + "/btn_addStarMap\ndump\npress " + Star + "/worldPos/item2/btn_help\nclick " + Star + "/worldPos/item1\nwait 0.5\ndump", out server);
+            + "click " + Star + "/ruleBtn\nclick " + Star + "/btn_addStarMap\ndump\npress " + Star + "/worldPos/item2/btn_help\nclick " + Star + "/worldPos/item1\nwait 0.5\ndump", out server);
         Assert.Contains("recv 57_1", server);
         Assert.Contains(Star + "/leftTop/lab_freeNum | 今日免费次数：5/10", output);
         Assert.Contains(Star + "/worldPos/item1/name | 天枢", output);
         Assert.Contains(Star + "/worldPos/item3/value | 20", output);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每日有免费点亮次数", output);
         Assert.Contains(Star + "/worldOrder/icon2/name | 天璇", output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("PowerStarView_500"), output);
         Assert.Contains("viewtree/TopUILabyer/PowerStarTips(Clone)/lab_desc | 天璇星，产出雷霆甲片", output);
@@ -119,20 +124,27 @@ public class GrowthTests
         Assert.Contains(Star + "/worldPos/item3/name | 天权", output);
     }
 
-    const string Guard = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/GuardSpriteView";
-    const string GuardTab = "click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/tab/ckb_guard\nwait 0.5\n";
+    const string Menu = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)";
+    const string Guard = Menu + "/GuardSpriteView";
+    const string GuardTab = "click " + Main + "/TopLeft/btn_chenghao\nwait 0.5\nclick " + Menu + "/tab/ckb_guard\nwait 0.5\n";
 
     [Fact]
     public void TheGuardTabListsTheGuardsAndTheActivatedOneGoesOut()
     {
         string server;
-        string output = Game.PlayFromCity(GuardTab + "dump\nclick " + Guard + "/panel/grid/GuardItem(Clone)/btn_state\nwait 0.5\ndump", out server);
+        string output = Game.PlayFromCity(GuardTab + "dump\nclick " + Guard + "/panel/grid/GuardItem(Clone)/btn_state\nwait 0.5\ndump\n"
+            + "click " + Menu + "/tab/ckb_stateLevel\nwait 0.3\ndump", out server);
         Assert.Contains(Guard + "/lab_activeNum | 已激活：1/3", output);
         Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/btn_state/label | 出战", output);
         Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_EquiptAttr | 出战加成：气血 +2.5%", output);
         Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_desc | 境界达到筑基期可激活", output);
         Assert.Contains("recv 63_3 01", server);
         Assert.Contains(Guard + "/panel/grid/GuardItem(Clone)/lab_active | 已出战", output);
+        // The menu's two tabs are one group: the state level's tab chosen back shows its page alone.
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(Menu + "/tab/ckb_guard | False", dumps[2]);
+        Assert.Contains(Menu + "/StateLevelView/right", dumps[2]);
+        Assert.DoesNotContain(Guard + "/panel", dumps[2]);
     }
 
     [Fact]
@@ -151,12 +163,17 @@ public class GrowthTests
         const string Trials = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid";
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/7/join\nwait 0.5\n"
-            + "press " + Trials + "/item1/pic\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
+            + "press " + Trials + "/item1/pic\nclick AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/head/rule\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
         Assert.Contains("recv 8_41", server);
         Assert.Contains("FiveRefineView(Clone)/head/info/jingli | 精力：[03cc04]150/200[-]", output);
         Assert.Contains(Trials + "/item1/sldWave/wave | 波数：3/10", output);
         Assert.Contains(Trials + "/item2/sldWave/wave | 已通关", output);
         Assert.Contains(Trials + "/item1/tips/txt | 金灵守关，十波妖灵", output);
+        Assert.Contains("RulesView(Clone)/tip/tip | 五行试炼每次进入消耗精力", output);
+        for (int i = 1; i <= 5; i++)
+        {
+            Assert.Contains(Trials + "/item" + i + "/modelContainer/400_0 | BaseControler", output);
+        }
         Assert.Contains("recv 4_1 00016b49", server);
         Assert.Contains("viewtree/Message/message | 精力不足，无法进入试炼", output);
     }

@@ -16,7 +16,7 @@ public class TeamCopyTests
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/3/join\nwait 0.5\n" +
-            "click " + C + "scrollView/grid/item(Clone)\nclick " + C + "scrollView/grid/item/firstkill\nwait 0.3\ndump\n" +
+            "click " + C + "rule\nclick " + C + "scrollView/grid/item(Clone)\nclick " + C + "scrollView/grid/item/firstkill\nwait 0.3\ndump\n" +
             "click " + V + "city/MiddleLayer/TeamCopyFirstKillView(Clone)/btn_close\n" +
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
             "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
@@ -25,6 +25,7 @@ public class TeamCopyTests
         Assert.Contains(C + "scrollView/grid/item/time | " + Game.Word("TeamCopyItem_200") + "2/3", dumps[0]);
         // The second copy needs level 50: its tip, and the click on it tells so.
         Assert.Contains("viewtree/Message/message | [db0d0d]50" + Game.Word("TeamCopyMode_500"), dumps[0]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 组队或匹配进入多人副本", dumps[0]);
         Assert.Contains("recv 49_11 00004651", server);
         Assert.Contains("TeamCopyFirstKillView(Clone)/has/item1/name | 李逍遥", dumps[0]);
         Assert.Contains("recv 49_4 00004651", server);
@@ -35,15 +36,35 @@ public class TeamCopyTests
     }
 
     [Fact]
-    public void TheFriendsThatCanBeInvitedList()
+    public void TheLeaderListsTheFriendsThatCanBeInvitedAndKicksAMemberOut()
     {
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/3/join\nwait 0.5\n" +
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\n" +
-            "click " + M + "main/none/btn_invite\nwait 0.3\ndump", out server);
+            "click " + M + "main/none/btn_invite\nwait 0.3\ndump\nclick " + M + "main/20001/has/btn_kick\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
         Assert.Contains("recv 49_12 00004651", server);
-        Assert.Contains("TeamCopySelectView(Clone)/left/friend/scrollView/grid/20002/name | 赵灵儿", output);
+        Assert.Contains("TeamCopySelectView(Clone)/left/friend/scrollView/grid/20002/name | 赵灵儿", dumps[0]);
+        // Kicked (49_10), 李逍遥 leaves the team that the server sends again (49_5): his place is free.
+        Assert.Contains("recv 49_10 0000000000004e21", server);
+        Assert.Contains("viewtree/Message/message | 李逍遥" + Game.Word("TeamCopyMode_100"), dumps[1]);
+        Assert.DoesNotContain(M + "main/20001", dumps[1]);
+        Assert.Contains(M + "main/10001/has/name | 云中君", dumps[1]);
+    }
+
+    [Fact]
+    public void ATeamOfTheGuildBattlesListIsJoined()
+    {
+        const string Panel = V + "city/MiddleLayer/GuildBattlePanel(Clone)/";
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_act_guildBattle\nwait 0.5\n" +
+            "click " + Panel + "teamList/panel/teamGrid/00/btn_join\nwait 0.5\ndump", out server,
+            "on 1_2 send 31_16 u32:21001 str:\"青云门\"\non 1_2 send 55_2 u8:1 u8:1 u16:600");
+        Assert.Contains("recv 49_9 000055f100009c49", server);
+        Assert.Contains(Panel + "teamView/0/name | 碧瑶", output);
+        Assert.Contains(Panel + "teamView/1/name | 云中君", output);
     }
 }
