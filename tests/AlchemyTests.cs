@@ -5,15 +5,17 @@ public class AlchemyTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     const string View = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/Alchemy(Clone)";
+    const string Confirm = "AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1";
 
     [Fact]
-    public void ThePlayerStrengthensTheWornSwordCannotStrengthenAFashionAndLacksRefiningStones()
+    public void ThePlayerStrengthensTheWornSwordCannotStrengthenAFashionAndBuysTheLackingRefiningStone()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\ndump\n"
             + "click " + View + "/EquipmentIntensify/right/btn_cer\nwait 0.5\n"
             + "click " + View + "/EquipmentIntensify/EquipList(Clone)/Background/left/item8\nwait 0.3\ndump\n"
-            + "click " + View + "/function/chb_menu_refine\nwait 1\nclick " + View + "/Refine/right_NO/refineBtn\nwait 0.5\ndump", out server);
+            + "click " + View + "/function/chb_menu_refine\nwait 1\nclick " + View + "/Refine/right_NO/refineBtn\nwait 0.5\ndump\n"
+            + "click " + Confirm + "/btn_cancel\nclick " + View + "/Refine/right_NO/autoBuy\nclick " + View + "/Refine/right_NO/refineBtn\nwait 0.3\ndump\nclick " + Confirm + "/btn_ok\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(View + "/EquipmentIntensify/right/levelAndName | [1094df]青锋剑[-] [FED600]+3[-]", dumps[0]);
         Assert.Contains(View + "/EquipmentIntensify/right/material1_count | 10/4", dumps[0]);
@@ -22,6 +24,10 @@ public class AlchemyTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_700"), dumps[1]);
         Assert.Contains(View + "/Refine/right/rate | 成功率：80%", dumps[2]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RefineView_300") + "精炼石" + Game.Word("RefineView_400"), dumps[2]);
+        Assert.Contains(Confirm + "/tips | " + string.Format(Game.Word("RefineView_500"), "精炼石", 10), dumps[3]);
+        Assert.Contains("recv 14_3 0000271b01", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("RefineControl_100"), dumps[4]);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 668", dumps[4]);
     }
 
     [Fact]

@@ -6,15 +6,18 @@ public class WingTests
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
     const string Get = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/WingGetView(Clone)";
     const string Role = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/RoleView(Clone)";
+    const string Confirm = "AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1";
 
     [Fact]
-    public void ThePlayerTakesTheGivenWingTrainsItLacksFeathersForTenTrainingsAndAwakensIt()
+    public void ThePlayerTakesTheGivenWingTrainsItBuysTheFeathersLackingForTenTrainingsAndAwakensIt()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_wing\nwait 1\n"
             + "click " + Get + "/btn_equip\nwait 0.5\ndump\n"
             + "click " + Main + "/TopLeft/juese/btn_head\nwait 1\nclick " + Role + "/tabs/ckb_wing\nwait 1\n"
             + "click " + Role + "/wing/advanced/train/btn_train\nwait 0.5\nclick " + Role + "/wing/advanced/train/btn_train10\nwait 0.5\ndump\n"
+            + "click " + Confirm + "/btn_cancel\nclick " + Role + "/wing/advanced/train/ckb_danxuan_gou\nclick " + Role + "/wing/advanced/train/btn_train10\nwait 0.3\ndump\n"
+            + "click " + Confirm + "/btn_ok\nwait 0.5\n"
             + "click " + Role + "/wing/tab/juexing\nwait 0.5\nclick " + Role + "/wing/awaken/btn_awaken\nwait 0.5\ndump", out server);
         Assert.Contains("recv 51_1 01", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("WingControl_100"), output);
@@ -25,6 +28,9 @@ public class WingTests
         Assert.Contains("recv 51_6 000036b100", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("WingControl_400"), output);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("WingAdvancedView_900") + "[db0d0d]灵羽[-]" + Game.Word("WingAdvancedView_1000"), output);
+        Assert.Contains(Confirm + "/tips | " + string.Format(Game.Word("WingAdvancedView_600") + "[db0d0d]{0}[-]" + Game.Word("WingAdvancedView_700"), "灵羽", 5), output);
+        Assert.Contains("recv 51_3 0a01", server);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 598", output);
     }
 
     [Fact]
