@@ -6,7 +6,7 @@ public class AlchemyPagesTests
     const string View = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/Alchemy(Clone)";
 
     [Fact]
-    public void TheStrengtheningShowsItsAddedRateThePolishPageTheUnkeptAttributesAndTheRefinePageItsAddedRate()
+    public void TheStrengtheningShowsItsAddedRateThePolishPageTheSwordsOwnAndUnkeptAttributesAndTheRefinePageItsAddedRate()
     {
         string server;
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_lianbaolu\nwait 1\n"
@@ -16,6 +16,7 @@ public class AlchemyPagesTests
         Assert.Contains("recv 14_2 0000271b", server);
         Assert.Contains(View + "/EquipmentIntensify/right/tip | 成功率：75% + 5%", dumps[0]);
         Assert.Contains("recv 14_10 00000000", server);
+        Assert.Contains(View + "/Polish/right/attrs/1/txtattr1 | 攻击+30", dumps[1]);
         Assert.Contains(View + "/Polish/right/attrs/1/txtattr2 | 防御+25", dumps[1]);
         Assert.Contains(View + "/Polish/right/attrs/2/txtattr2 | 攻击+60", dumps[1]);
         Assert.Contains("recv 14_35", server);

@@ -24,7 +24,9 @@ public class BagRun
             // one gift bag opened, then the rune sold
             "click " + Goods + "items/Grid/" + At(first[1], "110201") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
             "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/" + At(first[2], "110203") + "\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
-            "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump", out server);
+            "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump\n" +
+            // the two 金之符文 combined into the next rune
+            "click " + Goods + "items/Grid/" + At(first[2], "13101") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump", out server);
         Server = server;
     }
 
@@ -77,6 +79,14 @@ public class BagTests : IClassFixture<BagRun>
     }
 
     [Fact]
+    public void CombiningTwoRunesAsksTheServerAndShowsTheRuneMade()
+    {
+        string last = run.Output.Split("end dump")[3];
+        Assert.Contains("recv 5_8 000033370001", run.Server);
+        Assert.Contains("Message/message | " + Game.Word("GoodsControl_400"), last);
+        Assert.DoesNotContain(BagRun.Detail, last);
+    }
+
     public void TheFightsMpBottleSaysMpIsFullOrWithNoneLeftOffersToBuySome()
     {
         const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -96,6 +106,8 @@ public class BagTests : IClassFixture<BagRun>
         Assert.Contains(Buy + "title/label | " + Game.Word("BattleMpBottle_200") + "法力瓶", dumps[1]);
         Assert.Contains(Buy + "num/lab_num | 20", dumps[1]);
         Assert.Contains(Buy + "need/value | 200", dumps[1]);
+        Assert.Contains(Buy + "desc | 使用后回复法力", dumps[1]);
+        Assert.Contains(Buy + "btn_buy/label | 购买", dumps[1]);
         Assert.Contains("recv 13_27 0014", server);
         Assert.DoesNotContain("QuickBuyWindow", dumps[2]);
         Assert.Contains(Bottle + "/num | 10", dumps[2]);

@@ -30,7 +30,9 @@ public class RoleRun
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\ndump\n" +
             // the same player standing in the city (4_4), left of the born point: a tap on them
-            "click " + V + "city/MiddleLayer/RoleView(Clone)/btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump", out server);
+            "click " + V + "city/MiddleLayer/RoleView(Clone)/btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump\n" +
+            // the skill page: 剑气 raised to its next level
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\nclick " + Role + "tabs/ckb_skill\nwait 0.3\nclick " + Role + "skill/detail/btn_upgrade\nwait 0.5\ndump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -63,6 +65,14 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains(RoleRun.Closet + "evolve/btn_equip/label | " + Game.Word("ClosetView_2800"), run.Dumps[2]);
         Assert.Contains("recv 5_6 0000271e08", run.Server);
         Assert.Contains("EquipList(Clone)/Background/left/item8/icon | UISprite(10004)", run.Dumps[3]);
+    }
+
+    [Fact]
+    public void TheSkillPageRaisesASkillToItsNextLevel()
+    {
+        Assert.Contains("recv 6_2 00004331", run.Server);
+        Assert.Contains(RoleRun.Role + "skill/skills/0/level | 2", run.Dumps[8]);
+        Assert.Contains(RoleRun.Role + "skill/detail/desc | 剑气斩出，伤害更高", run.Dumps[8]);
     }
 
     [Fact]

@@ -39,12 +39,17 @@ public class TrumpTests
     }
 
     [Fact]
-    public void ThePlayerRaisesTheSummonedPetsStarAndSeesItsUpView()
+    public void ThePlayerRaisesTheSummonedPetsStarSeesItsUpViewAndPressesForTheAptitudeTips()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
             + "click AppStart/uiroot(Clone)/viewtree/TopLayer/CommonGetTreasureView(Clone)/mask\nclick " + View + "/trumplist/pets/right/container/12002\nwait 1\n"
-            + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.5\ndump", out server);
+            + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.5\ndump\n"
+            + "press " + View + "/trumpOperation/trumpinfo/property/content/attr/zizhi/btn_tips\ndump\nrelease " + View + "/trumpOperation/trumpinfo/property/content/attr/zizhi/btn_tips\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.DoesNotContain(View + "/tips/zizhiTips", dumps[0]);
+        Assert.Contains(View + "/tips/zizhiTips/label | 资质越高", dumps[1]);
+        Assert.DoesNotContain(View + "/tips/zizhiTips", dumps[2]);
         Assert.Contains("recv 38_3 0000000003", server);
         Assert.Contains(View + "/trumpUp/info/skill/desc | 天赋技能效果随2星提升", output);
         Assert.Contains(View + "/trumpUp/info/fightValue/label2 | 1500", output);
