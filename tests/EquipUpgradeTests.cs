@@ -30,7 +30,8 @@ public class EquipUpgradeTests
         Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label2 | 2600", dumps[1]);
         Assert.Contains(right + "levelAndName | [b258f7]紫电神剑[-] [FED600]+0[-]", dumps[1]);
         Assert.Contains(right + "material1_count | 0/2", dumps[2]);
-        Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/none", dumps[2]);
+        Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]进阶石[-]", dumps[2]);
+        Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 通天塔", dumps[2]);
         Assert.Equal(2, server.Split("recv 14_6").Length);
     }
 

@@ -10,7 +10,7 @@ public class MountTests
     const string Confirm = "AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1";
 
     [Fact]
-    public void ThePlayerRidesAMountFeedsItOnlyWithFeedChosenTrainsItAndBuysWhatItsAdvanceLacks()
+    public void ThePlayerRidesAMountFeedsItOnlyWithFeedChosenTrainsItBuysWhatItsAdvanceLacksAndReadsItsRules()
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_mount\nwait 1\n"
@@ -18,7 +18,7 @@ public class MountTests
             + "click " + View + "/have/feed\nwait 1\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.2\n"
             + "click " + Feed + "/main/bottom/btn_selected\nwait 0.2\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.5\ndump\n"
             + "click " + View + "/have/btn_develop\nwait 1\nclick " + Train + "/train/btn_train\nwait 0.5\nclick " + Train + "/train/btn_save\nwait 0.5\ndump\n"
-            + "click " + View + "/have/auto\nclick " + View + "/have/btn_Evolution\nwait 0.3\ndump\nclick " + Confirm + "/btn_ok\nwait 0.5\ndump", out server);
+            + "click " + View + "/have/auto\nclick " + View + "/have/btn_Evolution\nwait 0.3\ndump\nclick " + Confirm + "/btn_ok\nwait 0.5\ndump\nclick " + View + "/rule\nwait 0.3\ndump", out server);
         Assert.Contains("recv 66_3 00003a9901", server);
         Assert.Contains("recv 66_4 00003a99000100003ac10000000c", server);
         Assert.Contains(View + "/left/grid/1/name | 赤焰麒麟", output);
@@ -32,5 +32,6 @@ public class MountTests
         Assert.Contains("recv 66_7 00003a9901", server);
         Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 638", output);
         Assert.Contains(View + "/have/stars/1 | UISprite(star80)", output);
+        Assert.Contains("viewtree/RulesView(Clone)/tip/tip | 喂养坐骑提升等级", output);
     }
 }

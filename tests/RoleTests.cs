@@ -28,11 +28,15 @@ public class RoleRun
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
             // another player: the red packet's sender, from its menu (J27's way in)
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\ndump\n" +
+            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\n" +
+            "click " + V + "city/MiddleLayer/RoleView(Clone)/Property/right/showFiveViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
             // the same player standing in the city (4_4), left of the born point: a tap on them
             "click " + V + "city/MiddleLayer/RoleView(Clone)/btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump\n" +
             // the skill page: 剑气 raised to its next level
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\nclick " + Role + "tabs/ckb_skill\nwait 0.3\nclick " + Role + "skill/detail/btn_upgrade\nwait 0.5\ndump", out server);
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\nclick " + Role + "tabs/ckb_skill\nwait 0.3\nclick " + Role + "skill/detail/btn_upgrade\nwait 0.5\ndump\n" +
+            "click " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/right/showDescViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
+            // the other fashion's advance (8/15), its pieces too few: where they come from
+            "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -68,19 +72,22 @@ public class RoleTests : IClassFixture<RoleRun>
     }
 
     [Fact]
-    public void TheSkillPageRaisesASkillToItsNextLevel()
+    public void TheSkillPageRaisesASkillToItsNextLevelAndThePropertiesAreExplained()
     {
         Assert.Contains("recv 6_2 00004331", run.Server);
         Assert.Contains(RoleRun.Role + "skill/skills/0/level | 2", run.Dumps[8]);
         Assert.Contains(RoleRun.Role + "skill/detail/desc | 剑气斩出，伤害更高", run.Dumps[8]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RoleControl_200"), run.Dumps[9]);
     }
 
     [Fact]
-    public void TooFewPiecesForTheLightWeaponShowWhereTheyComeFrom()
+    public void TooFewPiecesForTheLightWeaponOrTheFashionsAdvanceShowWhereTheyComeFrom()
     {
         Assert.Contains(RoleRun.Closet + "info/name | 赤霄神兵", run.Dumps[1]);
         Assert.Contains("GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]神兵碎片[-]", run.Dumps[1]);
         Assert.Contains("GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 历练", run.Dumps[1]);
+        Assert.Contains("GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]时装碎片[-]", run.Dumps[10]);
+        Assert.Contains("GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 普通副本", run.Dumps[10]);
     }
 
     [Fact]
@@ -101,6 +108,7 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains(other + "EquipList(Clone)/Background/rname | Lv.40 李逍遥", run.Dumps[6]);
         Assert.Contains(other + "EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[6]);
         Assert.Contains(other + "Property/right/labsm | " + Game.Word("RolePropView.shengming"), run.Dumps[6]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RoleControl_300"), run.Dumps[6]);
     }
 
     [Fact]
