@@ -47,4 +47,15 @@ public class FlowerTests
         Assert.Contains(City + "FlowerLogView(Clone)/top/my_num | 520", dumps[2]);
         Assert.Contains(City + "FlowerLogView(Clone)/list/grid/0(Clone)/num | 赠送[03cc04]红玫瑰[-] X 9", dumps[2]);
     }
+
+    [Fact]
+    public void NinetyNineRosesAreSentWithTheWordsTyped()
+    {
+        string server;
+        string output = Game.PlayFromCity(Answer.Replace("bottom/1/btn_ok", "bottom/2/btn_ok") + "input " + Flower + "alert/inp_msg 百年好合\nclick " + Flower + "alert/btn_send\nwait 0.5\ndump",
+            out server, "on 4_3 send 5_1 u8:1 u16:1 u32:25002 u32:100061 u8:0 u16:1 u32:0 u16:0");
+        // The words typed (alert/inp_msg's label) go with the flower from the bag (52_3: id, from the bag, type 2, words).
+        Assert.Contains("recv 52_3 0000000000004e22" + "0102" + "000c" + System.Convert.ToHexString(System.Text.Encoding.UTF8.GetBytes("百年好合")).ToLowerInvariant(), server);
+        Assert.DoesNotContain("Exception", output);
+    }
 }

@@ -19,6 +19,7 @@ public class MarryTests
         Assert.Contains("MarryPray(Clone)/desc | 第8对新人的婚礼", dumps[1]);
         Assert.Contains("MarryPrayChat(Clone)/chatList/grid/1/desc | 送上祝福：[1094df]白头偕老", dumps[1]);
         Assert.Contains("MarryPrayChat(Clone)/pray1/price | 20元宝", dumps[1]);
+        Assert.Contains("MarryPrayChat(Clone)/pray2/item/icon | UISprite(610232)", dumps[1]);
         Assert.Contains("recv 61_10 02", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 喜糖礼盒", dumps[2]);
         Assert.Contains("MarryPrayChat(Clone)/chatList/grid/0/name | [1094df]云中君", dumps[2]);
@@ -29,8 +30,9 @@ public class MarryTests
     public void ADivorceAskedByThePartnerIsAnsweredInAConfirmation()
     {
         string server;
-        string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_cancel\nwait 0.3", out server,
-            "on 4_3 send 61_21 u64:20001 str:\"李逍遥\" u8:1\non 4_3 send 61_4 u8:2 u64:20001 str:\"李逍遥\"");
+        // The proposal accepted marries the role (61_21 names the partner); the partner then asks for a divorce.
+        string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\nclick " + Middle + "MarryPropose(Clone)/btn_agree\nwait 2\nclick " + Main + "Bottom/marryTips\nwait 0.5\n" +
+            "dump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_cancel\nwait 0.3", out server, "on 61_3/01 send 61_4 u8:2 u64:20001 str:\"李逍遥\"");
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | [1094df]李逍遥[-]向你提出离婚，是否同意？", output);
         Assert.DoesNotContain("MarryPropose(Clone)", output);
         Assert.Contains("recv 61_3 02" + "0000000000004e21" + "00", server);
@@ -50,7 +52,8 @@ public class MarryTests
     {
         string server;
         string invite = Middle + "MarryInvite(Clone)/";
-        string output = Game.PlayFromCity("click " + Main + "TopRight/horizontal/btn_wedding\nwait 0.7\ndump\nclick " + invite + "panel0/scroll/grid/0/btn_ok\nwait 0.5\ndump", out server,
+        string output = Game.PlayFromCity("click " + Main + "TopRight/horizontal/btn_wedding\nwait 0.7\ndump\nclick " + invite + "panel0/scroll/grid/0/btn_ok\nwait 0.5\ndump\n" +
+            "click " + invite + "btn_add\nwait 0.3\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server,
             "on 4_3 send 61_29 u8:1 u16:1 u64:10001 u8:1 u16:35 str:\"云中君\" u64:20007 u8:2 u16:34 str:\"林青儿\" u32:600 bool:1 u32:8");
         string[] dumps = output.Split("end dump");
         Assert.Contains(invite + "myInvite | 我邀请了1人，已到场0人", dumps[0]);
@@ -59,5 +62,9 @@ public class MarryTests
         Assert.Contains("recv 61_15 0000000000004e21", server);
         Assert.Contains(invite + "myInvite | 我邀请了2人，已到场0人", dumps[1]);
         Assert.Contains(invite + "panel0/scroll/grid/0/name | 赵灵儿", dumps[1]);
+        // Another invitation's price (SysPriceVo 4506) asked, then bought (61_14: the limit 11).
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("MarryInviteView_100"), "[FED600]10" + Game.Word("MarryInviteView_200") + "[-]"), dumps[2]);
+        Assert.Contains("recv 61_14", server);
+        Assert.Contains(invite + "btn_add/label | " + string.Format(Game.Word("MarryInviteView_600"), 2, 11), dumps[3]);
     }
 }

@@ -77,4 +77,19 @@ public class PvpZiFuTests
         Assert.Contains(A + "1/name | 陆雪琪", dumps[1]);
         Assert.DoesNotContain(A + "1(Clone)/name", dumps[1]);
     }
+
+    [Fact]
+    public void AnAttackIsBoughtAtItsPriceAndTheRulesAndTheExperienceRewardShow()
+    {
+        string server;
+        string output = Game.PlayFromCity(ZiFu + "click " + Z + "btn_buyNum\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\n" +
+            "click " + Z + "rule\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The experience reward shows its goods (900023); the attack's price (SysPriceVo 4603) is asked, then bought (60_14: max 4).
+        Assert.Contains(Z + "left/baseAward/exp/icon | UISprite(900023)", dumps[0]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("ZiFuView_2700") + "20" + Game.Word("ZiFuView_2800"), dumps[0]);
+        Assert.Contains("recv 60_14", server);
+        Assert.Contains(Z + "right/desc/txt | " + string.Format(Game.Word("ZiFuView_1800"), 2) + string.Format(Game.Word("ZiFuView_1900"), 3), dumps[1]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每天可淬炼紫府", dumps[1]);
+    }
 }

@@ -48,4 +48,22 @@ public class RedPacketTests : IClassFixture<RedPacketRun>
         Assert.Contains("viewtree/Message/message | 红包个数不能少于5个", run.Dumps[2]);
         Assert.Contains(RedPacketRun.Send + "count | 5", run.Dumps[2]);
     }
+
+    [Fact]
+    public void SeeOtherShowsTheOthersSharesAndTheRecordsReadTheirStates()
+    {
+        string server, rob = RedPacketRun.City + "RedPacketRobView(Clone)/", records = RedPacketRun.City + "RedPacketView(Clone)/left/record/";
+        string output = Game.PlayFromCity("click " + RedPacketRun.Main + "Bottom/hongbaoTips\nwait 0.5\nclick " + rob + "left/rob/seeOther\nwait 0.5\ndump\n" +
+            "click " + rob + "left/rob/seeOther\nwait 0.3\ndump\nclick " + rob + "left/btn_close\nclick " + RedPacketRun.Main + "TopRight/vertical/btn_gongneng/function/grid/btn_hongbao\n" +
+            "wait 0.5\nclick " + RedPacketRun.City + "RedPacketView(Clone)/left/function/record\nwait 0.3\nclick " + records + "receive\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The shares asked for (54_6, page 1) slide in beside the packet; a second tap slides them away.
+        Assert.Contains("recv 54_6 0000697901", server);
+        Assert.Contains(rob + "right/num | " + string.Format(Game.Word("RedPacketRobView_400"), 2, 10), dumps[0]);
+        Assert.Contains(rob + "right/ScrollView/Grid/0001/name | 【赵灵儿】", dumps[0]);
+        Assert.DoesNotContain(rob + "right", dumps[1]);
+        // The packets received: the one not robbed yet (1) to take, the robbed one (2) by its money.
+        Assert.Contains(records + "ScrollView/Grid/0000,27001/status | [03cc04]" + Game.Word("RedPacketView_700") + "[-]", dumps[2]);
+        Assert.Contains(records + "ScrollView/Grid/0001,27000/money | 66", dumps[2]);
+    }
 }
