@@ -14,8 +14,6 @@ public class BossTests
     /// <summary>The day's random bosses with the first out (state 2, 穷奇 and 梼杌 guessed at twice) rather than guessed: its row comes first.</summary>
     private const string Out = "on 47_1 send 47_1 u16:2 u16:1 u8:2 u32:19004 u8:12 u8:0 u8:2 u16:2 u32:19004 u32:19005 u8:2 u8:0 str:\"银两x1000\" " +
         "u16:2 u8:1 u32:0 u8:20 u8:0 u8:2 u16:0 u8:0 u8:0 str:\"银两x2000\"";
-    /// <summary>The random boss's round reward (47_3: the role's damage; goods (count; id, count)), here on the role's death.</summary>
-    private const string RoundReward = "on 4_13 send 47_3 u32:1234 u16:2 u32:610336 u32:2 u32:100002 u32:5";
     private const string Join = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
         "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 1\n";
 
@@ -25,7 +23,7 @@ public class BossTests
         string server;
         string output = Game.PlayInstead("on 4_1/00009c41 ", "on 4_1/00009c41 send 4_1 u16:19001 str:\"\"",
             Open + "dump\nclick " + B + "open/btn_guwu\nwait 0.3\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\n" +
-            "click " + B + "open/btn_start\nwait 0.5\ndump", out server);
+            "click " + B + "open/btn_start\nwait 0.5\ndump\nclick " + B + "bg/rule\nclick " + B + "topList/Items/grid/0/btn_name\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 22_1", server);
         Assert.Contains("recv 22_3", server);
@@ -41,6 +39,10 @@ public class BossTests
         Assert.DoesNotContain(B + "open/btn_guwu", dumps[1]);
         Assert.Contains("recv 4_1 00009c41", server);
         Assert.Contains("等级不足，无法进入皇陵", dumps[1]);
+        // Its rules (SysGuideLimitVo 45); a ranked player's name asks for their info (3_3), which shows in OtherInfoView.
+        Assert.Contains("RulesView(Clone)/tip/tip | 每天12:00-12:30开放", dumps[2]);
+        Assert.Contains("recv 3_3 0000000000002712", server);
+        Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.40 李逍遥", dumps[2]);
     }
 
     [Fact]
@@ -48,7 +50,7 @@ public class BossTests
     {
         string server;
         string output = Game.PlayFromCity(Open + "click " + B + "open/btn_start\nwait 1\ndump\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nwait 15\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nwait 17\ndump\n" +
             "click " + V + "MiddleLayer/WorldBossRewardView(Clone)/mask\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         string R = V + "MiddleLayer/WorldBossRewardView(Clone)/window/body/";
@@ -62,7 +64,7 @@ public class BossTests
         Assert.Contains(Game.Word("BossTipsView_700"), dumps[2]);
         Assert.Contains(Tips + "my/name | " + Game.Word("BossTipsView_500") + "2", dumps[2]);
         Assert.Contains(Tips + "list/1/name | 李逍遥", dumps[2]);
-        // ...to the revive on the spot (3_20 type 4); the boss killed (22_6), the reward (22_5) opens three seconds on.
+        // ...to the revive on the spot (3_20 type 4); the server ends the fight (22_6: the boss killed), the reward (22_5) opens three seconds on.
         Assert.Contains("recv 3_20 04", server);
         Assert.Contains(Tips + "over | " + Game.Word("BossTipsView_800"), dumps[3]);
         Assert.Contains(R + "Award/item/num | 50000", dumps[3]);
@@ -150,8 +152,8 @@ public class BossTests
         string server;
         string G = V + "battle/BaseLayer/BattleView(Clone)/guildboss/";
         string W = V + "city/MiddleLayer/SummonBossRewardView(Clone)/";
-        string output = Game.PlayInstead("on 47_1 ", Out + "\n" + RoundReward, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nclick " + W + "mask\nwait 0.3\ndump", out server);
+        string output = Game.PlayInstead("on 47_1 ", Out, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nwait 2\ndump\nclick " + W + "mask\nwait 8\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Its map 19201 (a summoned boss's) shows the guild boss's tips with the random boss's part, the boss 穷奇 placed.
         Assert.Contains("recv 4_1 00004b01", server);
@@ -163,11 +165,34 @@ public class BossTests
         Assert.Contains(Game.Word("GuildBossTipsView_400"), dumps[2]);
         Assert.Contains(G + "BossRandom/lab_myHUrt | " + Game.Word("BossRandomBattleView_100") + "12.34%", dumps[2]);
         Assert.Contains(G + "BossRandom/lab_rewardRate | " + Game.Word("BossRandomBattleView_200") + "50%", dumps[2]);
-        // The round's reward (47_3, the server's when the round ends) shows the role's damage and its goods, until its mask is tapped.
-        Assert.Contains(W + "window/body/Damage/Value | 1234", dumps[2]);
-        Assert.Contains(W + "window/body/Award0/itemName | 法力瓶", dumps[2]);
-        Assert.Contains(W + "window/body/Award1/itemName | 扫荡券", dumps[2]);
-        Assert.DoesNotContain(W + "window/body/Award2", dumps[2]);
-        Assert.DoesNotContain("SummonBossRewardView", dumps[3]);
+        // The round's reward (47_3, which the server sends when the round ends) shows the role's damage and its goods, until its mask is tapped.
+        Assert.DoesNotContain("SummonBossRewardView", dumps[2]);
+        Assert.Contains(W + "window/body/Damage/Value | 1234", dumps[3]);
+        Assert.Contains(W + "window/body/Award0/itemName | 法力瓶", dumps[3]);
+        Assert.Contains(W + "window/body/Award1/itemName | 扫荡券", dumps[3]);
+        Assert.DoesNotContain(W + "window/body/Award2", dumps[3]);
+        Assert.DoesNotContain("SummonBossRewardView", dumps[4]);
+        // The role revived on the spot (3_20 type 4) gets no world boss's end (22_6), which this map has no board for.
+        Assert.Contains("recv 3_20 04", server);
+        Assert.DoesNotContain(Game.Word("GuildBossTipsView_400"), dumps[4]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
+    public void TheDaysGuessIsMadeAndTheEndedBossShowsItsEnd()
+    {
+        string server;
+        string output = Game.PlayFromCity(Join.Replace("Grid/0/join", "Grid/6/join") + "click " + R + "right/guessinfo/1/bossItem(Clone)\nclick " + R + "right/guessinfo/2/bossItem(Clone)\n" +
+            "click " + R + "right/bottom/guessing/btn_buy\nwait 0.3\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\nclick " + R + "left/ScrolView/grid/2\n" +
+            "click " + R + "title_bg/rule\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // The guess on 穷奇 and 梼杌 for the first boss (47_2: id, rate 1, the two) is taken: the board and the boss's row say so.
+        Assert.Contains("recv 47_2 0001" + "01" + "0002" + "00004a3c" + "00004a3d", server);
+        Assert.Contains(R + "right/bottom/guessing/btn_buy/label | " + Game.Word("BossRightItem_300"), dumps[0]);
+        Assert.Contains(R + "left/ScrolView/grid/1/state | " + Game.Word("BossRightItem_300"), dumps[0]);
+        // The second boss, over, shows its end (47_6 0002); the rules (SysGuideLimitVo 74).
+        Assert.Contains("recv 47_6 0002", server);
+        Assert.Contains(R + "right/bottom/guessend/boss_state | [db0d0d]" + Game.Word("BossRandomView_1700") + "[-]", dumps[1]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每天出现多只伏魔Boss", dumps[1]);
     }
 }
