@@ -103,7 +103,8 @@ public class BossTests
     {
         string server;
         string output = Game.PlayInstead("on 4_1/00004a9d ", "on 4_1/00004a9d send 4_1 u16:19002 str:\"\"",
-            "key LeftArrow down\nwait 2\nkey LeftArrow up\nwait 1\ndump\nclick " + V + "MiddleLayer/WildBoss(Clone)/BossList/BossItem(Clone)/btn_enter\nwait 0.3\ndump", out server);
+            "key LeftArrow down\nwait 2\nkey LeftArrow up\nwait 1\ndump\nclick " + V + "MiddleLayer/WildBoss(Clone)/BossList/BossItem(Clone)/btn_enter\nwait 0.3\ndump\n" +
+            "click " + V + "MiddleLayer/WildBoss(Clone)/gzsm\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         string L = V + "MiddleLayer/WildBoss(Clone)/";
         // The point's list (58_1, its list 1): the field, and each boss's fights and guilds, the dead one marked.
@@ -116,6 +117,7 @@ public class BossTests
         Assert.Single(dumps[0].Split('\n'), l => l.StartsWith(L + "BossList/BossItem(Clone)/kill"));
         Assert.Contains("recv 4_1 00004a9d", server);
         Assert.Contains("Message/message | Boss已被击杀，请等待刷新", dumps[1]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 野外Boss定时刷新", dumps[2]);
     }
 
     [Fact]

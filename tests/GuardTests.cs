@@ -29,6 +29,18 @@ public class GuardTests
     }
 
     [Fact]
+    public void TheRulesAndAHelpersInfoShow()
+    {
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + G + "rule\nclick " + G + "teammates/item1/button\nwait 0.3\n" +
+            "click " + V + "city/MiddleLayer/GuardSelectView(Clone)/all/scrollView/grid/item001/juese/touxiang\nwait 0.5\ndump", out server, "on 1_2 send 31_16 u32:21001 str:\"青云门\"");
+        // The rules (SysGuideLimitVo 47); a helper's head asks for their info (3_3: 林惊羽 21102).
+        Assert.Contains("RulesView(Clone)/tip/tip | 每天可邀请宗门成员协助守卫圣宗三次", output);
+        Assert.Contains("recv 3_3 000000000000526e", server);
+        Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.33 林惊羽", output);
+    }
+
+    [Fact]
     public void ARoleWithNoGuildMayNotGuard()
     {
         string server;

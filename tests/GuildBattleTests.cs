@@ -13,7 +13,7 @@ public class GuildBattleTests
     {
         string server;
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_act_guildBattle\nwait 0.5\n"
-            + "click " + Panel + "/teamList/btn_create\nwait 0.3\nclick " + Panel + "/btn_match\nwait 0.5\ndump", out server, Running);
+            + "click " + Panel + "/teamList/btn_create\nwait 0.3\nclick " + Panel + "/btn_match\nclick " + Panel + "/rule\nwait 0.5\ndump", out server, Running);
         Assert.Contains("recv 55_8", server);
         Assert.Contains("recv 55_6 01", server);
         Assert.Contains("recv 49_4 00009c49", server);
@@ -22,6 +22,7 @@ public class GuildBattleTests
         Assert.Contains(Panel + "/rank/panel/grid/01/lab_guildName | 焚香谷", output);
         Assert.Contains(Panel + "/teamView/0/name | 云中君", output);
         Assert.Contains("viewtree/TopLayer/GuildBattleMatchSucc(Clone)/group2/item(Clone)/name | 李洵", output);
+        Assert.Contains("RulesView(Clone)/tip/tip | 宗门成员组队参与匹配", output);
     }
 
     [Fact]

@@ -14,10 +14,11 @@ public class GuildBossTests
     {
         const string Enter = V + "HighLayer/GuildBossEnter(Clone)/";
         string server;
-        string output = Game.PlayFromCity(Open + "dump\nclick " + B + "item0/enter/btn_enter\nwait 0.3\ndump\nclick " + Enter + "part_3/btn_fight\nwait 0.3\n"
+        string output = Game.PlayFromCity(Open + "click " + V + "MiddleLayer/GuildBossView(Clone)/boss/rule\nwait 0.3\ndump\nclick " + B + "item0/enter/btn_enter\nwait 0.3\ndump\nclick " + Enter + "part_3/btn_fight\nwait 0.3\n"
             + "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 31_27", server);
+        Assert.Contains("RulesView(Clone)/tip/tip | 宗门活跃度达到要求后", dumps[0]);
         Assert.Contains(B + "item0/enter/num | " + Game.Word("GuildBossItem_100") + "3/10", dumps[0]);
         Assert.Contains(B + "item0/enter/time | " + Game.Word("GuildBossItem_200") + "2/3", dumps[0]);
         Assert.Contains(B + "item1/open/condition | " + Game.Word("GuildBossItem_300") + "200" + Game.Word("GuildBossItem_400"), dumps[0]);

@@ -42,7 +42,8 @@ public class GuildTests
     {
         string server;
         string output = Game.PlayFromCity(Open + "click " + Guild + "/manage/qita/btn_apply\nwait 0.3\nclick " + Guild + "/manage/rpsq/content/ScrolView/grid/item/btn_accept\n"
-            + "click " + Guild + "/manage/qita/btn_log\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_adjustpos\ndump\n"
+            + "click " + Guild + "/manage/qita/btn_log\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_ziliao\nwait 0.5\n"
+            + "click " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_adjustpos\ndump\n"
             + "click " + Guild + "/adjustpos/content/pos/10/btn_oper\nwait 0.3", out server, Member);
         Assert.Contains("recv 31_7 00005209", server);
         Assert.Contains("recv 31_13 000000000000526e01", server);
@@ -52,6 +53,9 @@ public class GuildTests
         Assert.Contains(Guild + "/manage/xiugai-menxun/inp_menxun | 同心协力", output);
         Assert.Contains(Guild + "/manage/rpsq/content/ScrolView/grid/item/xinxi/rolename | 林惊羽", output);
         Assert.Contains("云中君将碧瑶任命为副宗主", output);
+        // The member's info (3_3: 碧瑶 21101).
+        Assert.Contains("recv 3_3 000000000000526d", server);
+        Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.40 碧瑶", output);
         Assert.Contains(Guild + "/adjustpos/content/pos/2/num | 0/2", output);
     }
 
@@ -91,5 +95,21 @@ public class GuildTests
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("TrumpRentView_300"), dumps[1]);
         Assert.Contains("recv 31_23 00000002", server);
         Assert.Contains("viewtree/Message/message | 出租法宝已达上限", dumps[2]);
+    }
+
+    [Fact]
+    public void ThePrayerShowsItsTimesGivesItsGoodsAndCloses()
+    {
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_zongpai\nwait 0.5\nclick " + Guild + "/btn_qifu\nwait 0.3\ndump\n"
+            + "click " + Guild + "/qifu/btn_pray\nwait 0.5\ndump\nclick " + Guild + "/qifu/btn_close\nwait 0.2\ndump", out server, Member);
+        string[] dumps = output.Split("end dump");
+        // The prayer page asks for its times today (31_39); a prayer (31_40) gives its goods and the times again; its close hides it.
+        Assert.Contains("recv 31_39", server);
+        Assert.Contains(Guild + "/qifu/times | " + string.Format(Game.Word("GuildView_2100"), 1, 3), dumps[0]);
+        Assert.Contains("recv 31_40", server);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/num | 500", dumps[1]);
+        Assert.Contains(Guild + "/qifu/times | " + string.Format(Game.Word("GuildView_2100"), 2, 3), dumps[1]);
+        Assert.DoesNotContain(Guild + "/qifu", dumps[2]);
     }
 }

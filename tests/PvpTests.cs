@@ -96,7 +96,7 @@ public class PvpTests
     public void TheLuandouShowsTheRanksMyScoreAndItsGoalsAndIsNotOpenYet()
     {
         string server;
-        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/6/join\nwait 1\ndump", out server);
+        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/6/join\nwait 1\nclick " + L + "lab_guize\nwait 0.3\ndump", out server);
         // The luandou comes last of the time-limited activities (after the quiz): its row opens the view by its guide id 99.
         Assert.Contains(E + "right/Grid/6/title | 大乱斗", output);
         Assert.Contains("recv 59_2 01", server);
@@ -106,6 +106,7 @@ public class PvpTests
         // The goals reached (300 of 350; 100 taken) show their effect; the state at entry (59_1: not open) keeps the fight shut.
         Assert.Single(output.Split('\n'), l => l.StartsWith(L + "rewardGrid/reward(Clone)/effect/effect"));
         Assert.Contains(L + "lab_time | " + Game.Word("PVPLuanDouView_200"), output);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每天19:00-19:30开放", output);
     }
 
     [Fact]
@@ -173,7 +174,7 @@ public class PvpTests
     public void TheKingWarShowsItsQualifyingRanksAndMyGradeAndIsNotStartedYet()
     {
         string server;
-        string output = Game.PlayFromCity(KingWar + "dump", out server);
+        string output = Game.PlayFromCity(KingWar + "click " + K + "rule\nwait 0.3\ndump", out server);
         // Its row (guide id 122) opens the view; at entry (65_1) the war has not started: the fight button says so.
         Assert.Contains(E + "right/Grid/7/title | 王者之战", output);
         Assert.Contains("recv 65_2", server);
@@ -183,6 +184,7 @@ public class PvpTests
         Assert.Contains(K + "right_1/txts/duanwei | " + Game.Word("KingWarView_1200") + "C级", output);
         Assert.Contains(K + "right_1/txts/nextScore | " + string.Format(Game.Word("KingWarView_1000"), 1500), output);
         Assert.Contains(K + "left/desc | " + Game.Word("KingWarView_600"), output);
+        Assert.Contains("RulesView(Clone)/tip/tip | 每天20:30-21:00开放", output);
     }
 
     [Fact]

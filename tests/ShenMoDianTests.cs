@@ -30,11 +30,20 @@ public class ShenMoDianTests
     {
         string server;
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/4/join\nwait 0.5\n"
-            + "click " + S + "arrowBtn/right\nwait 0.3\ndump", out server);
+            + "click " + S + "arrowBtn/right\nwait 0.3\ndump\nclick " + S + "arrowBtn/left\nclick " + S + "lab_gzsm\nwait 0.5\ndump\nclick " + S + "sp_head\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
         Assert.Contains("recv 64_1 02", server);
-        Assert.Contains(S + "lab_floor | " + Game.Word("ShenMoDianView_400") + "2" + Game.Word("ShenMoDianView_500"), output);
-        Assert.Contains(S + "lab_defName | " + Game.Word("ShenMoDianView_600"), output);
-        Assert.DoesNotContain(S + "btn_ok", output);
+        Assert.Contains(S + "lab_floor | " + Game.Word("ShenMoDianView_400") + "2" + Game.Word("ShenMoDianView_500"), dumps[0]);
+        Assert.Contains(S + "lab_defName | " + Game.Word("ShenMoDianView_600"), dumps[0]);
+        Assert.DoesNotContain(S + "btn_ok", dumps[0]);
+        // The left arrow goes back to layer 1 (64_1 01) with its defender; its rules (SysGuideLimitVo 121); the first killer's
+        // head asks for her info (3_3: 碧瑶 21101).
+        Assert.Contains("recv 64_1 01", server);
+        Assert.Contains(S + "lab_floor | " + Game.Word("ShenMoDianView_400") + "1" + Game.Word("ShenMoDianView_500"), dumps[1]);
+        Assert.Contains(S + "lab_defName | [2]鬼厉", dumps[1]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 逐层挑战神魔殿守将", dumps[1]);
+        Assert.Contains("recv 3_3 000000000000526d", server);
+        Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.40 碧瑶", dumps[2]);
     }
 
     [Fact]

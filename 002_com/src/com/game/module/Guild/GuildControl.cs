@@ -38,6 +38,8 @@ namespace Com.Game.Module.Guild
             AppNet.main.addCMD("7972", Fun_31_36);
             AppNet.main.addCMD("7973", Fun_31_37);
             AppNet.main.addCMD("7974", Fun_31_38);
+            AppNet.main.addCMD("7975", Fun_31_39);
+            AppNet.main.addCMD("7976", Fun_31_40);
             AppNet.main.addCMD("7977", Fun_31_41);
             AppNet.main.addCMD("7978", Fun_31_42);
             AppNet.main.addCMD("7979", Fun_31_43);
@@ -323,6 +325,30 @@ namespace Com.Game.Module.Guild
             GuildUpdateDevotionMsg_31_43 msg = new GuildUpdateDevotionMsg_31_43();
             msg.read(data.GetMemoryStream());
             SetDevotion(msg.devotion);
+        }
+
+        private void Fun_31_39(INetData data)
+        {
+            GuildPrayInfoMsg_31_39 msg = new GuildPrayInfoMsg_31_39();
+            msg.read(data.GetMemoryStream());
+            GuildMode mode = Singleton<GuildMode>.Instance;
+            mode.prayTimes = msg.prayTimes;
+            mode.maxPrayTimes = msg.maxPrayTimes;
+            mode.DataUpdate(mode.UPDATE_PRAY);
+        }
+
+        private void Fun_31_40(INetData data)
+        {
+            GuildPrayMsg_31_40 msg = new GuildPrayMsg_31_40();
+            msg.read(data.GetMemoryStream());
+            if (Succeeded(msg.code))
+            {
+                foreach (PCustomDataType.PKeyValue goods in msg.goods)
+                {
+                    Singleton<CommonNewItemsAlert.CommonNewItemsAlertView>.Instance.addOneGoods(goods.key, goods.val);
+                }
+                Singleton<CommonNewItemsAlert.CommonNewItemsAlertView>.Instance.addComplete();
+            }
         }
 
         private void SetDevotion(uint devotion)

@@ -26,6 +26,7 @@ namespace Com.Game.Module.Guild
         public readonly int UPDATE_ALL_RENT = 13;
         public readonly int UPDATE_Mail_Num = 14;
         public readonly int UPDATE_CONTRIBUTION = 15;
+        public readonly int UPDATE_PRAY = 16;
 
         // first level of each of the 15 guild skills
         public readonly uint[] initGuildSkills =
@@ -327,6 +328,19 @@ namespace Com.Game.Module.Guild
         public void RequestGuildContribution()
         {
             Send(30, new MemoryStream());
+        }
+
+        /// <summary>The prayer: its times today (31_39), and a prayer made (31_40, its goods).</summary>
+        public byte prayTimes, maxPrayTimes;
+
+        public void RequestPrayInfo()
+        {
+            Send(39, new MemoryStream());
+        }
+
+        public void Pray()
+        {
+            Send(40, new MemoryStream());
         }
 
         public void RequestSkillInfo()

@@ -9,7 +9,7 @@ namespace Com.Game.Module.Guild
     /// <summary>
     /// The guild window: it hands its child nodes to the panels that open inside it, lists the
     /// members of the player's guild (for a role with none, the guilds it may apply to), and shows the
-    /// pray page when opened through OpenQifuView.
+    /// pray page (its times today, 31_39; a prayer, 31_40) from its button or when opened through OpenQifuView.
     /// </summary>
     public class GuildView : BaseView<GuildView>
     {
@@ -53,7 +53,9 @@ namespace Com.Game.Module.Guild
             FindInChild<Button>("btn_close").onClick = go => CloseView();
             FindInChild<Button>("btn_manage").onClick = go => Singleton<GuildManageView>.Instance.OpenView();
             FindInChild<Button>("btn_skill").onClick = go => Singleton<GuildSkillView>.Instance.OpenView();
-            FindInChild<Button>("btn_qifu").onClick = go => qifu.SetActive(true);
+            FindInChild<Button>("btn_qifu").onClick = go => ShowQifu();
+            FindInChild<Button>("qifu/btn_close").onClick = go => qifu.SetActive(false);
+            FindInChild<Button>("qifu/btn_pray").onClick = go => Singleton<GuildMode>.Instance.Pray();
         }
 
         public void OpenQifuView()
@@ -61,7 +63,7 @@ namespace Com.Game.Module.Guild
             showQifu = true;
             if (IsOpened)
             {
-                qifu.SetActive(true);
+                ShowQifu();
             }
             else
             {
@@ -71,7 +73,11 @@ namespace Com.Game.Module.Guild
 
         protected override void HandleAfterOpenView()
         {
-            qifu.SetActive(showQifu);
+            qifu.SetActive(false);
+            if (showQifu)
+            {
+                ShowQifu();
+            }
             showQifu = false;
             GuildMode mode = Singleton<GuildMode>.Instance;
             mode.RequestGuildInfo();
@@ -95,9 +101,19 @@ namespace Com.Game.Module.Guild
             Singleton<GuildMode>.Instance.dataUpdated -= MembersUpdated;
         }
 
+        private void ShowQifu()
+        {
+            qifu.SetActive(true);
+            Singleton<GuildMode>.Instance.RequestPrayInfo();
+        }
+
         private void MembersUpdated(object sender, int code)
         {
-            if (code == Singleton<GuildMode>.Instance.UPDATE_GUILD_MEMBERS || code == Singleton<GuildMode>.Instance.UPDATE_GUILD_INFO)
+            if (code == Singleton<GuildMode>.Instance.UPDATE_PRAY)
+            {
+                FindInChild<UILabel>("qifu/times").text = string.Format(com.game.manager.LanguageManager.GetWord("GuildView_2100"), Singleton<GuildMode>.Instance.prayTimes, Singleton<GuildMode>.Instance.maxPrayTimes);
+            }
+            else if (code == Singleton<GuildMode>.Instance.UPDATE_GUILD_MEMBERS || code == Singleton<GuildMode>.Instance.UPDATE_GUILD_INFO)
             {
                 ShowMembers();
             }
