@@ -26,12 +26,13 @@ public class MainScreensTests
     public void SettingsAreKeptAcrossOpeningsTheLineSwitchAsksForLevelFortyALevelUpShowsAndEnergyIsBought()
     {
         string server;
-        string output = Game.PlayFromCity("click " + SettingButton + "\nwait 0.5\ndump\nclick " + Settings + "/window/chkMusic\nclick " + Settings
+        string output = Game.PlayFromCity("click " + SettingButton + "\nwait 0.5\ndump\nclick " + Settings + "/window/chkMusic\nclick " + Settings + "/window/ckbQuality_0\nclick " + Settings
             + "/window/fenxianButton\nclick " + Settings + "/window/btn_close\nclick " + SettingButton + "\nwait 0.5\ndump\n"
             + "click " + Main + "/TopLeft/money/tili/btn_add\nwait 0.5\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n", out server,
             "on 4_32 send 3_11 u8:36 u16:0 u64:0 u64:2000\n");
         Assert.Contains(Settings + "/window/chkMusic | False", output);
         Assert.Contains(Settings + "/window/chkAudio | True", output);
+        Assert.Contains(Settings + "/window/ckbQuality_0 | True\n" + Settings + "/window/ckbQuality_1 | False", output.Split("end dump")[1].Replace("\r", ""));
         Assert.Contains(Settings + "/window/fenxianButton/Label | 1" + Game.Word("SystemSettingView_700"), output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("SystemSettingView_200"), output);
         Assert.Contains("TopUILabyer/LevelUp(Clone)/LevelUp", output);

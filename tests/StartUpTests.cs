@@ -75,6 +75,8 @@ public class StartUpTests
                 Thread.Sleep(10);
             }
             Assert.Equal(word, Label());
+            // The skip button shows only for a download to confirm or a new package.
+            Assert.False(UpdateView.Instance.button.activeSelf);
         }
         Assert.False(File.Exists(Path.Combine(persistent, "LocalVersion.txt")));
     }
