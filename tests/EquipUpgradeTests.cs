@@ -62,7 +62,7 @@ public class EquipUpgradeTests
         string server;
         string view = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/MountView(Clone)";
         // With two 进化丹 in the bag the server grants the advance (the shipped one refuses: the role has none); 20 souls of 赤焰麒麟.
-        string output = Game.PlayInstead("on 66_7", "on 1_2 send 5_1 u8:1 u16:2 u32:15903 u32:15031 u8:0 u16:2 u32:0 u16:0 u32:15904 u32:15022 u8:0 u16:20 u32:0 u16:0\n"
+        string output = Game.PlayInstead("on 66_7|on 30_1 ", MountTests.FirstTaskDone + "on 1_2 send 5_1 u8:1 u16:2 u32:15903 u32:15031 u8:0 u16:2 u32:0 u16:0 u32:15904 u32:15022 u8:0 u16:20 u32:0 u16:0\n"
             + "on 66_7 send 5_1 u8:1 u16:1 u32:15903 u32:15031 u8:0 u16:0 u32:0 u16:0\non 66_7 send 66_7 u16:0 u32:15001 u8:2\n"
             + "on 66_7 send 66_8 u32:15001 u32:2800 u32:0 u32:880 u32:0 u32:0 u32:165 u32:44" + string.Concat(System.Linq.Enumerable.Repeat(" u32:0", 26)),
             "click " + Main + "/BottomRight/btn_mount\nwait 1\nclick " + view + "/left/grid/0\nwait 0.3\ndump\nclick " + view + "/have/btn_Evolution\nwait 0.5\ndump\n"

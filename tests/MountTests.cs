@@ -7,12 +7,14 @@ public class MountTests
     const string View = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/MountView(Clone)";
     const string Feed = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/MountFeedView(Clone)";
     const string Train = "AppStart/uiroot(Clone)/viewtree/HighLayer/MountTrainView(Clone)";
+    /// <summary>The mount's button opens once the first main task is handed in (J8): the list at entry has the next one.</summary>
+    public const string FirstTaskDone = "on 30_1 send 30_1 u16:2 u32:5003 u8:1 bool:0 u16:0 u8:0 u32:5002 u8:1 bool:0 u16:0 u8:0 u8:0\n";
 
     [Fact]
     public void ThePlayerRidesAMountFeedsItOnlyWithFeedChosenAndTrainsIt()
     {
         string server;
-        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_mount\nwait 1\n"
+        string output = Game.PlayInstead("on 30_1 ", FirstTaskDone, "click " + Main + "/BottomRight/btn_mount\nwait 1\n"
             + "click " + View + "/left/grid/0\nwait 0.3\nclick " + View + "/have/btn_on\nwait 0.5\n"
             + "click " + View + "/have/feed\nwait 1\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.2\n"
             + "click " + Feed + "/main/bottom/btn_selected\nwait 0.2\nclick " + Feed + "/main/bottom/btn_feed\nwait 0.5\ndump\n"

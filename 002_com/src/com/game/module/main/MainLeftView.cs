@@ -192,6 +192,7 @@ namespace com.game.module.main
                     break;
                 case 6:
                     UpdateTaskGuideStatu();
+                    Singleton<MainBottomRightView>.Instance.UpdateButtonOpenStatus();
                     GuideManager.Instance.CheckTaskGuide(TaskModel.Instance.CurrentMainTaskVo);
                     break;
             }

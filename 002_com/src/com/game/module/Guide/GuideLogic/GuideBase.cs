@@ -2,7 +2,7 @@
  * The base of the guides. A guide points the player at one control after another: it hands the
  * control to SetCurrentGuideButton (or SetCurrentGuideToggle) with what to do next and opens a
  * GuideView bubble at CurrentGuideButton. The next click on that button runs beforeClick, the
- * button's own click and afterClick, once.
+ * button's own click and afterClick, once, and flags the guide as done.
  */
 using UnityEngine;
 
@@ -27,9 +27,11 @@ namespace com.game.module.Guide.GuideLogic
         {
             CurrentGuideButton = button;
             UIWidgetContainer.VoidDelegate click = button.onClick;
+            int guide = GuideManager.Instance.CurrentGuideType;
             button.onClick = delegate(GameObject go)
             {
                 button.onClick = click;
+                GuideManager.Instance.SetGuideFlag(guide, true);
                 if (beforeClick != null)
                 {
                     beforeClick();

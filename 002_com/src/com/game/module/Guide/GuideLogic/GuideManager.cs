@@ -1,9 +1,11 @@
 /*
  * Knows the guides by their GuideType id and which of them the player has been through. Callers
  * set CurrentGuideType, take the guide's logic from GetGuideLogic and begin it; a guide's flag,
- * saved for the player, marks it as done. CheckTaskGuide begins the guides of SysGuideVo that the
- * main task has passed, as the main screens open their buttons.
+ * saved for the player once its button is followed (GuideBase), marks it as done. CheckTaskGuide
+ * begins the guides of SysGuideVo that the main task passes in play, as the main screens open their
+ * buttons, and begins again one left undone.
  */
+using System.Collections.Generic;
 using com.game.data;
 using com.game.manager;
 using com.game.module.Task;
@@ -19,6 +21,8 @@ namespace com.game.module.Guide.GuideLogic
 
         public int CurrentGuideType;
         public int CurStep;
+        private readonly HashSet<int> begun = new HashSet<int>();
+        private int lastTaskKey;
 
         public bool GetGuideFlag(int guideType)
         {
@@ -30,20 +34,16 @@ namespace com.game.module.Guide.GuideLogic
             LocalVarManager.SetBool(GUIDE_FLAG + guideType, value);
         }
 
-        /// <summary>True the first time the current guide starts; it is then flagged as done.</summary>
+        /// <summary>True the first time CheckTaskGuide begins the current guide (its button then flies in).</summary>
         public bool CheckFisrtTrigger()
         {
-            if (GetGuideFlag(CurrentGuideType))
-            {
-                return false;
-            }
-            SetGuideFlag(CurrentGuideType, true);
-            return true;
+            return !begun.Contains(CurrentGuideType);
         }
 
         /// <summary>
-        /// Begins, once, each guide whose task and state (condition, trigger_type) the main task has
-        /// passed: the main screens' buttons open at the same point.
+        /// Begins each guide not done whose task and state (condition, trigger_type) the main task has
+        /// passed since the last list, or that began and was left: the main screens' buttons open at the
+        /// same point. The list at the city's entry begins none: its buttons show opened already.
         /// </summary>
         public void CheckTaskGuide(TaskVo task)
         {
@@ -51,16 +51,18 @@ namespace com.game.module.Guide.GuideLogic
             {
                 return;
             }
-            int taskKey = (int)task.TaskId * 10 + TaskUtil.GetTaskTriggerType(task);
+            int taskKey = (int)task.TaskId * 10 + TaskUtil.GetTaskTriggerType(task), lastKey = lastTaskKey;
+            lastTaskKey = taskKey;
             foreach (SysGuideVo vo in BaseDataMgr.instance.GetDataListByType<SysGuideVo>())
             {
                 int[] condition = StringUtils.GetArrayStringToInt(vo.condition);
                 GuideBase logic = GetGuideLogic(vo.guideID);
-                if (logic != null && condition.Length > 0 && taskKey > vo.trigger_type + condition[0] * 10 && !GetGuideFlag(vo.guideID))
+                int openKey = condition.Length > 0 ? vo.trigger_type + condition[0] * 10 : int.MaxValue;
+                if (logic != null && taskKey > openKey && lastKey > 0 && (lastKey <= openKey || begun.Contains(vo.guideID)) && !GetGuideFlag(vo.guideID))
                 {
                     CurrentGuideType = vo.guideID;
                     logic.BeginGuide();
-                    SetGuideFlag(vo.guideID, true);
+                    begun.Add(vo.guideID);
                 }
             }
         }
