@@ -35,8 +35,21 @@ public class ChatTests
     public void TheMainScreensVoiceButtonCountsDownAndTheServersRefusalShowsItsErrorText()
     {
         string server;
-        string output = Game.PlayFromCity("press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send, out server, "on 10_1 send 10_1 u16:9001 u8:10");
+        string output = Game.PlayInstead("on 10_1 send 10_1 ", "on 10_1 send 10_1 u16:9001 u8:10", "press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send, out server);
         Assert.Contains(Main + "/soundBegin/label | 正在录音，还剩1", output);
         Assert.Contains("viewtree/Message/message | 发言过于频繁，请稍后再试", output);
+        // Refused, the text stays to be sent again.
+        Assert.Contains(Chat + "/bottom/inp_msg | 大家好 外挂", output);
+    }
+
+    [Fact]
+    public void ThePrivatePagesSendAndEmoticonsUseItsOwnInput()
+    {
+        string server, page = Chat + "/private/right/bottom/";
+        string output = Game.PlayFromCity("click " + Main + "/Left/btn_liaotian\nwait 0.5\nclick " + Chat + "/tabs/7\nwait 0.5\ninput " + page + "inp_msg 你好\nclick "
+            + page + "btn_send\nwait 0.5\nclick " + page + "btn_biaoqing\nclick " + Chat + "/emotion/1\ndump", out server);
+        Assert.Contains("recv 10_1 07" + "0000000000004e21" + Hex("你好"), server);
+        Assert.Contains(page + "inp_msg | #1\n", output.Replace("\r", ""));
+        Assert.Contains(Chat + "/bottom/inp_msg | \n", output.Replace("\r", ""));
     }
 }

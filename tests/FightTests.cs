@@ -34,6 +34,24 @@ public class FightTests
     }
 
     [Fact]
+    public void TheHeldBigSkillButtonHitsTheMonsterAndTheRollCarriesTheRoleForward()
+    {
+        string server, jineng = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/";
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\npress " + jineng + "btn_bigjineng\nwait 1\nrelease " + jineng + "btn_bigjineng\nwait 0.3\ndump\n" +
+            "click " + jineng + "btn_jineng_roll\nwait 1\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // Held, the normal attack (slot 0: 50 fixed) repeats on the monster beside the role.
+        Assert.Contains("HeadInfoItems/New Game Object/label | -50 | at (3.0,", dumps[0]);
+        Assert.Contains("Map/Roles/100_10001 | MeControler", dumps[0]);
+        Assert.Contains("PlayerDeathController | MeAiController | at (2.0, 0.0, 5.0)", dumps[0]);
+        // The roll (slot 8) carries the role its movement, 3 units, the way it faces.
+        Assert.Contains("PlayerDeathController | MeAiController | at (2.0, 0.0, 8.0)", dumps[1]);
+    }
+
+    [Fact]
     public void CheeredTheAutoFightButtonLetsTheRoleFightTheMonsterByItself()
     {
         string server;

@@ -43,7 +43,7 @@ namespace Com.Game.Module.Chat
         {
             ChatReqMsg_10_1 msg = new ChatReqMsg_10_1();
             msg.read(data.GetMemoryStream());
-            Singleton<ChatView>.Instance.SendDone();
+            Singleton<ChatView>.Instance.SendDone(msg.code == 0);
             if (msg.code != 0)
             {
                 ErrorCodeManager.ShowError(msg.code);

@@ -79,7 +79,7 @@ namespace Com.Game.Module.Chat
             emotionObj.SetActive(false);
             foreach (Button emotion in emotionObj.GetComponentsInChildren<Button>(true))
             {
-                emotion.onClick = delegate(GameObject go) { msgInput.value += "#" + go.name; emotionObj.SetActive(false); };
+                emotion.onClick = delegate(GameObject go) { PageInput.value += "#" + go.name; emotionObj.SetActive(false); };
             }
             Singleton<PrivateChatView>.Instance.gameObject = FindChild("private");
             FindChild("private").SetActive(false);
@@ -212,13 +212,20 @@ namespace Com.Game.Module.Chat
             }
         }
 
-        public void SendDone()
+        /// <summary>The answer to a message sent: a sent one empties the input of the page that sent it.</summary>
+        public void SendDone(bool sent)
         {
             Singleton<WaitingView>.Instance.CloseView();
-            if (msgInput != null)
+            if (sent && PageInput != null)
             {
-                msgInput.value = string.Empty;
+                PageInput.value = string.Empty;
             }
+        }
+
+        /// <summary>The input of the page showing: the private page's, or the channels'.</summary>
+        private UIInput PageInput
+        {
+            get { return openChannel == (byte)ChatType.SiLiao ? Singleton<PrivateChatView>.Instance.msgInput : msgInput; }
         }
 
         public void SetPrivateChatObject(string name, ulong roleId, bool fromPrivateView)

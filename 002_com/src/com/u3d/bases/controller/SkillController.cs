@@ -2,8 +2,8 @@
  * The skills of a role: LearnedSkillList holds the skill ids by slot (0-3 normal attacks, 4-7
  * skills, 8 the roll for a player; the configured list for monsters; a pet's normal skills, then its talent), with their cool
  * downs and mana costs. RequestUseSkill starts a ready skill: it sets the cool down, takes the
- * mana and plays the skill's action; the action's events then call CheckDamage, which hurts the
- * enemies the skill covers.
+ * mana and plays the skill's action, which carries the role forward by its movement (the roll);
+ * the action's events then call CheckDamage, which hurts the enemies the skill covers.
  */
 using System.Collections.Generic;
 using com.game;
@@ -35,6 +35,8 @@ namespace com.u3d.bases.controller
         public float moveAngle;
         public ActionDisplay LockEnemy;
         private Damage _curDamage;
+        private float _moveSpeed;
+        private float _moveTime;
 
         public void Init()
         {
@@ -125,6 +127,14 @@ namespace com.u3d.bases.controller
                 if (LeftCdTimes[i] > 0)
                     LeftCdTimes[i] = Mathf.Max(0, LeftCdTimes[i] - Time.deltaTime);
             }
+            if (_moveTime > 0)
+            {
+                float step = Mathf.Min(Time.deltaTime, _moveTime);
+                _moveTime -= step;
+                Vector3 next = MeController.transform.position + MeController.transform.forward * (_moveSpeed * step);
+                if (AppMap.Instance.mapParser.isCanMove(next.x, next.z))
+                    MeController.transform.position = next;
+            }
         }
 
         public bool IsSkillCdReady(int index)
@@ -178,6 +188,9 @@ namespace com.u3d.bases.controller
                 if (MeController.ACTControler.HasAnimation(state))
                     length = MeController.ACTControler.getAnimationLength(state);
             }
+            int[] movement = _curDamage.actionVo == null ? null : _curDamage.actionVo.movement;
+            _moveTime = movement != null && movement.Length > 0 ? length : 0;
+            _moveSpeed = _moveTime > 0 ? movement[0] / 1000f / length : 0;
             return length;
         }
 
