@@ -12,7 +12,7 @@ public class ActivityTests
     {
         string server;
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_denglujiangli\nwait 1\n"
-            + "click " + View + "/right_dl/grid/10002/btn_get\nwait 0.5\ndump\n"
+            + "click " + View + "/left/grid/901tab_dl\nclick " + View + "/right_dl/grid/10002/btn_get\nwait 0.5\ndump\n"
             + "click " + View + "/left/grid/906tab_cdkey\nclick " + View + "/right_cdkey/btn_queding\n"
             + "input " + View + "/right_cdkey/inp_cdkey GIFT2026\nclick " + View + "/right_cdkey/btn_queding\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
@@ -24,6 +24,30 @@ public class ActivityTests
         Assert.Contains("recv 29_18 01000847494654", server);
         Assert.Contains(Alert + "/win/title | " + Game.Word("CdKeyView_200"), dumps[1]);
         Assert.Contains(Alert + "/grid/3/num | 10", dumps[1]);
+    }
+
+    [Fact]
+    public void EachTabShowsItsOwnPageTheRolesCodeIsCopiedAndTheLevelGiftTaken()
+    {
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_denglujiangli\nwait 1\ndump\n"
+            + "click " + View + "/left/grid/999_yq\nclick " + View + "/right_yq/btnCopy\nwait 0.3\ndump\n"
+            + "click " + View + "/left/grid/902tab_dj\nclick " + View + "/right_dj/grid/10030/btn_get\nwait 0.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // the online gifts' tab is chosen: its page alone, each tab with its name
+        Assert.Contains(View + "/right_zx |", dumps[0]);
+        Assert.DoesNotContain(View + "/right_dl ", dumps[0]);
+        Assert.DoesNotContain(View + "/right_bind ", dumps[0]);
+        Assert.Contains(View + "/left/grid/901tab_dl/name | 登录奖励", dumps[0]);
+        // the code that the server pushed at entry (89_1)
+        Assert.Contains(View + "/right_yq/code | YZJ8K2Q", dumps[1]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("ActivityInvitationCodeView_100"), dumps[1]);
+        Assert.DoesNotContain(View + "/right_zx ", dumps[1]);
+        Assert.Contains("recv 29_8 01", server);
+        Assert.Contains(Alert + "/win/title | " + Game.Word("ActivityView_400"), dumps[2]);
+        Assert.DoesNotContain(View + "/right_dj/grid/10030 ", dumps[2]);
+        Assert.Contains(View + "/right_dj/grid/10040 ", dumps[2]);
+        Assert.DoesNotContain("Exception", output);
     }
 
     [Fact]

@@ -20,16 +20,37 @@ public class DrawTests
     }
 
     [Fact]
+    public void ASingleDrawShowsItsOneGiftAndTheSoulChestItsEight()
+    {
+        string server, r = V + "TopLayer/HunXiaRewardView(Clone)";
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_zhenbaoge\nwait 1\n" +
+            "click " + V + "TopLayer/LuckDraw(Clone)/part1/btn_one\nwait 2\ndump\nclick " + r + "/btn_ok\nwait 0.3\ndump\n" +
+            "click " + V + "TopLayer/LuckDraw(Clone)/part3/btn_buy\nwait 3.5\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 33_2 00", server);
+        Assert.Contains(r + "/icon/0/icon | UISprite(31001)", dumps[0]);
+        Assert.DoesNotContain(r + "/icon/1 ", dumps[0]);
+        // its one gift shown, the button takes the player back to the draws
+        Assert.DoesNotContain(r, dumps[1]);
+        Assert.Contains("recv 33_4 00000001", server);
+        Assert.Contains(r + "/icon/7/num | 8", dumps[2]);
+        Assert.Contains(r + "/icon/0 |", dumps[2]);
+        Assert.DoesNotContain("Exception", output);
+    }
+
+    [Fact]
     public void TheRouletteWithNoDrawsLeftSaysSoAndTheOtherSpinsTenTimes()
     {
         string server, r = V + "MiddleLayer/GiftLuckyRoulette(Clone)/";
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_roulette\nwait 1\n" +
             "click " + r + "btn_openOne\nwait 0.2\ndump\nclick " + r + "menu_grid/btn_menu(Clone)\nclick " + r + "btn_openOne\nwait 1.5\ndump", out server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("GiftLuckyRouletteView_400"), output);
-        Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 12, 20), output);
+        string[] dumps = output.Split("end dump");
         Assert.Contains("recv 29_38 00007919", server);
         Assert.DoesNotContain("0000791a", server);
         Assert.Contains("GiftLuckyRouletteRewardView(Clone)/icon/8/num | 3", output);
+        // ten of its 12 draws spent: the server's count after the spins (29_35)
+        Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 2, 20), dumps[1]);
     }
 
     [Fact]

@@ -16,6 +16,8 @@ public class IWantStrongTests
         Assert.Contains(View + "/Container/grid/0(Clone)/name | 培养法宝", dumps[0]);
         Assert.DoesNotContain(View, dumps[1]);
         Assert.Contains("viewtree/MiddleLayer/Alchemy(Clone) |", dumps[1]);
+        // the view it leads to names the role's properties, each of them in the language file
+        Assert.DoesNotContain("missing word: PlayerConst_", output);
     }
 }
 

@@ -12,6 +12,9 @@ public class PayTests
         string v = "AppStart/uiroot(Clone)/", server;
         string output = Game.PlayFromCity(
             "click " + v + "viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_shouchong\nwait 1\ndump\n" +
+            "click " + v + Mall + "/firstpay/left/weapon/weaponbg\nwait 0.3\nclick " + v + Mall + "/firstpay/right/btn_pay\nwait 1\ndump\n" +
+            // the reward taken, the first pay's button goes: the diamonds' button leads to paying
+            "click " + v + "viewtree/TopLayer/CommonGetTreasureView(Clone)/mask\nclick " + v + "viewtree/city/BaseLayer/MainView(Clone)/TopLeft/money/lingshi/btn_add\nwait 1\n" +
             "click " + v + Mall + "/function/grid/1btn_menu_chongzhi\nwait 0.2\nclick " + v + Mall + "/pay/scrollView/grid/0_60\nwait 0.2\ndump\n" +
             "click " + v + Mall + "/pay/vip/btn_vip\nwait 1\nclick " + v + Vip + "/right/btn_get\nwait 0.5\ndump",
             out server);
@@ -24,6 +27,17 @@ public class PayTests
         Assert.Contains("recv 32_2 02", Run.Value.Item2);
         Assert.Contains(Vip + "/vip_exp_panel/exp_progress_bar/progress_value | 150/300", Run.Value.Item1);
         Assert.Contains(Vip + "/right/desc | " + Game.Word("VIPView_800"), Run.Value.Item1);
+    }
+
+    [Fact]
+    public void TheFirstPaysWeaponShowsItsTipsAndItsRewardTakenShowsIt()
+    {
+        const string Tips = "viewtree/TopUILabyer/EquipmentTipsView(Clone)/equipTips/content/";
+        Assert.Contains(Tips + "lblEquipmentName | [ff7616]青锋剑[-]", Run.Value.Item1);
+        Assert.Contains(Tips + "label_quality_value | " + Game.Word("EquipmentTipsView_100") + Game.Word("GoodsConst_500"), Run.Value.Item1);
+        Assert.Contains("recv 29_10", Run.Value.Item2);
+        Assert.Contains("CommonGetTreasureView(Clone)/info/desc | [FFFFFF]" + Game.Word("CommonGetTreasure_100") + "[-][03cc04]+288[-]", Run.Value.Item1);
+        Assert.DoesNotContain("Exception", Run.Value.Item1);
     }
 
     [Fact]

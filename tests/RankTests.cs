@@ -37,6 +37,27 @@ public class RankTests
     }
 
     [Fact]
+    public void TheOpenServerFightRankingsLookOpensItAndARankedRolesNameShowsItsInfo()
+    {
+        const string Acts = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListActivitiesView(Clone)", Role = Rank + "/role/right";
+        const string Other = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/RoleView(Clone)";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_kfhd\nwait 1\ndump\nclick " + Acts + "/activities/look\nwait 1\ndump\n"
+            + "click " + Role + "/container/oncenter/0000/name\nwait 1\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // the first activity is the fight ranking's: its look asks for that ranking and shows it
+        Assert.Contains(Acts + "/activities/title | " + Game.Word("TopListActivitiesView_500"), dumps[0]);
+        Assert.Contains("recv 20_1 000201", server);
+        Assert.Contains(Role + "/fenlei/zhanli | " + Game.Word("RoleRankView_100"), dumps[1]);
+        Assert.Contains(Role + "/container/oncenter/0000/zhanli | 98000", dumps[1]);
+        Assert.Contains("recv 3_3 00000000000080e9", server);
+        Assert.Contains(Other + "/EquipList(Clone)/Background/rname | Lv.60 青云子", dumps[2]);
+        Assert.Contains(Other + "/EquipList(Clone)/Background/zl | 98000", dumps[2]);
+        // the role's own page, which the view's prefab shares, stays hidden
+        Assert.DoesNotContain(Other + "/pro/right/name", dumps[2]);
+    }
+
+    [Fact]
     public void AFurtherPageIsAskedForOnlyWhileOneIsLeftAndItsRolesFollowTheFirst()
     {
         const string List = Rank + "/role/right/container/oncenter";

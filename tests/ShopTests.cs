@@ -14,7 +14,7 @@ public class ShopTests
         string output = Game.PlayFromCity(
             "click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_shangcheng\nwait 1\n" +
             "click " + m + "/mall/scrollView/grid/1:29121\nwait 0.2\nclick " + m + "/mall/buyMall/window/btn_buy\nwait 1\ndump\n" +
-            "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle1\nwait 1\n" +
+            "click " + m + "/function/grid/3btn_menu_duihuan\nwait 1\n" +
             "click AppStart/uiroot(Clone)/" + Store + "\nwait 0.2\nclick " + m + "/duihuan/StoreView/alertView/btn_buy\nwait 1\ndump\n" +
             "click " + m + "/function/grid/2btn_menu_vip\nwait 1\nclick " + m + "/vipMall/scrollView/grid/2:29132/btn_buy\nwait 0.2\ndump\n" +
             "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle2\nwait 1\ndump",
@@ -78,7 +78,8 @@ public class ShopTests
         string output = Game.PlayFromCity(Bag + "click " + V + "MiddleLayer/GoodsView(Clone)/items/Grid/" + token + Use +
             "click " + Row + "/btn_exchange\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
             "click " + V + "MiddleLayer/ActExchangeView(Clone)/all/btn_close\n" + Bag + "click " + V + "MiddleLayer/GoodsView(Clone)/items/Grid/" + ticket + Use +
-            "click " + Recycle + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Recycle + "/alertView/btn_buy\nwait 0.5\ndump", out server);
+            "click " + Recycle + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Recycle + "/alertView/btn_buy\nwait 0.5\ndump\n" +
+            "click " + Recycle + "/mainView/temp/rule\nclick " + Recycle + "/mainView/temp/btn_refresh\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(Row + "/num1 | 5/10", dumps[0]);
         Assert.Contains("recv 16_2 71490002", server);
@@ -87,5 +88,10 @@ public class ShopTests
         Assert.Contains(Recycle + "/mainView/right/goodsListContainer/grid/01(Clone)/mz | 洗练石×5", dumps[1]);
         Assert.Contains("recv 5_14 010000714a", server);
         Assert.Contains("viewtree/Message/message | 碎片不足", dumps[1]);
+        // its rules, and its refresh answered with the new pieces for the diamonds
+        Assert.Contains("RulesView(Clone)/tip/tip | 将多余的碎片", dumps[2]);
+        Assert.Contains("recv 5_15", server);
+        Assert.Contains(Recycle + "/mainView/right/goodsListContainer/grid/01/mz | 洗练石×5", dumps[2]);
+        Assert.Contains(Recycle + "/mainView/temp/moneyValue | 658", dumps[2]);
     }
 }

@@ -95,6 +95,7 @@ namespace UnityEngine
     }
 
     // Text prefabs: first line "prefab", then "PATH Comp field=value ... Comp2 ..." per object, "." being the root.
+    // A GameObject list field takes comma-separated paths from the root, of objects on the lines above.
     internal static partial class Prefab
     {
         internal static string Utf8(byte[] b)
@@ -136,7 +137,7 @@ namespace UnityEngine
                 {
                     string tok = tokens[k];
                     int eq = tok.IndexOf('=');
-                    if (eq > 0 && target != null) { Set(target, tok.Substring(0, eq), tok.Substring(eq + 1)); continue; }
+                    if (eq > 0 && target != null) { Set(target, tok.Substring(0, eq), tok.Substring(eq + 1), root); continue; }
                     if (tok == "GameObject") { target = go; continue; }
                     Type type = FindType(tok);
                     if (type == null) { Debug.LogError("prefab " + name + ": unknown component " + tok); target = null; continue; }
@@ -206,7 +207,7 @@ namespace UnityEngine
 
         private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        private static void Set(object target, string member, string value)
+        private static void Set(object target, string member, string value, GameObject root)
         {
             GameObject go = target as GameObject;
             if (go != null)
@@ -219,17 +220,18 @@ namespace UnityEngine
             for (Type t = target.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo f = t.GetField(member, Any);
-                if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
+                if (f != null) { f.SetValue(target, Convert(value, f.FieldType, root)); return; }
                 PropertyInfo p = t.GetProperty(member, Any);
-                if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType)); return; }
+                if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType, root)); return; }
             }
             Debug.LogError("prefab: " + target.GetType().Name + " has no member " + member);
         }
 
-        private static object Convert(string v, Type t)
+        private static object Convert(string v, Type t, GameObject root)
         {
             CultureInfo inv = CultureInfo.InvariantCulture;
             if (t == typeof(string)) return v;
+            if (t == typeof(List<GameObject>)) return new List<GameObject>(Array.ConvertAll(v.Split(','), path => root.transform.Find(path).gameObject));
             if (t.IsEnum) return Enum.Parse(t, v, true);
             if (t == typeof(bool)) return v == "1" || v.Equals("true", StringComparison.OrdinalIgnoreCase);
             if (t == typeof(Material)) return new Material(Shader.Find(v));

@@ -292,6 +292,8 @@ namespace Com.Game.Module.Activity
             {
                 this.tab_fbinvite.SetActive(false);
                 this.tab_bind.SetActive(false);
+                viewDic[1000010].Hide();
+                viewDic[1000006].Hide();
             }
             else
             {

@@ -61,6 +61,7 @@ namespace com.game.module.Mall
 			switch (openType)
 			{
 				case StoreShopConst.StoreType.SHOPTYPE_ARENA:
+				default:
 					toggle1.value = true;
 					break;
 				case StoreShopConst.StoreType.SHOPTYPE_PVPDUEL:
