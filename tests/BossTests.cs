@@ -47,9 +47,12 @@ public class BossTests
     public void TheRoleFightsTheWorldBossOnItsMapIsRevivedAndTakesTheReward()
     {
         string server;
+        // The boss, fought on the client, bites again once the revive's invincibility (its effect's two seconds) is over:
+        // the role's attributes that the server sends at the revive (3_1) keep it alive to the reward.
+        string revived = Game.ShippedLine("on 1_2 send 3_1 ").Replace("on 1_2 ", "on 3_20/04 ").Replace("u8:0 u32:1000 u32:1000 ", "u8:0 u32:100000 u32:100000 ");
         string output = Game.PlayFromCity(Open + "click " + B + "open/btn_start\nwait 1\ndump\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nwait 15\ndump\n" +
-            "click " + V + "MiddleLayer/WorldBossRewardView(Clone)/mask\nwait 1\ndump", out server);
+            "click " + V + "MiddleLayer/WorldBossRewardView(Clone)/mask\nwait 1\ndump", out server, revived);
         string[] dumps = output.Split("end dump");
         string R = V + "MiddleLayer/WorldBossRewardView(Clone)/window/body/";
         // On its map the boss's board shows (BossTipsView in the battle view), the boss 饕餮 placed by the map.

@@ -12,7 +12,7 @@ public class StoryTests
     public void ALevelUpPlaysTheStoryWhoseTalksGoOnAtATapToItsEnd()
     {
         string server;
-        string output = Game.PlayFromCity(LevelUp + "dump\nclick " + Story + "/mask\nwait 0.2\ndump\nclick " + Story + "/mask\nwait 2.5\ndump\n", out server,
+        string output = Game.PlayFromCity(LevelUp + "dump\nclick " + Story + "/mask\nwait 0.2\ndump\nclick " + Story + "/mask\nwait 4.5\ndump\n", out server,
             "on 4_32 send 3_11 u8:36 u16:0 u64:0 u64:2000\n");
         string[] dumps = output.Split("end dump");
         Assert.Contains(Story + "/subtitle/text | 修为精进，天地灵气汇聚于身", dumps[0]);

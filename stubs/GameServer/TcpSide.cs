@@ -91,7 +91,7 @@ namespace GameServer
             byte[] frame = msg.Raw;
             if (frame == null)
             {
-                frame = Frame(msg);
+                frame = Frame(msg.Timed != null ? Scenario.ParseMessage(msg.Timed, 0) : msg);
             }
             lock (stream)
             {
@@ -136,12 +136,15 @@ namespace GameServer
         public string When;
         /// <summary>An answer sent that many milliseconds after its request (`on M_C after SECONDS send ...`): what the server ends by itself, such as a fight.</summary>
         public int After;
+        /// <summary>The `M_C FIELDS` of a message with a field `now`, made again at each send from the clock of that moment.</summary>
+        public List<string> Timed;
     }
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
     /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX; `on M_C after SECONDS send ...` that much later), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
-    /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes.
+    /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes. A time of u32, i32 or u64 may be
+    /// `now`, `now+SECONDS` or `now-SECONDS`: this machine's clock (Unix seconds) when the message is sent, as a server sends its own.
     /// </summary>
     public class Scenario
     {
@@ -209,6 +212,11 @@ namespace GameServer
                 int colon = t[k].IndexOf(':');
                 if (colon < 0) throw new FormatException("expected TYPE:VALUE, got " + t[k]);
                 string type = t[k].Substring(0, colon), v = t[k].Substring(colon + 1);
+                if (v.StartsWith("now") && type != "str")
+                {
+                    m.Timed = t.GetRange(i, t.Count - i);
+                    v = (DateTimeOffset.UtcNow.ToUnixTimeSeconds() + (v.Length > 3 ? long.Parse(v.Substring(3)) : 0)).ToString();
+                }
                 switch (type)
                 {
                     case "u8": Put(ms, byte.Parse(v), 1); break;

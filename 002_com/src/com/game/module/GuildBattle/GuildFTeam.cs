@@ -17,7 +17,7 @@ using Com.Game.Module.TeamCopy;
 
         public bool MeIsLeader;
         private Action quitCallBack;
-        private float lastInviteTime;
+        private float lastInviteTime = float.NegativeInfinity;
 
         public GuildFTeam(GameObject gameObject, Action quitCallBack) {
             this.quitCallBack = quitCallBack;

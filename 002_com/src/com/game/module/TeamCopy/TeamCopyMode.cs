@@ -272,7 +272,7 @@ namespace Com.Game.Module.TeamCopy
         /// <param name="roleId"></param>
         public bool CheckInviteCd(ulong roleId)
         {
-            float time = 0;
+            float time = float.NegativeInfinity;
             if (inviteCds.ContainsKey(roleId))
             {
                 time = inviteCds[roleId];
