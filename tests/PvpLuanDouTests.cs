@@ -8,7 +8,7 @@ public class PvpLuanDouTests
     private const string E = V + "MiddleLayer/ExperienceView(Clone)/";
     private const string L = V + "city/MiddleLayer/PVPLDView(Clone)/";
     /// <summary>The luandou's view from the experience view's time-limited activities, open (59_1: ten minutes left).</summary>
-    private const string Open = PvpTests.Limited + "click " + E + "right/Grid/6/join\nwait 1\n";
+    private const string Open = PvpTests.Limited + "click " + E + "right/Grid/6/join\nwait 2\n";
     private const string IsOpen = "on 59_3 send 59_1 u8:1 u32:600";
 
     [Fact]

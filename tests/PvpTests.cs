@@ -112,7 +112,7 @@ public class PvpTests
     public void OnceOpenTheLuandouMatchLeadsToItsMapWhoseQuitGoesBackToTheCity()
     {
         string server;
-        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/6/join\nwait 1\nclick " + L + "btn_startFight\nwait 1.5\ndump\n" +
+        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/6/join\nwait 2\nclick " + L + "btn_startFight\nwait 1.5\ndump\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/top/btn_stop\nwait 7\ndump", out server, "on 59_3 send 59_1 u8:1 u32:600");
         string[] dumps = output.Split("end dump");
         // Open now (59_1, ten minutes left), the start asks for a match (59_10) and the server puts the role on map 59001.

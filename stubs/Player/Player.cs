@@ -89,7 +89,7 @@ public static class Player
                 return Time.time + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
             case "click":
                 GameObject target = Find(command.Substring(6));
-                if (target != null)
+                if (target != null && Touchable(target))
                 {
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 }
@@ -97,7 +97,7 @@ public static class Player
             case "press":
             case "release":
                 GameObject pressed = Find(command.Substring(parts[0].Length + 1));
-                if (pressed != null)
+                if (pressed != null && Touchable(pressed))
                 {
                     foreach (Component component in pressed.GetComponents<Component>())
                     {
@@ -161,6 +161,13 @@ public static class Player
         }
         Console.Error.WriteLine("no object at " + path);
         return null;
+    }
+
+    /// <summary>As through NGUI's camera ray, a touch does nothing on an object whose collider is turned off (one without a collider takes it).</summary>
+    private static bool Touchable(GameObject go)
+    {
+        Collider collider = go.GetComponent<Collider>();
+        return collider == null || collider.enabled;
     }
 
     private static void SetText(GameObject go, string text)
