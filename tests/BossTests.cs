@@ -45,16 +45,17 @@ public class BossTests
         Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.40 李逍遥", dumps[2]);
     }
 
+    // The boss, fought on the client, bites again once the revive's invincibility (its effect's two seconds) is over:
+    // the role's attributes that the server sends at the revive (3_1) keep it alive to the end.
+    static readonly string Revived = Game.ShippedLine("on 1_2 send 3_1 ").Replace("on 1_2 ", "on 3_20/04 ").Replace("u8:0 u32:1000 u32:1000 ", "u8:0 u32:100000 u32:100000 ");
+
     [Fact]
     public void TheRoleFightsTheWorldBossOnItsMapIsRevivedAndTakesTheReward()
     {
         string server;
-        // The boss, fought on the client, bites again once the revive's invincibility (its effect's two seconds) is over:
-        // the role's attributes that the server sends at the revive (3_1) keep it alive to the reward.
-        string revived = Game.ShippedLine("on 1_2 send 3_1 ").Replace("on 1_2 ", "on 3_20/04 ").Replace("u8:0 u32:1000 u32:1000 ", "u8:0 u32:100000 u32:100000 ");
         string output = Game.PlayFromCity(Open + "click " + B + "open/btn_start\nwait 1\ndump\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nwait 17\ndump\n" +
-            "click " + V + "MiddleLayer/WorldBossRewardView(Clone)/mask\nwait 1\ndump", out server, revived);
+            "click " + V + "MiddleLayer/WorldBossRewardView(Clone)/mask\nwait 1\ndump", out server, Revived);
         string[] dumps = output.Split("end dump");
         string R = V + "MiddleLayer/WorldBossRewardView(Clone)/window/body/";
         // On its map the boss's board shows (BossTipsView in the battle view), the boss 饕餮 placed by the map.
@@ -157,7 +158,7 @@ public class BossTests
         string server;
         string G = V + "battle/BaseLayer/BattleView(Clone)/guildboss/";
         string W = V + "city/MiddleLayer/SummonBossRewardView(Clone)/";
-        string output = Game.PlayInstead("on 47_1 ", Out, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
+        string output = Game.PlayInstead("on 47_1 ", Out + "\n" + Revived, Join + "click " + R + "right/bottom/guessend/btn_into\nwait 1\ndump\n" +
             "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.6\ndump\nwait 6\ndump\nwait 2\ndump\nclick " + W + "mask\nwait 8\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Its map 19201 (a summoned boss's) shows the guild boss's tips with the random boss's part, the boss 穷奇 placed.
