@@ -50,6 +50,21 @@ public class FrameworkTests
     }
 
     [Fact]
+    public void AViewDestroyedOnClosingOpensAgainWithItsPagesAndAPageClosedBeforeItOpenedIsHidden()
+    {
+        const string Menu = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/StateLevelMenu(Clone)/";
+        const string Open = "click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopLeft/btn_chenghao\nwait 0.5\n";
+        string server;
+        string output = Game.PlayFromCity(Open + "click " + Menu + "StateLevelView/btn_close\nwait 0.3\n" + Open + "dump", out server);
+        // The state-level menu, destroyed on closing, fills its tabs anew at its second opening.
+        Assert.DoesNotContain("Exception", output);
+        Assert.Contains(Menu + "tab/ckb_stateLevel | True", output);
+        Assert.Contains(Menu + "StateLevelView/left/tisheng/jingjie1/attrName | 攻击", output);
+        // The guard page, which the menu closes in its Init before it ever opened, is hidden.
+        Assert.DoesNotContain(Menu + "GuardSpriteView/btn_close", output);
+    }
+
+    [Fact]
     public void AModesUpdateReachesEachOfItsListeners()
     {
         List<string> heard = new List<string>();

@@ -4,8 +4,8 @@
  * name, runs Init once per GameObject and then the open hooks: RegisterUpdateHandler,
  * HandleAfterOpenView and the guide's AfterOpenGuideDelegate. CloseView runs
  * HandleBeforeCloseView and CancelUpdateHandler and hides the view, or destroys it when isDestroy
- * is set, so that the next opening loads it anew. A page whose gameObject its parent view hands
- * over is never loaded. ViewManager keeps the open views, their depths and their Update.
+ * is set, so that the next opening loads it anew in a fresh instance. A page whose gameObject its
+ * parent view hands over is never loaded. ViewManager keeps the open views, their depths and their Update.
  */
 using com.game.manager;
 using com.game.module.main;
@@ -203,6 +203,8 @@ namespace com.game.module.test
         {
             if (!isOpened)
             {
+                // A page that its parent hands over and closes before it ever opened is hidden.
+                if (_gameObject != null) _gameObject.SetActive(false);
                 return;
             }
             isOpened = false;
@@ -227,13 +229,15 @@ namespace com.game.module.test
             }
         }
 
-        /// <summary>Closes the view and destroys its GameObject.</summary>
+        /// <summary>Closes the view, destroys its GameObject and drops the instance.</summary>
         public override void Clear()
         {
             isClearing = true;
             CloseView();
             DestroyView();
             isClearing = false;
+            // Singleton's Clear: the next opening fills a fresh instance's collections.
+            if (ReferenceEquals(Instance, this)) base.Clear();
         }
 
         public T1 FindInChild<T1>(string path = null) where T1 : Component
