@@ -50,6 +50,23 @@ public class MapTests
     }
 
     [Fact]
+    public void EnteringAFightMapLeavesOnlyItsBattleViewsRolesAndLabels()
+    {
+        string server;
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_fengyunbang\nwait 1\n" +
+            "click " + V + "MiddleLayer/ArenaView(Clone)/challengers/0/btn_challenge\nwait 1.5\ndump", out server);
+        Assert.Contains("recv 4_1 0000ea61", server);
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)", output);
+        // The arena's view that led here closes; the cheer, which the arena's map has not, stays hidden.
+        Assert.DoesNotContain(V + "MiddleLayer/ArenaView(Clone)", output);
+        Assert.DoesNotContain("BattleView(Clone)/guwu/btn_guwu", output);
+        // The city's other player and herb, and the herb's name, stay behind.
+        Assert.DoesNotContain("Map/Roles/100_20001", output);
+        Assert.DoesNotContain("Map/Roles/0_34101", output);
+        Assert.DoesNotContain("HudView/Npc_灵草", output);
+    }
+
+    [Fact]
     public void TheShippedActionTableTakesTheRoleFromIdleToRunAndBack()
     {
         lock (Game.InProcess)

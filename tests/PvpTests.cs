@@ -76,18 +76,18 @@ public class PvpTests
     {
         string server;
         string Q = V + "MiddleLayer/QuizRewardView(Clone)/";
-        string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/1/join\nwait 1.5\ndump\nclick " + Q + "mask\nwait 1\ndump", out server,
+        string output = Game.PlayFromCity(Limited + "dump\nclick " + E + "right/Grid/1/join\nwait 1.5\ndump\nclick " + Q + "mask\nwait 1\ndump", out server,
             "on 1_2 send 46_10 u8:60");
         string[] dumps = output.Split("end dump");
         // Ready (46_10), the quiz is open and comes right after the star maze; joining asks for its map 40003.
         Assert.Contains(E + "right/Grid/1/title | 长今榜", dumps[0]);
         Assert.Contains("recv 4_1 00009c43", server);
         // The questions over (46_3), the reward: the right answers and the spirit stones won; its mask leaves the map.
-        Assert.Contains(Q + "window/body/RemainTime/Value | 18/30 (60%)", dumps[0]);
-        Assert.Contains(Q + "window/body/Award/item/num | 3000", dumps[0]);
+        Assert.Contains(Q + "window/body/RemainTime/Value | 18/30 (60%)", dumps[1]);
+        Assert.Contains(Q + "window/body/Award/item/num | 3000", dumps[1]);
         Assert.Contains("recv 8_4", server);
-        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
-        Assert.DoesNotContain(Q, dumps[1]);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
+        Assert.DoesNotContain(Q, dumps[2]);
     }
 
     private const string L = V + "city/MiddleLayer/PVPLDView(Clone)/";

@@ -1,6 +1,6 @@
 /*
  * The map messages of the server. 4_2 puts the player on a map: the map data is loaded once, the
- * displays of the old map go, the player's display, the NPCs, the monsters of its elements and
+ * views and displays of the old map go, the player's display, the NPCs, the monsters of its elements and
  * the map points of the new one are made, the camera follows the player, 4_3 tells the server the
  * map is entered and MapMode sends 40010 (the first time also AppFacde.InitAfterIntoScene); a city
  * opens the main screens, another map the battle view (and a copy its target).
@@ -129,6 +129,8 @@ namespace com.game.module.map
                 vp_Timer.In(0.05f, delegate { EnterMap(mapId, phase, x, z); });
                 return;
             }
+            // On a change of map the views of the way here close; the new map opens its own (the city's or the battle's).
+            if (_intoScene) ViewManager.CloseAllView(true, loading);
             mode.DataUpdate(MapMode.UPDATE_CHANGE_SCENE);
             Singleton<MapElemsMgr>.Instance.stop();
             AppMap.Instance.Clear();

@@ -64,6 +64,7 @@ namespace com.u3d.bases.display.character
             yield return new WaitForSeconds(1.0f);
             GameObject name = NGUITools.AddChild(this.Controller.gameObject);
             GameObject goName = HudView.Instance.AddItem(GetTrapVo().SysTrapVo.name, name.transform, HudView.Type.Npc, 18);
+            this.Controller.GoName = goName;
        
         }
 
