@@ -53,12 +53,13 @@ public class MapTests
     public void EnteringAFightMapLeavesOnlyItsBattleViewsRolesAndLabels()
     {
         string server;
-        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_fengyunbang\nwait 1\n" +
-            "click " + V + "MiddleLayer/ArenaView(Clone)/challengers/0/btn_challenge\nwait 1.5\ndump", out server);
-        Assert.Contains("recv 4_1 0000ea61", server);
+        string output = Game.PlayFromCity(PvpTests.ZiFu + "click " + V + "city/MiddleLayer/ZiFuView(Clone)/right/btn_rob\nwait 0.5\nclick " + V +
+            "city/MiddleLayer/ZiFuAttackView(Clone)/window/1/bottom/btn_fight\nwait 0.2\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\ndump", out server);
+        Assert.Contains("recv 60_10", server);
         Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)", output);
-        // The arena's view that led here closes; the cheer, which the arena's map has not, stays hidden.
-        Assert.DoesNotContain(V + "MiddleLayer/ArenaView(Clone)", output);
+        // On zifu's map the views that led there close (the trumps' group) or, the city's, hide; the cheer, which the map has not, stays hidden.
+        Assert.DoesNotContain("LingBaoGroupPanel(Clone)", output);
+        Assert.DoesNotContain(V + "city/MiddleLayer/ZiFu", output);
         Assert.DoesNotContain("BattleView(Clone)/guwu/btn_guwu", output);
         // The city's other player and herb, and the herb's name, stay behind.
         Assert.DoesNotContain("Map/Roles/100_20001", output);

@@ -25,12 +25,11 @@ public class PvpKingWarTests
         Assert.Contains(R + "jifen | [03cc04]+200", dumps[0]);
         Assert.Contains(R + "phase | 7/11", dumps[0]);
         Assert.Contains(R + "grid/item(Clone)/icon | UISprite(12031)", dumps[0]);
-        Assert.Contains(K + "PhaseUp/info/name | " + string.Format(Game.Word("KingWarPhaseUp_100"), "B级"), dumps[0]);
-        // Its back button leaves the map (8_4) for the city, where the grade up still shows till tapped.
+        // Its back button leaves the map (8_4) for the city, where the king war's view shows the grade up till tapped.
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 65_5") + 1, int.MaxValue);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[1]);
         Assert.DoesNotContain(R, dumps[1]);
-        Assert.Contains(K + "PhaseUp/info/name", dumps[1]);
+        Assert.Contains(K + "PhaseUp/info/name | " + string.Format(Game.Word("KingWarPhaseUp_100"), "B级"), dumps[1]);
     }
 
     [Fact]

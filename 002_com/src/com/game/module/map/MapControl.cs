@@ -129,8 +129,8 @@ namespace com.game.module.map
                 vp_Timer.In(0.05f, delegate { EnterMap(mapId, phase, x, z); });
                 return;
             }
-            // On a change of map the views of the way here close; the new map opens its own (the city's or the battle's).
-            if (_intoScene) ViewManager.CloseAllView(true, loading);
+            // On a change of map the views of the way here close, but the city's, which the battle's view hides.
+            if (_intoScene) ViewManager.CloseAllView(false, loading);
             mode.DataUpdate(MapMode.UPDATE_CHANGE_SCENE);
             Singleton<MapElemsMgr>.Instance.stop();
             AppMap.Instance.Clear();

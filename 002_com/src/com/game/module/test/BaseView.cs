@@ -229,15 +229,15 @@ namespace com.game.module.test
             }
         }
 
-        /// <summary>Closes the view, destroys its GameObject and drops the instance.</summary>
+        /// <summary>Closes the view and destroys its GameObject; one destroyed on closing drops its instance.</summary>
         public override void Clear()
         {
             isClearing = true;
             CloseView();
             DestroyView();
             isClearing = false;
-            // Singleton's Clear: the next opening fills a fresh instance's collections.
-            if (ReferenceEquals(Instance, this)) base.Clear();
+            // Singleton's Clear: the next opening of a view destroyed on closing fills a fresh instance's collections.
+            if (isDestroy && ReferenceEquals(Instance, this)) base.Clear();
         }
 
         public T1 FindInChild<T1>(string path = null) where T1 : Component

@@ -3,8 +3,8 @@
  * layerType, beneath ViewTree.city for the city's views, ViewTree.battle for the battle's and
  * ViewTree.go for the others; resetAllDepth then gives the panels of each layer depths above those
  * of the lower layers, later views above earlier ones. CloseAllView leaves the city's views and
- * their pages. While a full-screen view is open the
- * city's views are hidden. Main calls Update every frame for the open views.
+ * their pages. While a full-screen view or a battle's view is open
+ * the city's views are hidden. Main calls Update every frame for the open views.
  */
 using com.bases.utils;
 using System.Collections.Generic;
@@ -122,7 +122,7 @@ namespace com.game.module.test
 
         private static void UpdateCityViews()
         {
-            bool full = openViewList.Exists(v => v.IsFullUI);
+            bool full = openViewList.Exists(v => v.IsFullUI || v.viewType == ViewType.BattleView);
             if (full == cityHidden)
             {
                 return;
