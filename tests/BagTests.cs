@@ -87,6 +87,7 @@ public class BagTests : IClassFixture<BagRun>
         Assert.DoesNotContain(BagRun.Detail, last);
     }
 
+    [Fact]
     public void TheFightsMpBottleSaysMpIsFullOrWithNoneLeftOffersToBuySome()
     {
         const string V = "AppStart/uiroot(Clone)/viewtree/";
