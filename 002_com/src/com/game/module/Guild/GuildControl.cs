@@ -343,10 +343,7 @@ namespace Com.Game.Module.Guild
             msg.read(data.GetMemoryStream());
             if (Succeeded(msg.code))
             {
-                foreach (PCustomDataType.PKeyValue goods in msg.goods)
-                {
-                    Singleton<CommonNewItemsAlert.CommonNewItemsAlertView>.Instance.addOneGoods(goods.key, goods.val);
-                }
+                Singleton<CommonNewItemsAlert.CommonNewItemsAlertView>.Instance.addPKeyValueList(msg.goods);
                 Singleton<CommonNewItemsAlert.CommonNewItemsAlertView>.Instance.addComplete();
             }
         }
