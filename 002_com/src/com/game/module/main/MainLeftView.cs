@@ -193,6 +193,9 @@ namespace com.game.module.main
                 case 6:
                     UpdateTaskGuideStatu();
                     Singleton<MainBottomRightView>.Instance.UpdateButtonOpenStatus();
+                    Singleton<MainTopLeftView>.Instance.UpdateButtonOpenStatus();
+                    Singleton<MainTopRightView>.Instance.UpdateButtonOpenStatus(true);
+                    Singleton<MainTopRightView>.Instance.UpdateButtonOpenStatus(false);
                     GuideManager.Instance.CheckTaskGuide(TaskModel.Instance.CurrentMainTaskVo);
                     break;
             }
