@@ -87,7 +87,7 @@ public static class Game
             string.Join("\n", Array.FindAll(shipped, l => Array.TrueForAll(drop.Split('|'), d => !l.StartsWith(d)))) + "\n" + extra);
     }
 
-    /// <summary>As PlayFromCity, the commands starting at the login view, the stand-in answering with the given scenario.</summary>
+    /// <summary>As PlayFromCity, the commands starting at the login view, the stand-in answering with the given scenario ({http} in playerArgs: its HTTP port).</summary>
     public static string PlayFromLogin(string commands, out string serverLog, string scenario, string playerArgs = "")
     {
         string folder = NewFolder(), persistent = Path.Combine(folder, "persistent"), www = Path.Combine(folder, "www");
@@ -101,7 +101,7 @@ public static class Game
                 File.WriteAllText(copy, File.ReadAllText(file).Replace("port=\"8702\"", "port=\"" + server.TcpPort + "\""));
             }
             UseServer(persistent, server.HttpPort);
-            string output = Play(persistent, "wait 5\n" + commands.Replace("\r", "") + "\nquit\n", playerArgs);
+            string output = Play(persistent, "wait 5\n" + commands.Replace("\r", "") + "\nquit\n", playerArgs.Replace("{http}", server.HttpPort.ToString()));
             serverLog = server.Output;
             return output;
         }

@@ -63,6 +63,21 @@ public class SdkTests
         Assert.DoesNotContain("PaySelectView(Clone)", last);
     }
 
+    /// <summary>The English channel's account login, its service pointed at the stand-in: a wrong confirmation is the window's own tip; the account typed signs in with the service's id.</summary>
+    [Fact]
+    public void OnAnEnglishPhoneTheAccountTypedSignsIn()
+    {
+        string server, eng = "AppStart/uiroot(Clone)/viewtree/EngLoginView(Clone)/";
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\nwait 1\nclick " + eng + "login/btn_register\ninput " + eng + "register/inp_username phone2\n"
+            + "input " + eng + "register/inp_psw a1\ninput " + eng + "register/inp_psw_confirm a2\nclick " + eng + "register/btn_register\nclick " + eng + "register/bg/btn_close\n"
+            + "input " + eng + "login/inp_account phone2\ninput " + eng + "login/inp_psw a1\nclick " + eng + "login/btn_login\nwait 3\ndump", out server,
+            File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk 001003 --host games.example=127.0.0.1:{http}");
+        Assert.Contains("java com.syribex.game.Utils.showTip(two new password is not same)", output);
+        Assert.Contains("account login phone2 code 0 id 1", server);
+        Assert.Contains("recv 1_1 0001" + Hex("1"), server);
+        Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
+    }
+
     /// <summary>On the Thai channel the main screen's Facebook menu opens the invite view: the server's invite rewards, one taken, and the invite reaching the SDK.</summary>
     [Fact]
     public void OnAThaiPhoneTheFacebookInviteShowsItsRewardsAndReachesTheSdk()

@@ -27,6 +27,7 @@ public static class Player
                 case "--platform": platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), args[i + 1]); break;
                 case "--sdk": JavaLayer.SDKType = args[i + 1]; break;
                 case "--account": JavaLayer.Account = args[i + 1]; break;
+                case "--host": Host.Hosts[args[i + 1].Split('=')[0]] = args[i + 1].Split('=')[1]; break;
                 default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
             }
         }

@@ -1,5 +1,7 @@
-// Part of the stand-in for the Unity engine: WWW downloads over file:// paths and http://.
+// Part of the stand-in for the Unity engine: WWW downloads over file:// paths and http://, a host named in Host.Hosts
+// (a setting of the player) reached at the address given there, as a hosts file would point it.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -25,7 +27,7 @@ namespace UnityEngine
             this.url = url;
             if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
-                task = Fetch(new HttpRequestMessage(HttpMethod.Get, url), cancel.Token);
+                task = Fetch(new HttpRequestMessage(HttpMethod.Get, Mapped(url)), cancel.Token);
                 return;
             }
             string path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
@@ -98,5 +100,18 @@ namespace UnityEngine
         public void Dispose() { if (!isDone) cancel.Cancel(); }
 
         public static string EscapeURL(string s) { return WebUtility.UrlEncode(s); }
+
+        internal static string Mapped(string url)
+        {
+            Uri u;
+            string to;
+            return Uri.TryCreate(url, UriKind.Absolute, out u) && Host.Hosts.TryGetValue(u.Host, out to) ? u.Scheme + "://" + to + u.PathAndQuery : url;
+        }
+    }
+
+    public static partial class Host
+    {
+        /// <summary>Host names pointed at another address (host:port), as a hosts file would.</summary>
+        public static readonly Dictionary<string, string> Hosts = new Dictionary<string, string>();
     }
 }

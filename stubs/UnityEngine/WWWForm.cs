@@ -19,7 +19,7 @@ namespace UnityEngine
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            task = Fetch(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form.fields) }, cancel.Token);
+            task = Fetch(new HttpRequestMessage(HttpMethod.Post, Mapped(url)) { Content = new FormUrlEncodedContent(form.fields) }, cancel.Token);
         }
     }
 }
