@@ -55,6 +55,7 @@ public class PlatformInterface
 
     public static void GameToPlatformLogout()
     {
+        Debug.Log("platform logout " + accountName);
         accountName = string.Empty;
     }
 
