@@ -28,6 +28,18 @@ public class LoginScreensTests
         Assert.Contains("recv 1_1 0007" + Hex("player1") + "00000002", server);
     }
 
+    /// <summary>A channel that the stand-in serves no list for: no new or recommended slot shows, and the last one's tap finds no server.</summary>
+    [Fact]
+    public void WithNoServerListTheSlotsHoldNoServerToTap()
+    {
+        string server;
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_server\nwait 1\nclick " + Servers + "/firstList/0\nwait 0.3\ndump\n", out server,
+            File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk 555555");
+        Assert.Contains(Servers + "/firstList/0 | Button", output);
+        Assert.DoesNotContain(Servers + "/firstList/1", output);
+        Assert.DoesNotContain("Exception", output);
+    }
+
     [Fact]
     public void AnAccountWithoutARoleCreatesOneRefusingANameOfNoValidCharacter()
     {
