@@ -58,4 +58,23 @@ public class FlowerTests
         Assert.Contains("recv 52_3 0000000000004e22" + "0102" + "000c" + System.Convert.ToHexString(System.Text.Encoding.UTF8.GetBytes("百年好合")).ToLowerInvariant(), server);
         Assert.DoesNotContain("Exception", output);
     }
+    [Fact]
+    public void EachPlayerEachLogTabAndEachRankIsAnsweredForItself()
+    {
+        string server, chat = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/ChatView(Clone)/", ranks = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListView(Clone)/role/right/";
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/Left/btn_liaotian\nwait 0.5\nclick " + chat + "tabs/7\nwait 0.5\n"
+            + "click " + chat + "private/right/btn_flower\nwait 1\nclick " + Flower + "left/rank\nwait 1\ndump\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListView(Clone)/btn_close\nclick " + Flower + "left/btn_my_flower\nwait 1\n"
+            + "click " + City + "FlowerLogView(Clone)/tab/3\nwait 1\nclick " + City + "FlowerLogView(Clone)/top/rank_week\nwait 1\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // 李逍遥's own flowers (52_4 for 4e21), then the flower rank (20_1 type 5) with them
+        Assert.Contains(Flower + "left/name | 李逍遥", dumps[0]);
+        Assert.Contains(Flower + "left/num | 999", dumps[0]);
+        Assert.Contains("recv 20_1 000501", server);
+        Assert.Contains(ranks + "container/oncenter/0000/zhanli | 1314", dumps[0]);
+        Assert.Contains(ranks + "self/numvalue | 3", dumps[0]);
+        // the log's third tab its own list (52_11 type 3), the week's rank its own (20_1 type 0x51)
+        Assert.Contains(City + "FlowerLogView(Clone)/list/grid/0(Clone)/name | [FED600][u]拜月[-]", dumps[1]);
+        Assert.DoesNotContain("[u]赵灵儿", dumps[1]);
+        Assert.Contains(ranks + "container/oncenter/0001/name | [u]林月如[-]", dumps[1]);
+    }
 }

@@ -12,7 +12,8 @@ public class MarryTests
     {
         string server;
         string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\ndump\nclick " + Middle + "MarryPropose(Clone)/btn_agree\nwait 0.3\n"
-            + Wish + "dump\nclick " + Middle + "MarryPrayChat(Clone)/pray1/btn_ok\nwait 0.5\ndump", out server);
+            + Wish + "dump\nclick " + Middle + "MarryPrayChat(Clone)/pray1/btn_ok\nwait 0.5\ndump\nclick " + Middle + "MarryPrayChat(Clone)/pray2/btn_ok\n"
+            + "click " + Middle + "MarryPray(Clone)/head1\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("MarryPropose(Clone)/desc | [a500ce][1094df]李逍遥[-]向你求婚，你愿意吗？", dumps[0]);
         Assert.Contains("recv 61_3 01" + "0000000000004e21" + "01", server);
@@ -24,6 +25,10 @@ public class MarryTests
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 喜糖礼盒", dumps[2]);
         Assert.Contains("MarryPrayChat(Clone)/chatList/grid/0/name | [1094df]云中君", dumps[2]);
         Assert.DoesNotContain("MarryPropose(Clone)", dumps[2]);
+        // one wish only: the other buttons are shut; the groom's head shows his info (3_3)
+        Assert.DoesNotContain("recv 61_10 03", server);
+        Assert.Contains("recv 3_3 0000000000004e23", server);
+        Assert.Contains("EquipList(Clone)/Background/rname | Lv.36 林月如", dumps[3]);
     }
 
     [Fact]
@@ -42,7 +47,7 @@ public class MarryTests
     public void AWishRefusedShowsTheServersError()
     {
         string server;
-        string output = Game.PlayFromCity(Wish + "click " + Middle + "MarryPrayChat(Clone)/pray0/btn_ok\nwait 0.5\ndump", out server, "on 61_10 send 61_10 u16:26001 u8:1 u16:0");
+        string output = Game.PlayInstead("on 61_10/01", "on 61_10/01 send 61_10 u16:26001 u8:1 u16:0", Wish + "click " + Middle + "MarryPrayChat(Clone)/pray0/btn_ok\nwait 0.5\ndump", out server);
         Assert.Contains("recv 61_10 01", server);
         Assert.Contains("viewtree/Message/message | 金币不足", output);
     }
