@@ -46,7 +46,8 @@ public class GuildBattleTests
         string server;
         // The strongholds' battle (type 2) runs and a team on its map 40010 holds the role: the panel opens by itself.
         string output = Game.PlayFromCity("click " + Panel + "/btn_match\nwait 0.5\nclick " + Strongholds + "/1\nwait 0.1\ndump\nclick " + Strongholds + "/2\nwait 0.2\n"
-            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nclick " + Strongholds + "/1/btn_help\nwait 0.5\ndump", out server,
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nclick " + Strongholds + "/1/btn_help\nwait 0.5\ndump\n"
+            + "click AppStart/uiroot(Clone)/viewtree/TopLayer/GuildStrongholdInfoView(Clone)/btn_ok\nclick " + Strongholds + "/rule\nwait 0.5\ndump", out server,
             "on 1_2 send 31_16 u32:21001 str:\"青云门\"\non 1_2 send 55_2 u8:2 u8:1 u16:600\non 1_2 send 49_5 u32:22002 u32:40010 u16:1 u8:1 u64:10001 str:\"云中君\" u8:1 u8:1 u8:35 u32:8000 u32:0 u32:0 u32:0 u8:0 u8:0 u8:0");
         string[] dumps = output.Split("end dump");
         Assert.Contains(Strongholds + "/ljf | + 120", dumps[0]);
@@ -55,6 +56,12 @@ public class GuildBattleTests
         Assert.Contains("recv 55_15 0002", server);
         Assert.Contains("recv 55_23 0001", server);
         Assert.Contains("viewtree/TopLayer/GuildStrongholdInfoView(Clone)/rightGrid/item(Clone)/lab_name | 李洵", dumps[1]);
+        // The round's pairs (55_13) under the panel; the stronghold given up (55_24) closes its roles; its rules (panel 87).
+        Assert.Contains(Panel + "/promotion/title | " + string.Format(Game.Word("GuildBattlePanel_500"), 1), dumps[0]);
+        Assert.Contains(Panel + "/promotion/list/grid/1/rName | " + Game.Word("GuildBattleVsItem_100"), dumps[0]);
+        Assert.Contains("recv 55_24 0001", server);
+        Assert.DoesNotContain("GuildStrongholdInfoView(Clone)", dumps[2]);
+        Assert.Contains("RulesView(Clone)/tip/tip | 按对阵进入据点地图", dumps[2]);
     }
     [Fact]
     public void TheMatchLeadsToTheBattlesMapWhereItsTipsShowAndTheRoleIsReady()

@@ -60,6 +60,27 @@ public class GuildTests
     }
 
     [Fact]
+    public void AMemberIsWorshippedFreeButNotForGoldTheRewardIsTakenAndThePresidentExpelsHer()
+    {
+        string server;
+        string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_zongpai\nwait 0.5\n"
+            + "click " + Guild + "/members/grid/item(Clone)/mobai\nclick " + Guild + "/mobai/content/item1/btn_reward\nwait 0.3\nclick " + Guild + "/mobai/content/item2/btn_reward\nwait 0.3\ndump\n"
+            + "click " + Guild + "/mobai/content/btn_return\nclick " + Guild + "/btn_manage\nclick " + Guild + "/manage/mobai/btn_reward\nwait 0.3\n"
+            + "click " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_assign\nwait 1\ndump", out server, Member);
+        string[] dumps = output.Split("end dump");
+        // 碧瑶 (21101) worshipped free (31_21 type 1), then for gold, which the role lacks (26001).
+        Assert.Contains("recv 31_21 000000000000526d01", server);
+        Assert.Contains(Guild + "/mobai/content/time | " + string.Format(Game.Word("GuildView_2000"), 2, 3), dumps[0]);
+        Assert.Contains("viewtree/Message/message | 金币不足", dumps[0]);
+        Assert.DoesNotContain("WaitingView(Clone)", dumps[0]);
+        // The worship reward taken (31_22) leaves none; expelled (31_18 type 3), she leaves the members (31_35).
+        Assert.Contains("recv 31_22", server);
+        Assert.Contains(Guild + "/manage/mobai/reward | 0", dumps[1]);
+        Assert.Contains("recv 31_18 03000000000000526d00", server);
+        Assert.DoesNotContain("xinxi/rolename | 碧瑶", dumps[1]);
+    }
+
+    [Fact]
     public void APresidentSendsAGuildMailButNotAnEmptyOneAndLearnsAGuildSkill()
     {
         const string Mail = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/GuildMailView(Clone)";
@@ -90,6 +111,9 @@ public class GuildTests
         Assert.Contains(Rent + "myrents/rentnum | " + Game.Word("TrumpRentView_100") + "1/2", dumps[0]);
         Assert.Contains(Rent + "items/ScrolView/grid/item/item/lv/lv | Lv.5", dumps[0]);
         Assert.DoesNotContain(Rent + "myrents/ScrolView/grid/2", dumps[0]);
+        // The rent time (12 minutes on) read as the lend's end and its start: a time left and a reward that agree.
+        Assert.Matches(@"rent/renttime \| 剩余0小时1[12]分钟", dumps[0]);
+        Assert.Matches(@"rent/rewardvalue \| (29\d|30\d)\r?\n", dumps[0]);
         Assert.Contains("recv 31_24 00000002", server);
         Assert.Contains(Rent + "myrents/rentnum | " + Game.Word("TrumpRentView_100") + "0/2", dumps[1]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("TrumpRentView_300"), dumps[1]);
