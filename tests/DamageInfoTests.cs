@@ -38,8 +38,7 @@ public class DamageInfoTests
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/7/join\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid/item3/btn_enter\nwait 0.3\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\n" +
             "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\nclick " + Reward + "/top/btn_damage\nwait 0.2\ndump\n" +
-            "click " + Reward + "/top/rank_up/body/btn_danbei\nwait 0.3\ndump", out server,
-            "on 4_15 send 8_42 u32:93003 u8:2 u8:10 u8:20 u16:2 u32:100002 u32:50 u32:610336 u32:3");
+            "click " + Reward + "/top/rank_up/body/btn_danbei\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(Damage + "Left/list/0/value | 200 (100%)", dumps[0]);
         Assert.Contains("recv 8_43 00", server);

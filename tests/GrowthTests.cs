@@ -187,8 +187,7 @@ public class GrowthTests
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/7/join\nwait 0.5\n"
             + "click " + V + "city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid/item3/btn_enter\nwait 0.3\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\ndump\n"
-            + "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\ndump\nclick " + Reward + "/top/rank_up/body/btn_danbei\nwait 0.3\ndump", out server,
-            "on 4_15 send 8_42 u32:93003 u8:2 u8:10 u8:20 u16:2 u32:100002 u32:50 u32:610336 u32:3");
+            + "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\ndump\nclick " + Reward + "/top/rank_up/body/btn_danbei\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The trial's map: the battle view with the trial's part, its guard 水灵 placed by the map.
         Assert.Contains("recv 4_1 00016b4b", server);
@@ -203,6 +202,9 @@ public class GrowthTests
         Assert.Contains("recv 8_43 00", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("FiveRefineControl_100"), dumps[2]);
         Assert.DoesNotContain("FiveRefineRewardView(Clone)", dumps[2]);
+        // The trial's map left: the city with the trials, no battle view.
+        Assert.Contains(V + "city/MiddleLayer/FiveRefineView(Clone)", dumps[2]);
+        Assert.DoesNotContain("BattleView(Clone)", dumps[2]);
     }
 
     [Fact]
