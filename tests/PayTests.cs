@@ -96,7 +96,9 @@ public class PayTests
         string server, i = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/InvestPlanView(Clone)/";
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_czhd\nwait 1\n" +
             "click " + i + "function/grid/17\nwait 0.2\nclick " + i + "mouthCard/item/btn_quxiao\nwait 0.5\ndump\n" +
-            "click " + i + "function/grid/18\nwait 0.2\ndump\nclick " + i + "mouthCard/item/btn_quxiao\nwait 1\ndump", out server);
+            "click " + i + "function/grid/18\nwait 0.2\ndump\nclick " + i + "mouthCard/item/btn_quxiao\nwait 1\ndump\n" +
+            // the pay view closed and opened again shows its offers anew
+            "click AppStart/uiroot(Clone)/" + Mall + "/btn_close\nwait 0.5\nclick " + i + "mouthCard/item/btn_quxiao\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 44_3 11", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/win/title | " + Game.Word("CommonNewItemsAlertView_100"), dumps[0]);
@@ -104,5 +106,7 @@ public class PayTests
         Assert.Contains(i + "mouthCard/head/name | 至尊卡", dumps[1]);
         Assert.Contains(i + "mouthCard/item/btn_quxiao/label | " + Game.Word("MouthCardView_300"), dumps[1]);
         Assert.Contains("viewtree/MiddleLayer/MallView(Clone) |", dumps[2]);
+        Assert.Contains(Mall + "/pay/scrollView/grid/0_60/name | 600" + Game.Word("PayView_600"), dumps[3]);
+        Assert.DoesNotContain("Exception", output);
     }
 }

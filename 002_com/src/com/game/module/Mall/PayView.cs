@@ -52,6 +52,7 @@ namespace com.game.module.Mall
         protected override void Init()
         {
             dic = BaseDataMgr.instance.GetDicByType<SysPay>();
+            itemList.Clear();
             DoubleReturnTitle = NGUITools.FindInChild<UILabel>(gameObject, "title");
             scrollView = NGUITools.FindInChild<UIScrollView>(gameObject, "scrollView");
             grid = NGUITools.FindInChild<UIGrid>(gameObject, "scrollView/grid");
