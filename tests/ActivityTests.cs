@@ -32,6 +32,7 @@ public class ActivityTests
         string server;
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_denglujiangli\nwait 1\ndump\n"
             + "click " + View + "/left/grid/999_yq\nclick " + View + "/right_yq/btnCopy\nwait 0.3\ndump\n"
+            + "click " + View + "/right_yq/tg2/btnGet\nclick " + View + "/right_yq/tg1/btnGet\nwait 0.5\ndump\n"
             + "click " + View + "/left/grid/902tab_dj\nclick " + View + "/right_dj/grid/10030/btn_get\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         // the online gifts' tab is chosen: its page alone, each tab with its name
@@ -43,10 +44,16 @@ public class ActivityTests
         Assert.Contains(View + "/right_yq/code | YZJ8K2Q", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("ActivityInvitationCodeView_100"), dumps[1]);
         Assert.DoesNotContain(View + "/right_zx ", dumps[1]);
+        // the invite targets pushed at entry (89_2): the reached one claimed (89_3) shows as complete, the other not asked
+        Assert.Contains(View + "/right_yq/tg1/count/l2 | " + string.Format(Game.Word("ActivityInvitationCodeView_200"), 1, 30), dumps[1]);
+        Assert.Contains(View + "/right_yq/tg2/count | (200/1000)", dumps[1]);
+        Assert.Single(Regex.Matches(server, "recv 89_3 "));
+        Assert.Contains(View + "/right_yq/complete1", dumps[2]);
+        Assert.DoesNotContain(View + "/right_yq/tg1/count", dumps[2]);
         Assert.Contains("recv 29_8 01", server);
-        Assert.Contains(Alert + "/win/title | " + Game.Word("ActivityView_400"), dumps[2]);
-        Assert.DoesNotContain(View + "/right_dj/grid/10030 ", dumps[2]);
-        Assert.Contains(View + "/right_dj/grid/10040 ", dumps[2]);
+        Assert.Contains(Alert + "/win/title | " + Game.Word("ActivityView_400"), dumps[3]);
+        Assert.DoesNotContain(View + "/right_dj/grid/10030 ", dumps[3]);
+        Assert.Contains(View + "/right_dj/grid/10040 ", dumps[3]);
         Assert.DoesNotContain("Exception", output);
     }
 
@@ -92,5 +99,21 @@ public class ActivityTests
         Assert.Contains(Tips + "/grid/item(Clone)/icon | UISprite(610336)", dumps[0]);
         Assert.Contains(E + "/week/items/item/1/Label | 皇陵Boss", dumps[1]);
         Assert.Contains(E + "/week/items/item(Clone)/6/Label | 宗门战", dumps[1]);
+    }
+
+    /// <summary>The Thai channel's invite rewards (FbInviteView): one taken or not reached takes no tap; nothing asked, no waiting view.</summary>
+    [Fact]
+    public void TheFacebookInvitesRewardsTakenOrNotReachedTakeNoTap()
+    {
+        string server, s = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_tlfb", f = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FbInviteView(Clone)/";
+        string output = Game.PlayFromLogin("click " + Game.Login + "/btn_login\nwait 2.5\nclick " + s + "\nwait 0.2\nclick " + s + "/list/btn_fb_invite\nwait 0.2\ndump\n"
+            + "click " + f + "right_invite/grid/1/btn_get\nclick " + f + "right_invite/grid/5/btn_get\nclick " + f + "right_invite/grid/3/btn_get\nwait 0.5\ndump",
+            out server, System.IO.File.ReadAllText(System.IO.Path.Combine(Game.Root, "stubs", "GameServer", "example.scenario")), "--platform Android --sdk 002002 --account phone1");
+        string[] dumps = output.Split("end dump");
+        Assert.Contains(f + "right_invite/grid/5/btn_get/label | ยังไม่ถึง", dumps[0]);
+        Assert.DoesNotContain("WaitingView(Clone)", dumps[0]);
+        Assert.Single(Regex.Matches(server, "recv 29_46 "));
+        Assert.Contains("recv 29_46 0003", server);
+        Assert.Contains(f + "right_invite/grid/3/btn_get/label | ได้รับแล้ว", dumps[1]);
     }
 }

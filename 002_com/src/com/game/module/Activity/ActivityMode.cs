@@ -195,6 +195,7 @@ namespace Com.Game.Module.Activity
             MemoryStream stream = new MemoryStream();
             Module_29.write_29_45(stream);
             AppNet.gameNet.send(stream, 29, 45);
+            Singleton<Com.Game.Module.Waiting.WaitingView>.Instance.OpenView();
         }
 
         #endregion
@@ -669,7 +670,7 @@ namespace Com.Game.Module.Activity
             if (targetInfo != null)
             {
                 targetInfo.state = 2;
-                this.DataUpdate(ActivityMode.UPDATE_INVITATIONCODE);
+                this.DataUpdate(ActivityMode.UPDATE_CODETARGETS);
             }
         }
 

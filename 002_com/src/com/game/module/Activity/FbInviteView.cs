@@ -87,7 +87,6 @@ namespace Com.Game.Module.Activity {
         protected override void HandleAfterOpenView()
         {
             Singleton<ActivityMode>.Instance.ApplyFbInviteInfo();
-            Singleton<Com.Game.Module.Waiting.WaitingView>.Instance.OpenView();
             UpdateInviteInfo();
         }
         void SetShareInfo()
