@@ -61,11 +61,11 @@ public class RankTests
     public void AFurtherPageIsAskedForOnlyWhileOneIsLeftAndItsRolesFollowTheFirst()
     {
         const string List = Rank + "/role/right/container/oncenter";
-        string first = Game.ShippedLine("on 20_1 send 20_1 "), rank = " u16:1 u64:20003 str:\"玄机子\" u8:2 u8:48 u8:0 u32:52000 str:\"\" u16:1 u32:48 u16:0 u16:0 u16:5";
+        string first = Game.ShippedLine("on 20_1/0001 send 20_1 "), rank = " u16:1 u64:20003 str:\"玄机子\" u8:2 u8:48 u8:0 u32:52000 str:\"\" u16:1 u32:48 u16:0 u16:0 u16:5";
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/vertical/btn_gongneng/function/grid/btn_paihang\nwait 1\ndump\nclick " + List + "/z\nwait 1\ndump", out server,
-            first.Replace("on 20_1 send 20_1 u16:0 u16:1 u8:1 u8:1", "on 20_1/000101 send 20_1 u16:0 u16:1 u8:2 u8:1") + "\non 20_1/000102 send 20_1 u16:0 u16:1 u8:2 u8:2 u16:1" + rank,
-            "on 20_1 send ");
+            first.Replace("on 20_1/0001 send 20_1 u16:0 u16:1 u8:1 u8:1", "on 20_1/000101 send 20_1 u16:0 u16:1 u8:2 u8:1") + "\non 20_1/000102 send 20_1 u16:0 u16:1 u8:2 u8:2 u16:1" + rank,
+            "on 20_1/0001 send ");
         string[] dumps = output.Split("end dump");
         Assert.Contains(List + "/z | UIWidgetContainer", dumps[0]);
         Assert.Contains("recv 20_1 000102", server);
