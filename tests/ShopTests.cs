@@ -16,7 +16,9 @@ public class ShopTests
             "click " + m + "/mall/scrollView/grid/1:29121\nwait 0.2\nclick " + m + "/mall/buyMall/window/btn_buy\nwait 1\ndump\n" +
             "click " + m + "/function/grid/3btn_menu_duihuan\nwait 1\n" +
             "click AppStart/uiroot(Clone)/" + Store + "\nwait 0.2\nclick " + m + "/duihuan/StoreView/alertView/btn_buy\nwait 1\ndump\n" +
+            "click " + m + "/duihuan/StoreView/mainView/btn_refresh\nwait 0.5\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 1\ndump\n" +
             "click " + m + "/function/grid/2btn_menu_vip\nwait 1\nclick " + m + "/vipMall/scrollView/grid/2:29132/btn_buy\nwait 0.2\ndump\n" +
+            "click " + m + "/vipMall/scrollView/grid/1:29131/btn_buy\nwait 1\ndump\n" +
             "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle2\nwait 1\ndump",
             out server);
         return Tuple.Create(output, server);
@@ -40,6 +42,11 @@ public class ShopTests
         // the duel's store tab asks for its goods and lists them by its own config row
         Assert.Contains("recv 5_9 06", Run.Value.Item2);
         Assert.DoesNotContain("StoreMode.GetGridNum", Run.Value.Item1);
+        // its refresh, its price asked first, answered with new goods for the diamonds
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("StoreShopView.refreshTip1") + "20" + Game.Word("VoUtils.MoneyType1"), Run.Value.Item1);
+        Assert.Contains("recv 5_11 02", Run.Value.Item2);
+        Assert.Contains(Store + "/mz | 洗练石×1", Run.Value.Item1);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 608", Run.Value.Item1);
     }
 
     [Fact]
@@ -47,7 +54,10 @@ public class ShopTests
     {
         Assert.Contains(Mall + "/vipMall/scrollView/grid/1:29131/items/1/num | 5", Run.Value.Item1);
         Assert.Contains("viewtree/Message/message | " + Game.Word("MallVipView_300"), Run.Value.Item1);
-        Assert.DoesNotContain("recv 15_1 030000", Run.Value.Item2);
+        Assert.DoesNotContain("recv 15_1 03000071cc", Run.Value.Item2);
+        // the VIP1 gift bought is answered for itself
+        Assert.Contains("recv 15_1 03000071cb00000001", Run.Value.Item2);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 528", Run.Value.Item1);
     }
 
     [Fact]
