@@ -16,10 +16,12 @@ public class DailyGoalTests
         Assert.Contains("recv 48_1", server);
         Assert.Contains(View + "/contents/grid/2000001001/numlabel | 0/1", dumps[0]);
         Assert.Contains(View + "/contents/grid/1000001002/reward | " + Game.Word("GrowGoalObj_100") + "灵宝经验丹 X 2", dumps[0]);
+        Assert.Contains(View + "/contents/grid/2000001001/item/icon | UISprite(15041)", dumps[0]);
         Assert.Contains("recv 48_3 000003ea", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/win/title | " + string.Format(Game.Word("DailyGoalView_200"), "灵宠召唤"), dumps[1]);
         Assert.DoesNotContain(View + "/contents/grid/1000001002", dumps[1]);
         Assert.Contains(View + "/contents/grid/2004/numlabel | 1/2", dumps[2]);
+        Assert.Contains(View + "/contents/grid/2004/item/icon | UISprite(100002)", dumps[2]);
         Assert.Contains(View + "/contents/grid/1005/btn_join", dumps[2]);
         Assert.DoesNotContain(View, dumps[3]);
         Assert.Contains("MiddleLayer/ExperienceView(Clone)", dumps[3]);
