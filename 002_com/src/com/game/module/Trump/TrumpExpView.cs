@@ -340,7 +340,7 @@ namespace Com.Game.Module.Trump
 
 		public void disableTrumpScroll(bool value)
 		{
-			trumpScrollView.enabled = !value;
+			if(trumpScrollView!=null) trumpScrollView.enabled = !value;
 		}
 
 		private void ShowLingbaoItem(bool state)
