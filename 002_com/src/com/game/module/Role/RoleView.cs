@@ -20,7 +20,7 @@ namespace Com.Game.Module.Role
 
         public override string url
         {
-            get { return "UI/Role/RoleView.assetbundle"; }
+            get { return "UI/Role/Own/RoleView.assetbundle"; }
         }
 
         public override ViewLayer layerType
