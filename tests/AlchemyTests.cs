@@ -100,16 +100,18 @@ public class AlchemyTests
     }
 
     [Fact]
-    public void ThePlayerRaisesTheSwordsColourAndTheUpAlertShowsItsOldAndNewFight()
+    public void ThePlayerRaisesTheStrengthenedSwordsColourAndTheUpAlertShowsItsOldAndNewFight()
     {
         string server;
-        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\ndump\nclick " + View + "/EquipmentIntensify/right/colorUp/btn_color\nwait 0.5\ndump", out server);
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\ndump\nclick " + View + "/EquipmentIntensify/right/btn_cer\nwait 0.5\n"
+            + "click " + View + "/EquipmentIntensify/right/colorUp/btn_color\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(View + "/EquipmentIntensify/right/colorUp/psb_gundongtiao/value | 2/2", dumps[0]);
         Assert.Contains("recv 14_7 0000271b", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("AlchemyControl_200"), dumps[1]);
         Assert.Contains(View + "/EquipmentUpAlert/info/name/label2 | [b258f7]40%" + Game.Word("EquipmentUpAlert_300") + "[-]", dumps[1]);
-        Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label1 | " + Game.Word("EquipmentUpAlert_100") + "1200", dumps[1]);
+        Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label1 | " + Game.Word("EquipmentUpAlert_100") + "1300", dumps[1]);
+        Assert.Contains(View + "/EquipmentIntensify/EquipList(Clone)/Background/left/item1/stren | +4", dumps[1]);
         Assert.Contains(View + "/EquipmentUpAlert/info/fightValue/label2 | 1400", dumps[1]);
     }
 }

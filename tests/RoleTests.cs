@@ -36,7 +36,9 @@ public class RoleRun
             "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\nclick " + Role + "tabs/ckb_skill\nwait 0.3\nclick " + Role + "skill/detail/btn_upgrade\nwait 0.5\ndump\n" +
             "click " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/right/showDescViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
             // the other fashion's advance (8/15), its pieces too few: where they come from
-            "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump", out server);
+            "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump\n" +
+            // the armour's tips
+            "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\nclick " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item5\nwait 0.3\ndump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -59,6 +61,8 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("EquipList(Clone)/Background/left/item1/stren | +3", run.Dumps[0]);
         Assert.Contains("EquipList(Clone)/Background/left/item2/pos | " + Game.Word("Equip.Pos2"), run.Dumps[0]);
         Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [1094df]青锋剑[-][FED600] +3[-]", run.Dumps[0]);
+        Assert.DoesNotContain(RoleRun.Role + "left/", run.Dumps[0]);
+        Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [03cc04]玄铁甲[-][FED600] +0[-]", run.Dumps[11]);
     }
 
     [Fact]
@@ -109,6 +113,8 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains(other + "EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[6]);
         Assert.Contains(other + "Property/right/labsm | " + Game.Word("RolePropView.shengming"), run.Dumps[6]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RoleControl_300"), run.Dumps[6]);
+        Assert.DoesNotContain(other + "tabs/", run.Dumps[6]);
+        Assert.DoesNotContain(other + "EquipList(Clone)/Background/flowerTips", run.Dumps[6]);
     }
 
     [Fact]

@@ -12,7 +12,7 @@ public class WingTests
     public void ThePlayerTakesTheGivenWingTrainsItBuysTheFeathersLackingForTenTrainingsAndAwakensIt()
     {
         string server;
-        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_wing\nwait 1\n"
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_wing\nwait 1\npress " + Get + "/reward\nwait 0.3\ndump\nrelease " + Get + "/reward\n"
             + "click " + Get + "/btn_equip\nwait 0.5\ndump\n"
             + "click " + Main + "/TopLeft/juese/btn_head\nwait 1\nclick " + Role + "/tabs/ckb_wing\nwait 1\n"
             + "click " + Role + "/wing/advanced/train/btn_train\nwait 0.5\nclick " + Role + "/wing/advanced/train/btn_train10\nwait 0.5\ndump\n"
@@ -20,6 +20,7 @@ public class WingTests
             + "click " + Confirm + "/btn_ok\nwait 0.5\n"
             + "click " + Role + "/wing/tab/juexing\nwait 0.5\nclick " + Role + "/wing/awaken/btn_awaken\nwait 0.5\ndump", out server);
         Assert.Contains("recv 51_1 01", server);
+        Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [1094df]青云之翼[-]", output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("WingControl_100"), output);
         Assert.Contains(Get + "/title | 凤凰之翼", output);
         Assert.Contains(Get + "/btn_equip/label | " + Game.Word("WingGetView_600"), output);
