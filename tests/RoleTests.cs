@@ -38,7 +38,10 @@ public class RoleRun
             // the other fashion's advance (8/15), its pieces too few: where they come from
             "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump\n" +
             // the armour's tips
-            "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\nclick " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item5\nwait 0.3\ndump", out server);
+            "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\nclick " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item5\nwait 0.3\ndump\n" +
+            // the worn title taken off
+            "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\n" +
+            "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -102,6 +105,8 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_200"), run.Dumps[4]);
         Assert.Contains("recv 42_2 0100002711", run.Server);
         Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_100"), run.Dumps[5]);
+        Assert.Contains("recv 42_2 0000002711", run.Server);
+        Assert.Contains("TitleView(Clone)/left/btn_ok/label | " + Game.Word("TitleView_200"), run.Dumps[12]);
     }
 
     [Fact]
