@@ -23,9 +23,9 @@ public class ChatTests
         string output = Game.PlayFromCity(Send + "\nclick " + Chat + "/btn_close\nwait 0.3\ndump\nclick " + Small + "/background2\nwait 0.5\ndump", out server);
         string[] dumps = output.Replace("\r", "").Split("end dump");
         Assert.Contains("recv 10_1 01" + "0000000000000000" + Hex("大家好 **"), server);
-        Assert.Contains(Chat + "/msg/content | [世界][李逍遥]: 有人一起打副本吗\n[世界][赵灵儿]: 我来\n[世界][云中君]: 大家好\n[世界][李逍遥]: 走，去副本", dumps[0]);
+        Assert.Contains(Chat + "/msg/content | [世界][李逍遥]: 有人一起打副本吗\n[世界][赵灵儿]: 我来\n[世界][云中君]: 大家好 **\n[世界][李逍遥]: 走，去副本", dumps[0]);
         Assert.Contains(Chat + "/bottom/inp_msg | \n", dumps[0]);
-        Assert.Contains(Small + "/TXT/zy/content | [世界][云中君]: 大家好", dumps[1]);
+        Assert.Contains(Small + "/TXT/zy/content | [世界][云中君]: 大家好 **", dumps[1]);
         Assert.Contains(Small + "/TXT/zy(Clone)/content | [世界][李逍遥]: 走，去副本", dumps[1]);
         Assert.DoesNotContain(Chat, dumps[1]);
         Assert.Contains(Chat + "/msg/content | [世界][李逍遥]: 有人一起打副本吗", dumps[2]);
@@ -35,11 +35,13 @@ public class ChatTests
     public void TheMainScreensVoiceButtonCountsDownAndTheServersRefusalShowsItsErrorText()
     {
         string server;
-        string output = Game.PlayInstead("on 10_1 send 10_1 ", "on 10_1 send 10_1 u16:9001 u8:10", "press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send, out server);
+        string output = Game.PlayInstead("on 10_1 send 10_1 ", "on 10_1 send 10_1 u16:9001 u8:10", "press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send
+            + "\nclick " + Chat + "/tabs/7\nwait 0.5\ninput " + Chat + "/private/right/bottom/inp_msg 你好\nclick " + Chat + "/private/right/bottom/btn_send\nwait 0.5\ndump", out server);
         Assert.Contains(Main + "/soundBegin/label | 正在录音，还剩1", output);
         Assert.Contains("viewtree/Message/message | 发言过于频繁，请稍后再试", output);
         // Refused, the text stays to be sent again.
         Assert.Contains(Chat + "/bottom/inp_msg | 大家好 外挂", output);
+        Assert.DoesNotContain(Chat + "/private/right/TXT/right/content | 你好", output);
     }
 
     [Fact]
@@ -50,6 +52,7 @@ public class ChatTests
             + page + "btn_send\nwait 0.5\nclick " + page + "btn_biaoqing\nclick " + Chat + "/emotion/1\ndump", out server);
         Assert.Contains("recv 10_1 07" + "0000000000004e21" + Hex("你好"), server);
         Assert.Contains(page + "inp_msg | #1\n", output.Replace("\r", ""));
-        Assert.Contains(Chat + "/bottom/inp_msg | \n", output.Replace("\r", ""));
+        Assert.DoesNotContain(Chat + "/bottom/inp_msg", output);
+        Assert.DoesNotContain("[世界][云中君]", output);
     }
 }

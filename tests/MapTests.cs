@@ -19,7 +19,8 @@ public class MapTests
         string server;
         string output = Game.PlayFromCity("key RightArrow down\nwait 0.5\nkey RightArrow up\nwait 0.2\ndump\ntouch 640 560\nwait 1.5\ndump\n"
             + "click " + V + Task + "/btn_renwu\nwait 2\ndump\nclick " + V + Dialog + "/btn_task\nwait 0.5\ndump\n"
-            + "click " + V + Task + "/btn_renwu\nwait 3\nclick " + V + Dialog + "/btn_task\nwait 5.5\ndump", out server);
+            + "click " + V + Task + "/btn_renwu\nwait 3\nclick " + V + Dialog + "/btn_task\nwait 5.5\ndump\nclick " + V + Dialog + "/btn_task\nwait 1\n"
+            + "key LeftArrow down\nkey DownArrow down\nwait 3.5\nkey LeftArrow up\nkey DownArrow up\nwait 3\nclick " + V + "city/BaseLayer/MainView(Clone)/Left/btn_liaotian\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         Vector3[] at = Positions(output);
         Assert.True(at[0].x > 5.5f && at[0].z == 5f, "after the key: " + at[0]);
@@ -36,6 +37,12 @@ public class MapTests
         Assert.Contains("recv 4_1 00001389", server);
         Assert.Contains("Map/Roles/200_5003 |", dumps[4]);
         Assert.Contains(Dialog + "/name | 樵夫", dumps[4]);
+        // The woodcutter's own task accepted; the way back (5002, at 2 2) enters the city again, whose login pushes (chat) come once.
+        Assert.Contains("recv 30_3 0000138b", server);
+        Assert.Contains(Task + "/tips | " + string.Format(Game.Word("TaskUtil_2"), "城外樵夫"), dumps[5]);
+        Assert.Contains("recv 4_1 00002710", server);
+        Assert.Contains("Map/Roles/200_5001 |", dumps[5]);
+        Assert.Single(Regex.Matches(dumps[5], "有人一起打副本吗"));
     }
 
     [Fact]

@@ -55,6 +55,7 @@ namespace GameServer
             {
                 foreach (Message m in scenario.AtConnect) Send(stream, m);
                 string map = ""; // the map of the last 4_2 answered, which the client's 4_3 says it entered and 4_15 won
+                bool entered = false; // a 4_3 came: the unkeyed `on 4_3` answers are the login's pushes, sent at the first only
                 byte[] head = new byte[2];
                 while (ReadFull(stream, head))
                 {
@@ -67,18 +68,20 @@ namespace GameServer
                     }
                     // rest: checksum 4, sequence 2, module 1, command 1, payload
                     string key = rest[6] + "_" + rest[7];
-                    string hex = Convert.ToHexString(rest, 8, rest.Length - 8).ToLowerInvariant();
+                    byte[] req = rest[8..];
+                    string hex = Convert.ToHexString(req).ToLowerInvariant();
                     Program.Log("recv " + key + (hex.Length > 0 ? " " + hex : ""));
                     List<Message> answers;
                     if (scenario.Answers.TryGetValue(key, out answers))
                     {
-                        foreach (Message m in answers) if (m.When == null || (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When))
+                        foreach (Message m in answers) if (m.When == null ? !(key == "4_3" && entered) : (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When))
                         {
                             if (m.Module == 4 && m.Command == 2) map = Convert.ToHexString(m.Payload, 0, 4).ToLowerInvariant();
-                            if (m.After > 0) { Message later = m; System.Threading.Tasks.Task.Delay(m.After).ContinueWith(_ => Send(stream, later)); }
-                            else Send(stream, m);
+                            if (m.After > 0) { Message later = m; System.Threading.Tasks.Task.Delay(m.After).ContinueWith(_ => Send(stream, later, req)); }
+                            else Send(stream, m, req);
                         }
                     }
+                    if (key == "4_3") entered = true;
                 }
             }
             catch (Exception) { }
@@ -88,12 +91,12 @@ namespace GameServer
         }
 
         // A frame to the client: length 2 (the bytes after it), module 1, command 1, payload.
-        static void Send(NetworkStream stream, Message msg)
+        static void Send(NetworkStream stream, Message msg, byte[] req = null)
         {
             byte[] frame = msg.Raw;
             if (frame == null)
             {
-                frame = Frame(msg.Timed != null ? Scenario.ParseMessage(msg.Timed, 0) : msg);
+                frame = Frame(msg.Timed != null ? Scenario.ParseMessage(msg.Timed, 0, req) : msg);
             }
             lock (stream)
             {
@@ -138,15 +141,17 @@ namespace GameServer
         public string When;
         /// <summary>An answer sent that many milliseconds after its request (`on M_C after SECONDS send ...`): what the server ends by itself, such as a fight.</summary>
         public int After;
-        /// <summary>The `M_C FIELDS` of a message with a field `now`, made again at each send from the clock of that moment.</summary>
+        /// <summary>The `M_C FIELDS` of a message with a field `now` or `req:N`, made again at each send from the clock and the request of that moment.</summary>
         public List<string> Timed;
     }
 
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
-    /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX, `on 4_3/HEX` and `on 4_15/HEX` when the map entered (the last 4_2 answered) does; `on M_C after SECONDS send ...` that much later), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
+    /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX, `on 4_3/HEX` and `on 4_15/HEX` when the map entered (the last 4_2 answered) does;
+    /// an unkeyed `on 4_3` only at a connection's first 4_3 (the pushes of the login's entry); `on M_C after SECONDS send ...` that much later), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes. A time of u32, i32 or u64 may be
     /// `now`, `now+SECONDS` or `now-SECONDS`: this machine's clock (Unix seconds) when the message is sent, as a server sends its own.
+    /// `req:N` in an answer: the bytes of the request's payload from byte N on, as sent (e.g. a chat message's content echoed).
     /// </summary>
     public class Scenario
     {
@@ -201,7 +206,7 @@ namespace GameServer
         }
 
         /// <summary>Parses `M_C FIELDS...` starting at token i.</summary>
-        public static Message ParseMessage(List<string> t, int i)
+        public static Message ParseMessage(List<string> t, int i, byte[] req = null)
         {
             string[] mc = t[i].Split('_');
             if (mc.Length != 2) throw new FormatException("expected M_C, got " + t[i]);
@@ -214,6 +219,12 @@ namespace GameServer
                 int colon = t[k].IndexOf(':');
                 if (colon < 0) throw new FormatException("expected TYPE:VALUE, got " + t[k]);
                 string type = t[k].Substring(0, colon), v = t[k].Substring(colon + 1);
+                if (type == "req")
+                {
+                    m.Timed = t.GetRange(i, t.Count - i);
+                    if (req != null && int.Parse(v) < req.Length) ms.Write(req, int.Parse(v), req.Length - int.Parse(v));
+                    continue;
+                }
                 if (v.StartsWith("now") && type != "str")
                 {
                     m.Timed = t.GetRange(i, t.Count - i);

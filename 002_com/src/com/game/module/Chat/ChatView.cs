@@ -161,6 +161,8 @@ namespace Com.Game.Module.Chat
                     openChannel = sendMessage.sendChatType = CHANNELS[i];
                 }
             }
+            msgInput.gameObject.SetActive(openChannel != (byte)ChatType.SiLiao);
+            FindChild("bottom/btn_send").SetActive(openChannel != (byte)ChatType.SiLiao);
             if (openChannel == (byte)ChatType.SiLiao)
             {
                 Singleton<PrivateChatView>.Instance.OpenView();
@@ -208,14 +210,25 @@ namespace Com.Game.Module.Chat
             AppNet.gameNet.send(ms, 10, 1);
             if (sendMessage.sendChatType == (byte)ChatType.SiLiao)
             {
-                Singleton<PrivateChatMode>.Instance.AddPrivateMsg(sendMessage.roleId, sendMessage.roleName, true, content, soundId, (byte)soundLen, (uint)TimeUtil.GetTimeStamp());
+                ulong roleId = sendMessage.roleId;
+                string roleName = sendMessage.roleName;
+                uint time = (uint)TimeUtil.GetTimeStamp();
+                privateSent = delegate { Singleton<PrivateChatMode>.Instance.AddPrivateMsg(roleId, roleName, true, content, soundId, (byte)soundLen, time); };
             }
         }
+
+        /// <summary>A private message sent, recorded once the server's answer says it went.</summary>
+        private Action privateSent;
 
         /// <summary>The answer to a message sent: a sent one empties the input of the page that sent it.</summary>
         public void SendDone(bool sent)
         {
             Singleton<WaitingView>.Instance.CloseView();
+            if (sent && privateSent != null)
+            {
+                privateSent();
+            }
+            privateSent = null;
             if (sent && PageInput != null)
             {
                 PageInput.value = string.Empty;
