@@ -45,6 +45,17 @@ public class ChatTests
     }
 
     [Fact]
+    public void AGuildMembersPrivateChatOpensOnThatMemberAmongTheStrangers()
+    {
+        string server, guild = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/GuildView(Clone)/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_zongpai\nwait 1\nclick " + guild + "members/grid/item(Clone)\nwait 0.5\nclick "
+            + guild + "rule/content/grid/btn_siliao\nwait 1.5\ndump", out server, "on 1_2 send 31_16 u32:21001 str:\"青云门\"");
+        Assert.Contains("recv 10_10 000000000000526d", server);
+        Assert.Contains(Chat + "/private/left/ScrollView/Grid/21101/select", output);
+        Assert.Contains(Chat + "/private/right/name | [03cc04]VIP3[-] [FFFFFF]碧瑶[-]", output);
+    }
+
+    [Fact]
     public void ThePrivatePagesSendAndEmoticonsUseItsOwnInput()
     {
         string server, page = Chat + "/private/right/bottom/";

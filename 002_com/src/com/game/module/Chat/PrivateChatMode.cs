@@ -110,7 +110,13 @@ namespace Com.Game.Module.Chat
 
         public void SetStrangers(List<PStranger> list)
         {
+            // 为之打开私聊页的陌生人(AddStranger)留在列表里
+            PStranger opened = findStranger(PrivChatOpenViewRoleId);
             StrangerList = list;
+            if (opened != null && findStranger(opened.roleId) == null)
+            {
+                StrangerList.Insert(0, opened);
+            }
             DataUpdate(UPDATA_STANGER);
         }
 

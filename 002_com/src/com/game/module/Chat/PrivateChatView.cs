@@ -639,7 +639,10 @@ namespace Com.Game.Module.Chat
         private void autoSelectFirstOne()
         {
             rightGo.SetActive(false);
-            if (friendGoList.Count > 0 && friendGoList[0].activeSelf)
+            GameObject opened = friendGoList.Find(go => go.activeSelf && go.name == Singleton<PrivateChatMode>.Instance.PrivChatOpenViewRoleId.ToString());
+            if (opened != null)
+                onFriendItemClick(opened);
+            else if (friendGoList.Count > 0 && friendGoList[0].activeSelf)
                 onFriendItemClick(friendGoList[0]);
         }
 
