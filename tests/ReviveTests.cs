@@ -36,8 +36,12 @@ public class ReviveTests
     public void WithoutTheDiamondsTheReviveIsRefusedWithItsMessage()
     {
         string server;
-        string output = DieAndRevive("dump", out server, "|on 3_20/01", "on 3_20/01 send 3_20 u16:30001 u8:1 u64:10001 u16:0 u16:0");
+        string output = DieAndRevive("dump\nwait 11\ndump", out server, "|on 3_20/01", "on 3_20/01 send 3_20 u16:30001 u8:1 u64:10001 u16:0 u16:0");
         Assert.Contains("钻石不足", output.Split("end dump")[1]);
         Assert.Contains(Revive + "/btn_queding", output.Split("end dump")[1]);
+        // The countdown run out revives the role in the city, as CopyFailView's return does.
+        Assert.Contains("recv 3_20 03", server);
+        Assert.DoesNotContain("CopyFailView", output.Split("end dump")[2]);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", output.Split("end dump")[2]);
     }
 }

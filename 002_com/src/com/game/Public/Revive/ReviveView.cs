@@ -2,8 +2,8 @@
  * Shows a revive dialog whose cost comes from the current map's revive_cost list, indexed by
  * reviveNum, and whose countdown starts at the map's revive seconds. OpenView sets the time and
  * cost and cancels pending ticks before opening. Init schedules a one-second timer that
- * decrements, redraws and rearms itself until it reaches zero, then asks CopyMode to quit the
- * stage. The confirm button calls RoleMode.ReLife, and Clear cancels any pending tick.
+ * decrements, redraws and rearms itself until it reaches zero, then revives the role in the city
+ * (as CopyFailView's return does). The confirm button calls RoleMode.ReLife, and Clear cancels any pending tick.
  */
 namespace com.game.Public.Revive
 {
@@ -67,7 +67,7 @@ namespace com.game.Public.Revive
             this.lab_time.text = this.reviveTime + "s";
             if (this.reviveTime == 0)
             {
-                Singleton<CopyMode>.Instance.ApplyQuitCopy();
+                Singleton<CopyFailView>.Instance.ReviveReturnCity();
             }
             else
             {
