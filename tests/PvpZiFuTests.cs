@@ -46,6 +46,7 @@ public class PvpZiFuTests
         Assert.Contains(V + "TopUILabyer/CommonNewItemsAlertView(Clone)/win/title | " + Game.Word("ZiFuControl_400"), all[5]);
         Assert.Contains(V + "TopUILabyer/CommonNewItemsAlertView(Clone)/grid/1/num | 200", all[5]);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", all[5]);
+        Assert.DoesNotContain("Map/Roles/402_", all[5]); // the attack group's trumps gone: the role's own (none) are back
         // The log (60_12) shows the defense page first, the first entry's player beside it; then the attack page.
         Assert.Contains("recv 60_12 0101", server);
         Assert.Contains(L + "right/ScrollView/Grid/0/time | " + string.Format(Game.Word("TimeUtil_200"), 2), all[1]);

@@ -67,6 +67,7 @@ namespace Assets.Scripts.com.game.module.ZiFu
         /// the map is left.
         /// </summary>
         private bool check;
+        private List<TrumpVo> ownLingBaoList;
 
         public uint cameraFollowPetId;
         /// <summary>
@@ -165,6 +166,7 @@ namespace Assets.Scripts.com.game.module.ZiFu
             }
             LingBaoGroupVO _trumpGroup = Singleton<LingBaoGroupMode>.Instance.groupDic[TRUMP_GROUP_TYPE.ZiFuAttack];
             List<TrumpVo> _zifuLingaoList = _trumpGroup.GetZiFuLingBaoList();
+            ownLingBaoList = new List<TrumpVo>(MeVo.instance.lingBaoList);
             MeVo.instance.ClearLingBaoList();
 
             foreach (TrumpVo o in _zifuLingaoList)
@@ -231,6 +233,8 @@ namespace Assets.Scripts.com.game.module.ZiFu
             // Destroyed objects compare equal to null in Unity, so the next StartFight and
             // playerCreateOver create fresh ones.
             check = false;
+            if (ownLingBaoList != null) MeVo.instance.lingBaoList = ownLingBaoList;
+            ownLingBaoList = null;
             //清除摄像机目标
             UnityEngine.GameObject.Destroy(cameraTarget);
 
