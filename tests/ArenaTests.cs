@@ -12,8 +12,9 @@ public class ArenaTests
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_fengyunbang\nwait 1\ndump\n" +
-            "click " + V + "MiddleLayer/ArenaView(Clone)/challengers/1/btn_challenge\nwait 0.5\ndump", out server);
+            "click " + V + "MiddleLayer/ArenaView(Clone)/challengers/1/btn_challenge\nwait 0.5\ndump\nclick " + V + "MiddleLayer/ArenaView(Clone)/btn_close\ndump", out server);
         string[] dumps = output.Split("end dump");
+        Assert.DoesNotContain("ArenaView(Clone)", dumps[2]);
         Assert.Contains("recv 19_2", server);
         Assert.Contains("ArenaView(Clone)/challengers/0/name | 剑无痕", dumps[0]);
         Assert.Contains("ArenaView(Clone)/challengers/1/rank | " + string.Format(Game.Word("ArenaView_100"), 15), dumps[0]);

@@ -22,6 +22,7 @@ namespace Com.Game.Module.Arena
 
         protected override void Init()
         {
+            FindInChild<Button>("btn_close").onClick = delegate(GameObject go) { CloseView(); };
             for (int i = 0; i < SLOTS; i++)
             {
                 FindInChild<Button>("challengers/" + i + "/btn_challenge").onClick = ChallengeOnClick;
