@@ -22,6 +22,7 @@ public class PvpTests
         Assert.Contains(D + "longhu/panel/list/01/name | 独孤剑", dumps[0]);
         Assert.Contains(D + "longhu/panel/list/02/time | 7" + Game.Word("PVPDuelView_400"), dumps[0]);
         Assert.DoesNotContain(D + "longhu/panel/list/03", dumps[0]);
+        Assert.DoesNotContain(D + "longhu/panel/list/itemTemplate", dumps[0]);
         // Opened by the server's state (36_2), the start asks for a match; refused, no duels are left today.
         Assert.Contains("recv 36_5", server);
         Assert.Contains("viewtree/Message/message | 今日对决次数已用完", dumps[1]);
