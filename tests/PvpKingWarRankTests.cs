@@ -44,7 +44,7 @@ public class PvpKingWarRankTests
         string server;
         string C = V + "city/MiddleLayer/KingWarCrossRankView(Clone)/";
         string output = Game.PlayInstead("on 65_4 ",
-            "on 65_4/01 send 65_4 u8:1 u8:2 u16:0 u16:2 u16:1 u64:20001 str:\"李逍遥\" u8:1 u32:3200 u16:2 u16:2 u64:20002 str:\"独孤剑\" u8:1 u32:3100 u16:2\n" +
+            "on 65_4/01 send 65_4 u8:1 u8:2 u16:0 u16:2 u16:1 u64:20001 str:\"李逍遥\" u8:1 u32:3200 u16:2 u16:2 u64:30001 str:\"独孤剑\" u8:1 u32:3100 u16:2\n" +
             "on 65_4/02 send 65_4 u8:2 u8:2 u16:0 u16:1 u16:3 u64:20003 str:\"碧瑶\" u8:2 u32:2700 u16:1",
             KingWar + "click " + K + "left/btn_rank\nwait 0.5\ndump\nclick " + C + "panel/grid/more\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");

@@ -55,8 +55,8 @@ public class PvpKingWarTests
     {
         string server, A = V + "city/MiddleLayer/KingWarAlertView(Clone)/window/", T = V + "city/BaseLayer/MainView(Clone)/Bottom/kingwarTips";
         string output = Game.PlayFromCity("click " + T + "\nwait 0.3\ndump\nclick " + A + "btn_close\nclick " + T + "\nwait 0.3\nclick " + A + "btn_flower\nwait 1.2\ndump", out server,
-            "on 1_2 send 65_19 u16:2 u64:20001 u64:20002 u16:2 u8:1 u64:20001 str:\"李逍遥\" u8:1 u8:1 u8:60 u32:52000 u32:0 u32:0 u32:0 u8:0 u8:0 u8:0 " +
-            "u8:2 u64:20002 str:\"独孤剑\" u8:1 u8:2 u8:58 u32:48000 u32:0 u32:0 u32:0 u8:0 u8:0 u8:0");
+            "on 1_2 send 65_19 u16:2 u64:20001 u64:30001 u16:2 u8:1 u64:20001 str:\"李逍遥\" u8:1 u8:1 u8:60 u32:52000 u32:0 u32:0 u32:0 u8:0 u8:0 u8:0 " +
+            "u8:2 u64:30001 str:\"独孤剑\" u8:1 u8:2 u8:58 u32:48000 u32:0 u32:0 u32:0 u8:0 u8:0 u8:0");
         string[] dumps = output.Split("end dump");
         // The finals' result (65_19) names two winners of my server: the main screen's button shows the first, its rank and its server's rewards (config).
         Assert.Contains(A + "name | 李逍遥", dumps[0]);
@@ -64,8 +64,8 @@ public class PvpKingWarTests
         Assert.Contains(A + "item1/icon | UISprite(100002)", dumps[0]);
         Assert.Contains(A + "item2/num | 3", dumps[0]);
         // Then the second (独孤剑); its flower button sends them flowers (FlowerView for their id), and with none left the button goes.
-        Assert.Contains("recv 52_4 0000000000004e22", server);
-        Assert.Contains(V + "city/MiddleLayer/FlowerView(Clone)", dumps[1]);
+        Assert.Contains("recv 52_4 0000000000007531", server);
+        Assert.Contains(V + "city/MiddleLayer/FlowerView(Clone)/left/num | 520", dumps[1]);
         Assert.DoesNotContain(A, dumps[1]);
         Assert.DoesNotContain(T, dumps[1]);
     }
