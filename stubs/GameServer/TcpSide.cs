@@ -222,7 +222,8 @@ namespace GameServer
                 if (type == "req")
                 {
                     m.Timed = t.GetRange(i, t.Count - i);
-                    if (req != null && int.Parse(v) < req.Length) ms.Write(req, int.Parse(v), req.Length - int.Parse(v));
+                    int from = int.Parse(v);
+                    if (req != null && from < req.Length) ms.Write(req, from, req.Length - from);
                     continue;
                 }
                 if (v.StartsWith("now") && type != "str")
