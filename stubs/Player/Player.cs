@@ -92,6 +92,9 @@ public static class Player
                 GameObject target = Find(command.Substring(6));
                 if (target != null && Touchable(target))
                 {
+                    // As NGUI's camera sends a tap: the press, its release, then the click.
+                    Press(target, true);
+                    Press(target, false);
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
                 }
                 break;
@@ -100,11 +103,7 @@ public static class Player
                 GameObject pressed = Find(command.Substring(parts[0].Length + 1));
                 if (pressed != null && Touchable(pressed))
                 {
-                    foreach (Component component in pressed.GetComponents<Component>())
-                    {
-                        MethodInfo onPress = component.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(bool) }, null);
-                        if (onPress != null) onPress.Invoke(component, new object[] { parts[0] == "press" });
-                    }
+                    Press(pressed, parts[0] == "press");
                 }
                 break;
             case "input":
@@ -129,6 +128,15 @@ public static class Player
                 break;
         }
         return 0;
+    }
+
+    private static void Press(GameObject go, bool pressed)
+    {
+        foreach (Component component in go.GetComponents<Component>())
+        {
+            MethodInfo onPress = component.GetType().GetMethod("OnPress", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new Type[] { typeof(bool) }, null);
+            if (onPress != null) onPress.Invoke(component, new object[] { pressed });
+        }
     }
 
     /// <summary>The object at a slash path from a scene root, or under the UI root's view tree.</summary>
