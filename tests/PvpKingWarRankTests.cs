@@ -93,7 +93,7 @@ public class PvpKingWarRankTests
     public void OnceTheQualifyingIsOverTheFightButtonShowsTheBestToCheerForWhomFlowersAreSent()
     {
         string server;
-        string output = Game.PlayFromCity(KingWar + "click " + K + "left/btn_fight\nwait 1\ndump\nclick " + T + "top3/1/btn\nwait 0.5\ndump\n" +
+        string output = Game.PlayFromCity(KingWar + "click " + K + "left/btn_fight\nwait 1\ndump\nclick " + T + "top3/3/btn\nwait 0.5\ndump\n" +
             "click " + V + "city/MiddleLayer/FlowerView(Clone)/btn_close\nwait 0.2\ndump",
             out server, "on 1_2 send 65_1 u8:3");
         string[] dumps = output.Split("end dump");
@@ -106,8 +106,9 @@ public class PvpKingWarRankTests
         Assert.Contains(T + "top3/1/btn/label | " + Game.Word("KingWarTop3View_400"), dumps[0]);
         Assert.Contains(T + "top3/2/btn/label | " + Game.Word("KingWarTop3View_300"), dumps[0]);
         Assert.Contains(T + "top3/1/modeContainer/", dumps[0]);
-        // Flowers for the first open FlowerView, which hides the models under it till it closes.
-        Assert.Contains(V + "city/MiddleLayer/FlowerView(Clone)", dumps[1]);
+        // Flowers for the third (独孤剑) open FlowerView with his flowers, which hides the models under it till it closes.
+        Assert.Contains("recv 52_4 0000000000007531", server);
+        Assert.Contains(V + "city/MiddleLayer/FlowerView(Clone)/left/num | 520", dumps[1]);
         Assert.DoesNotContain(T + "top3/1/modeContainer", dumps[1]);
         Assert.Contains(T + "top3/1/modeContainer/", dumps[2]);
     }
