@@ -56,6 +56,7 @@ public class PvpTests
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 36_10") + 1, int.MaxValue);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
         Assert.DoesNotContain(R, dumps[2]);
+        Assert.DoesNotContain(D + "matchOk", dumps[2]);
     }
 
     /// <summary>The experience view's time-limited activities.</summary>
