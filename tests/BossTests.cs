@@ -189,11 +189,11 @@ public class BossTests
     {
         string server;
         string output = Game.PlayFromCity(Join.Replace("Grid/0/join", "Grid/6/join") + "click " + R + "right/guessinfo/1/bossItem(Clone)\nclick " + R + "right/guessinfo/2/bossItem(Clone)\n" +
-            "click " + R + "right/bottom/guessing/btn_buy\nwait 0.3\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\nclick " + R + "left/ScrolView/grid/2\n" +
+            "click " + R + "right/bottom/guessing/guessNum/btn_right\nclick " + R + "right/bottom/guessing/btn_buy\nwait 0.3\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\nclick " + R + "left/ScrolView/grid/2\n" +
             "click " + R + "title_bg/rule\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
-        // The guess on 穷奇 and 梼杌 for the first boss (47_2: id, rate 1, the two) is taken: the board and the boss's row say so.
-        Assert.Contains("recv 47_2 0001" + "01" + "0002" + "00004a3c" + "00004a3d", server);
+        // The guess twice over on 穷奇 and 梼杌 for the first boss (47_2: id, rate 2, the two) is taken: the board and the boss's row say so.
+        Assert.Contains("recv 47_2 0001" + "02" + "0002" + "00004a3c" + "00004a3d", server);
         Assert.Contains(R + "right/bottom/guessing/btn_buy/label | " + Game.Word("BossRightItem_300"), dumps[0]);
         Assert.Contains(R + "left/ScrolView/grid/1/state | " + Game.Word("BossRightItem_300"), dumps[0]);
         // The second boss, over, shows its end (47_6 0002); the rules (SysGuideLimitVo 74).
