@@ -18,6 +18,7 @@ public class GuildBossTests
             + "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 31_27", server);
+        Assert.Contains("GuildBossView(Clone)/boss/rule | " + Game.Word("RulesView_100"), dumps[0]);
         Assert.Contains("RulesView(Clone)/tip/tip | 宗门活跃度达到要求后", dumps[0]);
         Assert.Contains(B + "item0/enter/num | " + Game.Word("GuildBossItem_100") + "3/10", dumps[0]);
         Assert.Contains(B + "item0/enter/time | " + Game.Word("GuildBossItem_200") + "2/3", dumps[0]);
