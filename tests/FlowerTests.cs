@@ -76,5 +76,6 @@ public class FlowerTests
         Assert.Contains(City + "FlowerLogView(Clone)/list/grid/0(Clone)/name | [FED600][u]拜月[-]", dumps[1]);
         Assert.DoesNotContain("[u]赵灵儿", dumps[1]);
         Assert.Contains(ranks + "container/oncenter/0001/name | [u]林月如[-]", dumps[1]);
+        Assert.Contains(ranks + "fenlei/zhanli | 周鲜花", dumps[1]);
     }
 }
