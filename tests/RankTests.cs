@@ -31,6 +31,7 @@ public class RankTests
         // the first is chosen at once: its stars, its talent and embedded goods; a tap on the second shows its own, and its properties
         Assert.Contains(Pet + "/left/top/stars/3", dumps[0]);
         Assert.Contains(Pet + "/left/zhuanbei/1/icon | UISprite(12101)", dumps[0]);
+        Assert.Contains(Pet + "/left/zhuanbei/2/Label | 未装备", dumps[0]);
         Assert.Contains(Pet + "/left/top/name | [FFFFFF]小伞[-]", dumps[1]);
         Assert.DoesNotContain(Pet + "/left/top/stars/3", dumps[1]);
         Assert.Contains(Pet + "/property/content/txt1 | 混元伞法宝", dumps[1]);
