@@ -67,7 +67,7 @@ public class PvpTests
     {
         string server;
         string output = Game.PlayFromCity(Limited + "click " + E + "right/Grid/5/join\nwait 0.3\ndump", out server);
-        // The quiz comes last of the time-limited activities; with no 46_10 (ready) from the server, joining is refused.
+        // The quiz is the sixth of the time-limited activities (after 守卫圣宗); with no 46_10 (ready) from the server, joining is refused.
         Assert.Contains(E + "right/Grid/5/title | 长今榜", output);
         Assert.Contains("viewtree/Message/message | " + Game.Word("ExperienceMode_200"), output);
         Assert.DoesNotContain("recv 4_1 00009c43", server);
