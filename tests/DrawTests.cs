@@ -49,8 +49,9 @@ public class DrawTests
         Assert.Contains("recv 29_38 00007919", server);
         Assert.DoesNotContain("0000791a", server);
         Assert.Contains("GiftLuckyRouletteRewardView(Clone)/icon/8/num | 3", output);
-        // ten of its 12 draws spent: the server's count after the spins (29_35)
+        // ten of its 12 draws spent: the server's count (29_35), before the spins' prizes, in both views
         Assert.Contains("GiftLuckyRoulette(Clone)/lab_surplus | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 2, 20), dumps[1]);
+        Assert.Contains("GiftLuckyRouletteRewardView(Clone)/price | " + string.Format(Game.Word("GiftLuckyRouletteView_300"), 2, 20), dumps[1]);
     }
 
     [Fact]

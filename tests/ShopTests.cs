@@ -91,7 +91,8 @@ public class ShopTests
             "click " + Recycle + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Recycle + "/alertView/btn_buy\nwait 0.5\ndump\n" +
             "click " + Recycle + "/mainView/temp/rule\nclick " + Recycle + "/mainView/temp/btn_refresh\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
-        Assert.Contains(Row + "/num1 | 5/10", dumps[0]);
+        // redrawn with the bag's tokens after the exchange (5_1 before 16_2): 1 of the 2 it costs
+        Assert.Contains(Row + "/num1 | 1/2", dumps[0]);
         Assert.Contains("recv 16_2 71490002", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("ExchangeControl_100"), dumps[0]);
         Assert.Contains("recv 5_13", server);
