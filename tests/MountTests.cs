@@ -29,6 +29,7 @@ public class MountTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("MountFeedView_300"), output);
         Assert.Contains("recv 66_5 00003a9900", server);
         Assert.Contains(Train + "/train/property/0/slider/hh | 810/2000", output);
+        Assert.Contains(Train + "/train/btn_auto/label | " + Game.Word("MonutTrainView_600"), output);
         // Auto buy ticked, the lacking 进化丹 are bought at the mall's price (page 1, id 97) and the advance goes on.
         Assert.Contains(Confirm + "/tips | " + string.Format(Game.Word("MountView_700"), "进化丹", 20), output);
         Assert.Contains("recv 66_7 00003a9901", server);
