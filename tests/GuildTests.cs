@@ -41,17 +41,25 @@ public class GuildTests
     public void APresidentSeesTheMembersAppointsAcceptsAnApplicantAndReadsTheLog()
     {
         string server;
-        string output = Game.PlayFromCity(Open + "click " + Guild + "/manage/qita/btn_apply\nwait 0.3\nclick " + Guild + "/manage/rpsq/content/ScrolView/grid/item/btn_accept\n"
+        string output = Game.PlayFromCity(Open + "click " + Guild + "/manage/qita/btn_apply\nwait 0.3\ndump\nclick " + Guild + "/manage/rpsq/content/ScrolView/grid/item/btn_accept\n"
             + "click " + Guild + "/manage/qita/btn_log\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_ziliao\nwait 0.5\n"
+            + "click " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_friend\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_friend\n"
             + "click " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_adjustpos\ndump\n"
             + "click " + Guild + "/adjustpos/content/pos/10/btn_oper\nwait 0.3", out server, Member);
+        string[] dumps = output.Split("end dump");
         Assert.Contains("recv 31_7 00005209", server);
         Assert.Contains("recv 31_13 000000000000526e01", server);
         Assert.Contains("recv 31_18 01000000000000526d0a", server);
         Assert.Contains(Guild + "/members/grid/item(Clone)/xinxi/rolename | 碧瑶", output);
         Assert.Contains(Guild + "/members/grid/item(Clone)/xinxi/office | 宗主", output);
         Assert.Contains(Guild + "/manage/xiugai-menxun/inp_menxun | 同心协力", output);
-        Assert.Contains(Guild + "/manage/rpsq/content/ScrolView/grid/item/xinxi/rolename | 林惊羽", output);
+        // The applicant 林惊羽 accepted leaves the applications and joins the members.
+        Assert.Contains(Guild + "/manage/rpsq/content/ScrolView/grid/item/xinxi/rolename | 林惊羽", dumps[0]);
+        Assert.DoesNotContain(Guild + "/manage/rpsq/content/ScrolView/grid/item/xinxi", dumps[1]);
+        Assert.Contains(Guild + "/members/grid/item(Clone)/xinxi/rolename | 林惊羽", dumps[1]);
+        // 碧瑶 asked to be a friend (7_2) agrees: asked again, she is one already.
+        Assert.Contains("recv 7_2 000000000000526d", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("GuildRuleView_300"), dumps[1]);
         Assert.Contains("云中君将碧瑶任命为副宗主", output);
         // The member's info (3_3: 碧瑶 21101).
         Assert.Contains("recv 3_3 000000000000526d", server);
