@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy marks: ten summons of a mark, recycling the one not set, raising a set mark with spirit enough, and the armour's summon.</summary>
+/// <summary>J13 alchemy marks: ten summons of a mark, recycling the one not set, raising a set mark with spirit enough, and the armour's summon set in its hole.</summary>
 public class AlchemyMarkTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -16,7 +16,8 @@ public class AlchemyMarkTests
             + "click " + mark + "middle/summon/btn_summonTen\nwait 0.2\nclick " + Confirm + "btn_ok\nwait 0.5\ndump\n"
             + "click " + mark + "middle/recycle/btn_recycle\nwait 0.2\ndump\nclick " + Confirm + "btn_ok\nwait 0.5\n"
             + "click " + mark + "left/holeList/1/btn_up\nclick " + mark + "alert/btn_up\nwait 0.5\ndump\n"
-            + "click " + mark + "right/equipList/5\nwait 0.5\nclick " + mark + "middle/summon/btn_summon\nwait 0.5\ndump", out server);
+            + "click " + mark + "alert/btn_close\nclick " + mark + "right/equipList/5\nwait 0.5\nclick " + mark + "middle/summon/btn_summon\nwait 0.5\ndump\n"
+            + "click " + mark + "left/holeList/1/btn_replace\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 14_30 0000271b", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("MarkControl_100") + "10" + Game.Word("MarkControl_200") + "90", dumps[0]);
@@ -33,5 +34,8 @@ public class AlchemyMarkTests
         Assert.Contains("recv 14_14 0000271c", server);
         Assert.Contains(mark + "left/equipName/name | [03cc04]玄铁甲[-]", dumps[3]);
         Assert.Contains(mark + "middle/recycle/info/name | [1094df]破军印[-]", dumps[3]);
+        // and set in the armour's first hole
+        Assert.Contains("recv 14_16 0000271c01", server);
+        Assert.Contains(mark + "left/holeList/1/name | [1094df]破军印[-][1094df] Lv.1/10[-]", dumps[4]);
     }
 }

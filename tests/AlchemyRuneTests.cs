@@ -16,6 +16,7 @@ public class AlchemyRuneTests
             + "click " + Rune + "five/1/item\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\nclick " + Rune + "btn_onekey_on\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(Rune + "tips/btn_2/label | " + Game.Word("RuneView_900"), dumps[0]);
+        Assert.Contains(Rune + "tips/btn_1/label | 升级", dumps[0]);
         Assert.Contains("recv 14_23 0000271b0000332d00003337", server);
         Assert.Contains(Rune + "five/1/attrs/title | [1094df]二级金之符文[-]", dumps[1]);
         Assert.Contains("recv 14_22 0000271b00003337", server);

@@ -31,20 +31,29 @@ public class AlchemyTests
     }
 
     [Fact]
-    public void ThePlayerPolishesTheSwordKeepsTheNewAttributesAndCannotPolishTheFashion()
+    public void ThePlayerPolishesTheSwordKeepsTheNewAttributesBuysTheLackingLockAndCannotPolishTheFashion()
     {
-        string server;
-        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick " + View + "/function/chb_menu_xilian\nwait 1\n"
-            + "click " + View + "/Polish/right/btn_polish\nwait 0.5\ndump\nclick " + View + "/Polish/right/btn_replace\nwait 0.5\ndump\n"
+        string server, right = View + "/Polish/right/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick " + View + "/EquipmentIntensify/right/btn_cer\nwait 0.5\n"
+            + "click " + View + "/function/chb_menu_xilian\nwait 1\n"
+            + "click " + right + "btn_polish\nwait 0.5\ndump\nclick " + right + "btn_replace\nwait 0.5\ndump\n"
+            + "click " + right + "attrs/1/ckb_lock\nclick " + right + "attrs/2/ckb_lock\nclick " + right + "ckb_danxuan_gou\nclick " + right + "btn_polish\nwait 0.3\ndump\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n"
             + "click " + View + "/Polish/EquipList(Clone)/Background/left/item8\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
-        Assert.Contains(View + "/Polish/right/attrs/2/txtattr1 | 气血+200", dumps[0]);
+        Assert.Contains(right + "attrs/2/txtattr1 | 气血+200", dumps[0]);
         Assert.Contains("recv 14_11 0000271b000000", server);
-        Assert.Contains(View + "/Polish/right/attrs/1/txtattr2 | 攻击+60", dumps[0]);
+        Assert.Contains(right + "attrs/1/txtattr2 | 攻击+60", dumps[0]);
         Assert.Contains("recv 14_12 0000271b", server);
-        Assert.Contains(View + "/Polish/right/attrs/1/txtattr1 | 攻击+60", dumps[1]);
+        Assert.Contains(right + "attrs/1/txtattr1 | 攻击+60", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("PolishControl_100"), dumps[1]);
-        Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_800"), dumps[2]);
+        // the kept attributes leave the sword as the strengthening and the colour (the README row's) left it
+        Assert.Contains(right + "equipName | [b258f7]青锋剑[-] [FED600]+4[-]", dumps[1]);
+        // two locked with one lock in the bag: the mall's lock (page 1, id 39) bought with auto buy
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("PolishView_1200"), "[db0d0d]锁定符[-]", 20), dumps[2]);
+        Assert.Contains("recv 14_11 0000271b010002", server);
+        Assert.Contains(right + "txtLockItemNum | 锁定符：0", dumps[3]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_800"), dumps[4]);
     }
 
     [Fact]
@@ -57,6 +66,7 @@ public class AlchemyTests
         string[] dumps = output.Split("end dump");
         Assert.Contains(View + "/Rune/equipList/10012/posName1 | 护甲", dumps[0]);
         Assert.Contains(rune + "/num | 2", dumps[0]);
+        Assert.Contains(View + "/Rune/rule | 规则说明", dumps[0]);
         Assert.Contains("recv 14_21 0000271b00003650", server);
         Assert.Contains(View + "/Rune/five/1/attrs/title | [03cc04]金之符文[-]", dumps[1]);
         Assert.Contains(View + "/Rune/equipList/10011/desc1 | 符文总等级：1", dumps[1]);
