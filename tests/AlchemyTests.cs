@@ -105,6 +105,7 @@ public class AlchemyTests
         Assert.Contains("recv 39_3", server);
         Assert.Contains(medicine + "left/content/grid/icon1(Clone)/lable_attr | 攻击 +60", dumps[1]);
         Assert.Contains(medicine + "right/txt1 | " + Game.Word("MedicineView_100") + "5200", dumps[1]);
+        Assert.Contains(medicine + "right/noneTip | " + Game.Word("MedicineMode_200"), dumps[1]);
         Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]" + Game.Word("GoodsGuideToGetView_100") + "[-]", dumps[2]);
         Assert.Contains("TopUILabyer/GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 历练", dumps[2]);
     }
