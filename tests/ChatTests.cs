@@ -63,7 +63,8 @@ public class ChatTests
             + page + "btn_send\nwait 0.5\nclick " + page + "btn_biaoqing\nclick " + Chat + "/emotion/1\ndump", out server);
         Assert.Contains("recv 10_1 07" + "0000000000004e21" + Hex("你好"), server);
         Assert.Contains(page + "inp_msg | #1\n", output.Replace("\r", ""));
-        Assert.DoesNotContain(Chat + "/bottom/inp_msg", output);
-        Assert.DoesNotContain("[世界][云中君]", output);
+        // the private page's own bar and lines only: none of the channels'
+        Assert.DoesNotContain(Chat + "/bottom/", output);
+        Assert.DoesNotContain(Chat + "/msg/", output);
     }
 }

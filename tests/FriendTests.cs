@@ -36,13 +36,14 @@ public class FriendTests
     {
         string server;
         string output = Game.PlayFromCity(Open + "click " + Page + "/right/btnIntimate\nwait 0.3\ninput " + Page + "/left/txt_found 酒\nclick " + Page + "/left/btn_search\ndump\n"
-            + "input " + Page + "/left/txt_found 酒剑仙\nclick " + Page + "/left/btn_search\nwait 0.3\ndump", out server);
+            + "input " + Page + "/left/txt_found 酒剑\nclick " + Page + "/left/btn_search\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("viewtree/Message/message | 请至少输入两个字", dumps[0]);
         Assert.Contains("viewtree/RulesView(Clone)/tip/tip | 好友之间互相赠送鲜花、组队打副本均可增加亲密度。", dumps[0]);
-        Assert.Contains("recv 7_19 0009" + Convert.ToHexString(Encoding.UTF8.GetBytes("酒剑仙")).ToLowerInvariant(), server);
+        Assert.Contains("recv 7_19 0006" + Convert.ToHexString(Encoding.UTF8.GetBytes("酒剑")).ToLowerInvariant(), server);
         Assert.DoesNotContain("recv 7_19 0003", server);
         Assert.Contains(Page + "/left/ScrollView/Grid/20005/name | [1094df]VIP5[-] [FFFFFF]酒剑仙[-]", dumps[1]);
+        Assert.Contains(Page + "/left/ScrollView/Grid/20008/name | [03cc04]VIP0[-] [FFFFFF]酒剑客[-]", dumps[1]);
         Assert.Contains(Page + "/left/ScrollView/Grid/20008/desc | 陌生人", dumps[1]);
         Assert.DoesNotContain(Page + "/left/ScrollView/Grid/20001", dumps[1]);
     }

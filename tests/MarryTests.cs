@@ -37,7 +37,7 @@ public class MarryTests
         string server;
         // The proposal accepted marries the role (61_21 names the partner); the partner then asks for a divorce.
         string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\nclick " + Middle + "MarryPropose(Clone)/btn_agree\nwait 2\nclick " + Main + "Bottom/marryTips\nwait 0.5\n" +
-            "dump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_cancel\nwait 0.3", out server, "on 61_3/01 send 61_4 u8:2 u64:20001 str:\"李逍遥\"");
+            "dump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_cancel\nwait 0.3", out server, "on 61_3/010000000000004e2101 send 61_4 u8:2 u64:20001 str:\"李逍遥\"");
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | [1094df]李逍遥[-]向你提出离婚，是否同意？", output);
         Assert.DoesNotContain("MarryPropose(Clone)", output);
         Assert.Contains("recv 61_3 02" + "0000000000004e21" + "00", server);
@@ -57,10 +57,14 @@ public class MarryTests
     {
         string server;
         string invite = Middle + "MarryInvite(Clone)/";
-        string output = Game.PlayFromCity("click " + Main + "TopRight/horizontal/btn_wedding\nwait 0.7\ndump\nclick " + invite + "panel0/scroll/grid/0/btn_ok\nwait 0.5\ndump\n" +
-            "click " + invite + "btn_add\nwait 0.3\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump", out server,
+        // 李逍遥's proposal refused first: he stays unmarried to the role, so he is still a friend to invite
+        string output = Game.PlayFromCity("click " + Main + "Bottom/marryTips\nwait 0.5\nclick " + Middle + "MarryPropose(Clone)/btn_refuse\nwait 0.3\n" +
+            "click " + Main + "TopRight/horizontal/btn_wedding\nwait 0.7\ndump\nclick " + invite + "panel0/scroll/grid/0/btn_ok\nwait 0.5\ndump\n" +
+            "click " + invite + "btn_add\nwait 0.3\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
+            "click " + invite + "left/ckb_sq\nwait 0.3\nclick " + invite + "panel1/scroll/grid/0/btn_ok\nwait 0.5\ndump", out server,
             "on 4_3 send 61_29 u8:1 u16:1 u64:10001 u8:1 u16:35 str:\"云中君\" u64:20007 u8:2 u16:34 str:\"林青儿\" u32:600 bool:1 u32:8");
         string[] dumps = output.Split("end dump");
+        Assert.Contains("recv 61_3 01" + "0000000000004e21" + "00", server);
         Assert.Contains(invite + "myInvite | 我邀请了1人，已到场0人", dumps[0]);
         Assert.Contains(invite + "panel0/scroll/grid/0/name | 李逍遥", dumps[0]);
         Assert.Contains(invite + "btn_ok/label | 婚礼未开始", dumps[0]);
@@ -71,5 +75,8 @@ public class MarryTests
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("MarryInviteView_100"), "[FED600]10" + Game.Word("MarryInviteView_200") + "[-]"), dumps[2]);
         Assert.Contains("recv 61_14", server);
         Assert.Contains(invite + "btn_add/label | " + string.Format(Game.Word("MarryInviteView_600"), 2, 11), dumps[3]);
+        // one asking to come (阿奴) invited from the applications: she leaves them for the guests
+        Assert.Contains("recv 61_15 0000000000004e24", server);
+        Assert.Contains(invite + "panel1/scroll/grid/0/name | 拜月", dumps[4]);
     }
 }

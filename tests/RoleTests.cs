@@ -6,6 +6,9 @@ public class RoleRun
     public const string V = "AppStart/uiroot(Clone)/viewtree/";
     public const string Role = V + "MiddleLayer/RoleView(Clone)/";
     public const string Closet = Role + "closet/main/";
+    public const string Other = V + "city/MiddleLayer/RoleView(Clone)/";
+    private const string Rank = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_paihang\nwait 1\n" +
+        "click " + V + "MiddleLayer/TopListView(Clone)/role/right/container/oncenter/0000/name\nwait 1\n";
     public readonly string[] Dumps;
     public readonly string Server;
 
@@ -37,11 +40,15 @@ public class RoleRun
             "click " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/right/showDescViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
             // the other fashion's advance (8/15), its pieces too few: where they come from
             "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump\n" +
-            // the armour's tips
-            "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\nclick " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item5\nwait 0.3\ndump\n" +
+            // the armour's tips; the love and flower tips held
+            "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\nclick " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item5\nwait 0.3\n" +
+            "press " + Role + "pro/equip/EquipList(Clone)/Background/love\npress " + Role + "pro/equip/EquipList(Clone)/Background/flower\ndump\n" +
             // the worn title taken off
             "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\n" +
-            "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump", out server);
+            "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
+            // a ranked role (J33's way in) asked as a friend and blocked on closing his info, which then opens again
+            "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\n" + Rank + "click " + Other + "Property/right/btn_ly\nclick " + Other + "Property/right/chkBlock\n" +
+            "click " + Other + "btn_close\nwait 0.5\n" + Rank + "dump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -66,6 +73,9 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [1094df]青锋剑[-][FED600] +3[-]", run.Dumps[0]);
         Assert.DoesNotContain(RoleRun.Role + "left/", run.Dumps[0]);
         Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [03cc04]玄铁甲[-][FED600] +0[-]", run.Dumps[11]);
+        // the love and flower tips list their targets
+        Assert.Contains("Background/loveTips/txt/attrList | [a3a3a3]气血+500（亲密度50激活）", run.Dumps[11]);
+        Assert.Contains("Background/flowerTips/txt/attrList | [a3a3a3]攻击+50（魅力99激活）", run.Dumps[11]);
     }
 
     [Fact]
@@ -120,6 +130,12 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RoleControl_300"), run.Dumps[6]);
         Assert.DoesNotContain(other + "tabs/", run.Dumps[6]);
         Assert.DoesNotContain(other + "EquipList(Clone)/Background/flowerTips", run.Dumps[6]);
+        // the ranked role: asked (7_2), he accepts; blocked (10_36); his info opens once again with both
+        Assert.Contains("recv 7_2 00000000000080e9", run.Server);
+        Assert.Contains("recv 10_36 00000000000080e9", run.Server);
+        Assert.Contains(other + "Property/right/btn_ly/label | " + Game.Word("OtherPropertyView_200"), run.Dumps[13]);
+        Assert.Contains(other + "Property/right/chkBlock | True", run.Dumps[13]);
+        Assert.Single(run.Dumps[13].Split('\n'), l => l.StartsWith(other + "Property/right/chkBlock"));
     }
 
     [Fact]

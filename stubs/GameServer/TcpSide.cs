@@ -74,7 +74,8 @@ namespace GameServer
                     List<Message> answers;
                     if (scenario.Answers.TryGetValue(key, out answers))
                     {
-                        foreach (Message m in answers) if (m.When == null ? !(key == "4_3" && entered) : (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When))
+                        bool keyed = answers.Exists(m => m.When != null && m.When != "else" && (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When));
+                        foreach (Message m in answers) if (m.When == "else" ? !keyed : m.When == null ? !(key == "4_3" && entered) : (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When))
                         {
                             if (m.Module == 4 && m.Command == 2) map = Convert.ToHexString(m.Payload, 0, 4).ToLowerInvariant();
                             if (m.After > 0) { Message later = m; System.Threading.Tasks.Task.Delay(m.After).ContinueWith(_ => Send(stream, later, req)); }
@@ -137,7 +138,7 @@ namespace GameServer
         public byte[] Payload;
         /// <summary>Bytes sent as they are, unframed (a `raw HEX` line).</summary>
         public byte[] Raw;
-        /// <summary>An answer's condition: the request's payload starts with these hex digits (`on M_C/HEX`); for 4_3 and 4_15, the map entered (that of the last 4_2 answered).</summary>
+        /// <summary>An answer's condition: the request's payload starts with these hex digits (`on M_C/HEX`); for 4_3 and 4_15, the map entered (that of the last 4_2 answered); `else`: no other condition of its request fits.</summary>
         public string When;
         /// <summary>An answer sent that many milliseconds after its request (`on M_C after SECONDS send ...`): what the server ends by itself, such as a fight.</summary>
         public int After;
@@ -148,6 +149,7 @@ namespace GameServer
     /// <summary>
     /// Lines: `send M_C FIELDS` (sent at connection), `on M_C send M_C FIELDS` (sent on each frame
     /// M_C from the client; `on M_C/HEX` only when its payload starts with HEX, `on 4_3/HEX` and `on 4_15/HEX` when the map entered (the last 4_2 answered) does;
+    /// `on M_C/else` only when no `on M_C/HEX` fits that frame;
     /// an unkeyed `on 4_3` only at a connection's first 4_3 (the pushes of the login's entry); `on M_C after SECONDS send ...` that much later), `raw HEX` / `on M_C raw HEX` (bytes sent unframed); `#` starts a comment. FIELDS: u8:1 u16:2 u32:3 i32:-4 u64:5 bool:1
     /// str:"text", in network byte order; a string is a u16 byte count and its UTF-8 bytes. A time of u32, i32 or u64 may be
     /// `now`, `now+SECONDS` or `now-SECONDS`: this machine's clock (Unix seconds) when the message is sent, as a server sends its own.

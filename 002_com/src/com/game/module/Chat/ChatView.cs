@@ -161,8 +161,8 @@ namespace Com.Game.Module.Chat
                     openChannel = sendMessage.sendChatType = CHANNELS[i];
                 }
             }
-            msgInput.gameObject.SetActive(openChannel != (byte)ChatType.SiLiao);
-            FindChild("bottom/btn_send").SetActive(openChannel != (byte)ChatType.SiLiao);
+            FindChild("bottom").SetActive(openChannel != (byte)ChatType.SiLiao);
+            FindChild("msg").SetActive(openChannel != (byte)ChatType.SiLiao);
             if (openChannel == (byte)ChatType.SiLiao)
             {
                 Singleton<PrivateChatView>.Instance.OpenView();

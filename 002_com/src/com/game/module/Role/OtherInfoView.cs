@@ -63,6 +63,9 @@ namespace Com.Game.Module.Role
             base.Destroy();
 			Singleton<OtherPropertyView>.Instance.Clear();
 			Singleton<OtherEquipList>.Instance.Clear();
+            // destroyed on closing, this instance is dropped: the next one answers 3_3, not this one too
+            Singleton<RoleMode>.Instance.dataUpdated -= UpdatePlayerInfoHandler;
+            Singleton<RoleMode>.Instance.dataUpdated -= UpdateEquipHandler;
         }
 
         protected override void Init()
