@@ -122,7 +122,7 @@ public class RoleTests : IClassFixture<RoleRun>
     [Fact]
     public void AnotherPlayersInfoShowsWhatTheServerAnswersOfThem()
     {
-        const string other = RoleRun.V + "city/MiddleLayer/RoleView(Clone)/";
+        const string other = RoleRun.Other;
         Assert.Contains("recv 3_3 0000000000004e21", run.Server);
         Assert.Contains(other + "EquipList(Clone)/Background/rname | Lv.40 李逍遥", run.Dumps[6]);
         Assert.Contains(other + "EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[6]);
