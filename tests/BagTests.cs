@@ -21,10 +21,10 @@ public class BagRun
             "click " + Goods + "items/Grid/" + At(first[0], "110205") + "\nwait 0.3\npress " + Detail + "background/sprite_icon\nclick " + Detail + "btn_use\nclick " + Detail + "btn_close\n" +
             // the consumables' tab: several pills at once fill the bag
             "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/" + At(first[1], "110202") + "\nwait 0.3\nclick " + Detail + "background/numSelect/btn_all\nclick " + Detail + "btn_use\nwait 0.3\nclick " + Detail + "btn_close\n" +
-            // one gift bag opened, then the rune sold
+            // one gift bag opened, then all the runes sold (the gift bag gave one more)
             "click " + Goods + "items/Grid/" + At(first[1], "110201") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
             "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/" + At(first[2], "110203") + "\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
-            "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump\n" +
+            "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_all\nclick " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump\n" +
             // the two 金之符文 combined into the next rune
             "click " + Goods + "items/Grid/" + At(first[2], "13101") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump", out server);
         Server = server;
@@ -74,7 +74,7 @@ public class BagTests : IClassFixture<BagRun>
     [Fact]
     public void SellingSendsTheCountAndTheAnswerShows()
     {
-        Assert.Contains("recv 5_5 000027130001", run.Server);
+        Assert.Contains("recv 5_5 000027130004", run.Server);
         Assert.Contains("Message/message | " + Game.Word("GoodsControl_200"), run.Output);
     }
 
