@@ -11,21 +11,20 @@ public class TipsTests
     [Fact]
     public void APetsRaisedQualityShowsItsRaisedAttributesAndExpWithinItsLevelShowsNone()
     {
-        // The pet wears its five pieces at entry and keeps them when fed (38_8), so its quality can be raised after.
-        string pet = "u16:1 u32:1 u32:12001 str:\"\" u16:10 u32:{0} u32:2 u8:0 u8:0 u32:12011 u16:3 u32:12012 u32:1 u32:12013 u32:1 u32:0 u32:0 "
-            + "u16:5 u32:1 u32:12101 u32:2 u32:12102 u32:3 u32:12103 u32:4 u32:12104 u32:5 u32:12105 u16:0 u32:0 str:\"\" u32:3300 u16:0 u16:0";
+        // The pet keeps the four pieces it wears when fed (38_8); the fifth worn from the bag, its quality can be raised.
         string server;
-        string output = Game.PlayInstead("on 38_11 send 38_8", "on 1_2 send 38_8 " + string.Format(pet, 50) + "\non 38_11 send 38_8 " + string.Format(pet, 150),
-            "click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_fabao\nwait 1\nclick " + V + "city/MiddleLayer/TrumpView(Clone)/trumplist/pets/right/container/12001\nwait 1\n"
+        string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_fabao\nwait 1\nclick " + V + "city/MiddleLayer/TrumpView(Clone)/trumplist/pets/right/container/12001\nwait 1\n"
             + "click " + T + "btn_expItem\nwait 1\nclick " + X + "tab/ckb_lingbao\nwait 0.3\nclick " + X + "window/TrumpsScrollView/Grid/0\nclick " + X + "window/btn_close\nwait 0.5\ndump\n"
+            + "click " + T + "equips/1\nwait 0.5\nclick " + V + "city/MiddleLayer/TrumpView(Clone)/equip/info/left/button\nwait 0.5\n"
             + "click " + T + "function/upgrade" + string.Concat(System.Linq.Enumerable.Repeat("\nwait 0.5\ndump", 9)), out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(T + "expbar/label | 150/1000", dumps[0]);
         Assert.DoesNotContain(A + "Label", dumps[0]);
         // Quality 0 to 10: each raised attribute in turn, half a second apart.
         Assert.Contains("recv 38_4 0000000001", server);
-        Assert.Contains(A + "Label | 生命+8", output);
-        Assert.Contains(A + "Label(Clone) | 命中+8", output);
+        // (the fifth piece's own 生命+10 may still hold the first label)
+        Assert.Matches(System.Text.RegularExpressions.Regex.Escape(A) + @"Label\S* \| 生命\+8", output);
+        Assert.Matches(System.Text.RegularExpressions.Regex.Escape(A) + @"Label\S* \| 命中\+8", output);
     }
 
     [Fact]

@@ -28,8 +28,10 @@ public class TrumpTests
         Assert.Contains(View + "/trumplist/pets/right/container/12001/level/label | Lv.10", output);
         Assert.Contains(View + "/trumplist/pets/right/container/12002/level/label | Lv.1", output);
         Assert.Contains(View + "/trumpOperation/trumpinfo/info/expbar/label | 50/1000", dumps[0]);
-        Assert.Contains("recv 38_11 010000000100002eff", server);
+        // A tap on a pill feeds one (38_11's count 1); the pet keeps the four pieces it wears.
+        Assert.Contains("recv 38_11 010000000100002eff0001", server);
         Assert.Contains(View + "/trumpOperation/trumpinfo/info/expbar/label | 150/1000", dumps[1]);
+        Assert.Contains(View + "/trumpOperation/trumpinfo/info/equips/2/icon | UISprite(12102)", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpInfoView_1200"), output);
         Assert.Contains("recv 38_6 00000000010100", server);
         Assert.Contains(View + "/trumpOperation/trumpinfo/info/equips/1/icon | UISprite(12101)", dumps[2]);
@@ -79,10 +81,10 @@ public class TrumpTests
     public void APetWearingItsFivePiecesRisesInQualityAndShowsItsUpView()
     {
         string server;
+        // The pet wears four pieces at entry; the fifth worn from the bag, its quality can be raised.
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
-            + "click " + View + "/trumpOperation/trumpinfo/info/function/upgrade\nwait 0.5\ndump", out server,
-            "on 1_2 send 38_8 u16:1 u32:1 u32:12001 str:\"\" u16:10 u32:50 u32:2 u8:0 u8:0 u32:12011 u16:3 u32:12012 u32:1 u32:12013 u32:1 u32:0 u32:0 "
-            + "u16:5 u32:1 u32:12101 u32:2 u32:12102 u32:3 u32:12103 u32:4 u32:12104 u32:5 u32:12105 u16:0 u32:0 str:\"\" u32:3300 u16:0 u16:0");
+            + "click " + View + "/trumpOperation/trumpinfo/info/equips/1\nwait 0.5\nclick " + View + "/equip/info/left/button\nwait 0.5\n"
+            + "click " + View + "/trumpOperation/trumpinfo/info/function/upgrade\nwait 0.5\ndump", out server);
         Assert.Contains("recv 38_4 0000000001", server);
         Assert.Contains(View + "/trumpUp/info/name/label2 | [03cc04]青鸾[-]", output);
         Assert.Contains(View + "/trumpUp/info/fightValue/label2 | 3900", output);
