@@ -16,8 +16,9 @@ public class PetGroupTests
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
             "click " + Pets + "group2/bg\nwait 1.5\ndump\nclick " + Pets + "group1/bg\ndump", out server);
         string[] dumps = output.Split("end dump");
-        // On entering, no group fights yet (38_13's group 0): no pet on the map.
+        // On entering, no group fights yet (38_13's group 0): no pet on the map, no group marked.
         Assert.DoesNotContain("Map/Roles/402_", dumps[0]);
+        Assert.DoesNotContain("/chuzhan", dumps[0]);
         // Group 2 asked for (38_24) and granted: its trump fights, both groups' trumps show and group 2 is marked.
         Assert.Contains("recv 38_24 02", server);
         Assert.Contains("Map/Roles/402_2 | ActionControler", dumps[1]);
