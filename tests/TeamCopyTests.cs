@@ -7,6 +7,7 @@ public class TeamCopyTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string C = V + "city/MiddleLayer/TeamCopyView(Clone)/";
     private const string M = V + "city/MiddleLayer/TeamCopyMatchView(Clone)/";
+    private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
 
     [Fact]
@@ -19,7 +20,9 @@ public class TeamCopyTests
             "click " + C + "rule\nclick " + C + "scrollView/grid/item(Clone)\nclick " + C + "scrollView/grid/item/firstkill\nwait 0.3\ndump\n" +
             "click " + V + "city/MiddleLayer/TeamCopyFirstKillView(Clone)/btn_close\n" +
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
-            "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
+            "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump\n" +
+            "click " + Award + "win/bottom/btn_close\nwait 3\nclick " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\n" +
+            "click " + Award + "cards/3/Beimian\nwait 0.5\nclick " + Award + "win/bottom/btn_close\nwait 1.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 49_1", server);
         Assert.Contains(C + "scrollView/grid/item/time | " + Game.Word("TeamCopyItem_200") + "2/3", dumps[0]);
@@ -32,7 +35,10 @@ public class TeamCopyTests
         Assert.Contains(M + "main/20001/has/name | 李逍遥", dumps[1]);
         Assert.Contains("recv 49_2 0200004651", server);
         Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[2]);
-        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
+        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
+        // The match ended as the team's copy began (49_6): back in the city the team copy shows without the match view.
+        Assert.Contains(C + "scrollView/grid/item/time", dumps[4]);
+        Assert.DoesNotContain("TeamCopyMatchView", dumps[4]);
     }
 
     [Fact]
