@@ -27,6 +27,7 @@ public class CopyTests
         // The chapter's three stars open its first chest: taken (8_26), it shows as taken.
         Assert.Contains("recv 8_26 000006a501", server);
         Assert.Contains(Chest + "/hightlight", dumps[0]);
+        Assert.DoesNotContain("CopyPointView/other/", dumps[0]);
         // The third point needs level 40: the role (35) is told so.
         Assert.Contains("viewtree/Message/message | " + Game.Word("CopyPointView_600") + "40" + Game.Word("CopyPointView_700"), dumps[0]);
         Assert.Contains("CopyDetailView(Clone)/name | 青丘·山道", dumps[1]);
