@@ -22,7 +22,7 @@ public class TeamCopyTests
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
             "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump\n" +
             "click " + Award + "win/bottom/btn_close\nwait 3\nclick " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\n" +
-            "click " + Award + "cards/3/Beimian\nwait 0.5\nclick " + Award + "win/bottom/btn_close\nwait 1.5\ndump", out server);
+            "click " + Award + "cards/3/Beimian\nwait 0.5\nclick " + Award + "win/bottom/btn_close\nwait 2.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 49_1", server);
         Assert.Contains(C + "scrollView/grid/item/time | " + Game.Word("TeamCopyItem_200") + "2/3", dumps[0]);
