@@ -74,8 +74,9 @@ namespace GameServer
                     List<Message> answers;
                     if (scenario.Answers.TryGetValue(key, out answers))
                     {
-                        bool keyed = answers.Exists(m => m.When != null && m.When != "else" && (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When));
-                        foreach (Message m in answers) if (m.When == "else" ? !keyed : m.When == null ? !(key == "4_3" && entered) : (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When))
+                        Predicate<Message> fits = m => (key == "4_3" || key == "4_15" ? map : hex).StartsWith(m.When);
+                        bool keyed = answers.Exists(m => m.When != null && m.When != "else" && fits(m));
+                        foreach (Message m in answers) if (m.When == "else" ? !keyed : m.When == null ? !(key == "4_3" && entered) : fits(m))
                         {
                             if (m.Module == 4 && m.Command == 2) map = Convert.ToHexString(m.Payload, 0, 4).ToLowerInvariant();
                             if (m.After > 0) { Message later = m; System.Threading.Tasks.Task.Delay(m.After).ContinueWith(_ => Send(stream, later, req)); }
