@@ -35,7 +35,7 @@ namespace com.u3d.bases.controller
         public float moveAngle;
         public ActionDisplay LockEnemy;
         private Damage _curDamage;
-        private float _moveSpeed;
+        private Vector3 _moveSpeed;
         private float _moveTime;
 
         public void Init()
@@ -131,7 +131,7 @@ namespace com.u3d.bases.controller
             {
                 float step = Mathf.Min(Time.deltaTime, _moveTime);
                 _moveTime -= step;
-                Vector3 next = MeController.transform.position + MeController.transform.forward * (_moveSpeed * step);
+                Vector3 next = MeController.transform.position + _moveSpeed * step;
                 if (AppMap.Instance.mapParser.isCanMove(next.x, next.z))
                     MeController.transform.position = next;
             }
@@ -190,7 +190,7 @@ namespace com.u3d.bases.controller
             }
             int[] movement = _curDamage.actionVo == null ? null : _curDamage.actionVo.movement;
             _moveTime = movement != null && movement.Length > 0 ? length : 0;
-            _moveSpeed = _moveTime > 0 ? movement[0] / 1000f / length : 0;
+            _moveSpeed = _moveTime > 0 ? MeController.transform.forward * (movement[0] / 1000f / length) : Vector3.zero;
             return length;
         }
 
