@@ -10,9 +10,10 @@ public class AlchemyPagesTests
     {
         string server;
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/BottomRight/btn_lianbaolu\nwait 1\n"
-            + "click " + View + "/EquipmentIntensify/right/btn_cer\nwait 0.5\ndump\nclick " + View + "/function/chb_menu_xilian\nwait 1\ndump\n"
+            + "click " + View + "/EquipmentIntensify/EquipList(Clone)/Background/left/item2\nclick " + View + "/EquipmentIntensify/right/btn_cer\nwait 0.5\ndump\nclick " + View + "/function/chb_menu_xilian\nwait 1\ndump\n"
             + "click " + View + "/function/chb_menu_refine\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
+        Assert.DoesNotContain("onEquipClicked", dumps[0]);
         Assert.Contains("recv 14_2 0000271b", server);
         Assert.Contains(View + "/EquipmentIntensify/right/tip | 成功率：75% + 5%", dumps[0]);
         Assert.Contains("recv 14_10 00000000", server);

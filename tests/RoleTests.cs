@@ -16,8 +16,8 @@ public class RoleRun
     {
         string server;
         string output = Game.PlayFromCity(
-            // the head button: the role's properties and worn equipment, a piece's tips
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\n" +
+            // the head button: the role's properties and worn equipment, an empty slot's tap, a piece's tips
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item2\n" +
             "click " + Role + "pro/equip/EquipList(Clone)/Background/left/item1\nwait 0.3\ndump\n" +
             // the light weapon, its pieces too few: where they come from
             "click " + Role + "tabs/ckb_lightWeapon\nwait 0.5\nclick " + Closet + "active/btn_up\nwait 0.5\ndump\n" +
@@ -31,7 +31,7 @@ public class RoleRun
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
             // another player: the red packet's sender, from its menu (J27's way in)
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\n" +
+            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\nclick " + Other + "EquipList(Clone)/Background/left/item2\n" +
             "click " + V + "city/MiddleLayer/RoleView(Clone)/Property/right/showFiveViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
             // the same player standing in the city (4_4), left of the born point: a tap on them
             "click " + V + "city/MiddleLayer/RoleView(Clone)/btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump\n" +
@@ -72,6 +72,7 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("EquipList(Clone)/Background/left/item2/pos | " + Game.Word("Equip.Pos2"), run.Dumps[0]);
         Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [1094df]青锋剑[-][FED600] +3[-]", run.Dumps[0]);
         Assert.DoesNotContain(RoleRun.Role + "left/", run.Dumps[0]);
+        Assert.DoesNotContain("onEquipClicked", run.Dumps[0]);
         Assert.Contains("EquipmentTipsView(Clone)/equipTips/content/lblEquipmentName | [03cc04]玄铁甲[-][FED600] +0[-]", run.Dumps[11]);
         // the love and flower tips list their targets
         Assert.Contains("Background/loveTips/txt/attrList | [a3a3a3]气血+500（亲密度50激活）", run.Dumps[11]);
@@ -129,6 +130,7 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains(other + "Property/right/labsm | " + Game.Word("RolePropView.shengming"), run.Dumps[6]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + Game.Word("RoleControl_300"), run.Dumps[6]);
         Assert.DoesNotContain(other + "tabs/", run.Dumps[6]);
+        Assert.DoesNotContain("onEquipClicked", run.Dumps[6]);
         Assert.DoesNotContain(other + "EquipList(Clone)/Background/flowerTips", run.Dumps[6]);
         // the ranked role: asked (7_2), he accepts; blocked (10_36); his info opens once again with both
         Assert.Contains("recv 7_2 00000000000080e9", run.Server);
