@@ -23,6 +23,7 @@ public class EquipUpgradeTests
         Assert.Contains(right + "levelAndName | [b258f7]紫电剑[-] [FED600]+10[-]", dumps[0]);
         Assert.Contains(right + "tip | " + Game.Word("AlchemyView_1900"), dumps[0]);
         Assert.Contains(right + "material1_count | 1/1", dumps[0]);
+        Assert.Contains(right + "material1/icon | UISprite(13011)", dumps[0]);
         Assert.Contains(right + "btn_upgrade/label | 进阶", dumps[0]);
         Assert.Contains(right + "propValue | 攻击 560 + 140", dumps[0]);
         Assert.Contains("recv 14_6 0000271b", server);

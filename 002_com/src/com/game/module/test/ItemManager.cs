@@ -92,8 +92,9 @@ namespace com.game.module.test
                     {
                         icon = equip.icon;
                         color = equip.color;
+                        break;
                     }
-                    break;
+                    goto default;
                 case ItemType.Trump:
                     SysTrumpVo trump = BaseDataMgr.instance.GetSysTrump(id);
                     icon = trump != null ? trump.icon : 0;
