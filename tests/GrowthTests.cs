@@ -231,6 +231,7 @@ public class GrowthTests
         Assert.Contains("TianGongProperty(Clone)/lab_prop1 | 气血: 57", output);
         Assert.Contains("TianGongSuitView(Clone)/suitPanel/grid/SuitItem(Clone)/lab_effect | 套装效果：攻击+100", output);
         Assert.Contains("TianGongSuitView(Clone)/suitPanel/grid/SuitItem(Clone)/lab_name | [1094df]白虎套[-]", output);
+        Assert.Contains("SuitItem(Clone)/grid/fabaoItem(Clone)/item/icon | UISprite(101)", output);
     }
 
     [Fact]

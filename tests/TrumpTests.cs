@@ -60,6 +60,7 @@ public class TrumpTests
         Assert.Contains(View + "/tips/zizhiTips/label | 资质越高", dumps[1]);
         Assert.DoesNotContain(View + "/tips/zizhiTips", dumps[2]);
         Assert.Contains("recv 38_3 0000000003", server);
+        Assert.Contains(View + "/trumpOperation/trumpinfo/info/stone/num/label | 0/30", dumps[0]);
         Assert.Contains(View + "/trumpUp/info/skill/desc | 天赋技能效果随2星提升", output);
         Assert.Contains(View + "/trumpUp/info/fightValue/label2 | 1500", output);
     }
