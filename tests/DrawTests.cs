@@ -30,6 +30,9 @@ public class DrawTests
         Assert.Contains("recv 33_2 00", server);
         Assert.Contains(r + "/icon/0/icon | UISprite(31001)", dumps[0]);
         Assert.DoesNotContain(r + "/icon/1 ", dumps[0]);
+        // the again button buys the soul chest: its caption and the diamonds' icon beside its price
+        Assert.Contains(r + "/btn_again/label | 再抽一次", dumps[0]);
+        Assert.Contains(r + "/price/jb | UISprite(icon_ls_1)", dumps[0]);
         // its one gift shown, the button takes the player back to the draws
         Assert.DoesNotContain(r, dumps[1]);
         Assert.Contains("recv 33_4 00000001", server);

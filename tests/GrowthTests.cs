@@ -163,7 +163,7 @@ public class GrowthTests
         const string Trials = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid";
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_lilian\nwait 0.5\nclick AppStart/uiroot(Clone)/viewtree/MiddleLayer/ExperienceView(Clone)/right/Grid/7/join\nwait 0.5\n"
-            + "press " + Trials + "/item1/pic\nclick AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/head/rule\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
+            + "press " + Trials + "/item1/pic\nclick AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/FiveRefineView(Clone)/head/rule\ndump\nclick " + Trials + "/item1/btn_enter\nwait 0.3\ndump\nclick AppStart/uiroot(Clone)/viewtree/TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 0.5\ndump", out server);
         Assert.Contains("recv 8_41", server);
         Assert.Contains("FiveRefineView(Clone)/head/info/jingli | 精力：[03cc04]150/200[-]", output);
         Assert.Contains(Trials + "/item1/sldWave/wave | 波数：3/10", output);
@@ -174,6 +174,8 @@ public class GrowthTests
         {
             Assert.Contains(Trials + "/item" + i + "/modelContainer/400_0 | BaseControler", output);
         }
+        Assert.Contains("LingBaoGroupPanel(Clone)/function/all/label | 全部", output);
+        Assert.Contains("LingBaoGroupPanel(Clone)/function/rent/label | 租赁", output);
         Assert.Contains("recv 4_1 00016b49", server);
         Assert.Contains("viewtree/Message/message | 精力不足，无法进入试炼", output);
     }
