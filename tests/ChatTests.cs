@@ -35,12 +35,13 @@ public class ChatTests
     public void TheMainScreensVoiceButtonCountsDownAndTheServersRefusalShowsItsErrorText()
     {
         string server;
-        string output = Game.PlayInstead("on 10_1 send 10_1 ", "on 10_1 send 10_1 u16:9001 u8:10", "press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send
+        string output = Game.PlayInstead("on 10_1 send 10_1 |on 10_1/", "on 10_1 send 10_1 u16:9001 u8:10", "press " + Main + "/Left/btn_sound\nwait 1.2\ndump\n" + Send
             + "\nclick " + Chat + "/tabs/7\nwait 0.5\ninput " + Chat + "/private/right/bottom/inp_msg 你好\nclick " + Chat + "/private/right/bottom/btn_send\nwait 0.5\ndump", out server);
         Assert.Contains(Main + "/soundBegin/label | 正在录音，还剩1", output);
         Assert.Contains("viewtree/Message/message | 发言过于频繁，请稍后再试", output);
-        // Refused, the text stays to be sent again.
+        // Refused, the text stays to be sent again, not shown as sent.
         Assert.Contains(Chat + "/bottom/inp_msg | 大家好 外挂", output);
+        Assert.DoesNotContain("[世界][云中君]", output);
         Assert.DoesNotContain(Chat + "/private/right/TXT/right/content | 你好", output);
     }
 
