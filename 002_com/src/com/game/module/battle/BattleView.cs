@@ -48,6 +48,8 @@ namespace com.game.module.battle
         private uint dropNum;
         private float endTime;
         private bool timeRunning;
+        /// <summary>The skill buttons are set for this opening: they read the role's controller, which its model brings.</summary>
+        private bool skillsOpened;
 
         public override string url
         {
@@ -110,7 +112,7 @@ namespace com.game.module.battle
             timeRunning = duration > 0;
             endTime = Time.time + duration;
             timeBarView.initData();
-            skillView.HandleAfterOpenView();
+            skillsOpened = false;
             foreach (BattleViewNode node in Nodes())
             {
                 node.TryOpen(this);
@@ -155,7 +157,15 @@ namespace com.game.module.battle
 
         public override void Update()
         {
-            skillView.Update();
+            if (!skillsOpened && AppMap.Instance.me.Controller != null)
+            {
+                skillsOpened = true;
+                skillView.HandleAfterOpenView();
+            }
+            if (skillsOpened)
+            {
+                skillView.Update();
+            }
             PetView.Update();
             if (!timeRunning || Stop)
             {
