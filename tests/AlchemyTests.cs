@@ -37,23 +37,29 @@ public class AlchemyTests
         string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_lianbaolu\nwait 1\nclick " + View + "/EquipmentIntensify/right/btn_cer\nwait 0.5\n"
             + "click " + View + "/function/chb_menu_xilian\nwait 1\n"
             + "click " + right + "btn_polish\nwait 0.5\ndump\nclick " + right + "btn_replace\nwait 0.5\ndump\n"
-            + "click " + right + "attrs/1/ckb_lock\nclick " + right + "attrs/2/ckb_lock\nclick " + right + "ckb_danxuan_gou\nclick " + right + "btn_polish\nwait 0.3\ndump\n"
+            + "click " + right + "ckb_danxuan_gou\nclick " + right + "btn_polish\nwait 0.3\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n"
+            + "click " + right + "attrs/1/ckb_lock\nclick " + right + "attrs/2/ckb_lock\nclick " + right + "btn_polish\nwait 0.3\ndump\n"
             + "click AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n"
             + "click " + View + "/Polish/EquipList(Clone)/Background/left/item8\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(right + "attrs/2/txtattr1 | 气血+200", dumps[0]);
         Assert.Contains("recv 14_11 0000271b000000", server);
         Assert.Contains(right + "attrs/1/txtattr2 | 攻击+60", dumps[0]);
+        Assert.Contains(right + "item1/num | 0/1", dumps[0]);
         Assert.Contains("recv 14_12 0000271b", server);
         Assert.Contains(right + "attrs/1/txtattr1 | 攻击+60", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("PolishControl_100"), dumps[1]);
         // the kept attributes leave the sword as the strengthening and the colour (the README row's) left it
         Assert.Contains(right + "equipName | [b258f7]青锋剑[-] [FED600]+4[-]", dumps[1]);
-        // two locked with one lock in the bag: the mall's lock (page 1, id 39) bought with auto buy
-        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("PolishView_1200"), "[db0d0d]锁定符[-]", 20), dumps[2]);
+        // the stone used up: auto buy buys the mall's (page 1, id 38), then with two locked and one lock in the bag the lock (id 39) too
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("PolishView_1200"), "[db0d0d]洗练石[-]", 30), dumps[2]);
+        Assert.Contains("recv 14_11 0000271b010000", server);
+        Assert.Contains("money/lingshi/value | 638", dumps[3]);
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("PolishView_1200"), "[db0d0d]锁定符[-]", 20), dumps[4]);
         Assert.Contains("recv 14_11 0000271b010002", server);
-        Assert.Contains(right + "txtLockItemNum | 锁定符：0", dumps[3]);
-        Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_800"), dumps[4]);
+        Assert.Contains(right + "txtLockItemNum | 锁定符：0", dumps[5]);
+        Assert.Contains("money/lingshi/value | 588", dumps[5]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("EquipList_800"), dumps[6]);
     }
 
     [Fact]

@@ -25,8 +25,9 @@ public class BagRun
             "click " + Goods + "items/Grid/" + At(first[1], "110201") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
             "click " + Detail + "btn_close\nclick " + Goods + "tabs/3\nclick " + Goods + "items/Grid/" + At(first[2], "110203") + "\nwait 0.3\nclick " + Detail + "btn_sell\nwait 0.3\n" +
             "click " + V + "MiddleLayer/GoodsSellView(Clone)/btn_all\nclick " + V + "MiddleLayer/GoodsSellView(Clone)/btn_sell\nwait 0.5\ndump\n" +
-            // the two 金之符文 combined into the next rune
-            "click " + Goods + "items/Grid/" + At(first[2], "13101") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump", out server);
+            // the two 金之符文 combined into the next rune, then one 回春丹 used
+            "click " + Goods + "items/Grid/" + At(first[2], "13101") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump\n" +
+            "click " + Goods + "tabs/4\nclick " + Goods + "items/Grid/" + At(first[1], "110202") + "\nwait 0.3\nclick " + Detail + "btn_use\nwait 0.5\ndump", out server);
         Server = server;
     }
 
@@ -54,6 +55,9 @@ public class BagTests : IClassFixture<BagRun>
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 回春丹", run.Output);
         Assert.Contains(BagRun.Detail + "background/lblGoodsCount | " + Game.Word("GoodsDetailView_800") + "[03cc04]1[-]", run.Output);
         Assert.Contains("GetItemView(Clone)/obj(Clone)/name | [03cc04]回春丹[-]X2", run.Output);
+        // a 回春丹 used is answered for itself: one fewer of the five, nothing given
+        Assert.Contains("recv 5_3 000027120000", run.Server);
+        Assert.Contains(BagRun.Detail + "background/lblGoodsCount | " + Game.Word("GoodsDetailView_800") + "[03cc04]4[-]", run.Output.Split("end dump")[4]);
     }
 
     [Fact]
@@ -111,7 +115,7 @@ public class BagTests : IClassFixture<BagRun>
         Assert.Contains(Buy + "btn_buy/label | 购买", dumps[1]);
         Assert.Contains("recv 13_27 0014", server);
         Assert.DoesNotContain("QuickBuyWindow", dumps[2]);
-        Assert.Contains(Bottle + "/num | 10", dumps[2]);
+        Assert.Contains(Bottle + "/num | 20", dumps[2]);
     }
 
     [Fact]

@@ -20,6 +20,7 @@ public class FlowerTests
         Assert.Contains(Flower + "left/num | 1314", dumps[1]);
         Assert.Contains(Flower + "history/1/num | [03cc04]红玫瑰[-] X3", dumps[1]);
         Assert.Contains("viewtree/Message/message | 赠送成功", dumps[1]);
+        Assert.Contains(Flower + "bottom/1/txt/left | " + Game.Word("FlowerView_700") + "[03cc04]4[-]", dumps[1]);
         Assert.Contains("TopUILabyer/FlowerDropView(Clone)", dumps[1]);
     }
 
@@ -56,6 +57,7 @@ public class FlowerTests
             out server, "on 4_3 send 5_1 u8:1 u16:1 u32:25002 u32:100061 u8:0 u16:1 u32:0 u16:0");
         // The words typed (alert/inp_msg's label) go with the flower from the bag (52_3: id, from the bag, type 2, words).
         Assert.Contains("recv 52_3 0000000000004e22" + "0102" + "000c" + System.Convert.ToHexString(System.Text.Encoding.UTF8.GetBytes("百年好合")).ToLowerInvariant(), server);
+        Assert.Contains(Flower + "bottom/2/txt/left | " + Game.Word("FlowerView_700") + "[db0d0d]0[-]", output);
         Assert.DoesNotContain("Exception", output);
     }
     [Fact]

@@ -83,5 +83,6 @@ public class LoginScreensTests
         // The trump updated with its new name (38_8) shows it in the list and the info.
         Assert.Contains(T + "trumplist/pets/right/container/12001/name | [FFFFFF]青羽[-]", dumps[1]);
         Assert.Contains(T + "trumpOperation/info/name/label | [FFFFFF]青羽[-]", dumps[1]);
+        Assert.Contains("/lingshi/value | 628", dumps[1]);
     }
 }

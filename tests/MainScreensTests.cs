@@ -42,6 +42,7 @@ public class MainScreensTests
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("RoleControl_100"), 20), output);
         Assert.Contains("recv 3_40 00", server);
         Assert.Contains(Main + "/TopLeft/money/tili/value | 70/100", output);
+        Assert.Contains(Main + "/TopLeft/money/lingshi/value | 658", output.Split("end dump")[3]);
         Assert.DoesNotContain("[Exception]", output);
     }
 }

@@ -25,6 +25,8 @@ public class TipsTests
         // (the fifth piece's own 生命+10 may still hold the first label)
         Assert.Matches(System.Text.RegularExpressions.Regex.Escape(A) + @"Label\S* \| 生命\+8", output);
         Assert.Matches(System.Text.RegularExpressions.Regex.Escape(A) + @"Label\S* \| 命中\+8", output);
+        // the pet has no mark (none set) to add its attack to the raised one
+        Assert.Matches(System.Text.RegularExpressions.Regex.Escape(A) + @"Label\S* \| 攻击\+8", output);
     }
 
     [Fact]

@@ -19,8 +19,8 @@ public class TrumpTests
             + "click " + Exp + "/window/TrumpsScrollView/Grid/0\nclick " + Exp + "/window/btn_close\nwait 0.5\ndump\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/equips/1\nwait 0.5\nclick " + View + "/equip/info/left/button\nwait 0.5\ndump\n"
             + "click " + View + "/trumpOperation/function/mark\nwait 0.5\nclick " + View + "/trumpOperation/Mark/summon/btn_summon\nwait 0.5\ndump\n"
-            + "click " + View + "/trumpOperation/Mark/recycle/btn_recycle\nwait 0.5\nclick " + View + "/trumpOperation/Mark/summon/btn_summonTen\nwait 0.3\n"
-            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n"
+            + "click " + View + "/trumpOperation/Mark/recycle/btn_recycle\nwait 0.5\ndump\nclick " + View + "/trumpOperation/Mark/summon/btn_summonTen\nwait 0.3\n"
+            + "click AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\nclick " + View + "/trumpOperation/Mark/recycle/btn_recycle\nwait 0.5\ndump\n"
             + "click " + View + "/trumplist/function/lingbao\nwait 1\nclick " + View + "/trumplist/LingBaoGroup/right/lab_yulan\n"
             + "press " + View + "/trumplist/LingBaoGroup/right/lingbao/ScrolView/grid/item(Clone)\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
@@ -38,12 +38,15 @@ public class TrumpTests
         Assert.Contains("recv 38_28 00000001", server);
         Assert.Contains(View + "/trumpOperation/Mark/recycle/attName | [1094df]灵印·破军[-]", dumps[3]);
         Assert.Contains("recv 38_29 00000001", server);
+        // the free summons left after the free one (38_27), none after the ten
+        Assert.Contains(View + "/trumpOperation/Mark/summon/useDiam/desc | " + string.Format(Game.Word("TrumpMarkView_400"), 2), dumps[4]);
         Assert.Contains("recv 38_33 00000001", server);
-        Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpMarkControl_100") + "10" + Game.Word("TrumpMarkControl_200") + "90", dumps[4]);
-        Assert.Contains(View + "/trumpOperation/Mark/linli | " + string.Format(Game.Word("TrumpMarkView_1200"), 190), dumps[4]);
-        Assert.Contains(View + "/trumplist/LingBaoGroup/group1/lingbaoItemTemp(Clone)/fightPoint/lab_fightPoint | 3300", dumps[5]);
-        Assert.Contains("TrumpTotalAttrTips(Clone)/content/lingbaotianfu/txtAttr1 | [03cc04]【灵兽天赋】[-]提升主人攻击", dumps[5]);
-        Assert.Contains("TrumpTipsView(Clone)/window/top/head/lv | Lv.10", dumps[5]);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpMarkControl_100") + "10" + Game.Word("TrumpMarkControl_200") + "90", dumps[5]);
+        Assert.Contains(View + "/trumpOperation/Mark/linli | " + string.Format(Game.Word("TrumpMarkView_1200"), 190), dumps[5]);
+        Assert.Contains(View + "/trumpOperation/Mark/summon/useDiam/desc | " + string.Format(Game.Word("TrumpMarkView_500"), 0), dumps[6]);
+        Assert.Contains(View + "/trumplist/LingBaoGroup/group1/lingbaoItemTemp(Clone)/fightPoint/lab_fightPoint | 3300", dumps[7]);
+        Assert.Contains("TrumpTotalAttrTips(Clone)/content/lingbaotianfu/txtAttr1 | [03cc04]【灵兽天赋】[-]提升主人攻击", dumps[7]);
+        Assert.Contains("TrumpTipsView(Clone)/window/top/head/lv | Lv.10", dumps[7]);
         Assert.DoesNotContain("Exception", output);
     }
 
