@@ -129,7 +129,8 @@ public class BossTests
     {
         string server;
         string output = Game.PlayInstead("on 47_1 |on 4_1/00004b01 ", Out + "\non 4_1/00004b01 send 4_1 u16:19003 str:\"\"",
-            Join + "dump\nclick " + R + "right/bottom/guessend/btn_history\nwait 0.5\ndump\nclick " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
+            Join + "dump\nclick " + R + "right/bottom/guessend/btn_history\nwait 0.5\ndump\nclick " + R + "right/reward/lbl_wintxt/reward_win\nwait 0.3\ndump\n" +
+            "click " + R + "right/bottom/guessend/btn_into\nwait 0.3\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The day's bosses (47_1 at entry): the one out by its name, the next still guessed; the one out chosen (47_6):
         // its model, hp, time left and the win and comfort goods.
@@ -147,9 +148,13 @@ public class BossTests
         Assert.Contains(H + "title | [FED600]" + string.Format(Game.Word("BossHistoryView_100"), 1), dumps[1]);
         Assert.Contains(H + "txt | " + Game.Word("BossHistoryView_200") + "[03cc04]穷奇、 梼杌[-]", dumps[1]);
         Assert.Contains(Game.Word("BossHistoryView_600") + "2\n" + Game.Word("BossHistoryView_700") + "2", dumps[1]);
+        // The win's reward taken (47_5: id, 1) leaves the rest's to take.
+        Assert.Contains("recv 47_5 000101", server);
+        Assert.DoesNotContain(R + "right/reward/lbl_wintxt/rewardimg", dumps[2]);
+        Assert.Contains(R + "right/reward/lbl_failtxt/rewardimg/Label | " + string.Format(Game.Word("BossRandomView_1000"), 2), dumps[2]);
         // Entering asks for its map 19201, refused here.
         Assert.Contains("recv 4_1 00004b01", server);
-        Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[2]);
+        Assert.Contains("Message/message | 伏魔Boss今日进入次数已用完", dumps[3]);
     }
 
     [Fact]

@@ -54,6 +54,8 @@ public class GuildBattleTests
         Assert.Contains(Strongholds + "/2/lab_roleNum | 驻守1人", dumps[0]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("GuildStrongholdView_200"), dumps[0]);
         Assert.Contains("recv 55_15 0002", server);
+        Assert.Contains(Strongholds + "/2 | Button | UISprite(qizhi_1)", dumps[1]);
+        Assert.Contains(Strongholds + "/2/lab_roleNum | 驻守2人", dumps[1]);
         Assert.Contains("recv 55_23 0001", server);
         Assert.Contains("viewtree/TopLayer/GuildStrongholdInfoView(Clone)/rightGrid/item(Clone)/lab_name | 李洵", dumps[1]);
         // The round's pairs (55_13) under the panel; the stronghold given up (55_24) closes its roles; its rules (panel 87).

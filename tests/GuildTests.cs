@@ -45,7 +45,7 @@ public class GuildTests
             + "click " + Guild + "/manage/qita/btn_log\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_ziliao\nwait 0.5\n"
             + "click " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_friend\nwait 0.3\nclick " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_friend\n"
             + "click " + Guild + "/members/grid/item(Clone)\nclick " + Guild + "/rule/content/grid/btn_adjustpos\ndump\n"
-            + "click " + Guild + "/adjustpos/content/pos/10/btn_oper\nwait 0.3", out server, Member);
+            + "click " + Guild + "/adjustpos/content/pos/10/btn_oper\nwait 1.5\ndump", out server, Member);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 31_7 00005209", server);
         Assert.Contains("recv 31_13 000000000000526e01", server);
@@ -65,6 +65,8 @@ public class GuildTests
         Assert.Contains("recv 3_3 000000000000526d", server);
         Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.40 碧瑶", output);
         Assert.Contains(Guild + "/adjustpos/content/pos/2/num | 0/2", output);
+        // Appointed a guard (office 10), 碧瑶 is one in the members asked again (31_7).
+        Assert.Contains(Guild + "/members/grid/item(Clone)/xinxi/office | 护法", dumps[2]);
     }
 
     [Fact]

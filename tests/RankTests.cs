@@ -44,7 +44,7 @@ public class RankTests
         const string Other = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/RoleView(Clone)";
         string server;
         string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_kfhd\nwait 1\ndump\nclick " + Acts + "/activities/look\nwait 1\ndump\n"
-            + "click " + Role + "/container/oncenter/0000/name\nwait 1\ndump", out server);
+            + "click " + Role + "/container/oncenter/0000/name\nwait 1\ndump\nclick " + Other + "/Property/right/btn_flower\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         // the first activity is the fight ranking's: its look asks for that ranking and shows it
         Assert.Contains(Acts + "/activities/title | " + Game.Word("TopListActivitiesView_500"), dumps[0]);
@@ -56,6 +56,10 @@ public class RankTests
         Assert.Contains(Other + "/EquipList(Clone)/Background/zl | 98000", dumps[2]);
         // the role's own page, which the view's prefab shares, stays hidden
         Assert.DoesNotContain(Other + "/pro/right/name", dumps[2]);
+        // his flowers asked by its 送花 (52_4) open the flower view on him
+        Assert.Contains("recv 52_4 00000000000080e9", server);
+        Assert.Contains("FlowerView(Clone)/left/name | 青云子", dumps[3]);
+        Assert.Contains("FlowerView(Clone)/left/num | 2400", dumps[3]);
     }
 
     [Fact]

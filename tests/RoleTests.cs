@@ -7,6 +7,8 @@ public class RoleRun
     public const string Role = V + "MiddleLayer/RoleView(Clone)/";
     public const string Closet = Role + "closet/main/";
     public const string Other = V + "city/MiddleLayer/RoleView(Clone)/";
+    private const string Packet = "click " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
+        "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\n";
     private const string Rank = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_paihang\nwait 1\n" +
         "click " + V + "MiddleLayer/TopListView(Clone)/role/right/container/oncenter/0000/name\nwait 1\n";
     public readonly string[] Dumps;
@@ -30,16 +32,15 @@ public class RoleRun
             "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\ndump\n" +
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
             // another player: the red packet's sender, from its menu (J27's way in)
-            "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/Bottom/hongbaoTips\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/RedPacketRobView(Clone)/left/head\nwait 0.5\nclick " + V + "city/TopUILabyer/PlayerMenuView(Clone)/btn_xiangxi\nwait 1\n" +
+            "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\n" + Packet +
             "click " + V + "city/MiddleLayer/RoleView(Clone)/Property/right/showFiveViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
-            // the same player standing in the city (4_4), left of the born point: a tap on them
-            "click " + V + "city/MiddleLayer/RoleView(Clone)/btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump\n" +
+            // blocked on closing his info; the same player standing in the city (4_4), left of the born point: a tap on them
+            "click " + Other + "Property/right/chkBlock\nclick " + Other + "btn_close\nwait 0.2\ntouch 532 365\nwait 0.3\ndump\n" +
             // the skill page: 剑气 raised to its next level
             "click " + V + "city/BaseLayer/MainView(Clone)/TopLeft/juese/btn_head\nwait 0.5\nclick " + Role + "tabs/ckb_skill\nwait 0.3\nclick " + Role + "skill/detail/btn_upgrade\nwait 0.5\ndump\n" +
             "click " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/right/showDescViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
-            // the other fashion's advance (8/15), its pieces too few: where they come from
-            "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump\n" +
+            // the worn other fashion advanced for 5 of its 8 pieces; the first one's advance (3/15), its pieces too few: where they come from
+            "click " + Role + "tabs/ckb_fashion\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10004\nclick " + Closet + "evolve/btn_up\nwait 0.5\nclick " + Closet + "book/ScrollView/Grid/10003\nclick " + Closet + "evolve/btn_up\nwait 0.5\ndump\n" +
             // the armour's tips; the love and flower tips held
             "click " + V + "TopUILabyer/GoodsGuideToGetView(Clone)/btn_close\nclick " + Role + "tabs/ckb_pro\nwait 0.3\nclick " + Role + "pro/equip/EquipList(Clone)/Background/left/item5\nwait 0.3\n" +
             "press " + Role + "pro/equip/EquipList(Clone)/Background/love\npress " + Role + "pro/equip/EquipList(Clone)/Background/flower\ndump\n" +
@@ -48,7 +49,9 @@ public class RoleRun
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
             // a ranked role (J33's way in) asked as a friend and blocked on closing his info, which then opens again
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\n" + Rank + "click " + Other + "Property/right/btn_ly\nclick " + Other + "Property/right/chkBlock\n" +
-            "click " + Other + "btn_close\nwait 0.5\n" + Rank + "dump", out server);
+            "click " + Other + "btn_close\nwait 0.5\n" + Rank + "dump\n" +
+            // the red packet's sender blocked above: his info again
+            "click " + Other + "btn_close\nwait 0.2\n" + Packet + "dump", out server);
         Dumps = output.Split("end dump");
         Server = server;
     }
@@ -104,6 +107,10 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains("GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]神兵碎片[-]", run.Dumps[1]);
         Assert.Contains("GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 历练", run.Dumps[1]);
         Assert.Contains("GoodsGuideToGetView(Clone)/msg | " + Game.Word("GoodsGuideToGetView_200") + "[FFde00]时装碎片[-]", run.Dumps[10]);
+        // the worn other fashion advanced (14_8: id, worn) for 5 of the 8 pieces: at one star, 3 pieces left
+        Assert.Contains("recv 14_8 0000271e02", run.Server);
+        Assert.Contains(RoleRun.Closet + "book/ScrollView/Grid/10004/name | 霓虹时装 +1", run.Dumps[10]);
+        Assert.Contains(RoleRun.Closet + "evolve/exp/label | 3/15", run.Dumps[10]);
         Assert.Contains("GoodsGuideToGetView(Clone)/main/showMsg(Clone)/name | 普通副本", run.Dumps[10]);
     }
 
@@ -136,6 +143,10 @@ public class RoleTests : IClassFixture<RoleRun>
         Assert.Contains(other + "Property/right/btn_ly/label | " + Game.Word("OtherPropertyView_200"), run.Dumps[13]);
         Assert.Contains(other + "Property/right/chkBlock | True", run.Dumps[13]);
         Assert.Single(run.Dumps[13].Split('\n'), l => l.StartsWith(other + "Property/right/chkBlock"));
+        // the red packet's sender, blocked too (10_36 for him), reads so when his info opens again
+        Assert.Contains("recv 10_36 0000000000004e21", run.Server);
+        Assert.Contains(other + "EquipList(Clone)/Background/rname | Lv.40 李逍遥", run.Dumps[14]);
+        Assert.Contains(other + "Property/right/chkBlock | True", run.Dumps[14]);
     }
 
     [Fact]

@@ -19,7 +19,8 @@ public class ShopTests
             "click " + m + "/duihuan/StoreView/mainView/btn_refresh\nwait 0.5\ndump\nclick AppStart/uiroot(Clone)/viewtree/ConfirmView(Clone)/tanchuang1/btn_ok\nwait 1\ndump\n" +
             "click " + m + "/function/grid/2btn_menu_vip\nwait 1\nclick " + m + "/vipMall/scrollView/grid/2:29132/btn_buy\nwait 0.2\ndump\n" +
             "click " + m + "/vipMall/scrollView/grid/1:29131/btn_buy\nwait 1\ndump\n" +
-            "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle2\nwait 1\ndump",
+            "click " + m + "/function/grid/3btn_menu_duihuan\nwait 0.2\nclick " + m + "/duihuan/tab/scrollview/Grid/toggle2\nwait 1\ndump\n" +
+            "click " + m + "/function/grid/0btn_menu_item\nwait 1\nclick " + m + "/mall/scrollView/grid/2:38\nwait 0.2\nclick " + m + "/mall/buyMall/window/btn_buy\nwait 1\ndump",
             out server);
         return Tuple.Create(output, server);
     });
@@ -31,6 +32,10 @@ public class ShopTests
         Assert.Contains("recv 15_1 02000071c100000001", Run.Value.Item2);
         Assert.Contains(Mall + "/mall/scrollView/grid/2:29122/name | 强化石礼包", Run.Value.Item1);
         Assert.Contains(Mall + "/mall/scrollView/grid/1:29121/desc | VIP 2" + Game.Word("MallView_700") + "[03cc04]4/9[-]", Run.Value.Item1);
+        // the 道具 page's 洗练石 bought is answered for itself, with its goods and the diamonds it took
+        Assert.Contains("recv 15_1 010000002600000001", Run.Value.Item2);
+        Assert.Matches(@"CommonNewItemsAlertView\(Clone\)/grid/\d+/item_name_\d+ \| 洗练石", Run.Value.Item1);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 648", Run.Value.Item1);
     }
 
     [Fact]

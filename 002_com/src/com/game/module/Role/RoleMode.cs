@@ -64,6 +64,7 @@ namespace Com.Game.Module.Role
                 equipList.Add(goods);
             }
             DataUpdate(UPDATE_EQUIP);
+            DataUpdate(UPDATE_FASHION_INFO);
         }
 
         public void DeleteEquips(List<uint> ids)
