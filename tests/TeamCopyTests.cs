@@ -20,8 +20,9 @@ public class TeamCopyTests
             "click " + C + "rule\nclick " + C + "scrollView/grid/item(Clone)\nclick " + C + "scrollView/grid/item/firstkill\nwait 0.3\ndump\n" +
             "click " + V + "city/MiddleLayer/TeamCopyFirstKillView(Clone)/btn_close\n" +
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
-            "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump\n" +
-            "click " + Award + "win/bottom/btn_close\nwait 3\nclick " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\n" +
+            // The award's close shows 4 to 5 s after the second skill (the monster's random start moves its death): it is clicked at 6.
+            "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 6\ndump\n" +
+            "click " + Award + "win/bottom/btn_close\nwait 2\nclick " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\n" +
             "click " + Award + "cards/3/Beimian\nwait 0.5\nclick " + Award + "win/bottom/btn_close\nwait 2.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 49_1", server);
