@@ -19,7 +19,7 @@ public class CopyTests
             "click " + Points + "17003\nwait 0.2\ndump\n" +
             "click " + Points + "17001\nwait 0.3\ndump\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
-            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump\n" +
+            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 6\ndump\n" +
             "click " + Award + "win/bottom/btn_close\nwait 2\n" +
             "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
             "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump\n" +

@@ -15,7 +15,7 @@ public class DamageInfoTests
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n" +
-            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\n" +
+            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 6\n" +
             "click " + V + "MiddleLayer/CopyAwardView(Clone)/win/bottom/btn_damage\nwait 0.2\ndump\n" +
             "click " + Damage + "function/enemy\ndump\nclick " + Damage + "btn_close\nwait 0.2\ndump", out server);
         string[] dumps = output.Split("end dump");
