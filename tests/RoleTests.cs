@@ -67,8 +67,10 @@ public class RoleTests : IClassFixture<RoleRun>
     public void TheHeadButtonShowsTheRoleAndItsWornEquipment()
     {
         Assert.Contains(RoleRun.Role + "pro/right/name | 云中君", run.Dumps[0]);
-        // the role's fight point as the server sends it (3_1), its equipment worn
+        // the role's fight point, attack and defence as the server sends them (3_1), its equipment worn
         Assert.Contains(RoleRun.Role + "pro/right/fight | 2600", run.Dumps[0]);
+        Assert.Contains(RoleRun.Role + "pro/right/gj | 300", run.Dumps[0]);
+        Assert.Contains(RoleRun.Role + "pro/right/fy | 120", run.Dumps[0]);
         Assert.Contains("EquipList(Clone)/Background/left/item1/icon | UISprite(10001)", run.Dumps[0]);
         Assert.Contains("EquipList(Clone)/Background/left/item1/stren | +3", run.Dumps[0]);
         Assert.Contains("EquipList(Clone)/Background/left/item2/pos | " + Game.Word("Equip.Pos2"), run.Dumps[0]);
