@@ -21,7 +21,7 @@ public class FightTests
         Assert.Contains("BattleView(Clone)/skills/jineng/btn_jineng1/icon | UISprite(17201)", dumps[0]);
         Assert.DoesNotContain("MainView(Clone)", dumps[0]);
         Assert.Contains("CopyTargetDescView(Clone)/copy_target_description | 击败所有怪物", dumps[0]);
-        // The skill's hurt (the role's 300 attack at 200% and 100 fixed, less the monster's 600 defence) off its 150: its number and the bar show.
+        // The skill's hurt (the role's 300 attack at 100% and 100 fixed, less the monster's 300 defence) off its 150: its number and the bar show.
         Assert.Contains("HeadInfoItems/New Game Object/label | -100", dumps[1]);
         Assert.Contains("HudView/Monster_health/health | UISlider", dumps[1]);
         Assert.Contains("Map/Roles/400_2 | ActionControler", dumps[1]);
@@ -43,8 +43,8 @@ public class FightTests
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\npress " + jineng + "btn_bigjineng\nwait 1\nrelease " + jineng + "btn_bigjineng\nwait 0.3\ndump\n" +
             "click " + jineng + "btn_jineng_roll\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
-        // Held, the normal attack (slot 0: 300 attack at 100% and 50 fixed, less the 600 defence: the least hurt) repeats on the monster beside the role.
-        Assert.Contains("HeadInfoItems/New Game Object/label | -1 | at (3.0,", dumps[0]);
+        // Held, the normal attack (slot 0: 300 attack at 100% and 50 fixed, less the 300 defence) repeats on the monster beside the role.
+        Assert.Contains("HeadInfoItems/New Game Object/label | -50 | at (3.0,", dumps[0]);
         Assert.Contains("Map/Roles/100_10001 | MeControler", dumps[0]);
         Assert.Contains("PlayerDeathController | MeAiController | at (2.0, 0.0, 5.0)", dumps[0]);
         // The roll (slot 8) carries the role its movement, 3 units, the way it faces.

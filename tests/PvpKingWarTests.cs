@@ -19,8 +19,8 @@ public class PvpKingWarTests
         string output = Game.PlayFromCity(Fight + "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 2\ndump\nclick " +
             R + "AutoGoCity/btn_back\nwait 1\ndump", out server, Started);
         string[] dumps = output.Split("end dump");
-        // The countdown over (65_9), the skill hits the opponent (700: the role's attack 300 at 200% and 100 fixed; 4_4 gives him no defence); the server ends the fight (65_10: won) and raises my grade (65_11).
-        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/kingwar/sld_hp/hp | 1300/2000", dumps[0]);
+        // The countdown over (65_9), the skill hits the opponent (400: the role's attack 300 and 100 fixed; 4_4 gives him no defence); the server ends the fight (65_10: won) and raises my grade (65_11).
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/kingwar/sld_hp/hp | 1600/2000", dumps[0]);
         Assert.Contains(R + "title | " + Game.Word("PvPDuelResultView_100"), dumps[0]);
         Assert.Contains(R + "jifen | [03cc04]+200", dumps[0]);
         Assert.Contains(R + "phase | 7/11", dumps[0]);
