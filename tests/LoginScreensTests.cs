@@ -73,16 +73,16 @@ public class LoginScreensTests
         string server;
         string output = Game.PlayFromCity("click " + V + "city/BaseLayer/MainView(Clone)/BottomRight/btn_fabao\nwait 1\nclick " + T
             + "trumplist/pets/right/container/12001\nwait 0.3\nclick " + T + "trumpOperation/trumpinfo/info/btn_cn\nwait 0.5\nclick " + C + "btn_ok\nwait 0.2\n"
-            + "input " + C + "input 青羽\nclick " + C + "btn_ok\nwait 0.5\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n", out server);
+            + "input " + C + "input 碧羽\nclick " + C + "btn_ok\nwait 0.5\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("viewtree/Message/message | " + Game.Word("ChangeNameView_100"), dumps[0]);
         Assert.Contains(C + "money | 50", dumps[0]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("ChangeNameControl_100"), 50), dumps[0]);
-        Assert.Contains("recv 38_25 00000001" + "0006" + Hex("青羽"), server);
+        Assert.Contains("recv 38_25 00000001" + "0006" + Hex("碧羽"), server);
         Assert.DoesNotContain(C, dumps[1]);
         // The trump updated with its new name (38_8) shows it in the list and the info.
-        Assert.Contains(T + "trumplist/pets/right/container/12001/name | [FFFFFF]青羽[-]", dumps[1]);
-        Assert.Contains(T + "trumpOperation/info/name/label | [FFFFFF]青羽[-]", dumps[1]);
+        Assert.Contains(T + "trumplist/pets/right/container/12001/name | [FFFFFF]碧羽[-]", dumps[1]);
+        Assert.Contains(T + "trumpOperation/info/name/label | [FFFFFF]碧羽[-]", dumps[1]);
         Assert.Contains("/lingshi/value | 628", dumps[1]);
     }
 }
