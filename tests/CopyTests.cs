@@ -47,21 +47,23 @@ public class CopyTests
     }
 
     [Fact]
-    public void SweepingAllTheRunsLeftWantsVigourAndOneSweepPaysForTheTicketInDiamonds()
+    public void SweepingAllTheRunsLeftBuysTheVigourItWantsAndGoesOnToPayForTheTicketsInDiamonds()
     {
         const string Detail = V + "HighLayer/CopyDetailView(Clone)/";
         string server;
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\nclick " + Points + "17001\nwait 0.5\n" +
-            "click " + Detail + "btn_fast_fight10\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_cancel\n" +
-            "click " + Detail + "btn_fast_fight1\nwait 0.5\ndump\nclick " + V + "ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 1\ndump", out server);
+            "click " + Detail + "btn_fast_fight10\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
+            "wait 0.5\ndump\nclick " + V + "ConfirmView2(Clone)/tanchuang1/btn_ok\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Four runs left at 6 vigour each, 10 held: the buy-vigour offer at the stand-in's price.
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("RoleControl_100"), 20), dumps[0]);
-        // One run: vigour enough, no ticket in the bag: its price in diamonds (SysPriceVo 1100).
-        Assert.Contains("ConfirmView2(Clone)/tanchuang1/tips | " + string.Format(Game.Word("FastFightView_700"), "扫荡券", 10), dumps[1]);
+        // Bought for the sweep (3_40 from 1), the sweep goes on by itself: vigour enough now, no ticket in the bag: the four
+        // tickets' price in diamonds (SysPriceVo 1100).
+        Assert.Contains("recv 3_40 01", server);
+        Assert.Contains("ConfirmView2(Clone)/tanchuang1/tips | " + string.Format(Game.Word("FastFightView_700"), "扫荡券", 40), dumps[1]);
         Assert.Single(System.Text.RegularExpressions.Regex.Matches(server, "recv 8_15"));
-        Assert.Contains("recv 8_15 0000426901", server);
+        Assert.Contains("recv 8_15 0000426904", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/win/title | " + Game.Word("CopyControl_100"), dumps[2]);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/2/item_name_2 | 法力瓶", dumps[2]);
     }

@@ -8,6 +8,7 @@ using com.game.module.test;
 using com.game.Public.Confirm;
 using com.game.Public.Message;
 using com.game.Public.Revive;
+using Com.Game.Module.Copy;
 using com.game.vo;
 using com.net.interfaces;
 using PCustomDataType;
@@ -158,6 +159,10 @@ namespace Com.Game.Module.Role
             if (msg.code != 0)
             {
                 ErrorCodeManager.ShowError(msg.code);
+            }
+            else if (msg.type == (byte)RoleMode.BuyVigourFrom.FAST_FIGHT)
+            {
+                Singleton<FastFightHelp>.Instance.buyVigourFastFight();
             }
         }
 
