@@ -45,7 +45,8 @@ public class GrowthTests
         Assert.Contains(Spirit + "/Power/middle/title/name | 雷界战力：200", output);
         Assert.Contains(Spirit + "/Power/left/holeList/3/desc | [03cc04]可镶嵌[-]", output);
         Assert.Contains(Bag + "/bag/ScrollView/Grid/0000/icon | UISprite(16303)", output);
-        Assert.Contains(Bag + "/bag/ScrollView/Grid/0001/num | 3", output);
+        Assert.Contains(Bag + "/bag/ScrollView/Grid/0001/num | 3", output.Split("end dump")[0]);
+        Assert.Contains(Bag + "/bag/ScrollView/Grid/0001/num | \n", output.Split("end dump")[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("PowerBagView_100"), output);
         Assert.Contains(Bag + "/left/PowerTipsView(Clone)/top/name | [b258f7]雷霆之甲[-]", output);
         Assert.Contains(Bag + "/left/PowerTipsView(Clone)/power_item/attr/suitAttr | [a3a3a3]2件：攻击 +50", output);

@@ -41,11 +41,16 @@ namespace com.game.module.test
         {
             UISprite icon = NGUITools.FindInChild<UISprite>(slot, ItemContainer.IC_ICON);
             UISprite frame = NGUITools.FindInChild<UISprite>(slot, ItemContainer.IC_COLOR_BORDER);
+            UILabel num = NGUITools.FindInChild<UILabel>(slot, ItemContainer.IC_NUM);
             int iconId = 0;
             int color = 1;
             if (id != EMPTY_ICON)
             {
                 GetIcon(id, type, out iconId, out color);
+            }
+            else if (num != null)
+            {
+                num.text = string.Empty;
             }
             if (icon != null)
             {
