@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy's rune page: an inlaid rune raised and removed, the one-key inlay, and the one-key raise, with runes to raise and with none.</summary>
+/// <summary>J13 alchemy's rune page: an inlaid rune raised and removed, another kind inlaid, the one-key inlay, and the one-key raise, with runes to raise and with none.</summary>
 public class AlchemyRuneTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -13,7 +13,8 @@ public class AlchemyRuneTests
         string server;
         string output = Game.PlayFromCity(Open + "click " + Rune + "down/scrollView/Grid/13904\nclick " + Rune + "tips/btn_2\nwait 0.5\n"
             + "click " + Rune + "five/1/item\ndump\nclick " + Rune + "tips/btn_1\nwait 0.5\ndump\n"
-            + "click " + Rune + "five/1/item\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\nclick " + Rune + "btn_onekey_on\nwait 0.5\ndump", out server);
+            + "click " + Rune + "five/1/item\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\n"
+            + "click " + Rune + "down/scrollView/Grid/10003\ndump\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\nclick " + Rune + "btn_onekey_on\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(Rune + "tips/btn_2/label | " + Game.Word("RuneView_900"), dumps[0]);
         Assert.Contains(Rune + "tips/btn_1/label | 升级", dumps[0]);
@@ -23,8 +24,12 @@ public class AlchemyRuneTests
         Assert.Contains(Rune + "five/1/attrs | [03cc04]" + Game.Word("RuneView_300") + "[-]", dumps[2]);
         Assert.Contains(Rune + "down/scrollView/Grid/13909/icon | UISprite(13101)", dumps[2]);
         Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：0", dumps[2]);
+        Assert.Contains(Rune + "tips/name | [03cc04]攻击符文[-]", dumps[3]);
+        Assert.Contains(Rune + "tips/attr | 攻击：+20", dumps[3]);
+        Assert.Contains("recv 14_21 0000271b00002713", server);
+        Assert.Contains(Rune + "five/1/attrs/title | [03cc04]攻击符文[-]", dumps[4]);
         Assert.Contains("recv 14_24 0000271b010000", server);
-        Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：3", dumps[3]);
+        Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：3", dumps[5]);
     }
 
     [Fact]
