@@ -11,9 +11,10 @@ public class TrumpTests
     public void ThePlayerSummonsAPetFeedsExpPillsEquipsAndMarksItSeesItsGroupAndCannotRaiseAStarWithoutSoulStones()
     {
         string server;
-        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\n"
+        // The shown pet's model plays an attack when tapped (its model's states in the action table), 白泽's first.
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_fabao\nwait 1\nclick " + View + "/trumplist/pets/left/modelContianer\n"
             + "click " + View + "/trumplist/pets/right/container/12002\nwait 1\nclick AppStart/uiroot(Clone)/viewtree/TopLayer/CommonGetTreasureView(Clone)/mask\n"
-            + "click " + View + "/trumplist/pets/right/container/12001\nwait 1\n"
+            + "click " + View + "/trumplist/pets/right/container/12001\nwait 1\nclick " + View + "/trumplist/pets/left/modelContianer\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/function/evolve\nwait 0.3\ndump\n"
             + "click " + View + "/trumpOperation/trumpinfo/info/btn_expItem\nwait 1\nclick " + Exp + "/tab/ckb_lingbao\nwait 0.3\n"
             + "click " + Exp + "/window/TrumpsScrollView/Grid/0\nclick " + Exp + "/window/btn_close\nwait 0.5\ndump\n"
