@@ -59,7 +59,8 @@ public class RedPacketTests : IClassFixture<RedPacketRun>
         string output = Game.PlayFromCity("click " + RedPacketRun.Main + "Bottom/hongbaoTips\nwait 0.5\nclick " + rob + "left/rob/seeOther\nwait 0.5\ndump\n" +
             "click " + rob + "left/rob/seeOther\nwait 0.3\ndump\nclick " + rob + "left/btn_close\nclick " + RedPacketRun.Main + "TopRight/vertical/btn_gongneng/function/grid/btn_hongbao\n" +
             "wait 0.5\nclick " + RedPacketRun.City + "RedPacketView(Clone)/left/function/record\nwait 0.5\ndump\nclick " + records + "receive\nwait 0.5\n" +
-            "click " + records + "ScrollView/Grid/0001,27000\nwait 0.5\ndump", out server);
+            "click " + records + "ScrollView/Grid/0001,27000\nwait 0.5\ndump\nclick " + rob + "left/btn_close\nclick " + records + "ScrollView/Grid/0000,27001\nwait 0.3\n" +
+            "click " + rob + "left/rob/btn_action\nwait 0.5\ndump\nclick " + rob + "left/btn_close\nclick " + records + "ScrollView/Grid/0001,27000/name\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The shares asked for (54_6, page 1) slide in beside the packet; a second tap slides them away.
         Assert.Contains("recv 54_6 0000697901", server);
@@ -73,5 +74,11 @@ public class RedPacketTests : IClassFixture<RedPacketRun>
         Assert.Contains(records + "ScrollView/Grid/0001,27000/money | 66", dumps[3]);
         Assert.Contains("recv 54_5 00006978", server);
         Assert.Contains("RedPacketRobView(Clone)/left/alert/content | 新年快乐", dumps[3]);
+        // The one to take opens with its rob button and is robbed (54_9), its record then by its money; a sender's name opens his info (3_3).
+        Assert.Contains("recv 54_9 00006979", server);
+        Assert.Contains(rob + "left/alert/num | 58", dumps[4]);
+        Assert.Contains(records + "ScrollView/Grid/0000,27001/money | 58", dumps[4]);
+        Assert.Contains("recv 3_3 0000000000004e22", server);
+        Assert.Contains("RoleView(Clone)/EquipList(Clone)/Background/rname | Lv.38 赵灵儿", dumps[5]);
     }
 }

@@ -348,6 +348,7 @@ namespace Assets.Scripts.com.game.module.RedPacket
                 time.text = TimeUtil.GetTimeYyyymmdd(dataObj.time);
                 name.text = String.Format("【{0}】", dataObj.name);
                 name.autoResizeBoxCollider = true;
+                name.GetComponent<UIWidgetContainer>().onClick = onNameClick;
                 switch ((RedPacketStatus)dataObj.recvState)
                 {
                     case RedPacketStatus.CanGet:
