@@ -48,8 +48,9 @@ public class LoginScreensTests
             + "input " + Create + "/inp_name ★★\nclick " + Create + "/btn_create\nwait 0.3\ndump\n"
             + "click " + Create + "/jobs/3\nclick " + Create + "/jobs/2\ninput " + Create + "/inp_name 云风\nclick " + Create + "/btn_create\nwait 3\ndump\n", out server,
             File.ReadAllText(Path.Combine(Game.Root, "stubs", "GameServer", "newrole.scenario")));
-        // The view opens with a random name of RandomName's pools.
+        // The view opens with a random name of RandomName's pools and the job that goes without a choice (1) chosen.
         Assert.Matches(Create.Replace("(", "\\(").Replace(")", "\\)") + "/inp_name \\| \\S+\n", output.Split("end dump")[0].Replace("\r", ""));
+        Assert.Contains(Create + "/jobs/1 | True", output.Split("end dump")[0]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("RoleCreateView_100"), output);
         Assert.Contains("recv 1_3 0006" + Hex("云风") + "02", server);
         Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);

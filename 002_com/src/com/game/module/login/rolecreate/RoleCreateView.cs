@@ -41,6 +41,7 @@ namespace com.game.module.login.rolecreate
 
         protected override void HandleAfterOpenView()
         {
+            jobs[0].value = true;
             RandomOnClick(null);
         }
 
