@@ -26,7 +26,7 @@ public class ExperienceTests
     public void TheResourceFightShowsItsResourcesAndRewardsAndADrawIsMade()
     {
         string server;
-        string output = Game.PlayFromCity(ResourceFight + "click " + R + "rule\nwait 0.2\ndump\nclick " + R + "btnDraw\nwait 7\ndump", out server);
+        string output = Game.PlayFromCity(ResourceFight + "click " + R + "rule\nwait 0.2\ndump\nclick " + R + "btnDraw\nwait 7\ndump\nclick " + R + "0\nwait 2\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 80_1", server);
         Assert.Contains(R + "model1/name | 玄铁矿", dumps[0]);
@@ -37,6 +37,11 @@ public class ExperienceTests
         Assert.Contains("recv 80_2 0101", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 法力瓶", output);
         Assert.Contains(R + "itemCount | " + Game.Word("ResourceFightView_700"), dumps[1]);
+        // A resource's link takes the role to the map where it lies (城外), which it names alone: the role stays at its born point, short of the way back.
+        Assert.Contains("recv 4_1 00001389", server);
+        Assert.DoesNotContain("recv 4_1 00002710", server);
+        Assert.Contains("Map/Roles/300_5002 |", dumps[2]);
+        Assert.Matches(@"Map/Roles/100_10001 \|[^\n]* at \(5\.0, 0\.0, 5\.0\)", dumps[2]);
     }
 
     [Fact]

@@ -119,7 +119,12 @@ namespace com.game.autoroad
             }
             else
             {
-                moveTo(AppMap.Instance.me.Controller as ActionControler, new Vector3(vo.x * TileConstant.TILE_SIZE, 0, vo.y * TileConstant.TILE_SIZE), _targetCallback);
+                // Tile (0,0) with no NPC names just the map (the resource fight's and the wild boss's links): its born point,
+                // where entering the map at (0,0) puts the role (MapControl.EnterMap).
+                MapDataVo mapData = AppMap.Instance.mapParser.mapDataVo;
+                MapElementVo born = vo.x == 0 && vo.y == 0 && mapData != null ? mapData.getBornPointVo() : null;
+                Vector3 target = born != null ? new Vector3(born.x, 0, born.z) : new Vector3(vo.x * TileConstant.TILE_SIZE, 0, vo.y * TileConstant.TILE_SIZE);
+                moveTo(AppMap.Instance.me.Controller as ActionControler, target, _targetCallback);
             }
         }
 
