@@ -23,7 +23,7 @@ public class CopyTests
             "click " + Award + "win/bottom/btn_close\nwait 2\n" +
             "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
             "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump\n" +
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\nclick " + Points + "17001\nwait 0.3\n" +
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\nclick " + Points + "17002\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The chapter's three stars open its first chest: taken (8_26), it shows as taken.
@@ -41,7 +41,8 @@ public class CopyTests
         Assert.Contains("recv 8_4", server);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[3]);
         Assert.DoesNotContain("CopyAwardView(Clone)", dumps[3]);
-        // The copy entered again in the same run is won with the skills as well.
+        // The next copy 青丘·狐林 (17002), entered in the same run, is won with the skills as well.
+        Assert.Contains("recv 4_1 0000426a", server);
         Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[4]);
         Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(server, "recv 4_15").Count);
     }
