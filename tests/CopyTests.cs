@@ -9,6 +9,7 @@ public class CopyTests
     private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
     private const string Chest = V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelTop/jiangli/box/1";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
+    private const string Stop = V + "battle/BaseLayer/BattleView(Clone)/top/btn_stop";
 
     [Fact]
     public void APointIsEnteredWonAndLeftForTheCity()
@@ -24,7 +25,8 @@ public class CopyTests
             "click " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\nclick " + Award + "cards/3/Beimian\nwait 0.5\n" +
             "click " + Award + "win/bottom/btn_close\nwait 1.5\ndump\n" +
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\nclick " + Points + "17001\nwait 0.3\n" +
-            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Stop + "\ndump\nwait 2.5\ndump\nclick " + Stop + "\nwait 0.2\ndump\n" +
+            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The chapter's three stars open its first chest: taken (8_26), it shows as taken.
         Assert.Contains("recv 8_26 000006a501", server);
@@ -41,8 +43,13 @@ public class CopyTests
         Assert.Contains("recv 8_4", server);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[3]);
         Assert.DoesNotContain("CopyAwardView(Clone)", dumps[3]);
-        // The copy entered again in the same run is won with the skills as well.
-        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[4]);
+        // Paused on entering again, the fight stands still: the roles neither move nor bite (no new hurt), the
+        // numbers do not float on; resumed, the clock goes on from where it stood and the copy is won with the skills.
+        Func<string, string[]> fight = dump => Array.FindAll(dump.Split('\n'), l => l.StartsWith("Map/Roles/") || l.StartsWith("HeadInfoItems"));
+        Assert.Contains("MonsterAiController | at (3.0, 0.0, 5.0)", dumps[4]);
+        Assert.Equal(fight(dumps[4]), fight(dumps[5]));
+        Assert.Matches("BattleView\\(Clone\\)/top/time \\| 02:5[89]", dumps[6]);
+        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[7]);
         Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(server, "recv 4_15").Count);
     }
 

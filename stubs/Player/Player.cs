@@ -12,6 +12,8 @@ using UnityEngine;
 public static class Player
 {
     private static readonly BlockingCollection<string> commands = new BlockingCollection<string>();
+    /// <summary>The clock that waits run on: the game's time, and real time while the game's time stands still (timeScale 0).</summary>
+    private static double played;
 
     public static int Main(string[] args)
     {
@@ -43,7 +45,7 @@ public static class Player
         while (!Host.QuitRequested)
         {
             string command;
-            while (Time.time >= waitUntil && commands.TryTake(out command))
+            while (played >= waitUntil && commands.TryTake(out command))
             {
                 if (command == "quit")
                 {
@@ -52,6 +54,7 @@ public static class Player
                 waitUntil = Run(command);
             }
             Host.Frame();
+            played += (Time.timeScale > 0 ? Time.timeScale : 1.0) / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
             next += 1.0 / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
             double ahead = next - clock.Elapsed.TotalSeconds;
             if (ahead > 0)
@@ -87,7 +90,7 @@ public static class Player
         switch (parts[0])
         {
             case "wait":
-                return Time.time + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
+                return played + double.Parse(parts[1], System.Globalization.CultureInfo.InvariantCulture);
             case "click":
                 GameObject target = Find(command.Substring(6));
                 if (target != null && Touchable(target))

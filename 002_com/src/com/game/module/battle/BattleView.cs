@@ -41,7 +41,7 @@ namespace com.game.module.battle
         public Vector3 timePos;
         public Vector3 zantingPos;
         public int _guideStage;
-        /// <summary>The battle is paused: the skill buttons do nothing.</summary>
+        /// <summary>The battle is paused: its time stands still and the skill buttons do nothing.</summary>
         public bool Stop;
         private GameObject top;
         private GameObject dropItem;
@@ -121,6 +121,10 @@ namespace com.game.module.battle
 
         protected override void HandleBeforeCloseView()
         {
+            if (Stop)
+            {
+                StopGame(null);
+            }
             foreach (BattleViewNode node in Nodes())
             {
                 node.CloseView();
@@ -218,10 +222,11 @@ namespace com.game.module.battle
             NGUITools.FindInChild<UILabel>(dropItem, "num").text = dropNum.ToString();
         }
 
-        /// <summary>Pauses or resumes the battle.</summary>
+        /// <summary>Pauses or resumes the battle: the game's time stops, and with it all that moves and bites.</summary>
         public void StopGame(GameObject go)
         {
             Stop = !Stop;
+            Time.timeScale = Stop ? 0 : 1;
         }
 
         public void HideHalfAiStatus()
