@@ -37,6 +37,8 @@ public class AdventureTests
         const string F = V + "battle/BaseLayer/BattleView(Clone)/adventure/";
         Assert.Contains(F + "lv | 38", output);
         Assert.Contains(F + "sld_hp/hp | 100/5000", output);
+        // Its pause button shows beside the time (the top bar with the copies' own is hidden).
+        Assert.Contains(V + "battle/BaseLayer/BattleView(Clone)/btn_stop2 | Button", output);
         // The fight's time is set before it is first read: the fight is not lost on opening.
         Assert.DoesNotContain("recv 40_3", server);
     }

@@ -50,6 +50,7 @@ namespace Com.Game.Module.Adventure
         {
             remainTimeLabel = label;
             _btnStop = stop;
+            _btnStop.SetActive(true);
             _btnStop.onClick = Singleton<BattleView>.Instance.StopGame;
         }
 
