@@ -7,6 +7,7 @@ public class ClimbTowerTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string T = V + "city/MiddleLayer/ClimbTowerView(Clone)/";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
+    private const string P = V + "TopUILabyer/LingBaoGroupPanel(Clone)/";
 
     [Fact]
     public void TheTowerListsItsLayersRefusesAResetAndItsFirstLayerIsWon()
@@ -17,7 +18,7 @@ public class ClimbTowerTests
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 0.5\n" +
             "click " + T + "Main/rule\nclick " + T + "Main/btn_cxks\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.2\n" +
             "click " + T + "Main/Items/Grid/1\nwait 0.3\ndump\nclick " + T + "Info/btn_fight\nwait 0.3\n" +
-            "click " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\n" +
+            "click " + P + "function/rent\nwait 0.3\ndump\nclick " + P + "btn_ok\nwait 1\n" +
             "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 8_20", server);
@@ -29,9 +30,14 @@ public class ClimbTowerTests
         Assert.Contains("recv 8_22", server);
         Assert.Contains("viewtree/Message/message | 今日重置次数已用完", dumps[1]);
         Assert.Contains(T + "Info/fb_lvl | " + Game.Word("ClimbTowerInfoView_100") + "1", dumps[1]);
+        // The group panel's rent tab (J12) asks for the trumps to rent (38_15) and lists them.
+        Assert.Contains("recv 38_15", server);
+        Assert.DoesNotContain("WaitingView", dumps[2]);
+        Assert.Contains(P + "LingBaoGroup/right/fabao/ScrolView/rent/item(Clone)/icon | UISprite(12003)", dumps[2]);
+        Assert.Contains(P + "LingBaoGroup/right/fabao/ScrolView/rent/item(Clone)/lv/lv | Lv.15", dumps[2]);
         Assert.Contains("recv 4_1 0000445d", server);
         Assert.Contains("recv 4_15", server);
-        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[2]);
+        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
     }
 
     [Fact]

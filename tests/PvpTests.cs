@@ -137,7 +137,8 @@ public class PvpTests
     public void ZifuShowsItsHolesStartsARefineAndGivesItsRewardsOnceDone()
     {
         string server;
-        string output = Game.PlayFromCity(ZiFu + "dump\nclick " + Z + "left/btn_start\nwait 0.3\ndump\nwait 4\nclick " + Z + "left/refresh/btn_refresh\nwait 0.5\ndump", out server);
+        string output = Game.PlayFromCity(ZiFu + "click " + Z + "left/Grid/0\nwait 0.3\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
+            "click " + Z + "left/btn_start\nwait 0.3\ndump\nwait 4\nclick " + Z + "left/refresh/btn_refresh\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         // Its row (guide id 108) opens the view: the state asked for (60_1) shows the level, the refines left and the holes' goods.
         Assert.Contains(E + "right/Grid/9/title | 紫府", dumps[0]);
@@ -146,6 +147,12 @@ public class PvpTests
         Assert.Contains(Z + "left/Grid/item/icon | UISprite(12022)", dumps[0]);
         Assert.Contains(Z + "left/Grid/item/lockdesc | " + string.Format(Game.Word("ZiFuView_1200"), 40), dumps[0]);
         Assert.Contains(Z + "right/slider/time | [FED600]" + Game.Word("ZiFuView_2100") + "[-]", dumps[0]);
+        // The locked diamond hole asks its price (SysZifuUnlockVo 4) and opens (60_7): its goods show, 578 diamonds left.
+        Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("ZiFuView_1400"), 100, 1), dumps[0]);
+        Assert.Contains("recv 60_7 01", server);
+        Assert.Contains(Z + "left/holenum | " + string.Format(Game.Word("ZiFuView_400"), 3, 4), dumps[1]);
+        Assert.Contains(Z + "left/Grid/0/icon | UISprite(12022)", dumps[1]);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 578", dumps[1]);
         // With a trump in its defense group (38_14 type 5), the start sends it (60_3); the refine runs its three seconds.
         Assert.Contains("recv 60_3 0001010100010100000001", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("ZiFuControl_100"), dumps[1]);

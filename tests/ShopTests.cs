@@ -71,13 +71,18 @@ public class ShopTests
         const string Store = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/NPCShopView(Clone)/duihuan/StoreView";
         string server;
         string output = Game.PlayFromCity("touch 870 380\nwait 2\nclick " + Store + "/mainView/temp/btn_refresh\ndump\n" +
-            "click " + Store + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Store + "/alertView/btn_buy\nwait 0.5\ndump", out server);
+            "click " + Store + "/mainView/right/goodsListContainer/grid/01\nwait 0.2\nclick " + Store + "/alertView/btn_buy\nwait 0.2\n" +
+            "click " + Store + "/mainView/right/goodsListContainer/grid/01(Clone)\nwait 0.2\nclick " + Store + "/alertView/btn_buy\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 5_9 09", server);
         Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01(Clone)/mz | 洗练石×1", dumps[0]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("StoreShopView.refreshOver"), dumps[0]);
         Assert.Contains("recv 5_10 09010000714a", server);
         Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01/allNum | " + Game.Word("NPCShopView_100") + "[03cc04]2/5", dumps[1]);
+        // The second goods bought (its place 2) is answered for itself: its message, sold out, the first's count kept.
+        Assert.Contains("recv 5_10 09020000714b", server);
+        Assert.Contains("viewtree/Message/message | " + Game.Word("StoreMode_200") + "洗练石[03cc04]X1", dumps[1]);
+        Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01(Clone)/sellout", dumps[1]);
     }
 
     [Fact]

@@ -7,6 +7,7 @@ public class TeamCopyTests
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string C = V + "city/MiddleLayer/TeamCopyView(Clone)/";
     private const string M = V + "city/MiddleLayer/TeamCopyMatchView(Clone)/";
+    private const string K = V + "city/MiddleLayer/TeamCopyFirstKillView(Clone)/";
     private const string Award = V + "MiddleLayer/CopyAwardView(Clone)/";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
 
@@ -18,7 +19,7 @@ public class TeamCopyTests
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/3/join\nwait 0.5\n" +
             "click " + C + "rule\nclick " + C + "scrollView/grid/item(Clone)\nclick " + C + "scrollView/grid/item/firstkill\nwait 0.3\ndump\n" +
-            "click " + V + "city/MiddleLayer/TeamCopyFirstKillView(Clone)/btn_close\n" +
+            "click " + K + "btn_close\nclick " + C + "scrollView/grid/item(Clone)/firstkill\nwait 0.3\ndump\nclick " + K + "btn_close\n" +
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
             // The award's close shows 4 to 5 s after the second skill (the monster's random start moves its death): it is clicked at 6.
             "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 6\ndump\n" +
@@ -32,14 +33,19 @@ public class TeamCopyTests
         Assert.Contains("RulesView(Clone)/tip/tip | 组队或匹配进入多人副本", dumps[0]);
         Assert.Contains("recv 49_11 00004651", server);
         Assert.Contains("TeamCopyFirstKillView(Clone)/has/item1/name | 李逍遥", dumps[0]);
+        // The locked copy's first killers are its own (49_11 for 18002): none yet, its first-kill reward instead.
+        Assert.Contains("recv 49_11 00004652", server);
+        Assert.Contains(K + "title | 天魔洞·深处", dumps[1]);
+        Assert.Contains(K + "none/item1/num | 10", dumps[1]);
+        Assert.DoesNotContain(K + "has", dumps[1]);
         Assert.Contains("recv 49_4 00004651", server);
-        Assert.Contains(M + "main/20001/has/name | 李逍遥", dumps[1]);
+        Assert.Contains(M + "main/20001/has/name | 李逍遥", dumps[2]);
         Assert.Contains("recv 49_2 0200004651", server);
-        Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[2]);
-        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
+        Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[3]);
+        Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[4]);
         // The match ended as the team's copy began (49_6): back in the city the team copy shows without the match view.
-        Assert.Contains(C + "scrollView/grid/item/time", dumps[4]);
-        Assert.DoesNotContain("TeamCopyMatchView", dumps[4]);
+        Assert.Contains(C + "scrollView/grid/item/time", dumps[5]);
+        Assert.DoesNotContain("TeamCopyMatchView", dumps[5]);
     }
 
     [Fact]
