@@ -54,8 +54,9 @@ public static class Player
                 waitUntil = Run(command);
             }
             Host.Frame();
-            played += (Time.timeScale > 0 ? Time.timeScale : 1.0) / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
-            next += 1.0 / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
+            double frame = 1.0 / (Application.targetFrameRate <= 0 ? 30 : Application.targetFrameRate);
+            played += (Time.timeScale > 0 ? Time.timeScale : 1.0) * frame;
+            next += frame;
             double ahead = next - clock.Elapsed.TotalSeconds;
             if (ahead > 0)
             {
