@@ -14,7 +14,8 @@ public class AlchemyRuneTests
         string output = Game.PlayFromCity(Open + "click " + Rune + "down/scrollView/Grid/13904\nclick " + Rune + "tips/btn_2\nwait 0.5\n"
             + "click " + Rune + "five/1/item\ndump\nclick " + Rune + "tips/btn_1\nwait 0.5\ndump\n"
             + "click " + Rune + "five/1/item\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\n"
-            + "click " + Rune + "down/scrollView/Grid/10003\ndump\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\nclick " + Rune + "btn_onekey_on\nwait 0.5\ndump", out server);
+            + "click " + Rune + "down/scrollView/Grid/10003\ndump\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\n"
+            + "click " + Rune + "five/1/item\nclick " + Rune + "tips/btn_2\nwait 0.5\ndump\nclick " + Rune + "btn_onekey_on\nwait 0.5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains(Rune + "tips/btn_2/label | " + Game.Word("RuneView_900"), dumps[0]);
         Assert.Contains(Rune + "tips/btn_1/label | 升级", dumps[0]);
@@ -28,8 +29,11 @@ public class AlchemyRuneTests
         Assert.Contains(Rune + "tips/attr | 攻击：+20", dumps[3]);
         Assert.Contains("recv 14_21 0000271b00002713", server);
         Assert.Contains(Rune + "five/1/attrs/title | [03cc04]攻击符文[-]", dumps[4]);
+        // taken out again, the 攻击符文 comes back as itself: three in the bag
+        Assert.Contains("recv 14_22 0000271b0001ae7b", server);
+        Assert.Contains(Rune + "down/scrollView/Grid/10003/num | 3", dumps[5]);
         Assert.Contains("recv 14_24 0000271b010000", server);
-        Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：3", dumps[5]);
+        Assert.Contains(Rune + "equipList/10011/desc1 | 符文总等级：3", dumps[6]);
     }
 
     [Fact]

@@ -53,10 +53,13 @@ public class EquipUpgradeTests
         Assert.Contains("recv 38_5 000000000101", server);
         Assert.Contains(skill + "1/level | Lv.2", dumps[1]);
         Assert.Contains(skill + "pointvalue | 0", dumps[1]);
+        // the skill's 100 gold paid, then the points' 20 diamonds
+        Assert.Contains("TopLayer/MoneyView(Clone)/huangjin/value | 12245", dumps[1]);
         Assert.Contains("viewtree/Message/message | " + Game.Word("TrumpSkillView_700"), dumps[2]);
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | 是否花费20钻石购买10点技能点？今日还可购买3次", dumps[2]);
         Assert.Contains("recv 38_12", server);
         Assert.Contains(skill + "pointvalue | 10", dumps[3]);
+        Assert.Contains("TopLayer/MoneyView(Clone)/lingshi/value | 658", dumps[3]);
     }
 
     [Fact]

@@ -24,6 +24,8 @@ public class MarryTests
         Assert.Contains("recv 61_10 02", server);
         Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 喜糖礼盒", dumps[2]);
         Assert.Contains("MarryPrayChat(Clone)/chatList/grid/0/name | [1094df]云中君", dumps[2]);
+        // its 20 diamonds paid
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 658", dumps[2]);
         Assert.DoesNotContain("MarryPropose(Clone)", dumps[2]);
         // one wish only: the other buttons are shut; the groom's head shows his info (3_3)
         Assert.DoesNotContain("recv 61_10 03", server);
@@ -71,10 +73,11 @@ public class MarryTests
         Assert.Contains("recv 61_15 0000000000004e21", server);
         Assert.Contains(invite + "myInvite | 我邀请了2人，已到场0人", dumps[1]);
         Assert.Contains(invite + "panel0/scroll/grid/0/name | 赵灵儿", dumps[1]);
-        // Another invitation's price (SysPriceVo 4506) asked, then bought (61_14: the limit 11).
+        // Another invitation's price (SysPriceVo 4506) asked, then bought (61_14: the limit 11, its 10 diamonds paid).
         Assert.Contains("ConfirmView(Clone)/tanchuang1/tips | " + string.Format(Game.Word("MarryInviteView_100"), "[FED600]10" + Game.Word("MarryInviteView_200") + "[-]"), dumps[2]);
         Assert.Contains("recv 61_14", server);
         Assert.Contains(invite + "btn_add/label | " + string.Format(Game.Word("MarryInviteView_600"), 2, 11), dumps[3]);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 668", dumps[3]);
         // one asking to come (阿奴) invited from the applications: she leaves them for the guests
         Assert.Contains("recv 61_15 0000000000004e24", server);
         Assert.Contains(invite + "panel1/scroll/grid/0/name | 拜月", dumps[4]);

@@ -43,6 +43,8 @@ public class RedPacketTests : IClassFixture<RedPacketRun>
         // the packet sent (27002) opens as the role's own, not the one robbed
         Assert.Contains("recv 54_4 0000697a", run.Server);
         Assert.Contains("RedPacketRobView(Clone)/left/rob/name | 【云中君】", run.Dumps[3]);
+        // its 100 diamonds paid
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 578", run.Dumps[3]);
     }
 
     [Fact]

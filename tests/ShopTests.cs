@@ -83,6 +83,8 @@ public class ShopTests
         Assert.Contains("recv 5_10 09020000714b", server);
         Assert.Contains("viewtree/Message/message | " + Game.Word("StoreMode_200") + "洗练石[03cc04]X1", dumps[1]);
         Assert.Contains(Store + "/mainView/right/goodsListContainer/grid/01(Clone)/sellout", dumps[1]);
+        // each paid for: 678 diamonds less the first's 20 and the second's 50
+        Assert.Contains(Store + "/mainView/temp/moneyValue | 608", dumps[1]);
     }
 
     [Fact]
