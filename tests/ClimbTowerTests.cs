@@ -8,6 +8,7 @@ public class ClimbTowerTests
     private const string T = V + "city/MiddleLayer/ClimbTowerView(Clone)/";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
     private const string P = V + "TopUILabyer/LingBaoGroupPanel(Clone)/";
+    private const string Pets = V + "battle/BaseLayer/BattleView(Clone)/pets/";
 
     [Fact]
     public void TheTowerListsItsLayersRefusesAResetAndItsFirstLayerIsWon()
@@ -19,7 +20,7 @@ public class ClimbTowerTests
             "click " + T + "Main/rule\nclick " + T + "Main/btn_cxks\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.2\n" +
             "click " + T + "Main/Items/Grid/1\nwait 0.3\ndump\nclick " + T + "Info/btn_fight\nwait 0.3\n" +
             "click " + P + "function/rent\nwait 0.3\ndump\nclick " + P + "btn_ok\nwait 1\n" +
-            "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
+            "click " + Pets + "group2/bg\nwait 0.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 5\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("recv 8_20", server);
         Assert.Contains(T + "Main/curLayer/label | 通天塔" + Game.Word("ClimbTowerMode_100") + "一" + Game.Word("ClimbTowerMode_200"), dumps[0]);
@@ -36,8 +37,12 @@ public class ClimbTowerTests
         Assert.Contains(P + "LingBaoGroup/right/fabao/ScrolView/rent/item(Clone)/icon | UISprite(12003)", dumps[2]);
         Assert.Contains(P + "LingBaoGroup/right/fabao/ScrolView/rent/item(Clone)/lv/lv | Lv.15", dumps[2]);
         Assert.Contains("recv 4_1 0000445d", server);
+        // The layer's fighting groups came on entry (38_13, J12): a tap on group 2 asks for it (38_24) and brings its trump out.
+        Assert.Contains("recv 38_24 02", server);
+        Assert.Contains("Map/Roles/402_2 | ActionControler", dumps[3]);
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains("recv 4_15", server);
-        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[3]);
+        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), dumps[4]);
     }
 
     [Fact]

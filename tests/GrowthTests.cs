@@ -192,7 +192,7 @@ public class GrowthTests
             + "click " + V + "city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid/item3/btn_enter\nwait 0.3\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\ndump\n"
             + "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\ndump\nclick " + Reward + "/top/rank_up/body/btn_danbei\nwait 1\ndump\n"
             + "click " + V + "city/MiddleLayer/FiveRefineView(Clone)/main/Items/Grid/item4/btn_enter\nwait 0.3\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1\n"
-            + "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\ndump", out server);
+            + "click " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 3\ndump\nclick " + Reward + "/top/rank_up/body/btn_duobei\nwait 1\ndump", out server);
         string[] dumps = output.Split("end dump");
         // The trial's map: the battle view with the trial's part, its guard 水灵 placed by the map.
         Assert.Contains("recv 4_1 00016b4b", server);
@@ -209,10 +209,14 @@ public class GrowthTests
         Assert.DoesNotContain("FiveRefineRewardView(Clone)", dumps[2]);
         // The trial's map left: the city with the trials, no battle view.
         Assert.Contains(V + "city/MiddleLayer/FiveRefineView(Clone)", dumps[2]);
+        Assert.Contains("FiveRefineView(Clone)/head/info/jingli | 精力：[03cc04]130/200[-]", dumps[2]);
         Assert.DoesNotContain("BattleView(Clone)", dumps[2]);
         // The fire trial (93004) is entered and won the same way, its reward shown.
         Assert.Contains("recv 4_1 00016b4c", server);
         Assert.Contains(Reward + "/top/wave | 2/10", dumps[3]);
+        // Its double reward taken (8_43 01) takes its 19 diamonds: 678 less 19.
+        Assert.Contains("recv 8_43 01", server);
+        Assert.Contains("MainView(Clone)/TopLeft/money/lingshi/value | 659", dumps[4]);
     }
 
     [Fact]
