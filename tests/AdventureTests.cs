@@ -44,15 +44,17 @@ public class AdventureTests
     }
 
     [Fact]
-    public void TheOpponentStandsKilledItWinsTheFightAndTheRoleLeavesForTheCity()
+    public void TheOpponentFightsBackKilledItWinsTheFightAndTheRoleLeavesForTheCity()
     {
         string server;
-        string output = Game.PlayFromCity(Fight + "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 1\ndump\nwait 4\ndump", out server);
+        string output = Game.PlayFromCity(Fight + "wait 2.5\nclick " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 1\ndump\nwait 4\ndump", out server);
         string[] dumps = output.Split("end dump");
         Assert.Contains("Map/Roles/100_4294967295 | PlayerControler", dumps[0]);
+        Assert.Contains(V + "30021(Clone)", dumps[0]);
         Assert.Contains("BattleView(Clone)/adventure/sld_hp/hp | 0/5000", dumps[1]);
         // Won with time left on the server's clock (it ticks from 1_0): the won adventure comes back (40_3), then the city.
-        Assert.Matches("recv 40_3 01[0-9a-f]{4}00002710", server);
+        // The countdown run, the opponent fights back: the role's health that goes with it is short of full (10000).
+        Assert.InRange(Convert.ToInt32(server.Substring(server.IndexOf("recv 40_3 01") + 16, 8), 16), 1, 9999);
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 40_3") + 1, int.MaxValue);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", dumps[2]);
     }

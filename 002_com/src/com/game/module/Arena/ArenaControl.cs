@@ -35,12 +35,15 @@ namespace Com.Game.Module.Arena
             PlaceBeforeMe(Singleton<ArenaMode>.Instance.baseVsPlayerAttr);
         }
 
-        /// <summary>Places a fighter of the other camp one step before the player (the arena's hero, shenmodian's defender, the adventure's opponent).</summary>
+        /// <summary>Places a fighter of the other camp one step before the player (the arena's hero, shenmodian's defender, the adventure's opponent), who fights once the arena's countdown has run.</summary>
         internal static void PlaceBeforeMe(PlayerVo vo)
         {
+            ShenMoDianMode mode = Singleton<ShenMoDianMode>.Instance;
             vo.X = MeVo.instance.X + 1;
             vo.Y = MeVo.instance.Y;
+            vo.ModelLoadCallBack = display => mode.setChallenger(display as PlayerDisplay);
             PlayerMgr.instance.addPlayer(vo);
+            mode.CountdownArena();
         }
 
         private void Fun_19_2(INetData data)

@@ -15,7 +15,6 @@ using com.game.vo;
 using Com.Game.Module.Arena;
 using Com.Game.Module.Copy;
 using com.game.module.map;
-using com.u3d.bases.display.character;
 
 namespace com.game.module.ShenMoDian
 {
@@ -42,10 +41,7 @@ namespace com.game.module.ShenMoDian
             }
             ShenMoDianMode mode = Singleton<ShenMoDianMode>.Instance;
             mode.IsBattleEnd = false;
-            PlayerVo defender = mode.vsPlayerAttr;
-            defender.ModelLoadCallBack = display => mode.setChallenger(display as PlayerDisplay);
-            ArenaControl.PlaceBeforeMe(defender);
-            mode.CountdownArena();
+            ArenaControl.PlaceBeforeMe(mode.vsPlayerAttr);
         }
 
         /// <summary>
