@@ -14,7 +14,8 @@ public class PetGroupTests
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
             "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
-            "click " + Pets + "group2/bg\nwait 1.5\ndump\nclick " + Pets + "group1/bg\ndump\nclick " + Pets + "group2/item1/trump\ndump",
+            "click " + Pets + "group2/bg\nwait 1.5\ndump\nclick " + Pets + "group1/bg\ndump\nclick " + Pets + "group2/item1/trump\ndump\n" +
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 2\ndump",
             out server);
         string[] dumps = output.Split("end dump");
         // On entering, no group fights yet (38_13's group 0): no pet on the map, no group marked.
@@ -32,11 +33,13 @@ public class PetGroupTests
         Assert.Contains("viewtree/Message/message | ", dumps[2]);
         Assert.Contains(Game.Word("BattlePetView_300"), dumps[2]);
         Assert.DoesNotContain("recv 38_24 01", server);
-        // A tap on the fighting pet's icon calls it back (its model 12003 plays idle from the action table): from where it
-        // stood, (1, 6), to the node beside the role at (2, 5).
+        // A tap on the fighting pet's icon calls it back (its model 12003 plays idle from the action table): from beside
+        // the role at (1, 6), or from its way to a monster that bit the role or the pet, to the node at (2, 5).
         Assert.DoesNotContain("Exception", output);
-        Assert.Contains("at (1.0, 0.0, 6.0)", dumps[1].Split("Map/Roles/402_2 | ")[1].Split('\n')[0]);
         Assert.Contains("at (1.9, 0.0, 5.0)", dumps[3].Split("Map/Roles/402_2 | ")[1].Split('\n')[0]);
+        // The monster that the role hits (-100) the pet fights with its skill 12012 (38_13), whose hurt, short of the monster's
+        // 300 defence, takes the least, 1, off its health.
+        Assert.Contains("label | -1 | at (3.0,", dumps[4]);
     }
 
     [Fact]

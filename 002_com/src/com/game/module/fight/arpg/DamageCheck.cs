@@ -12,6 +12,7 @@ using com.game.module.fight.vo;
 using com.game.vo;
 using com.u3d.bases.controller;
 using com.u3d.bases.display;
+using com.u3d.bases.display.character;
 using com.u3d.bases.display.vo;
 using PCustomDataType;
 using UnityEngine;
@@ -73,6 +74,7 @@ namespace com.game.module.fight.arpg
                 return;
             if (damage.enemyList != null)
                 damage.enemyList.Add(enemyVo.Id);
+            SetPetTargets(attacker, enemy);
             if (Random.Range(0, 10000) < enemyVo.Dodge - (int)attVo.Hit)
             {
                 enemy.Controller.AiController.AddHudView(true, false, false, 0, (int)enemyVo.CurHp, Color.white);
@@ -99,6 +101,21 @@ namespace com.game.module.fight.arpg
             MonsterAiController monsterAi = enemy.Controller.AiController as MonsterAiController;
             if (monsterAi != null)
                 monsterAi.CheckHurtDrop();
+        }
+
+        /// <summary>
+        /// Whom the players' fighting pets fight (PetAiController): whoever hits their master (attackMasterDisplay) or one
+        /// of them (attackPetDisplay), and whom their master hits (masterAttackDisplay).
+        /// </summary>
+        private void SetPetTargets(ActionDisplay attacker, ActionDisplay enemy)
+        {
+            PlayerDisplay master = attacker as PlayerDisplay;
+            if (master != null)
+                master.PetList.ForEach(pet => pet.masterAttackDisplay = enemy);
+            TrumpVo trump = enemy.GetVo() as TrumpVo;
+            master = trump != null ? trump.MasterDisplay : enemy as PlayerDisplay;
+            if (master != null)
+                master.PetList.ForEach(pet => { if (trump != null) pet.attackPetDisplay = attacker; else pet.attackMasterDisplay = attacker; });
         }
 
         /// <summary>
