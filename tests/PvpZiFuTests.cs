@@ -12,12 +12,12 @@ public class PvpZiFuTests
     private const string ZiFu = PvpTests.ZiFu;
 
     [Fact]
-    public void TheLogShowsBothSidesAndAnAttackOnAListedPlayerIsFoughtOnZifusMapAndRewarded()
+    public void TheLogShowsBothSidesAndAnAttackOnAListedPlayerIsFoughtOnZifusMapByBothSidesTrumps()
     {
         string server;
         string output = Game.PlayFromCity(ZiFu + "dump\nclick " + Z + "right/record\nwait 0.5\ndump\nclick " + L + "menu/ckb_attack\nwait 0.3\ndump\nclick " +
             L + "btn_close\nclick " + Z + "right/btn_rob\nwait 0.5\ndump\nclick " + A + "1/bottom/btn_fight\nwait 0.2\nclick " +
-            V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\nclick " + F + "topLeft/pet/1\ndump\nwait 4\ndump", out server);
+            V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\nclick " + F + "topLeft/pet/1\ndump\nwait 4.5\ndump\nwait 3\ndump", out server);
         string[] all = output.Split("end dump");
         // A defense log not yet seen (60_13 on entering the city) marks the log's button until the log's defense page is opened.
         Assert.Contains(Z + "right/record/tips", all[0]);
@@ -25,6 +25,7 @@ public class PvpZiFuTests
         // The players to attack (60_8): their names, guilds, goods to rob and trumps' fight; one has nothing to rob.
         Assert.Contains("recv 60_8", server);
         Assert.Contains(A + "1/name | 碧瑶", all[3]);
+        Assert.Contains(A + "1/petFightValue/txt | " + string.Format(Game.Word("ZiFuRoleItemView_200"), 2600), all[3]);
         Assert.Contains(A + "1/guild | [FED600]" + string.Format(Game.Word("ZiFuRoleItemView_100"), "青云门") + "[-]", all[3]);
         Assert.Contains(A + "1/bottom/items/1/num | 200", all[3]);
         Assert.Contains(A + "1(Clone)/name | 林惊羽", all[3]);
@@ -34,19 +35,21 @@ public class PvpZiFuTests
         // The attack through the attack group (type 6) asks for the fight on the first player (id 30001).
         Assert.Contains("recv 38_14 06", server);
         Assert.Contains("recv 60_10 0000000000007531", server);
-        // On zifu's fight map 96102 (the server's) both sides show, my trumps to follow; the rival defends with no trump, so the
-        // fight is won at once (60_11), its result shows and the role leaves (8_4) for the city with the goods robbed.
+        // On zifu's fight map 96102 (the server's) both sides show, my trumps to follow, and the rival's trump (60_10) made at
+        // his point; the two fight, his stronger one beats mine, so the side still standing is his (60_11 00): the result
+        // shows and the role leaves (8_4) for the city with nothing robbed.
         Assert.Contains(F + "topLeft/role/name | 云中君", all[4]);
         Assert.Contains(F + "topRight/role/name | 碧瑶", all[4]);
         Assert.Contains(F + "topLeft/pet/1/trump/icon | UISprite(12001)", all[4]);
         Assert.Contains(F + "topLeft/pet/1/select", all[4]);
-        Assert.Contains("recv 60_11 01", server);
-        Assert.Contains(F + "result | " + Game.Word("ZiFuCopyTipsView_200"), all[4]);
+        Assert.Contains(F + "topRight/pet/31001/trump/icon | UISprite(12003)", all[4]);
+        Assert.Contains("Map/Roles/402_31001 |", all[4]);
+        Assert.Contains("recv 60_11 00", server);
+        Assert.Contains(F + "result | " + Game.Word("ZiFuCopyTipsView_300"), all[5]);
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 60_11") + 1, int.MaxValue);
-        Assert.Contains(V + "TopUILabyer/CommonNewItemsAlertView(Clone)/win/title | " + Game.Word("ZiFuControl_400"), all[5]);
-        Assert.Contains(V + "TopUILabyer/CommonNewItemsAlertView(Clone)/grid/1/num | 200", all[5]);
-        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", all[5]);
-        Assert.DoesNotContain("Map/Roles/402_", all[5]); // the attack group's trumps gone: the role's own (none) are back
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", all[6]);
+        Assert.DoesNotContain("CommonNewItemsAlertView(Clone)", all[6]);
+        Assert.DoesNotContain("Map/Roles/402_", all[6]); // the attack group's trumps gone: the role's own (none) are back
         // The log (60_12) shows the defense page first, the first entry's player beside it; then the attack page.
         Assert.Contains("recv 60_12 0101", server);
         Assert.Contains(L + "right/ScrollView/Grid/0/time | " + string.Format(Game.Word("TimeUtil_200"), 2), all[1]);

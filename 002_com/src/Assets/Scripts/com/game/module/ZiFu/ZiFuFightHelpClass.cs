@@ -294,6 +294,7 @@ namespace Assets.Scripts.com.game.module.ZiFu
                 }
             }
             _playerVo.SetUnbeatFlag();
+            _playerVo.ModelLoadCallBack = display => playerCreateOver(display as PlayerDisplay);
             return _playerVo;
         }
     }
