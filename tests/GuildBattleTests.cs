@@ -71,9 +71,14 @@ public class GuildBattleTests
         string server;
         // The server puts the matched team on the match's map 40009 (4_2).
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_act_guildBattle\nwait 0.5\n"
-            + "click " + Panel + "/teamList/btn_create\nwait 0.3\nclick " + Panel + "/btn_match\nwait 1.5\ndump", out server, Running + "\non 55_4 send 4_2 u32:40009 u16:1 u16:0 u16:0 u8:0");
+            + "click " + Panel + "/teamList/btn_create\nwait 0.3\nclick " + Panel + "/btn_match\nwait 1.5\n"
+            + "click AppStart/uiroot(Clone)/viewtree/battle/BaseLayer/BattleView(Clone)/pets/group2/bg\nwait 0.5\ndump", out server, Running + "\non 55_4 send 4_2 u32:40009 u16:1 u16:0 u16:0 u8:0");
         Assert.Contains("AppStart/uiroot(Clone)/viewtree/battle/BaseLayer/BattleView(Clone)/guildwar", output);
         Assert.DoesNotContain("BattleView(Clone)/guildwar/promotion", output);
         Assert.Contains("recv 55_10", server);
+        // Its fighting groups came on entering it (38_13 on 4_3, J12): a tap on group 2 asks for it (38_24) and brings its trump out.
+        Assert.Contains("recv 38_24 02", server);
+        Assert.Contains("Map/Roles/402_2 | ActionControler", output);
+        Assert.DoesNotContain("Exception", output);
     }
 }

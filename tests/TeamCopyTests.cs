@@ -22,7 +22,7 @@ public class TeamCopyTests
             "click " + K + "btn_close\nclick " + C + "scrollView/grid/item(Clone)/firstkill\nwait 0.3\ndump\nclick " + K + "btn_close\n" +
             "click " + C + "btn_MultiMatch\nwait 0.2\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\nwait 0.5\ndump\n" +
             // The award's close shows 4 to 5 s after the second skill (the monster's random start moves its death): it is clicked at 6.
-            "click " + M + "btn_fight\nwait 1.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 6\ndump\n" +
+            "click " + M + "btn_fight\nwait 1.5\nclick " + V + "battle/BaseLayer/BattleView(Clone)/pets/group2/bg\nwait 0.5\ndump\nclick " + Skill + "\nwait 1.2\nclick " + Skill + "\nwait 6\ndump\n" +
             "click " + Award + "win/bottom/btn_close\nwait 2\nclick " + Award + "cards/1/Beimian\nclick " + Award + "cards/2/Beimian\n" +
             "click " + Award + "cards/3/Beimian\nwait 0.5\nclick " + Award + "win/bottom/btn_close\nwait 2.5\ndump", out server);
         string[] dumps = output.Split("end dump");
@@ -42,6 +42,10 @@ public class TeamCopyTests
         Assert.Contains(M + "main/20001/has/name | 李逍遥", dumps[2]);
         Assert.Contains("recv 49_2 0200004651", server);
         Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[3]);
+        // The copy's fighting groups came before its map (38_13, J12): a tap on group 2 asks for it (38_24) and brings its trump out.
+        Assert.Contains("recv 38_24 02", server);
+        Assert.Contains("Map/Roles/402_2 | ActionControler", dumps[3]);
+        Assert.DoesNotContain("Exception", output);
         Assert.Contains(Award + "win/top/title | " + Game.Word("CopyAwardView_500"), dumps[4]);
         // The match ended as the team's copy began (49_6): back in the city the team copy shows without the match view.
         Assert.Contains(C + "scrollView/grid/item/time", dumps[5]);
