@@ -44,6 +44,11 @@ public class PvpZiFuTests
         Assert.Contains(F + "topLeft/pet/1/select", all[4]);
         Assert.Contains(F + "topRight/pet/31001/trump/icon | UISprite(12003)", all[4]);
         Assert.Contains("Map/Roles/402_31001 |", all[4]);
+        // My trump starts at the attack group's start point (StartFight's meBornPosGo, give or take ResetPet's spread and its first
+        // steps towards hers), not beside the hidden role at the map's born point.
+        Func<string, float[]> at = name => Array.ConvertAll(all[4].Split("\n" + name + " |")[1].Split("at (")[1].Split(')')[0].Split(", "), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
+        float[] pet = at("Map/Roles/402_1"), born = at("meBornPosGo"), role = at("Map/Roles/100_10001");
+        Assert.InRange(Math.Abs(pet[0] - born[0]) + Math.Abs(pet[2] - born[2]), 0f, Math.Abs(pet[0] - role[0]) + Math.Abs(pet[2] - role[2]));
         Assert.Contains("recv 60_11 00", server);
         Assert.Contains(F + "result | " + Game.Word("ZiFuCopyTipsView_300"), all[5]);
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 60_11") + 1, int.MaxValue);

@@ -196,7 +196,8 @@ namespace Assets.Scripts.com.game.module.ZiFu
 
             Singleton<MapControl>.Instance.MyCamera.MeTransform = cameraTarget.transform;
             
-            AppMap.Instance.me.ResetAllPet(meBornPosGo.transform);
+            if (AppMap.Instance.me.Controller == null) MeVo.instance.ModelLoadCallBack += display => AppMap.Instance.me.ResetAllPet(meBornPosGo.transform);
+            else AppMap.Instance.me.ResetAllPet(meBornPosGo.transform);
             // The player character is made unbeatable, unfindable and hidden, and checking starts
             // only after the rival has been added.
             MeVo.instance.SetUnbeatFlag();
