@@ -50,6 +50,7 @@ public class PvpZiFuTests
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", all[6]);
         Assert.DoesNotContain("CommonNewItemsAlertView(Clone)", all[6]);
         Assert.DoesNotContain("Map/Roles/402_", all[6]); // the attack group's trumps gone: the role's own (none) are back
+        Assert.DoesNotContain("Exception", all[5] + all[6]); // no fight trump's AI runs on once disposed by the way back
         // The log (60_12) shows the defense page first, the first entry's player beside it; then the attack page.
         Assert.Contains("recv 60_12 0101", server);
         Assert.Contains(L + "right/ScrollView/Grid/0/time | " + string.Format(Game.Word("TimeUtil_200"), 2), all[1]);

@@ -200,6 +200,8 @@ namespace com.u3d.bases.display
             }
             if (GoBase != null)
             {
+                // Destroy waits for the frame's end: inactive, its scripts (a pet's AI) no longer run on a disposed display.
+                GoBase.SetActive(false);
                 Object.Destroy(GoBase);
                 GoBase = null;
             }
