@@ -96,4 +96,24 @@ public class PvpZiFuTests
         Assert.Contains(Z + "right/desc/txt | " + string.Format(Game.Word("ZiFuView_1800"), 2) + string.Format(Game.Word("ZiFuView_1900"), 3), dumps[1]);
         Assert.Contains("RulesView(Clone)/tip/tip | 每天可淬炼紫府", dumps[1]);
     }
+
+    [Fact]
+    public void AnAttackOnARivalWeakerThanTheAttackGroupIsWonAndTheGoodsRobbedShowInTheCity()
+    {
+        // 碧瑶's trump weaker (60_10): her 混元伞 Lv.1 knowing 灵兽技能1 at level 1 (12012, 10000 a hit), fight 100.
+        string rival = Game.ShippedLine("on 60_10 send 60_10 ").Replace("u16:20 u32:0 u32:1 u8:0 u8:0 u32:12011 u16:1 u32:12016 u32:3",
+            "u16:1 u32:0 u32:1 u8:0 u8:0 u32:12011 u16:1 u32:12012 u32:1").Replace("u32:2600", "u32:100");
+        string server;
+        string output = Game.PlayInstead("on 60_10 ", rival + "\n" + Game.ShippedLine("on 60_10 send 38_13 ") + "\n" + Game.ShippedLine("on 60_10 send 4_2 "),
+            ZiFu + "click " + Z + "right/btn_rob\nwait 0.5\nclick " + A + "1/bottom/btn_fight\nwait 0.2\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 16\ndump", out server);
+        // My trump's two skills (12012, 12013) outhit hers: hers falls first and the side still standing is mine (60_11 01);
+        // back in the city (8_4) the goods robbed show as the attack's reward.
+        Assert.Contains("recv 60_11 01", server);
+        Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 60_11") + 1, int.MaxValue);
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", output);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/win/title | " + Game.Word("ZiFuControl_400"), output);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/item_name_1 | 灵宝经验丹", output);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/1/num | 200", output);
+        Assert.Contains("CommonNewItemsAlertView(Clone)/grid/2/num | 3", output);
+    }
 }
