@@ -50,6 +50,8 @@ public class TeamCopyTests
         // The match ended as the team's copy began (49_6): back in the city the team copy shows without the match view.
         Assert.Contains(C + "scrollView/grid/item/time", dumps[5]);
         Assert.DoesNotContain("TeamCopyMatchView", dumps[5]);
+        // Its group's trump stays on the copy's map: the city's 38_13 (8_4) leaves the role with its own trumps, none (J12).
+        Assert.DoesNotMatch("402_|HudView/Pet_", dumps[5]);
     }
 
     [Fact]
