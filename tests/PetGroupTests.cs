@@ -37,9 +37,9 @@ public class PetGroupTests
         // the role at (1, 6), or from its way to a monster that bit the role or the pet, to the node at (2, 5).
         Assert.DoesNotContain("Exception", output);
         Assert.Contains("at (1.9, 0.0, 5.0)", dumps[3].Split("Map/Roles/402_2 | ")[1].Split('\n')[0]);
-        // The monster that the role hits (-100) the pet fights with its skill 12012 (38_13), whose 10000 and the pet's attack 74,
-        // less the monster's 300 defence, take 9774 off its health.
-        Assert.Contains("label | -9774 | at (3.0,", dumps[4]);
+        // The monster that the role hits (-100), or that bit the role before, the pet fights with its skill 12012 (38_13), whose
+        // 10000 and the pet's attack 74, less the monster's 300 defence, take 9774 off its health.
+        Assert.Contains("label | -9774 | at (3.0,", dumps[3] + dumps[4]);
     }
 
     [Fact]
