@@ -15,7 +15,7 @@ public class PetGroupTests
             "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
             "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
             "click " + Pets + "group2/bg\nwait 1.5\ndump\nclick " + Pets + "group1/bg\ndump\nclick " + Pets + "group2/item1/trump\ndump\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 2\ndump",
+            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 1\ndump\nwait 1\ndump",
             out server);
         string[] dumps = output.Split("end dump");
         // On entering, no group fights yet (38_13's group 0): no pet on the map, no group marked.
@@ -38,8 +38,29 @@ public class PetGroupTests
         Assert.DoesNotContain("Exception", output);
         Assert.Contains("at (1.9, 0.0, 5.0)", dumps[3].Split("Map/Roles/402_2 | ")[1].Split('\n')[0]);
         // The monster that the role hits (-100), or that bit the role before, the pet fights with its skill 12012 (38_13), whose
-        // 10000 and the pet's attack 74, less the monster's 300 defence, take 9774 off its health.
-        Assert.Contains("label | -9774 | at (3.0,", dumps[3] + dumps[4]);
+        // 10000 and the pet's attack 74, less the monster's 300 defence, take 9774 off its health: the hit's label lives 1.4 s, so
+        // one of the dumps at the skill's tap and a second and two after it shows it.
+        Assert.Contains("label | -9774 | at (3.0,", dumps[3] + dumps[4] + dumps[5]);
+    }
+
+    [Fact]
+    public void TheCopyWonAroundTheSkillsTapsStillPlaysTheVictoryToItsEndAndOpensTheAward()
+    {
+        // The role's skill (cd 1 s) tapped every 0.5 s around the kill, the pet's or its own: one tap falls in the 1 s victory
+        // (8_5), which plays on to its end (WinCallBack) instead of giving way to the skill, and CopyAwardView opens.
+        string taps = "";
+        for (int i = 0; i < 10; i++)
+        {
+            taps += "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.5\n";
+        }
+        string server;
+        string output = Game.PlayFromCity(
+            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Pets + "group2/bg\nwait 1.5\n" + taps + "wait 1.5\ndump",
+            out server);
+        Assert.Contains("recv 4_15", server);
+        Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), output);
     }
 
     [Fact]

@@ -17,7 +17,7 @@ public class PvpZiFuTests
         string server;
         string output = Game.PlayFromCity(ZiFu + "dump\nclick " + Z + "right/record\nwait 0.5\ndump\nclick " + L + "menu/ckb_attack\nwait 0.3\ndump\nclick " +
             L + "btn_close\nclick " + Z + "right/btn_rob\nwait 0.5\ndump\nclick " + A + "1/bottom/btn_fight\nwait 0.2\nclick " +
-            V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\nclick " + F + "topLeft/pet/1\ndump\nwait 4.5\ndump\nwait 3\ndump", out server);
+            V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 1.5\nclick " + F + "topLeft/pet/1\ndump\nwait 3.5\ndump\nwait 1.5\ndump\nwait 3\ndump", out server);
         string[] all = output.Split("end dump");
         // A defense log not yet seen (60_13 on entering the city) marks the log's button until the log's defense page is opened.
         Assert.Contains(Z + "right/record/tips", all[0]);
@@ -49,13 +49,16 @@ public class PvpZiFuTests
         Func<string, float[]> at = name => Array.ConvertAll(all[4].Split("\n" + name + " |")[1].Split("at (")[1].Split(')')[0].Split(", "), v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture));
         float[] pet = at("Map/Roles/402_1"), born = at("meBornPosGo"), role = at("Map/Roles/100_10001");
         Assert.InRange(Math.Abs(pet[0] - born[0]) + Math.Abs(pet[2] - born[2]), 0f, Math.Abs(pet[0] - role[0]) + Math.Abs(pet[2] - role[2]));
+        // Their hits show 5 s after the attack group's OK (each label lives 1.4 s): hers 30000 a hit on mine, mine 10000 on hers.
+        Assert.Contains("label | -30061 |", all[5]);
+        Assert.Contains("label | -9988 |", all[5]);
         Assert.Contains("recv 60_11 00", server);
-        Assert.Contains(F + "result | " + Game.Word("ZiFuCopyTipsView_300"), all[5]);
+        Assert.Contains(F + "result | " + Game.Word("ZiFuCopyTipsView_300"), all[6]);
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 60_11") + 1, int.MaxValue);
-        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", all[6]);
-        Assert.DoesNotContain("CommonNewItemsAlertView(Clone)", all[6]);
-        Assert.DoesNotContain("Map/Roles/402_", all[6]); // the attack group's trumps gone: the role's own (none) are back
-        Assert.DoesNotContain("Exception", all[5] + all[6]); // no fight trump's AI runs on once disposed by the way back
+        Assert.Contains(V + "city/BaseLayer/MainView(Clone)", all[7]);
+        Assert.DoesNotContain("CommonNewItemsAlertView(Clone)", all[7]);
+        Assert.DoesNotContain("Map/Roles/402_", all[7]); // the attack group's trumps gone: the role's own (none) are back
+        Assert.DoesNotContain("Exception", all[6] + all[7]); // no fight trump's AI runs on once disposed by the way back
         // The log (60_12) shows the defense page first, the first entry's player beside it; then the attack page.
         Assert.Contains("recv 60_12 0101", server);
         Assert.Contains(L + "right/ScrollView/Grid/0/time | " + string.Format(Game.Word("TimeUtil_200"), 2), all[1]);
@@ -111,9 +114,12 @@ public class PvpZiFuTests
             "u16:1 u32:0 u32:1 u8:0 u8:0 u32:12011 u16:1 u32:12012 u32:1").Replace("u32:2600", "u32:100");
         string server;
         string output = Game.PlayInstead("on 60_10 ", rival + "\n" + Game.ShippedLine("on 60_10 send 38_13 ") + "\n" + Game.ShippedLine("on 60_10 send 4_2 "),
-            ZiFu + "click " + Z + "right/btn_rob\nwait 0.5\nclick " + A + "1/bottom/btn_fight\nwait 0.2\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 16\ndump", out server);
+            ZiFu + "click " + Z + "right/btn_rob\nwait 0.5\nclick " + A + "1/bottom/btn_fight\nwait 0.2\nclick " + V + "TopUILabyer/LingBaoGroupPanel(Clone)/btn_ok\nwait 5\ndump\nwait 11\ndump", out server);
         // My trump's two skills (12012, 12013) outhit hers: hers falls first and the side still standing is mine (60_11 01);
         // back in the city (8_4) the goods robbed show as the attack's reward.
+        string hits = output.Split("end dump")[0];
+        Assert.Contains("label | -10064 |", hits);
+        Assert.Contains("label | -9966 |", hits);
         Assert.Contains("recv 60_11 01", server);
         Assert.InRange(server.IndexOf("recv 8_4"), server.IndexOf("recv 60_11") + 1, int.MaxValue);
         Assert.Contains(V + "city/BaseLayer/MainView(Clone)", output);
