@@ -5,17 +5,20 @@ public class PetGroupTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string Pets = V + "battle/BaseLayer/BattleView(Clone)/pets/";
+    private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
+    /// <summary>From the city into copy 17001's fight (J17 story copy).</summary>
+    private const string Copy = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
+        "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
+        "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n";
 
     [Fact]
     public void TheTappedGroupFightsWithItsPetAndAnotherChangeWaitsForTheCoolDown()
     {
         string server;
         string output = Game.PlayFromCity(
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
-            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\ndump\n" +
+            Copy + "dump\n" +
             "click " + Pets + "group2/bg\nwait 1.5\ndump\nclick " + Pets + "group1/bg\ndump\nclick " + Pets + "group2/item1/trump\ndump\n" +
-            "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 1\ndump\nwait 1\ndump",
+            "click " + Skill + "\nwait 1\ndump\nwait 1\ndump",
             out server);
         string[] dumps = output.Split("end dump");
         // On entering, no group fights yet (38_13's group 0): no pet on the map, no group marked.
@@ -51,13 +54,11 @@ public class PetGroupTests
         string taps = "";
         for (int i = 0; i < 10; i++)
         {
-            taps += "click " + V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1\nwait 0.5\n";
+            taps += "click " + Skill + "\nwait 0.5\n";
         }
         string server;
         string output = Game.PlayFromCity(
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
-            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Pets + "group2/bg\nwait 1.5\n" + taps + "wait 1.5\ndump",
+            Copy + "click " + Pets + "group2/bg\nwait 1.5\n" + taps + "wait 1.5\ndump",
             out server);
         Assert.Contains("recv 4_15", server);
         Assert.Contains(V + "MiddleLayer/CopyAwardView(Clone)/win/top/title | " + Game.Word("CopyAwardView_500"), output);
@@ -70,9 +71,7 @@ public class PetGroupTests
         string groups = Game.ShippedLine("on 4_1/00004269 send 38_13 ");
         string server;
         string output = Game.PlayFromCity(
-            "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
-            "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
-            "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\nclick " + Pets + "group2/bg\ndump", out server,
+            Copy + "click " + Pets + "group2/bg\ndump", out server,
             groups.Replace("u8:2 u8:1 u32:300", "u8:2 u8:1 u32:0"), "on 4_1/00004269 send 38_13 ");
         Assert.Contains("viewtree/Message/message | " + Game.Word("BattlePetView_200"), output);
         Assert.DoesNotContain("recv 38_24", server);
