@@ -21,7 +21,7 @@ namespace Assets.Plugins.TalkDataAPI
 	    /// <param name="singeplayer">单机还是网游 true：单机</param>
 	    public static void tkInitTalkDataSDK(string gamekey, string channelID, string platform, string serverUrl,string singeplayer)
 	    {
-	        _callStatisticAPI("init");
+	        _callStatisticAPI("init", gamekey, channelID, platform, serverUrl, singeplayer);
 	    }
 
 	    /// <summary>
