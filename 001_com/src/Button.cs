@@ -315,7 +315,7 @@ public class ButtonDelay : Button
             {
                 lasttime = Time.time;
 
-                --delayNum;
+                if (delayNum > 0) --delayNum;
 
                 label.text = initLabel + "(" + delayNum.ToString() + ")";
                 if (delayNum <= 0)
