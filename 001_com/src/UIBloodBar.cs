@@ -359,7 +359,7 @@ public class UIBloodBar : UIWidgetContainer
         }
 
         // Update visual progress
-        if (!mIsDirty)
+        if (!mIsDirty && !thumb.gameObject.activeSelf)
         {
             mIsDirty = true;
         }
@@ -503,6 +503,10 @@ public class UIBloodBar : UIWidgetContainer
 
                     TweenAlpha.Begin(thumb.gameObject, duration, endAlpha).method = UITweener.Method.EaseInOut;
                 }
+                else if (!thumb.gameObject.activeInHierarchy)
+                {
+                    ChangeThumbCallBack();
+                }
             }
         }
     }
@@ -601,8 +605,6 @@ public class UIBloodBar : UIWidgetContainer
                     new Vector4(0f, 1f - offset, 1f, 1f) : new Vector4(0f, 0f, 1f, offset);
             }
         }
-
-        thumb.drawRegion = new Vector4(0f, 0f, offset, 1f);
     }
 
     protected void SetThumbPosition(Vector3 worldPos)
