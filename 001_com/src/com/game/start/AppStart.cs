@@ -161,12 +161,15 @@ namespace com.game.start
                     }
                     Component com = gameObject.AddComponent(type);
                     Debug.Log("gameObject.AddComponent(type) main == null " + (com == null));
-                    bundle.Unload(false);
-                    www.Dispose();
                 }
                 catch (Exception e)
                 {
-                    Debug.Log("Exception" + e.StackTrace);
+                    Debug.LogError("Exception" + e);
+                }
+                finally
+                {
+                    bundle.Unload(false);
+                    www.Dispose();
                 }
             }
         }
