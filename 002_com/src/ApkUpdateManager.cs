@@ -171,7 +171,7 @@ public class ApkUpdateManager
     public static void SetLocalVersion(string text)
     {
         String[] version = getLocalVersionString(text);
-        if (version.Length == 2)
+        if (version.Length == 2 && version[0] != null)
         {
             LocalApkVersion = version[0];
         }
@@ -457,17 +457,27 @@ class DownloadHelp
     {
         long spos = 0;
         FileStream fs;
-        if (System.IO.File.Exists(StrFileName))
+        try
         {
-            fs = File.OpenWrite(StrFileName);
-            spos = fs.Length;
-            fs.Seek(spos, SeekOrigin.Current);
+            if (System.IO.File.Exists(StrFileName))
+            {
+                fs = File.OpenWrite(StrFileName);
+                spos = fs.Length;
+                fs.Seek(spos, SeekOrigin.Current);
+            }
+            else
+            {
+                fs = new FileStream(StrFileName, FileMode.Create);
+                spos = 0;
+            }
         }
-        else
+        catch (Exception e)
         {
-            fs = new FileStream(StrFileName, FileMode.Create);
-            spos = 0;
+            Debug.Log(e.ToString());
+            err = e.ToString();
+            return;
         }
+        Stream stream = null;
 
         try
         {
@@ -475,13 +485,13 @@ class DownloadHelp
             if (spos > 0)
                 request.AddRange((int)spos);
 
-            Stream stream = request.GetResponse().GetResponseStream();
+            stream = request.GetResponse().GetResponseStream();
             position = (int)(spos / 1024f);
             byte[] buffer = new byte[512];
             int bytesRead = 0;
 
             bytesRead = stream.Read(buffer, 0, 512);
-            while (bytesRead > 0)
+            while (bytesRead > 0 && isRun)
             {
                 Download += bytesRead;
                 fs.Write(buffer, 0, bytesRead);
@@ -498,6 +508,10 @@ class DownloadHelp
         {
             Debug.Log(e.ToString());
             fs.Close();
+            if (stream != null)
+            {
+                stream.Close();
+            }
             err = e.ToString();
         }
     }
