@@ -94,7 +94,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
                     return false;
                 }
                 SysStrenthVo vo = BaseDataMgr.instance.GetDataById<SysStrenthVo>(strenTodo);
-                if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(100001) > StringUtils.GetStringToInt(vo.solid)[sysEquipVo.pos - 1]
+                if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(100001) >= StringUtils.GetStringToInt(vo.solid)[sysEquipVo.pos - 1]
                     && MeVo.instance.gold >= StringUtils.GetStringToInt(vo.silver)[sysEquipVo.pos - 1])
                 {
                     return true;
