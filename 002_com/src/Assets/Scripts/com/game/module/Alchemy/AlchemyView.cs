@@ -123,6 +123,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
         public override void Destroy()
         {
             if (Singleton<EquipList>.Instance.gameObject != null
+                && Singleton<EquipList>.Instance.gameObject.transform.parent != null
                 && Singleton<EquipList>.Instance.gameObject.transform.parent.gameObject == objEquipmentIntensify)
             {
                 Singleton<EquipList>.Instance.gameObject.transform.parent =null;
@@ -432,6 +433,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
                     txtTitle.text = LanguageManager.GetWord("AlchemyView_2100");
                     break;
                 case NAVIGATION_TYPE.NAV_REFINE:
+                    chkRefine.value = true;
                     objEquipmentIntensify.SetActive(false);
 
                     Singleton<RuneView>.Instance.CloseView();
@@ -529,7 +531,7 @@ namespace Assets.Scripts.com.game.module.Alchemy
         {
             if (Singleton<RoleMode>.Instance.UPDATE_FORTUNE == code)
             {
-                if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(material2Id) < material2Count) lblMaterial2Count.color = new Color(254.0F / 255, 0, 0, 1);
+                if (_isStrenMode ? MeVo.instance.gold < currentGoldConsume : Singleton<GoodsMode>.Instance.getGoodsCountInBag(material2Id) < material2Count) lblMaterial2Count.color = new Color(254.0F / 255, 0, 0, 1);
                 else lblMaterial2Count.color = new Color(185.0F / 255, 170.0F/255, 156.0F /255);
             }
         }
