@@ -73,6 +73,13 @@ public class EventDelegate
         return ed;
     }
 
+    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
+    {
+        if (list == null) return null;
+        list.Clear();
+        return Add(list, callback);
+    }
+
     public static void Add(List<EventDelegate> list, EventDelegate ev)
     {
         if (list == null || ev == null) return;

@@ -99,7 +99,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Medicine
         public void showAttrAdd(string str)
         {
             TweenPosition tp = NGUITools.AddMissingComponent<TweenPosition>(this.labAttrAdd.gameObject);
-            EventDelegate.Add(tp.OnEnd, delegate()
+            EventDelegate.Set(tp.OnEnd, delegate()
             {
                 NGUITools.SetActive(labAttrAdd, false);
                 tp.ResetToBeginning();
