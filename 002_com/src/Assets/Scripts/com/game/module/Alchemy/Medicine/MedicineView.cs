@@ -76,7 +76,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Medicine
             }
             if (code == Singleton<MedicineMode>.Instance.UPDATE_MEDICINE)
             {
-                this.UpdateAll();
+                this.UpdateOne();
             }
         }
 
