@@ -373,6 +373,18 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
                 if (curSelectEquipId == 0)
                 {
                     curSelectEquipId = uint.Parse(equipGrid.transform.GetChild(0).name);
+                    showEquipDetails(Singleton<RoleMode>.Instance.getEquipById(curSelectEquipId));
+                    UIToggle holeToggle = runeHoleList[0].GetComponent<UIToggle>();
+                    if (holeToggle.value)
+                    {
+                        curHoleFive = 1;
+                        showOwnRune();
+                    }
+                    else
+                    {
+                        holeToggle.value = true;
+                    }
+                    onTipsCloseClick(null);
                 }
             }
         }
@@ -743,7 +755,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Polish
                     int mNeedMoney = int.Parse(upgradeItem.other);
                     string rStr = ColorUtils.GetColorText(mMoney >= mNeedMoney ? "[03cc04]" : "[db0d0d]", LanguageManager.GetWord("RuneView_1100") + mNeedMoney);
                     txtTipsRuneDesc.text = string.Format(LanguageManager.GetWord("RuneView_1200"),mStr,rStr);
-                    if (formulaNum <= num && mNeedMoney <= mMoney)
+                    if ((isUesd ? formulaNum - 1 : formulaNum) <= num && mNeedMoney <= mMoney)
                     {
                         showEffect(true);
                     }
