@@ -104,6 +104,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
                     g = Object.Instantiate(fire) as GameObject;
                     g.transform.parent = fire.transform.parent;
                     g.transform.localScale = Vector3.one;
+                    xx = NGUITools.FindInChild<UISprite>(g, "huo");
                     xx.spriteName = "700002";
                 }
                 else if (i == 4 || i == 7 || i == 11)
@@ -111,6 +112,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Refine
                     g = Object.Instantiate(fire) as GameObject;
                     g.transform.parent = fire.transform.parent;
                     g.transform.localScale = Vector3.one;
+                    xx = NGUITools.FindInChild<UISprite>(g, "huo");
                     xx.spriteName = "700002_1";
                 }
                 g.transform.localPosition = new Vector3(-170 + i * 31, 40);
