@@ -189,7 +189,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
 			btn_up.SetActive (!isTrain && BaseDataMgr.instance.GetDataById<SysWingGrowVo>(info.level + 1u) != null);
 			btn_train.SetActive (isTrain);
 			btn_train10.SetActive (isTrain);
-			btn_train.isEnabled = btn_up.gameObject.activeSelf;
+			btn_up.isEnabled = btn_up.gameObject.activeSelf;
 			btn_train.isEnabled = btn_train.gameObject.activeSelf;
 			btn_train10.isEnabled = btn_train10.gameObject.activeSelf;
             updateItemCount(); 
