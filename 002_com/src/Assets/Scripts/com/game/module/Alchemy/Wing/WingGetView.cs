@@ -102,6 +102,8 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
             else
             {
                 _status = WingGetStatus.canotGet;
+                btnGet.isEnabled = false;
+                return;
             }
 
             loadRoleMode();
