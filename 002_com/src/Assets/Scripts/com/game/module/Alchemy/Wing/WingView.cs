@@ -137,6 +137,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
         protected override void HandleAfterOpenView()
         {
             Singleton<WingControl>.Instance.request2();
+            txtAttrPreview.onPress -= onAttrPriViewClick;
             txtAttrPreview.onPress+= onAttrPriViewClick;
             btn_equip.SetActive(false);
             
@@ -234,7 +235,7 @@ namespace Assets.Scripts.com.game.module.Alchemy.Wing
                 wingListGo.SetActive(true);
                 subViewType = WingViewType.Awaken;
             }
-            if (UIToggle.current == ckb_change)
+            if (UIToggle.current == ckb_change || subViewType == WingViewType.Change)
             {
                 Singleton<WingChangeView>.Instance.OpenView();
                 wingListGo.SetActive(false);
