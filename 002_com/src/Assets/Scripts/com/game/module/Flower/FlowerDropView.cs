@@ -40,6 +40,7 @@ namespace Assets.Scripts.com.game.module.Flower
         private FlowerEffectMsg_52_9 data;
         private FlowerType flowerType;
         private bool startDrop;
+        private vp_Timer.Handle endTimer = new vp_Timer.Handle();
 
         protected override void Init()
         {
@@ -95,6 +96,7 @@ namespace Assets.Scripts.com.game.module.Flower
         protected override void HandleBeforeCloseView()
         {
             this.ClearEffect();
+            this.endTimer.Cancel();
 
             this.startDrop = false;
 
@@ -121,7 +123,7 @@ namespace Assets.Scripts.com.game.module.Flower
             }
             else
             {
-                vp_Timer.In(12.233f, () => { EffectPlayEnd(); });
+                vp_Timer.In(12.233f, () => { EffectPlayEnd(); }, this.endTimer);
             }
 
             this.awardList.Clear();
