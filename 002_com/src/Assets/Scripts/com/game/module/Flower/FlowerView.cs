@@ -191,7 +191,7 @@ namespace Assets.Scripts.com.game.module.Flower
                 if (i >= flowers.Count)
                 {
                     historyGos[i].SetActive(false);
-                    break;
+                    continue;
                 }
                 historyGos[i].SetActive(true);
                 UILabel name = historyGos[i].FindInChild<UILabel>("name");
@@ -300,7 +300,7 @@ namespace Assets.Scripts.com.game.module.Flower
 
         private void onAlertSendClick(GameObject go)
         {
-            say = txtSay.label.text;
+            say = txtSay.label.text == txtSay.defaultText ? String.Empty : txtSay.label.text;
             say = say.Replace("\n", String.Empty);
             say = Singleton<ChatView>.Instance.FilterContent(say);
             sendFlower();
