@@ -102,6 +102,7 @@ namespace Assets.Scripts.com.game.module.KingWar
         protected override void HandleBeforeCloseView()
         {
             base.HandleBeforeCloseView();
+            vp_Timer.CancelAll("UpdatePvpduelFightViewLeftTime");
             if (!IsOpened)
                 return;
             pvHash = 0;
