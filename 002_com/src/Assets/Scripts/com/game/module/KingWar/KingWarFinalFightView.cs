@@ -144,7 +144,8 @@ namespace Assets.Scripts.com.game.module.KingWar
 
         private void ShowReviveTime()
         {
-            time--;
+            if (time > 0)
+                time--;
             reviveTime--;
             NGUITools.SetActive(labRevive, true);
             cancelBtn.SetActive(true);
