@@ -289,16 +289,24 @@ namespace Assets.Scripts.com.game.module.KingWar
             if (isFinals)
             {
                 SysTitleVo sysTitleVo = BaseDataMgr.instance.GetDataById<SysTitleVo>((uint)(20501 + rank - 1));
+                for (int c = title.transform.childCount - 1; c >= 0; c--)
+                {
+                    UnityEngine.Object.Destroy(title.transform.GetChild(c).gameObject);
+                }
                 GameObject titleTemp = HudView.Instance.AddTitleUI(title);
                 titleTemp.transform.localPosition = new Vector3(0, 0, 0);
                 global::com.u3d.bases.display.character.PlayerDisplay.SetTitleInfo(titleTemp, (uint)sysTitleVo.id, 0);
             }
 
+            if (this.roleModelArray[rank - 1] != null)
+            {
+                this.roleModelArray[rank - 1].Dispose();
+            }
             RoleDisplay RoleModel = new RoleDisplay();
             this.roleModelArray[rank - 1] = RoleModel;
             RoleModel.CreateRole(data.job, data.weaponId, data.weaponStar, data.fashionId, data.fashionStar, data.wing, data.wingAwakeLevel, go =>
             {
-                if (this.roleModelArray[rank - 1] != null && RoleModel.GoBase != null && RoleModel.GoCloth != null)
+                if (this.roleModelArray[rank - 1] == RoleModel && RoleModel.GoBase != null && RoleModel.GoCloth != null)
                 {
                     RoleModel.GoBase.transform.localScale *= 0.8f;
                     RoleModel.GoBase.transform.parent = modeParent.transform;
