@@ -420,10 +420,11 @@ namespace Assets.Scripts.com.game.module.KingWar
 			txtMyPhase.text = LanguageManager.GetWord("KingWarView_1100")+phaseVo.name;
 			txtCurGrade.text = LanguageManager.GetWord("KingWarView_1200") + phaseVo.name;
 
-			// txtMyRank2 is only cleared in Init, so once phase 1 has filled it the text stays for
-			// the life of the screen.
+			// txtMyRank2 shows the cross rank only at phase 1 and is cleared at any other phase.
 			if (info.phase == 1) {
 				txtMyRank2.text = LanguageManager.GetWord("KingWarView_1300") + string.Format(LanguageManager.GetWord("KingWarView_1400"), info.crossRank);
+			} else {
+				txtMyRank2.text = string.Empty;
 			}
 
 			setTower (towerGo, info.phase);
