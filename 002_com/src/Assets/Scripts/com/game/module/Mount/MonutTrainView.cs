@@ -351,13 +351,13 @@ namespace Assets.Scripts.com.game.module.Mount
         /// <returns></returns>
         private bool isSave()
         {
-            // Adds up val - 100 over every entry. For example 105, 98, 100 and 100 give 5 - 2 + 0
+            // Adds up val - 100 over every positive entry, and 0 over a raw 0. For example 105, 98, 100 and 100 give 5 - 2 + 0
             // + 0 = 3, which is at least 0, so the save goes ahead without asking.
             List<PKeyValue> list = MountMode.Instance.listTrain;
             int value = 0;
             for (int i = 0; i < list.Count; i++)
             {
-                value += Convert.ToInt32(list[i].val) - 100;
+                value += list[i].val > 0 ? Convert.ToInt32(list[i].val) - 100 : Convert.ToInt32(list[i].val);
             }
             return value >= 0;
         }
