@@ -489,6 +489,7 @@ namespace Assets.Scripts.com.game.module.Mount
         /// </summary>
         private void getFeedList()
         {
+            listCanFeeds.Clear();
             List<PCustomDataType.PGoods> goodsList = Singleton<GoodsMode>.Instance.goodsList;
             foreach (PCustomDataType.PGoods pGoods in goodsList)
             {
