@@ -85,6 +85,7 @@ namespace Assets.Scripts.com.game.module.Power
                     {
                         showCount += grid.maxPerLine * 5;
                         UpdateBag(false,false);
+                        UpdateTopExpInfo();
                     }
                 }
             };
@@ -459,7 +460,7 @@ namespace Assets.Scripts.com.game.module.Power
             }
             else
             {
-                int ret = calcExpAdd(icList[index].PowerVo.self_exp, false, out pPower.level, out pPower.exp);
+                int ret = calcExpAdd(GetExpAdd() + (int)icList[index].PowerVo.self_exp, false, out pPower.level, out pPower.exp);
                 if (ret == -1)
                 {//升级需要的经验为nil
                     sel.SetActive(false);
@@ -489,7 +490,7 @@ namespace Assets.Scripts.com.game.module.Power
             {
                 if (icList[i].GoodsId > 0)
                 {
-                    int ret = calcExpAdd(icList[i].PowerVo.self_exp, false, out pPower.level, out pPower.exp);
+                    int ret = calcExpAdd(GetExpAdd() + (int)icList[i].PowerVo.self_exp, false, out pPower.level, out pPower.exp);
                     if (ret < 0)
                     {
                         break;
