@@ -224,6 +224,7 @@ namespace Assets.Scripts.com.game.module.RecycleShop
             {
                 if (i < item_num)
                 {
+                    GoodsList[i].gameObject.SetActive(true);
                     updateGoodsInfo(GoodsList[i], listRecycleItem[i]);
                 }
                 else
