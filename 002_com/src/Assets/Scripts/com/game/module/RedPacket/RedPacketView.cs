@@ -211,7 +211,6 @@ namespace Assets.Scripts.com.game.module.RedPacket
                 else if (code == Singleton<RedPacketMode>.Instance.UPDATE_CODE_7)
                 {
                     showRedPacketRecord((Singleton<RedPacketMode>.Instance.SendMsg.page == 1));
-                    showRedPacketRecord();
                 }
             }
             if (sender == Singleton<RoleMode>.Instance && Singleton<RoleMode>.Instance.UPDATE_FORTUNE == code)
@@ -233,7 +232,7 @@ namespace Assets.Scripts.com.game.module.RedPacket
                 {
                     togWorld.value = true;
                 }
-                else if (oldCurrent = togRecord)
+                else if (oldCurrent == togRecord)
                 {
                     togRecord.value = true;
                 }
