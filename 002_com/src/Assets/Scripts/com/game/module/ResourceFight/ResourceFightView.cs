@@ -251,6 +251,14 @@ namespace Assets.Scripts.com.game.module.ResourceFight
 
         private void updateResource(List<PKeyList> resourceNeed)
         {
+            foreach (TrapDisplay oldDisplay in listTrap)
+            {
+                oldDisplay.Dispose();
+            }
+            listTrap.Clear();
+            dicMaterial.Clear();
+            dicShader.Clear();
+            listMapIds.Clear();
             for (int i = 0; i < resourceNeed.Count; i++)
             {
                 PKeyList pkeyList = resourceNeed[i];
@@ -348,7 +356,7 @@ namespace Assets.Scripts.com.game.module.ResourceFight
                     timeSlow = 0;
                     isBeginSlow = false;
                     isEnd = false;
-                    if (indexTarget > COUNT_SLOW)
+                    if (indexTarget >= COUNT_SLOW)
                     {
                         indexSlow = (byte)(indexTarget - COUNT_SLOW);
                     }
