@@ -265,7 +265,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
                         if (sss.Length == 2)
                         {
                             var propertyID = Convert.ToUInt32(sss[0]);
-                            var val = Convert.ToUInt32(sss[1]);
+                            var val = Convert.ToSingle(sss[1], System.Globalization.CultureInfo.InvariantCulture);
                             var name = PlayerConst.getPropertyNameById((PropertyConst)propertyID);
                             value += (string.IsNullOrEmpty(value) ? string.Empty : "\n") + name + " + " + val;
                         }
@@ -282,7 +282,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods
                     tip = tip + "";
                     isExpire = true;
                 }
-                else
+                else if (vo.subtype == (int)GoodsConst.GOODS_MASSTRUE_SUBTYPE.MEDICATION)
                     tip = tip + string.Format("[03cc04]{0}[-]",LanguageManager.GetWord("GoodsDetailView_1000") + TimeUtil.GetTimeYyyymmddHhmmss(goods.expire));
             }
             else
