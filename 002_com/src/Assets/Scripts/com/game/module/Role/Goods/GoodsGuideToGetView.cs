@@ -59,6 +59,7 @@ namespace Assets.Scripts.com.game.module.Role.Goods {
 		
 		public void OpenTheView(uint goodsId) {
 			this.goodsId = goodsId;
+			dictPanelGo.Clear();
 			GetGoodsData(goodsId);
 			OpenView();
 		}
