@@ -526,9 +526,8 @@ namespace Assets.Scripts.com.game.module.StateLevel
             attrValueAddLbl.text = string.Empty;
 
             SysTitleVo nextTitle;
-            if (nextLevelTypeInfo != null)
+            if (nextLevelTypeInfo != null && (nextTitle = BaseDataMgr.instance.GetDataById<SysTitleVo>((uint)nextLevelTypeInfo.reward_title)) != null)
             {
-                nextTitle = BaseDataMgr.instance.GetDataById<SysTitleVo>((uint)nextLevelTypeInfo.reward_title);
                 if (nextTitleGo == null)
                 {
                     nextTitleGo = HudView.Instance.AddTitleUI(this.FindInChild<Transform>("left/tisheng/jingjie2").gameObject);
