@@ -38,7 +38,7 @@ namespace Assets.Scripts.com.game.module.Tips
             }
         }
 
-        public virtual bool IsAdaptive
+        public override bool IsAdaptive
         {
             get
             {
