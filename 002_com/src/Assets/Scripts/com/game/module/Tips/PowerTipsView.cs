@@ -190,7 +190,7 @@ namespace Assets.Scripts.com.game.module.Tips
 
         public override void RegisterUpdateHandler()
         {
-            if (tipsType == PowerTipsType.Simple)
+            if (tipsType != PowerTipsType.Simple)
             {
                 Singleton<PowerMode>.Instance.dataUpdated += DataUpdated;
             }
