@@ -63,11 +63,10 @@ namespace Assets.Scripts.com.game.module.VIP
             // 50. Both values are unsigned, and the greater-than check keeps the subtraction from
             // wrapping.
             if (Singleton<VIPModel>.Instance.exp > 0 && vipInfo.exp > Singleton<VIPModel>.Instance.exp) {
-                if (GameConfig.FuncMode == FUNCTION_MODE.TW_CHECK)
+                if (GameConfig.FuncMode != FUNCTION_MODE.TW_CHECK)
                 {
-                    return;
+                    MessageManager.Show(LanguageManager.GetWord("VIPControl_100") + (vipInfo.exp - Singleton<VIPModel>.Instance.exp).ToString(), MessageManager.ShowType.FAST);
                 }
-                MessageManager.Show(LanguageManager.GetWord("VIPControl_100") + (vipInfo.exp - Singleton<VIPModel>.Instance.exp).ToString(), MessageManager.ShowType.FAST);
 
             }
             Singleton<VIPModel>.Instance.vipLevel = vipInfo.vip;
