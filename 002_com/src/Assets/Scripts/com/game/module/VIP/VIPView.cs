@@ -252,6 +252,10 @@ namespace Assets.Scripts.com.game.module.VIP
                         point.y -= (label.height + 26);
                         label.gameObject.SetActive(true);
                     }
+                    else if (i < labels.Length)
+                    {
+                        labels[i].gameObject.SetActive(false);
+                    }
                 }
                 else
                 {
@@ -305,6 +309,10 @@ namespace Assets.Scripts.com.game.module.VIP
                         string url = UrlUtils.GetUIEffectUrl(effect.ToString());
                         AssetManager.Instance.LoadAsset<GameObject>(url, (GameObject obj1) =>
                         {
+                            if (currentShownVipLevel != vipLevel)
+                            {
+                                return;
+                            }
                             effect1 = NGUITools.FindChild(ic.gameObject, "effect");
 
                             if (effect1 != null)
