@@ -181,7 +181,7 @@ namespace Assets.Scripts.com.game.module.Wabao
             List<PDiggerTreasure> randomList = new List<PDiggerTreasure>();
             for (int i = list.Count - 1; i >= 0; i--)
             {
-                pos = r.Next(randomList.Count);
+                pos = r.Next(randomList.Count + 1);
                 randomList.Insert(pos, list[i]);
             }
             return randomList;
