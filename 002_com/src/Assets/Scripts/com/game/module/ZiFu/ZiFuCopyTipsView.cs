@@ -268,7 +268,8 @@ namespace Assets.Scripts.com.game.module.ZiFu
             {
                 curTrumpVo = MeVo.instance.GetLingBaoVO(uint.Parse(go.name));
                 updateOneItemHp(go, curTrumpVo);
-                if (curTrumpVo.Id == ZiFuFightHelpClass.Instance.cameraFollowPetId
+                if (curTrumpVo != null
+                    && curTrumpVo.Id == ZiFuFightHelpClass.Instance.cameraFollowPetId
                     && curTrumpVo.CurHp <= 0)
                 {
                     needChageCameraTarget = true;
