@@ -192,7 +192,10 @@ namespace Assets.Scripts.com.game.module.ZiFu
             cameraTarget.transform.position = meBornPosGo.transform.position;
 
             // cameraTarget must exist before this call, because the follow moves it straight away.
-            SetCameraFollowPet(TrumpVo.long2int(MeVo.instance.lingBaoList[0].Id));
+            if (MeVo.instance.lingBaoList.Count > 0)
+            {
+                SetCameraFollowPet(TrumpVo.long2int(MeVo.instance.lingBaoList[0].Id));
+            }
 
             Singleton<MapControl>.Instance.MyCamera.MeTransform = cameraTarget.transform;
             
