@@ -81,6 +81,13 @@ namespace Assets.Scripts.com.game.module.ZiFu
                             Singleton<ZiFuControl>.Instance.requestLog(ZiFuLogType.defense, (byte)(Singleton<ZiFuMode>.Instance.zifuDefenseLog.page + 1));
                         }
                     }
+                    else if (!isDefense && Singleton<ZiFuMode>.Instance.zifuAttackLog.page < Singleton<ZiFuMode>.Instance.zifuAttackLog.pageSum)
+                    {
+                        if (scrollView.panel.clipOffset.y - 23 <= -(Singleton<ZiFuMode>.Instance.zifuAttackLog.info.Count - 5) * grid.cellHeight)
+                        {
+                            Singleton<ZiFuControl>.Instance.requestLog(ZiFuLogType.attack, (byte)(Singleton<ZiFuMode>.Instance.zifuAttackLog.page + 1));
+                        }
+                    }
                 };
                 gridItemTemplate = FindChild("window/right/ScrollView/Grid/0");
                 
