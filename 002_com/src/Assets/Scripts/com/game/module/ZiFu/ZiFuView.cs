@@ -521,6 +521,10 @@ namespace Assets.Scripts.com.game.module.ZiFu
             }
             int idEnd = Singleton<ZiFuMode>.Instance.ZiFuCommonHoleCount + int.Parse(go.name) + 1;
             int idStart = Singleton<ZiFuMode>.Instance.ZiFuCommonHoleCount + diamCount;
+            if (idEnd <= idStart)
+            {
+                return;
+            }
             int diamByUnLock = 0;
             for (int i = idStart + 1; i <= idEnd; i++)
             {
@@ -608,7 +612,7 @@ namespace Assets.Scripts.com.game.module.ZiFu
                 int[] ids = StringUtils.GetStringToInt(BaseDataMgr.instance.GetDataById<SysZifuUnlockVo>(1).prompt);
                 foreach (PZifuPos pos in datas)
                 {
-                    if (Array.IndexOf(ids, (int)pos.data[0].key) != -1 )
+                    if (pos.data.Count > 0 && Array.IndexOf(ids, (int)pos.data[0].key) != -1 )
                     {
                         SysItemVo itemVo = BaseDataMgr.instance.GetDataById<SysItemVo>(pos.data[0].key);
                         ConfirmMgr.Instance.ShowOkCancelAlert(String.Format(LanguageManager.GetWord("ZiFuView_2600"),
