@@ -488,8 +488,8 @@ public class ActionMgr : MonoBehaviour
     /// <summary>
     /// On death the wing stops and the owner's wing effect is hidden; any other clip shows it
     /// again, and the null chain skips this when no owner is attached. Clip names carry WingRole,
-    /// so WingRole 1 plays "idel_01" or "run_01". Only run, run_city and ride_run select the run
-    /// clip.
+    /// so WingRole 1 plays "idel_01" or "run_01". Only run, run_city, ride_run and ride_run1 select
+    /// the run clip.
     /// </summary>
     public void WingPlay(string clipName = null)
     {
@@ -514,7 +514,8 @@ public class ActionMgr : MonoBehaviour
                 acEventController.MeControler.Me.IsShowWingEffect = true;
         }
         string playName = "idel_0" + WingRole;
-        if (clipName == ActionState.NAME_RUN || clipName == ActionState.NAME_RUNCITY || clipName == ActionState.NAME_RIDE_RUN)
+        if (clipName == ActionState.NAME_RUN || clipName == ActionState.NAME_RUNCITY || clipName == ActionState.NAME_RIDE_RUN
+            || clipName == ActionState.NAME_RIDE_RUN1)
         {
             playName = "run_0" + WingRole;
         }
