@@ -508,7 +508,7 @@ namespace Assets.Scripts.com.game.utils.Tile
 
         /// <summary>
         /// Sift-down from position 1: each round compares the entry with its children at 2·idx and
-        /// 2·idx + 1 below openCount and swaps it with a lower-scoring one until neither child is
+        /// 2·idx + 1 up to openCount and swaps it with a lower-scoring one until neither child is
         /// lower; scores 9, 4, 6 at positions 1 to 3 swap the 9 and the 4.
         /// </summary>
         private void backNode()
@@ -519,14 +519,14 @@ namespace Assets.Scripts.com.game.utils.Tile
                 int idx2 = idx;
                 int tempIdx2;
                 int idx21 = idx2 << 1;
-                if (idx21 < this.openCount)
+                if (idx21 <= this.openCount)
                 {
                     if (getScore(idx) > getScore(idx21))
                     {
                         idx = idx21;
                     }
                     idx21 += 1;
-                    if (idx21 < this.openCount)
+                    if (idx21 <= this.openCount)
                     {
                         if (getScore(idx) > getScore(idx21))
                         {
