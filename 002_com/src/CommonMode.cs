@@ -38,11 +38,12 @@ public class CommonMode : BaseMode<CommonMode>
         //商会功能
         if (panelId == 47)
         {
-            // The alert is shown only when guildId is 0, and the method then carries on to open
-            // panel 47 like any other id.
+            // The alert is shown only when guildId is 0, and the method then stops; otherwise it
+            // carries on to open panel 47 like any other id.
             if (MeVo.instance.guildId == 0)
             {
                 ConfirmMgr.Instance.ShowOkCancelAlert(LanguageManager.GetWord("GoodsGuideToGetView_500"));
+                return;
             }
         }
 
