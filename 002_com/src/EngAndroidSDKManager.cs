@@ -177,6 +177,7 @@ public class EngAndroidSDKManager : SDKManager{
         view.obj.transform.localRotation = Quaternion.identity;
         view.obj.transform.localScale = Vector3.one;
         loginView.assetBundle.Unload(false);
+        loginView.Dispose();
         yield return 0;
     }
 	
