@@ -249,12 +249,12 @@ public class ExperienceView : BaseView<ExperienceView>
                 return 1;
         }
 
-        if (CheckIsEnd(l))
+        if (CheckIsEnd(l) && !CheckIsEnd(r))
         {
             return 1;
         }
 
-        if (CheckIsEnd(r))
+        if (CheckIsEnd(r) && !CheckIsEnd(l))
         {
             return -1;
         }
