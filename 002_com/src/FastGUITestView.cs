@@ -52,7 +52,7 @@ public class FastGUITestView : BaseView<FastGUITestView>
 
     void initClick()
     {
-        btn_hc.onClick = onzlbbClick;
+        btn_zlbb.onClick = onzlbbClick;
     }
 
     void initTextLanguage()
