@@ -93,10 +93,12 @@ public class ItemContainer : Button
         else if (GoodsConst.IsPowerGoods(_goodsId))
         {
             _powerVo = BaseDataMgr.instance.GetDataById<SysPower>(_goodsId);
+            setEquipEffect(null);
         }
         else if (GoodsConst.IsBaseGoods(_goodsId))
 		{		
 			_itemVo = BaseDataMgr.instance.getGoodsVo(_goodsId);
+			setEquipEffect(null);
 		}
 		else{
 			_goodsInfo=null;
@@ -186,6 +188,11 @@ public class ItemContainer : Button
                         }
                     });
                 }
+            }
+            else if(effect!=null)
+            {
+                GameObject.Destroy(effect);
+                effect=null;
             }
         }
         else if(effect!=null)
@@ -322,7 +329,7 @@ public class ItemContainer : Button
     
     public bool isEmpty()
     {
-        return IsEquip ? _equipVo == null : _itemVo == null;
+        return IsEquip ? _equipVo == null : (_itemVo == null && _powerVo == null);
     }
     
 	public void setTipsActive(bool value=true) {
