@@ -25,6 +25,7 @@ public class ModelControl : MonoBehaviour
 	{
 		mTrans = this.transform;
 		animator = this.GetComponent<Animator>();
+		animation = this.GetComponent<Animation>();
 	}
 
 	void Update()
