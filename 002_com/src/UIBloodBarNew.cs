@@ -228,7 +228,7 @@ public class UIBloodBarNew : UIWidgetContainer
 	public void SetValue(string name, string percent, float currentValue, float lastValue, int leftCount, int lvl, int CurShielDef, int MaxShielDef)
 	{
 		SetShieldBarValue(CurShielDef, MaxShielDef);
-		int count = this.valueList.size;
+		int count = this.valueList.size / 2;
 		bool isOverLay = false;
 		if (count >= this.MaxQueueLength)
 		{
@@ -252,7 +252,7 @@ public class UIBloodBarNew : UIWidgetContainer
 		this.CountLabel.text = "x" + leftCount;
 		int ForegoundLeftCount = leftCount % hpPicCount;
 		int BGLeftCount = ForegoundLeftCount - 1;
-		if (BGLeftCount < 1 && leftCount > 1)
+		if (BGLeftCount < 0 && leftCount > 1)
 		{
 			BGLeftCount += hpPicCount;
 		}
