@@ -452,6 +452,10 @@ namespace com.game.Public.UICommon
                 {
                     itemGroups.FindChild(i.ToString()).gameObject.SetActive(true);
                     fanye.FindChild(i.ToString()).gameObject.SetActive(true);
+                    for (int k = 1; k <= itemNumPerGroup; k++)
+                    {
+                        itemGroups.FindChild(i.ToString()).FindChild("Items/" + k).gameObject.SetActive(true);
+                    }
                 }
                 else
                 {
