@@ -174,9 +174,9 @@ namespace com.game.SkillLogic
                 // curNum is lowered.
                 if (obj == null)
                 {
-                    curNum--;
                     if (linkActionDisplays.Contains(ld))
                     {
+                        curNum--;
                         linkActionDisplays.Remove(ld);
                     }
                 }
@@ -195,7 +195,6 @@ namespace com.game.SkillLogic
                         {
                             GameObject.Destroy(obj);
                         }
-                        curNum--;
                     }
                     else
                     {
