@@ -666,6 +666,8 @@ namespace com.game.consts {
                 HurtRe = (uint)(HurtRe * multi);
             }
             double totalProperty = Att + Def + 0.1 * HP + 0.63 * (Hit + Dodge + Flex) + 0.5 * Crit
+                + AttGold + AttWood + AttWater + AttFire + AttEarth
+                + DefGold + DefWood + DefWater + DefFire + DefEarth
                 + 1.2 * HurtRe;
             double retu = System.Math.Round((double)totalProperty);
             return retu;
@@ -880,7 +882,7 @@ namespace com.game.consts {
 
 
             float fiveTotalFp = 0f;
-            fiveTotalFp = (((racial_att_gold) * ((2 + racial_hurt_ratio_gold / (10000f)))) + racial_def_gold +
+            fiveTotalFp = (((racial_att_gold) * ((1 + racial_hurt_ratio_gold / (10000f)))) + racial_def_gold +
                             ((racial_att_wood) * ((1 + racial_hurt_ratio_wood / (10000f)))) + racial_def_wood +
                             ((racial_att_water) * ((1 + racial_hurt_ratio_water / (10000f)))) + racial_def_water +
                             ((racial_att_fire) * ((1 + racial_hurt_ratio_fire / (10000f)))) + racial_def_fire +
