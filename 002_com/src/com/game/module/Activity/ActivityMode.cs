@@ -370,7 +370,7 @@ namespace Com.Game.Module.Activity
                 for (int k = 0; k < jsonData.Count; k++)
                 {
                     string userid = jsonData[k]["id"].ToString();
-                    if (!tempFriend.Contains(userid))
+                    if (!tempFriend.Contains(jsonData[k]["name"].ToString()))
                     {
                         InviteFriend inviteFriend = new InviteFriend();
                         inviteFriend.userid = userid;
