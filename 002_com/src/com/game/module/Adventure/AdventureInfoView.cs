@@ -57,6 +57,10 @@ namespace Com.Game.Module.Adventure
                 _head.spriteName = _PAdventureInfo.job + "1";
                 for (int i = 0; i < trumps.Length; i++)
                 {
+                    NGUITools.SetActive(trumps[i].gameObject, false);
+                }
+                for (int i = 0; i < trumps.Length; i++)
+                {
                     if (_PAdventureInfo.trumps.Count > i)
                     {
                         PTrumpSetSnapshot trumpSnap = _PAdventureInfo.trumps[i];
@@ -86,7 +90,8 @@ namespace Com.Game.Module.Adventure
                     PTrumpSetSnapshot trumpSnap = _PAdventureInfo.trumps[i];
                     if (trumpSnap.list != null && trumpSnap.list.Count > 0)
                     {
-                        Singleton<TipsManager>.Instance.regisetTipsByTrump(trumpSnap, trumps[i].GetComponent<UIWidgetContainer>(), PopupRule.A_AutoRule);
+                        int index = LingBaoGroupMode.GetGroupIndex(trumpSnap.group, trumpSnap.set);
+                        Singleton<TipsManager>.Instance.regisetTipsByTrump(trumpSnap, trumps[index].GetComponent<UIWidgetContainer>(), PopupRule.A_AutoRule);
                     }
 
                 }
