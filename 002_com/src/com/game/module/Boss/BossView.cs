@@ -99,6 +99,10 @@ namespace  Com.Game.Module.Boss
                     }
                     InitItem(item, data.rankList[i], i);
                 }
+                for (int i = data.rankList.Count; NGUITools.FindChild(grid.gameObject, i.ToString()) != null; i++)
+                {
+                    NGUITools.FindChild(grid.gameObject, i.ToString()).SetActive(false);
+                }
                 grid.Reposition();
             }
         }
@@ -278,6 +282,7 @@ namespace  Com.Game.Module.Boss
 
         public override void Destroy()
         {
+            vp_Timer.CancelAll("UpdateBossTime");
             Singleton<BossTopListView>.Instance.Clear();
         }
 
