@@ -104,16 +104,16 @@ namespace Com.Game.Module.Buff
 
         private void AddHp(ActionDisplay actionDisplay, BaseRoleVo roleVo, uint buff_id, uint value)
         {
-            if (MeVo.instance.CurHp <= 0)
+            if (roleVo.CurHp <= 0)
             {
                 return;
             }
-            value = System.Math.Min(value, MeVo.instance.Hp - MeVo.instance.CurHp);
+            value = System.Math.Min(value, roleVo.Hp - roleVo.CurHp);
             if (value <= 0)
             {
                 return;
             }
-            MeVo.instance.CurHp += value;
+            roleVo.CurHp += value;
             Vector3 vector = actionDisplay.Controller.transform.position;
             vector.y = actionDisplay.BoxCollider.size.y + vector.y;
             HeadInfoItemManager.Instance.ShowHeadInfo(LanguageManager.GetWord("BuffEffect_100") + value, ColorConst.FIGHT_SHENGMING, vector, 4,
