@@ -608,7 +608,7 @@ namespace Com.Game.Module.Buff
         //检查是否是buff反射攻击类buff
         private void CheckReflectBuff(BaseRoleVo roleVo, SysBuffVo buffVo, PBuff buff)
         {
-            if (buffVo.valueArray.Length > 1 && buffVo.valueArray[0] == BUFF_ATTR_REFLECT)
+            if (buffVo.valueArray.Length > 2 && buffVo.valueArray[0] == BUFF_ATTR_REFLECT)
             {
                 roleVo.BuffReflectEndTime = Time.time + (float)buff.val / 1000.0f;
                 int[] vals = buffVo.valueArray;
