@@ -376,6 +376,11 @@ namespace Com.Game.Module.Chat
 
             if (beginInit)
             {
+                if (isSearching || !togMyFriend.value)
+                {
+                    beginInit = false;
+                    return;
+                }
                 if (Time.time - _beginTime > 0.3f)
                 {
                     _beginTime = Time.time;
@@ -385,7 +390,7 @@ namespace Com.Game.Module.Chat
                         beginInit = false;
                         return;
                     }
-                    int count = list.Count;
+                    int count = Mathf.Min(list.Count, friendGoList.Count);
                     if (count <= _beginIndex)
                     {
                         beginInit = false;
