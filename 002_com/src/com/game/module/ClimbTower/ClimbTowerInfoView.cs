@@ -78,6 +78,10 @@ namespace Com.Game.Module.ClimbTower
 
             sysMonsters.Sort(delegate (SysMonsterVo l, SysMonsterVo r)
             {
+                if ((int)l.quality == 3 && (int)r.quality == 3)
+                {
+                    return 0;
+                }
                 if ((int)l.quality == 3)
                 {
                     return -1;
@@ -88,6 +92,11 @@ namespace Com.Game.Module.ClimbTower
                 }
                 return 0;
             });
+
+            foreach (MonsterContainer container in monsterContainerList)
+            {
+                container.SetActive(false);
+            }
 
             foreach (SysMonsterVo monsterVo in sysMonsters)
             {
