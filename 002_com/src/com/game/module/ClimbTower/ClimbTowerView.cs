@@ -79,6 +79,7 @@ namespace Com.Game.Module.ClimbTower
         public override void Destroy()
         {
             base.Destroy();
+            isInit = false;
             Singleton<ClimbTowerMainView>.Instance.Destroy();
             Singleton<ClimbTowerMainView>.Instance.Clear();
             Singleton<ClimbTowerInfoView>.Instance.Clear();
