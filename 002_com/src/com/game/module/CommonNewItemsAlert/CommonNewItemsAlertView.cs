@@ -277,6 +277,7 @@ namespace Com.Game.Module.CommonNewItemsAlert
             {
                 // Ticks (int)CountDown times, one second apart, with the first tick after 0.1 s;
                 // showBottomLabel below shows the starting value.
+                vp_Timer.CancelAll("CountDownFunc");
                 vp_Timer.In(0.1f, new vp_Timer.Callback(this.CountDownFunc), (int)this.CountDown, 1f, null);
             }
             this.showBottomLabel();
@@ -322,6 +323,7 @@ namespace Com.Game.Module.CommonNewItemsAlert
             // The holder is destroyed as well; createTempObj makes a new one when the next goods
             // are added.
             UnityEngine.Object.Destroy(this.tempItemObj);
+            this.tempItemObj = null;
         }
 
         private void createTempObj()
