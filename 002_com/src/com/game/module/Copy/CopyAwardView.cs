@@ -410,7 +410,7 @@ namespace Com.Game.Module.Copy
             }
             if (twp2)
             {
-                firstPassTag2.SetActive(true);
+                firstPassTag2.SetActive(false);
                 vp_Timer.In(time, delegate()
                 {
                     topMask.SetActive(true);
@@ -750,7 +750,7 @@ namespace Com.Game.Module.Copy
             int[] arr = new int[] { 0, 1, 2, 3, 4 };
             for (int i = arr.Length - 1; i > 0; i--)
             {
-                int loc = UnityEngine.Random.Range(0, arr.Length);
+                int loc = UnityEngine.Random.Range(0, i + 1);
                 int temp = arr[i];
                 arr[i] = arr[loc];
                 arr[loc] = temp;
