@@ -692,7 +692,7 @@ namespace Com.Game.Module.Copy
                     NGUITools.FindChild(openCopyList[i], "suo").SetActive(true);
                 }
 
-                if (selectCopyTypeId == 91)
+                if (i == 0 && selectCopyTypeId == 91)
                 {
                     List<CopyBoxAwardStatus> statusTempList = CopyPointMode.Instance.getStarAwardStatusList(selectCopyTypeId);
                     if (statusTempList[0] == CopyBoxAwardStatus.Enough)
@@ -708,7 +708,7 @@ namespace Com.Game.Module.Copy
         private void startArrows()
         {
             if (this.arrowsPointObj != null) {
-                arrowsObj.transform.position = arrowsPointObj.transform.TransformPoint(arrowsPointObj.transform.position);
+                arrowsObj.transform.position = arrowsPointObj.transform.position;
                 arrowsObj.SetActive(true);
             }
             else arrowsObj.SetActive(false);
@@ -1172,6 +1172,7 @@ namespace Com.Game.Module.Copy
                 selectSectionId = (uint)BaseDataMgr.instance.GetSysDungeonTree(selectCopyTypeId).parentId;
             }
             resetGridItemsPos();
+            setSectionUIDetails(selectCopyTypeId, centeredObject);
             UpdateCopyInfoByCity(selectCopyType);
             UpdateBoxTips();
             this.isMoving = false;
