@@ -128,6 +128,10 @@ namespace Com.Game.Module.Copy
 				}
 				var index = MathUtils.RandomByWeights(this._TrapWeights);
 				var posIndex = GetRandomPos();
+				if (posIndex < 0)
+				{
+					break;
+				}
 
 				// Each trap in a tick is delayed 0.1 s more than the previous one, so the third
 				// gets 0.2 s.
@@ -153,6 +157,22 @@ namespace Com.Game.Module.Copy
 
 		private int GetRandomPos()
 		{
+			// Returns -1 when every position is marked occupied.
+			var hasFree = false;
+			for (var j = 0; j < this._trapPosX.Length; j++)
+			{
+				var freeKey = this._trapPosX[j] + "_" + this._trapPosY[j];
+				if (!this._spwanStates.ContainsKey(freeKey) || !this._spwanStates[freeKey])
+				{
+					hasFree = true;
+					break;
+				}
+			}
+			if (!hasFree)
+			{
+				return -1;
+			}
+
 			// Redraws until it finds a position whose x_y key is not marked occupied.
 			var index = MathUtils.Random(0, this._trapPosX.Length);
 			var key = this._trapPosX[index] + "_" + this._trapPosY[index];
