@@ -266,6 +266,7 @@ namespace com.game.module.DailyGoal
                 }
                 else
                 {
+                    NGUITools.SetActive(numLabel, false);
                     NGUITools.SetActive(noLabel, true);
                     if (pdg.id == 1 || pdg.id == 2 || pdg.id == 3)
                     {
