@@ -105,6 +105,7 @@ namespace com.game.module.DailyReward
 			if (MeVo.instance.diamond < diamVal)
 			{
 				MessageManager.Show(LanguageManager.GetWord("CommonTips.DiamondNotEnough"), MessageManager.ShowType.NORMAL);
+				return;
 			}
 			else {
 				CloseView();
