@@ -121,7 +121,11 @@ namespace com.game.module.DamageInfo
 			double petDamageAll = 0d;
 			if (pet != null)
 			{
-				pet.AddValue(pet2);
+				CacheDamageVo sum = new CacheDamageVo();
+				sum.IsBeUse = pet.IsBeUse;
+				sum.AddValue(pet);
+				sum.AddValue(pet2);
+				pet = sum;
 				petDamageAll = pet.DamageAll;
 			}
 			double totalDamage = player2DamageAll + petDamageAll;
