@@ -77,6 +77,7 @@ namespace Com.Game.Module.Exchange
         /// </summary>
         private Vector3 dengyuPos;
         private Vector3 destPos;
+        private Vector3 labDestPos;
 
         public void Update()
         {
@@ -85,14 +86,15 @@ namespace Com.Game.Module.Exchange
                 return;
             }
 
-            // Steps one second at a time whenever at least a second of Time.time has passed, so a
-            // slow frame loses no more than the remainder.
+            // Steps down by the whole seconds of Time.time that have passed, keeping the
+            // remainder for the next tick.
             if (remainSecond > 0)
             {
                 if (Time.time - lastTime >= 1)
                 {
-                    remainSecond--;
-                    lastTime = Time.time;
+                    uint steps = (uint) (Time.time - lastTime);
+                    remainSecond = steps >= remainSecond ? 0 : remainSecond - steps;
+                    lastTime += steps;
                     SetTime();
                 }
             }
@@ -146,6 +148,7 @@ namespace Com.Game.Module.Exchange
             // read before any data arrives.
             inpNum.value = "1";
             labDestNum = NGUITools.FindInChild<UILabel>(obj, "numdest");
+            labDestPos = labDestNum.transform.localPosition;
 
             jiahaoObjs = new List<GameObject>();
             // Three plus-sign objects sit between the four cost slots; jiahaoObjs[i - 1] is the
@@ -243,6 +246,7 @@ namespace Com.Game.Module.Exchange
             Singleton<ItemManager>.Instance.InitItem(destItem, exchangeInfo.goodsId, ItemType.BaseGoods);
             destItem.setGoods(exchangeInfo.goodsId, 0, true);
             destItem.transform.localPosition = destPos;
+            labDestNum.transform.localPosition = labDestPos;
             dengyuObj.transform.localPosition = dengyuPos;
 
             // The first unused cost slot takes the reward: the reward item, its count label and
@@ -280,7 +284,10 @@ namespace Com.Game.Module.Exchange
                         firstEmpty = false;
                         destItem.transform.localPosition = sourceItems[i].transform.localPosition;
                         labDestNum.transform.localPosition = labNums[i].transform.localPosition;
-                        dengyuObj.transform.localPosition = jiahaoObjs[i - 1].transform.localPosition;
+                        if (i > 0)
+                        {
+                            dengyuObj.transform.localPosition = jiahaoObjs[i - 1].transform.localPosition;
+                        }
                     }
                 }
             }
@@ -349,6 +356,9 @@ namespace Com.Game.Module.Exchange
             {
                 maxNum = 1;
             }
+
+            // The request carries a ushort count, so the quantity stays within its range.
+            maxNum = Mathf.Min(maxNum, ushort.MaxValue);
 
             // After presetting the input to maxNum, a second pass with false recolours for that
             // quantity; the false keeps it from recursing again.
