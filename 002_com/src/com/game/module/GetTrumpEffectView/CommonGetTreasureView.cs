@@ -203,10 +203,14 @@ namespace com.game.module.GetTrumpEffectView
             // The caller's callback runs 0.5 s after closing through vp_Timer, not during the
             // close itself.
             if (callBack != null)
+            {
+                System.Action cb = callBack;
+                callBack = null;
                 vp_Timer.In(0.5f, () =>
                 {
-                    callBack();
+                    cb();
                 });
+            }
         }
 
         void showPet()
@@ -252,7 +256,7 @@ namespace com.game.module.GetTrumpEffectView
             // The uniform scale is the table's model_radio times the trump view's per-trump scale;
             // for example, 1.5 × 100 gives 150 on each axis.
             go.GoBase.transform.localScale = new Vector3(currentTrump.SysTrump.model_radio * scale, currentTrump.SysTrump.model_radio * scale, currentTrump.SysTrump.model_radio * scale);
-            go.GoBase.transform.localRotation = Quaternion.Euler(go.GoBase.transform.localRotation.x, currentTrump.SysTrump.show_angle, go.GoBase.transform.localRotation.z);
+            go.GoBase.transform.localRotation = Quaternion.Euler(go.GoBase.transform.localEulerAngles.x, currentTrump.SysTrump.show_angle, go.GoBase.transform.localEulerAngles.z);
             // NGUITools.SetLayer applies the TopUI layer to the model and all its children.
             NGUITools.SetLayer(go.GoBase, LayerMask.NameToLayer("TopUI"));
 
@@ -367,6 +371,11 @@ namespace com.game.module.GetTrumpEffectView
                 petDisplay.Dispose();
                 petDisplay = null;
             }
+            if (RoleModel != null)
+            {
+                RoleModel.Dispose();
+                RoleModel = null;
+            }
         }
 
 
@@ -402,6 +411,8 @@ namespace com.game.module.GetTrumpEffectView
 
         public void LoadRoleCallBack(GameObject go)
         {
+            if (!IsOpened)
+                return;
             // Placement is skipped if the role or its object is missing, but the mask is still
             // wired below.
             if (RoleModel != null && RoleModel.GoBase != null)
