@@ -222,7 +222,7 @@ namespace com.game.module.GiftLuckyRoulette
                 _effectBgControler = null;
             }
             vp_Timer.CancelAll("DelayInitItem");
-            for (int i = reward.Count - 1; i > 0; i--)
+            for (int i = reward.Count - 1; i >= 0; i--)
             {
                 Singleton<GiftLuckyRouletteMode>.Instance.AddLog(MeVo.instance.Name, reward[i].key, reward[i].val);
             }
