@@ -143,8 +143,10 @@ namespace Com.Game.Module.GuardShengZong
 
                 int radio = (int)(monsterRates[i] * monsterVo.MonsterVO.model_radio);
                 float rotation = monsterRotations[i];
+                int index = i;
                 monsterVo.ModelLoadCallBack = ((display) =>
                                                {
+                                                   monsterIndex = index;
                                                    LoadMonsterCallback(display, radio, rotation);
                                                });
                 BaseDisplay monsterDisplay = MonsterDisplay.CreateMonster(monsterVo);
