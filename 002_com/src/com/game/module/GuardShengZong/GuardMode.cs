@@ -653,7 +653,7 @@ namespace Com.Game.Module.GuardShengZong
             }
 
             List<PPath> curPath = new List<PPath>();
-            if (movex != startGrid.x && movey !=  startGrid.y)
+            if (movex != startGrid.x || movey !=  startGrid.y)
             {
                 PPath ss = new PPath();
                 ss.x = (ushort)((startGrid.x + 0.5f) * 100 * 0.62225395f);
