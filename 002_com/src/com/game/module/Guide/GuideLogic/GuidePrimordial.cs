@@ -53,6 +53,7 @@ namespace com.game.module.Guide.GuideLogic
 
         private void AfterClickPrimordialButton()
         {
+            EventDelegate.Remove(Singleton<PracticeMainView>.Instance.chkPrimordial.onChange, new EventDelegate.Callback(AfterClickPrimordialButton));
             Singleton<GuideView>.Instance.CloseView();
             AfterOpenPrimordialView1();
         }
