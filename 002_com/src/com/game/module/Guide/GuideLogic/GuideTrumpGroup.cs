@@ -44,6 +44,7 @@ namespace com.game.module.Guide.GuideLogic
             {
                 return;
             }
+            RemoveToggleDelegate(btn, BeforeClickToggle);
             Singleton<GuideView>.Instance.CloseView();
             Singleton<TrumpListView>.Instance.lingBaoGroup.GuideAutoSelect();
             var guideButton = Singleton<TrumpListView>.Instance.lingBaoGroup.guideButton;
