@@ -626,6 +626,7 @@ namespace com.game.module.GuildBattle
             proTitle.text = string.Format(LanguageManager.GetWord("GuildBattlePanel_500"), Singleton<GuildBattleMode>.Instance.Round);
 
 
+            IsMyVsOpen = GuildBattleMode.Type == 1;
             for (int i = 0; i < Singleton<GuildBattleMode>.Instance.vsList.Count || i < vsItemList.Count; i++)
             {
                 if (i < Singleton<GuildBattleMode>.Instance.vsList.Count)
@@ -706,6 +707,7 @@ namespace com.game.module.GuildBattle
             vp_Timer.CancelAll("RefreshGuildBattleViewData");
             teamItemList.Clear();
             rankItemList.Clear();
+            vsItemList.Clear();
             Singleton<GuildBattleMode>.Instance.ResetViewData();
             base.Clear();
         }
