@@ -104,7 +104,7 @@ namespace com.game.module.InvestPlan
             int[] rewards = StringUtils.GetStringToInt(vo.item_reward);
             rewardContainer.setGoods((uint)rewards[0], (uint)rewards[1]);
             rewardContainer.updateGoodsSprite();
-            rewardContainer.setItemCount(planInfo.num, true);
+            rewardContainer.setItemCount((uint)rewards[1], true);
             labCondition.text = string.Empty;
             labInfo.text = string.Empty;
             btnGet.SetActive();
