@@ -82,7 +82,7 @@ namespace com.game.module.InvestPlan
         private void InitPlanToggle()
         {
             int count = BaseDataMgr.instance.GetDicByType<SysInvestmentVo>().Values.Count;
-            for (uint i = 1001; i < count * 1001; i += 1000)
+            for (uint i = 1001; i <= count * 1001; i += 1000)
             {
                 SysInvestmentVo planVo = BaseDataMgr.instance.GetDataById<SysInvestmentVo>(i);
                 if (planVo != null)
@@ -283,6 +283,14 @@ namespace com.game.module.InvestPlan
             if (!Singleton<InvestPlanMode>.Instance.InvestAllGet && openType == OpenType.Investplan && labPlanToggle.Count > 0)
             {
                 labPlanToggle[0].GetComponent<UIToggle>().value = true;
+            }
+            else if (openType == OpenType.Haoli && labHaoliToggle.Count > 0)
+            {
+                labHaoliToggle[0].GetComponent<UIToggle>().value = true;
+            }
+            else if (openType == OpenType.MouthCard && labMouthCardToggle.Count > 0)
+            {
+                labMouthCardToggle[0].GetComponent<UIToggle>().value = true;
             }
             else if (labAcivitieToggle.Count > 0)
             {
