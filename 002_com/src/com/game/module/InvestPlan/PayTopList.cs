@@ -169,13 +169,14 @@ namespace com.game.module.InvestPlan
                 itembox.SetActive(i < prr.reward.Count);
             }
 
+            var addItembox = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(obj, "item3")).initContainer();
             if (prr.addReward.Count > 0)
             {
-                var itembox = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(obj, "item3")).initContainer();
-                itembox.setGoods((uint)prr.addReward[0].key, 0U, true);
-                itembox.updateGoodsSprite();
-                itembox.setItemCount((uint)prr.addReward[0].val, true, false);
+                addItembox.setGoods((uint)prr.addReward[0].key, 0U, true);
+                addItembox.updateGoodsSprite();
+                addItembox.setItemCount((uint)prr.addReward[0].val, true, false);
             }
+            addItembox.SetActive(prr.addReward.Count > 0);
         }
 
         public override void RegisterUpdateHandler()
