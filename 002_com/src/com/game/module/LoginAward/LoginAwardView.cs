@@ -391,7 +391,8 @@ namespace com.game.module.LoginAward
 
         private int GetVipValue(ItemContainer item)
         {
-            SysSignVo sv = BaseDataMgr.instance.GetDataById<SysSignVo>(uint.Parse(item.name) + 1);
+            byte time = (byte)BaseDataMgr.instance.GetDataById<SysSignVo>(Singleton<LoginAwardMode>.Instance.signInfo.times).time;
+            SysSignVo sv = BaseDataMgr.instance.GetDataById<SysSignVo>((uint.Parse(item.name) + 1u) + (time - 1u) * 30u);
             return sv.vip;
         }
 
@@ -607,8 +608,8 @@ namespace com.game.module.LoginAward
             float transformValue = TrumpView.ModelDisplayScale(((TrumpVo)petDisplay.GetVo()).trumpId);
             petDisplay.GoBase.transform.parent = this.FindChild("right/modeContianer").transform;
             petDisplay.GoBase.transform.localPosition = Vector3.zero;
-            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localRotation.x, trumpModelVo.SysTrump.show_angle,
-                petDisplay.GoBase.transform.localRotation.z);
+            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localEulerAngles.x, trumpModelVo.SysTrump.show_angle,
+                petDisplay.GoBase.transform.localEulerAngles.z);
             // The final scale is model_radio multiplied by the per-trump factor from
             // ModelDisplayScale, applied on all three axes.
             petDisplay.GoBase.transform.localScale = new Vector3(trumpModelVo.SysTrump.model_radio * transformValue, trumpModelVo.SysTrump.model_radio * transformValue, trumpModelVo.SysTrump.model_radio * transformValue); ;
