@@ -89,7 +89,7 @@ namespace Com.Game.Module.LuckDraw
                 getRankData();
                 loadRoleMode();
                 showTime();
-                ChangeTime();
+                vp_Timer.In(1f, new vp_Timer.Callback(ChangeTime));
             }
         }
         private void getRankData()
@@ -230,6 +230,7 @@ namespace Com.Game.Module.LuckDraw
 
         public override void Destroy()
         {
+            TimeUpdate = false;
  	        if (RoleModel != null)
             {
                 RoleModel.Dispose();
