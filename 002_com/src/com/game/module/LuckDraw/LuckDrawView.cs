@@ -34,8 +34,8 @@ namespace Com.Game.Module.LuckDraw
 		/// </summary>
 		private const uint ZhenBaoQuanId = 610255;//珍宝券
         /// <summary>
-        /// Copied from LuckDrawMode.data when the view opens and read only by the gold single-draw
-        /// click, while AutoUpdateCDTime reads the live value from LuckDrawMode.data instead.
+        /// Copied from LuckDrawMode.data when the view opens and again by the gold single-draw
+        /// click, its only reader, while AutoUpdateCDTime reads the live value from LuckDrawMode.data instead.
         /// </summary>
         private uint goldFreeTimes;
         /// <summary>
@@ -155,6 +155,7 @@ namespace Com.Game.Module.LuckDraw
             btnGoldBuyOne.onClick = delegate(GameObject obj) {
                 // Free only when the cooldown has run out and free draws remain; for example,
                 // cooldown 0 with goldFreeTimes 0 sends GoldOnce.
+                goldFreeTimes = Singleton<LuckDrawMode>.Instance.data.goldFreeTimes;
                 if (Singleton<LuckDrawMode>.Instance.GoldFreeCd <= 0 && goldFreeTimes > 0)
                 {
                     Singleton<LuckDrawMode>.Instance.LuckDraw(LuckDrawTypeEnum.GoldFree);
@@ -502,7 +503,7 @@ namespace Com.Game.Module.LuckDraw
             go.GoBase.transform.localPosition = new Vector3(0, 0, -100);
             Vector3 BaseScale = go.GoBase.transform.localScale;
             go.GoBase.transform.localScale = new Vector3(trumpVo.SysTrump.model_radio * scale, trumpVo.SysTrump.model_radio * scale, trumpVo.SysTrump.model_radio * scale);
-            go.GoBase.transform.localRotation = Quaternion.Euler(go.GoBase.transform.localRotation.x, trumpVo.SysTrump.show_angle, go.GoBase.transform.localRotation.z);
+            go.GoBase.transform.localRotation = Quaternion.Euler(go.GoBase.transform.localEulerAngles.x, trumpVo.SysTrump.show_angle, go.GoBase.transform.localEulerAngles.z);
             // Moves the container onto the view's layer so the model renders with the UI.
             NGUITools.SetLayer(parent, gameObject.layer);
             BoxCollider BC = go.GoBase.GetComponentInChildren<BoxCollider>();
