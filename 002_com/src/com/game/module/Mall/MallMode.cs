@@ -495,16 +495,17 @@ namespace com.game.module.Mall
         public byte DefaultSubType(byte openType)
         {
             List<CustomDataType.PLimitGoods> limitgoodsList = getListPlimitgoods(openType, subType);
-            if (limitgoodsList.Count <= 0)
+            while (limitgoodsList.Count <= 0)
             {
                 subType += 1;
                 if (subType >= 10)
                 {
+                    subType = 1;
                     return 1;
                 }
                 else
                 {
-                    DefaultSubType(openType);
+                    limitgoodsList = getListPlimitgoods(openType, subType);
                 }
               
             }
