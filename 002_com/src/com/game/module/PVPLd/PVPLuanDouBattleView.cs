@@ -180,7 +180,10 @@ namespace com.game.module.PVPLd
         /// </summary>
         private void ShowReviveTime()
         {
-            time--;
+            if (time > 0)
+            {
+                time--;
+            }
             reviveTime--;
             labRevive.SetActive(true);
             cancelBtn.SetActive(true);
