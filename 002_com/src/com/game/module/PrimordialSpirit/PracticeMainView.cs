@@ -250,6 +250,7 @@ namespace com.game.module.PrimordialSpirit
 			if ( Refreshing )
 			{
 				this.onChangeView(currentClickNavID);
+				this.bLevelLimit = false;
 			}
 
             if (this.updateCallback != null)
