@@ -92,6 +92,7 @@ namespace Com.Game.Module.PvpDuel
         protected override void HandleBeforeCloseView()
         {
             base.HandleBeforeCloseView();
+            vp_Timer.CancelAll("UpdatePvpduelFightViewLeftTime");
             if (!IsOpened) { return; }
             pvHash = 0;
             Singleton<MapControl>.Instance.doUICamera(true);
