@@ -123,7 +123,7 @@ namespace com.game.module.Quiz
 
         private void UpdateBossHandler(object sender, int code)
         {
-            if(code == 2)
+            if(code == 2 || code == QuizMode.READY_QUIZ)
             {
                 Init();
             }
