@@ -209,6 +209,8 @@ namespace Com.Game.Module.Role
             {
                 DataUpdate(UPDATE_LIGHT_WEAPON);
             }
+
+            NeedReCheckTips = true;
         }
 
         /// <summary>
