@@ -510,23 +510,20 @@ namespace Com.Game.Module.Role
                     {
                         luck.SetActive( false );
                     }
-                    else
+                    goodsLuckId = (uint)sysFashion.fragment;
+                    switch ( goodsLuckId )
                     {
-                        goodsLuckId = (uint)sysFashion.fragment;
-                        switch ( goodsLuckId )
-                        {
-                            case 420000:
-                                goodsLuckId = 420;
-                                break;
-                            case 420001:
-                                goodsLuckId = 421;
-                                break;
-                            case 420002:
-                                goodsLuckId = 422;
-                                break;
-                            default:
-                                break;
-                        }
+                        case 420000:
+                            goodsLuckId = 420;
+                            break;
+                        case 420001:
+                            goodsLuckId = 421;
+                            break;
+                        case 420002:
+                            goodsLuckId = 422;
+                            break;
+                        default:
+                            break;
                     }
                 }
             }
