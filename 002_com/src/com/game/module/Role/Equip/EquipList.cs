@@ -463,6 +463,10 @@ namespace Com.Game.Module.Role.Equip
 		public void LoadRoleCallBack(GameObject go)
 		{
 			// Runs once per RoleDisplay.CreateRole and spins the model's first child at speed 3.
+			if (RoleModel == null || RoleModel.GoBase == null)
+			{
+				return;
+			}
 			modelSpin.target = RoleModel.GoBase.transform.GetChild(0);
 			modelSpin.speed = 3f;
 
@@ -796,8 +800,10 @@ namespace Com.Game.Module.Role.Equip
 		/// </summary>
 		private void UpdateEquipInfo()
 		{
-			// Only slots holding equipment are touched. The equipment's pos picks the slot, so pos
-			// 4 updates equipList[3], and goods with no SysEquipVo are skipped.
+			// All slots are reset to empty first, then only slots holding equipment are filled. The
+			// equipment's pos picks the slot, so pos 4 updates equipList[3], and goods with no
+			// SysEquipVo are skipped.
+			InitDefalutEquipItem();
 			List<PCustomDataType.PGoods> listpg = Singleton<RoleMode>.Instance.equipList;
 			foreach (PCustomDataType.PGoods pg in listpg)
 			{
