@@ -192,10 +192,10 @@ namespace Com.Game.Module.Role
                             Singleton<GoodsView>.Instance.currentGoods.count = fun.restCount;
                             Singleton<GoodsDetailView>.Instance.showGoodsDetail(Singleton<GoodsView>.Instance.currentGoods);
                         }
-
-                        MessageManager.Show(LanguageManager.GetWord("Goods.UseSuccess"), MessageManager.ShowType.NORMAL);
-                        showNewItemGet(fun.rewardGoods);
                     }
+
+                    MessageManager.Show(LanguageManager.GetWord("Goods.UseSuccess"), MessageManager.ShowType.NORMAL);
+                    showNewItemGet(fun.rewardGoods);
                 }
                 else
                 {
@@ -230,7 +230,7 @@ namespace Com.Game.Module.Role
             Singleton<WaitingView>.Instance.CloseView();
             if (fun.code == 0)
             {
-                if (fun.id == Singleton<GoodsView>.Instance.currentGoods.id)
+                if (Singleton<GoodsView>.Instance.currentGoods != null && fun.id == Singleton<GoodsView>.Instance.currentGoods.id)
                 {
                     if (fun.restCount == 0)
                     {
