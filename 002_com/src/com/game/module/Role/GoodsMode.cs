@@ -187,7 +187,8 @@ namespace Com.Game.Module.Role {
         public List<PCustomDataType.PGoods> GetPGoodsByType(GoodsType type) {
             List<PCustomDataType.PGoods> goodsList2 = new List<PCustomDataType.PGoods>();
             for (int i = 0; i < goodsList.Count; i++) {
-                if (BaseDataMgr.instance.GetDataById<SysItemVo>(goodsList[i].goodsId).type == (int)type) {
+                SysItemVo itemVo = BaseDataMgr.instance.GetDataById<SysItemVo>(goodsList[i].goodsId);
+                if (itemVo != null && itemVo.type == (int)type) {
                     goodsList2.Add(goodsList[i]);
                 }
             }
@@ -439,6 +440,15 @@ namespace Com.Game.Module.Role {
                             case GoodsType.Rune:
                                 updateFlags[(int)UpdateCode.Update_Category_Rune] = true;
                                 break;
+                            case GoodsType.Fabao:
+                                updateFlags[(int)UpdateCode.Update_Category_Fabao] = true;
+                                break;
+                            case GoodsType.Medicine:
+                                updateFlags[(int)UpdateCode.Update_Category_Medicine] = true;
+                                break;
+                            case GoodsType.Other:
+                                updateFlags[(int)UpdateCode.Update_Category_Other] = true;
+                                break;
 
                         }
                     }
@@ -494,7 +504,11 @@ namespace Com.Game.Module.Role {
 
         public void compositeAllDebris() {
             uint compositeCount = 0;
+            HashSet<uint> handledGoodsIds = new HashSet<uint>();
             foreach (PCustomDataType.PGoods pg in goodsList) {
+                if (!handledGoodsIds.Add(pg.goodsId)) {
+                    continue;
+                }
                 SysItemVo goodsVo = BaseDataMgr.instance.getGoodsVo(pg.goodsId);
                 if (goodsVo != null) {
                     if (goodsVo.type == (int)GoodsType.Fabao && goodsVo.subtype == 4 || goodsVo.type == (int)GoodsType.Rune && goodsVo.subtype == 2) {
