@@ -280,6 +280,20 @@ namespace com.game.module.ShenMoDian
                 bar_hp.SetActive(false);
                 lab_defName.text = LanguageManager.GetWord("ShenMoDianView_600");
 
+                for (int i = 0; i < petList.Count; i++)
+                {
+                    TrumpContainer tc = NGUITools.FindChild(petList[i], "trump").GetComponent<TrumpContainer>();
+                    tc.setTrumpVO(null, false);
+                    tc.setTipsData(null);
+                    NGUITools.FindInChild<UISlider>(petList[i], "sld_hp").SetActive(false);
+                }
+
+                if (role != null)
+                {
+                    role.Dispose();
+                    role = null;
+                }
+
                 btn_pk.isEnabled = false;
             }
 
