@@ -150,6 +150,10 @@ namespace Com.Game.Module.Story
 		{
 			get
 			{
+				if (null == tf)
+				{
+					return true;
+				}
 				curEulerAngles = Vector3.MoveTowards(curEulerAngles, eulerAngles, 15f);
 				tf.eulerAngles = curEulerAngles;
         
@@ -185,6 +189,7 @@ namespace Com.Game.Module.Story
 					{
 						if(AppMap.Instance.me.StroyPetDisplay==null)
 						{
+							tf = null;
 							return;
 						}
 						target_tf = AppMap.Instance.me.StroyPetDisplay.Controller.transform;
@@ -242,6 +247,7 @@ namespace Com.Game.Module.Story
 					{
 						if(AppMap.Instance.me.StroyPetDisplay==null)
 						{
+							tf = null;
 							return;
 						}
 						target_tf = AppMap.Instance.me.StroyPetDisplay.Controller.transform;
@@ -295,6 +301,10 @@ namespace Com.Game.Module.Story
 		{
 			get
 			{
+				if (null == tf)
+				{
+					return true;
+				}
 				curEulerAngles = Vector3.MoveTowards(curEulerAngles, eulerAngles, 15f);
 				tf.eulerAngles = curEulerAngles;
         
