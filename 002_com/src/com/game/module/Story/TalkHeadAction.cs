@@ -78,7 +78,10 @@ namespace Com.Game.Module.Story
                         {
                             display = AppMap.Instance.GetNpcDisplay(uint.Parse(action.MonsterId));
                         }
-                        go = display.Controller.gameObject.FindChild("pivot");
+                        if (display != null)
+                        {
+                            go = display.Controller.gameObject.FindChild("pivot");
+                        }
                     }
                 }
             }
