@@ -82,10 +82,7 @@ namespace Com.Game.Module.SummonBoss
 
             foreach (PRandomBoss bossinfo in list_leftrandomBoss)
             {
-                if (!dictRandBoss.ContainsKey(bossinfo.id))
-                {
-                    dictRandBoss.Add(bossinfo.id, bossinfo);
-                }
+                dictRandBoss[bossinfo.id] = bossinfo;
 
                 if (bossinfo.bornBoss > 0)
                 {
