@@ -353,6 +353,7 @@ namespace Com.Game.Module.SummonBoss
 		/// </summary>
 		public override void Destroy()
 		{
+			vp_timeh.Cancel();
 			base.Destroy();
 			
 			if (MonModel != null)
