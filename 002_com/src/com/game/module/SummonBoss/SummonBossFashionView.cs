@@ -28,6 +28,7 @@ namespace Com.Game.Module.SummonBoss
 
         private GameObject modelBg;
         private BaseDisplay display;
+        private uint displayMonsterId;
         private ItemContainer itemCall;
         private ItemContainer itemCallFirst;
         private UILabel labItemReward;
@@ -403,8 +404,14 @@ namespace Com.Game.Module.SummonBoss
 
             SysMonsterVo monsterData = BaseDataMgr.instance.GetDataById<SysMonsterVo>((uint)sysBossVo.monster);
             labBossName.text = monsterData.name;
+            if (display != null && displayMonsterId != System.Convert.ToUInt32(sysBossVo.monster))
+            {
+                display.Dispose();
+                display = null;
+            }
             if (display == null)
             {
+                displayMonsterId = System.Convert.ToUInt32(sysBossVo.monster);
                 monsterVo.Name = "monster";
                 monsterVo.CurHp = 100000;
                 monsterVo.ModelLoadCallBack = delegate (BaseDisplay dp)
