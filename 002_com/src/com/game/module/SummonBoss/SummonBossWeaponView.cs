@@ -58,10 +58,11 @@ namespace Com.Game.Module.SummonBoss
         private PSummonBoss selectBoss = null;
         private GameObject modelBg;
         /// <summary>
-        /// 3D boss model, created by UpdateBossInfo only while this is null and reused afterwards.
-        /// Destroy disposes it.
+        /// 3D boss model, created by UpdateBossInfo while this is null and reused while the selected
+        /// boss's monster stays the same. Destroy disposes it.
         /// </summary>
         private BaseDisplay display = null;
+        private uint displayMonsterId = 0;
 
         //items
         private ItemContainer itemCall;
@@ -348,7 +349,8 @@ namespace Com.Game.Module.SummonBoss
                     byte compareTime = 1;//1.当前未在这个时间段 2.当前在这个时间段 3.当前时间已过
                     DateTime serverTime = TimeUtil.GetServerDateTime();
                     if ((allPbossList[i].bHour < serverTime.Hour && allPbossList[i].eHour > serverTime.Hour) ||
-                        (allPbossList[i].bHour == serverTime.Hour && allPbossList[i].bMin < serverTime.Minute) ||
+                        (allPbossList[i].bHour == serverTime.Hour && allPbossList[i].bMin < serverTime.Minute &&
+                         (allPbossList[i].eHour > serverTime.Hour || allPbossList[i].eMin >= serverTime.Minute)) ||
                         (allPbossList[i].eHour == serverTime.Hour && allPbossList[i].eMin >= serverTime.Minute))
                     {
                         compareTime = 2;
@@ -414,8 +416,15 @@ namespace Com.Game.Module.SummonBoss
             SysMonsterVo sysMonsterVo = BaseDataMgr.instance.GetDataById<SysMonsterVo>((uint)sysBossInfo.monster);
             labBossName.text = sysMonsterVo.name;
 
+            if (display != null && displayMonsterId != monsterVo.monsterId)
+            {
+                display.Dispose();
+                display = null;
+            }
+
             if (display == null)
             {
+                displayMonsterId = monsterVo.monsterId;
                 monsterVo.Name = "monster";
                 monsterVo.CurHp = 100000;
                 // The callback passes model_radio as LoadMonsterCallback's second argument, where
@@ -443,7 +452,8 @@ namespace Com.Game.Module.SummonBoss
                 // Same window test that yields compareTime 2 in UpdateBossList.
                 if (selectBoss.bossState == 1 &&
                     ((selectBoss.bHour < serverTime.Hour && selectBoss.eHour > serverTime.Hour) ||
-                    (selectBoss.bHour == serverTime.Hour && selectBoss.bMin < serverTime.Minute) ||
+                    (selectBoss.bHour == serverTime.Hour && selectBoss.bMin < serverTime.Minute &&
+                     (selectBoss.eHour > serverTime.Hour || selectBoss.eMin >= serverTime.Minute)) ||
                     (selectBoss.eHour == serverTime.Hour && selectBoss.eMin >= serverTime.Minute)))
                 {
                     btnCall.SetActive(true);
