@@ -205,10 +205,10 @@ namespace Com.Game.Module.SystemSetting
             togQuality0.onChange.Add(new EventDelegate(togQuality0Click));
             togQuality1.onChange.Add(new EventDelegate(togQuality1Click));
             InitLabel();
-            // On Android the change-account button shows only for the listed channels. On iPhone
+            // On iPhone the change-account button shows only for the listed channels. On Android
             // it shows for every channel not excluded here, provided IsEngMob is false. Every
             // other case hides it.
-            if (Application.platform == RuntimePlatform.Android
+            if (Application.platform == RuntimePlatform.IPhonePlayer
                 && (MySDKManager.SDKType == SDKChannelConstants.SDK_PP
                     || MySDKManager.SDKType == SDKChannelConstants.SDK_KUAIYONG
                     || MySDKManager.SDKType == SDKChannelConstants.SDK_IOS_JALREVIK
@@ -221,7 +221,7 @@ namespace Com.Game.Module.SystemSetting
                 btnChangeAccount.SetActive(true);
                 Debug.Log("User center on.");
             }
-            else if (Application.platform == RuntimePlatform.IPhonePlayer &&
+            else if (Application.platform == RuntimePlatform.Android &&
                     MySDKManager.SDKType != SDKChannelConstants.SDK_360 && MySDKManager.SDKType != SDKChannelConstants.SDK_JALREVIK_TEST &&
                     MySDKManager.SDKType != SDKChannelConstants.SDK_BAIDU && MySDKManager.SDKType != SDKChannelConstants.SDK_DANGLE &&
                     MySDKManager.SDKType != SDKChannelConstants.SDK_CHACHAANDROID && MySDKManager.SDKType != SDKChannelConstants.SDK_HUAWEI &&
@@ -255,7 +255,7 @@ namespace Com.Game.Module.SystemSetting
 
             // The background is 564 high when the change-account button is visible and 500
             // otherwise.
-            if (btnChangeAccount.gameObject.activeSelf)
+            if (btnChangeAccount.gameObject.activeSelf || GameConst.IsBrateZoTw())
             {
                 diban.height = 564;
             }
