@@ -224,10 +224,11 @@ namespace Com.Game.Module.TeamCopy
                 itemList.Add(item);
             }
 
-            for (int i = 0; i < dungeonList.Count; i++)
+            for (int i = 0; i < itemList.Count; i++)
             {
                 if (i < dataListCount)
                 {
+                    itemList[i].gameObject.SetActive(true);
                     itemList[i].Set(dungeonList[i]);
                 }
                 else
