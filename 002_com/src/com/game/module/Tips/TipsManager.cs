@@ -175,7 +175,7 @@ namespace Com.Game.Module.Tips
                     Vector3 pos = go.transform.position;
                     Singleton<TextTipsView>.Instance.openView(text, rule, pos.x, pos.y);
                 }
-                else {
+                else if (rule == PopupRule.A_AutoRule) {
                     Singleton<TextTipsView>.Instance.CloseView();
                 }
             };
