@@ -108,7 +108,7 @@ namespace Com.Game.Module.TopList
             {
                 ItemContainer item = FindChild("left/item" + i).AddMissingComponent<ItemContainer>().initContainer();
                 item.onClick = ShowLeftTips;
-                item.highLight = FindInChild<UISprite>("Background/left/item" + i + "/hightlight");
+                item.highLight = FindInChild<UISprite>("left/item" + i + "/hightlight");
                 equipList.Add(item);
             }
             InitDefalutEquipItem();
