@@ -80,6 +80,7 @@ namespace Com.Game.Module.TopList
         /// onTrumpModelLoadBack adopts a model only while it is null.
         /// </summary>
         private PetDisplay petDisplay = null;
+        private TrumpVo loadingTrumpVo = null;
 
         /// <summary>
         /// Set when the ranking type changes and cleared once the first row has been selected for
@@ -453,7 +454,7 @@ namespace Com.Game.Module.TopList
                 int value1 = int.Parse(go.name) - 1;
                 if (value1 >= 1) //普通技能
                 {
-                    if (trumpModelVo.normalSkillList[value1 - 1].isOpen)
+                    if (value1 <= trumpModelVo.normalSkillList.Count && trumpModelVo.normalSkillList[value1 - 1].isOpen)
                     {
                         TrumpSkillTips.Instance.ShowNormalSkillTips(trumpModelVo.normalSkillList[value1 - 1], -60 + value1 * 45, -100);
                     }
@@ -482,13 +483,20 @@ namespace Com.Game.Module.TopList
                 petDisplay = null;
             }
 
+            loadingTrumpVo = trumpModelVo;
             trumpModelVo.ModelLoadCallBack = onTrumpModelLoadBack;
             PetDisplay.CreatePet(trumpModelVo);
         }
 
         private void onTrumpModelLoadBack(BaseDisplay go)
         {
-            // Only the first model reported after a reset is adopted and placed.
+            // Only the model of the latest request is adopted and placed, and any other is disposed.
+            PetDisplay display = (PetDisplay)go;
+            if ((object)display.GetVo() != loadingTrumpVo)
+            {
+                display.Dispose();
+                return;
+            }
             if(petDisplay == null)
             {
                 petDisplay = (PetDisplay)go;
