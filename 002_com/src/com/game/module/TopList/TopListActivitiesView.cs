@@ -234,13 +234,24 @@ namespace Com.Game.Module.TopList
             NGUITools.FindInChild<UILabel>(item, "value").text = LanguageManager.GetWord("TopListActivitiesView_1100") + ((lastSv == null) ? sv.rank.ToString() : (((lastSv.rank + 1) + "-") + sv.rank)) + LanguageManager.GetWord("TopListActivitiesView_1200");
             for (int i = 0; i < count; i++)
             {
-                ItemContainer container = NGUITools.AddMissingComponent<ItemContainer>(NGUITools.FindChild(item, "item" + i)).initContainer();
+                GameObject slot = NGUITools.FindChild(item, "item" + i);
+                slot.SetActive(true);
+                ItemContainer container = NGUITools.AddMissingComponent<ItemContainer>(slot).initContainer();
                 if (container != null)
                 {
                     container.setGoods((uint) arrayStringToInt[i * 2], 0, true);
                     container.setItemCount((uint) arrayStringToInt[(i * 2) + 1], true, false);
                     container.updateGoodsSprite();
                 }
+            }
+            for (int j = count; ; j++)
+            {
+                GameObject unused = NGUITools.FindChild(item, "item" + j);
+                if (unused == null)
+                {
+                    break;
+                }
+                unused.SetActive(false);
             }
         }
 
