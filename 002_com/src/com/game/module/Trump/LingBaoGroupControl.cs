@@ -144,6 +144,10 @@ namespace Com.Game.Module.Trump
 			SysMapVo map= BaseDataMgr.instance.GetMapVo(MeVo.instance.mapId);
 			foreach (TrumpVo current in list)
 			{
+				if (current == null)
+				{
+					continue;
+				}
 				// On maps whose pet_revive is positive, fallen companions return at full health
 				// when their group is switched in.
 				if (map.pet_revive>0&&current.CurHp <= 0u)
