@@ -105,6 +105,8 @@ namespace Com.Game.Module.Trump
 				NGUITools.SetActive(this.lab_jiesuo, false);
 				NGUITools.SetActive(this.lab_desc, false);
 
+				this.grid.SetActive(true);
+
 				TrumpVo v = Singleton<TrumpMode>.Instance.GetTrumpById((uint)vo.lingbaoID);
 				this.lingbao.setTrumpVO(v);
 
