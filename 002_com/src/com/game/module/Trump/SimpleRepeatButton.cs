@@ -63,6 +63,7 @@ namespace Com.Game.Module.Trump
         private void OnButtonPress(GameObject go, bool state)
         {
             isPress = state;
+            time = 0f;
             if (!state)
             {
                 if (onRelease != null)
