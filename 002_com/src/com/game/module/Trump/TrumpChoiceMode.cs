@@ -71,7 +71,7 @@ namespace Com.Game.Module.Trump
 					int[] stringToInt = StringUtils.GetStringToInt(sysTrumpSuit.contents);
 					for (int j = 0; j < stringToInt.Length; j++)
 					{
-						if (!this.checkTurmpListContains(idList, (uint)stringToInt[j], isTrumpId))
+						if (!this.checkTurmpListContains(idList, (uint)stringToInt[j], isTrumpId, type))
 						{
 							flag = false;
 							break;
@@ -120,7 +120,7 @@ namespace Com.Game.Module.Trump
 			return num >= count;
 		}
 
-		private bool checkTurmpListContains(List<uint> idList, uint trumpId, bool listIsTrumpId)
+		private bool checkTurmpListContains(List<uint> idList, uint trumpId, bool listIsTrumpId, TRUMP_GROUP_TYPE type = TRUMP_GROUP_TYPE.NORMAL)
 		{
 			if (listIsTrumpId)
 			{
@@ -128,7 +128,7 @@ namespace Com.Game.Module.Trump
 			}
 			for (int i = 0; i < idList.Count; i++)
 			{
-				PTrump pTrumpById = this.getPTrumpById(idList[i], TRUMP_GROUP_TYPE.NORMAL);
+				PTrump pTrumpById = this.getPTrumpById(idList[i], type);
 				if (pTrumpById != null && pTrumpById.trumpId == trumpId)
 				{
 					return true;
