@@ -520,6 +520,16 @@ namespace Com.Game.Module.Trump
                 return;
             }
 
+            TrumpVo selVo = Singleton<TrumpMode>.Instance.GetTrumpById(id);
+            if (selVo != null && selVo.SysTrump.control)
+            {
+                ShowSelectIcon(LingbaoPanel, LingbaoObjs, fightPetId, false);
+                fightPetId = id;
+            }
+            else
+            {
+                fightIdList.Add(id);
+            }
             setTrumpSelected(obj, true);
             updateRentTrumpsGray();
             updateFightTrumps();
@@ -550,6 +560,15 @@ namespace Com.Game.Module.Trump
                 {
                     Singleton<ItemManager>.Instance.InitItem(FightTrumpObjs[i], Singleton<ItemManager>.Instance.EMPTY_ICON, ItemType.Trump);
                     NGUITools.RemoveComponent<SimpleRepeatButton>(FightTrumpObjs[i]);
+                }
+                else
+                {
+                    TrumpVo vo = Singleton<TrumpChoiceMode>.Instance.getTrumpVoById(fightIdList[i]);
+                    Singleton<ItemManager>.Instance.InitItemByUId(FightTrumpObjs[i], fightIdList[i], ItemType.Trump);
+                    setStars(FightTrumpObjs[i], vo.pTrump.star);
+                    NGUITools.FindInChild<UILabel>(FightTrumpObjs[i], "lv/lv").text = "Lv." + vo.pTrump.level.ToString();
+                    NGUITools.FindInChild<UISprite>(FightTrumpObjs[i], "five").spriteName = UIUtils.GetFiveImageName(vo.SysTrump.title);
+                    trumpTotalfight += vo.fight;
                 }
             }
             if (fightPetId > 0)
