@@ -69,6 +69,7 @@ namespace Com.Game.Module.Trump
 		private void FabaoOnPress(GameObject go,bool press)
 		{
 			StartTime = Time.time;
+			addNum = 9;
 			isPress = press;
 			if(isPress && totalExp==0)
 			{
