@@ -324,7 +324,7 @@ namespace Com.Game.Module.Trump
 		}
 		private void onGoodsPress(UnityEngine.GameObject go, System.Object data)
 		{
-			Singleton<GoodsTipsView>.Instance.openViewByGoodsId(go.GetComponent<ItemContainer>().GoodsId, PopupRule.PR_STANDARD, curItemContianer.transform.position.x, curItemContianer.transform.position.y);
+			Singleton<GoodsTipsView>.Instance.openViewByGoodsId(go.GetComponent<ItemContainer>().GoodsId, PopupRule.PR_STANDARD, go.transform.position.x, go.transform.position.y);
 		}
 		private void onGoodsRelease(UnityEngine.GameObject go, System.Object data)
 		{
