@@ -482,9 +482,12 @@ namespace Com.Game.Module.Trump
 
 					uint[] result = Singleton<TrumpMode>.Instance.WearedEquip; 
 
-					equipTip.transform.localPosition = equipObjs[(int) result[0] - 1].transform.localPosition;
+					if (equipTip != null)
+					{
+						equipTip.transform.localPosition = equipObjs[(int) result[0] - 1].transform.localPosition;
 
-					equipTip.SetActive(true);
+						equipTip.SetActive(true);
+					}
 
 					SysItemVo itemVo = BaseDataMgr.instance.GetDataById<SysItemVo>(result[1]);
 				}
