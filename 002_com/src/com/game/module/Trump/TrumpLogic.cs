@@ -1053,11 +1053,11 @@ namespace Com.Game.Module.Trump
                + 0.50f * (float)vo.Crit + 1.2f * vo.DefRe + 3 * vo.HurtRe + 2 * vo.Hurt;
 
             float result2 = 0;
-            result2 = vo.AttGold * (2 + vo.HurtRatioGold / 10000) + vo.DefGold
-               + vo.AttWood * (2 + vo.HurtRatioWood / 10000) + vo.DefWood
-               + vo.AttWater * (2 + vo.HurtRatioWater / 10000) + vo.DefWater
-               + vo.AttFire * (2 + vo.HurtRatioFire / 10000) + vo.DefFire
-               + vo.AttEarth * (2 + vo.HurtRatioEarth / 10000) + vo.DefEarth;
+            result2 = vo.AttGold * (2 + vo.HurtRatioGold / 10000f) + vo.DefGold
+               + vo.AttWood * (2 + vo.HurtRatioWood / 10000f) + vo.DefWood
+               + vo.AttWater * (2 + vo.HurtRatioWater / 10000f) + vo.DefWater
+               + vo.AttFire * (2 + vo.HurtRatioFire / 10000f) + vo.DefFire
+               + vo.AttEarth * (2 + vo.HurtRatioEarth / 10000f) + vo.DefEarth;
 
 
             return
