@@ -363,7 +363,7 @@ namespace Com.Game.Module.Trump
                     {
                         isUpQuality = true;
                     }
-                    uint starDelta = pTrump.star - trump.pTrump.star;
+                    long starDelta = (long)pTrump.star - trump.pTrump.star;
                     if (starDelta > 0)
                     {
                         isUpRank = true;
@@ -507,7 +507,7 @@ namespace Com.Game.Module.Trump
             {
                 if (level >= tipsConfigs[i].startLevel)
                 {
-                    if (startLevel < tipsConfigs[i].startLevel)
+                    if (tipVo == null || startLevel < tipsConfigs[i].startLevel)
                     {
                         startLevel = tipsConfigs[i].startLevel;
                         tipVo = tipsConfigs[i];
