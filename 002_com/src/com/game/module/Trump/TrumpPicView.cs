@@ -124,6 +124,10 @@ namespace Com.Game.Module.Trump
 
         private void onModelTouch(GameObject go)
         {
+            if (petDisplay == null)
+            {
+                return;
+            }
             petDisplay.Controller.ACTControler.SetState(30);
         }
 
@@ -158,6 +162,10 @@ namespace Com.Game.Module.Trump
             {
                 petDisplay.Dispose();
                 petDisplay = null;
+            }
+            if (currentTrumpVo != null)
+            {
+                currentTrumpVo.ModelLoadCallBack -= onTrumpModelLoadBack;
             }
             currentTrumpVo = null;
         }
