@@ -3,6 +3,7 @@ using PCustomDataType;
 
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using UnityEngine;
 using com.game.vo;
@@ -50,7 +51,7 @@ namespace Com.Game.Module.Trump
 
             //原始资质
             UILabel ziZhiLable = NGUITools.FindInChild<UILabel>(gameObject, "content/attr/zizhi");
-            ziZhiLable.text = string.Format(UIUtils.ziZhiColorFormat(float.Parse(trump.SysTrump.aptitude)), string.Format(LanguageManager.GetWord("TrumpPropertyView_300"), (float.Parse(trump.SysTrump.aptitude).ToString())));
+            ziZhiLable.text = string.Format(UIUtils.ziZhiColorFormat(float.Parse(trump.SysTrump.aptitude, CultureInfo.InvariantCulture)), string.Format(LanguageManager.GetWord("TrumpPropertyView_300"), (float.Parse(trump.SysTrump.aptitude, CultureInfo.InvariantCulture).ToString())));
         }
 
         private void onBtnZiZhiPress(GameObject go, bool state)
