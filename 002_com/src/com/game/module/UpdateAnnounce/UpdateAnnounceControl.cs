@@ -53,6 +53,10 @@ namespace Com.Game.Module.UpdateAnnounce {
                 request.Dispose();
                 ShowAnnounce (false);
             }
+            else
+            {
+                request.Dispose();
+            }
         }
     }
 }
