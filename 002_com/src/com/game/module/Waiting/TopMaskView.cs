@@ -5,6 +5,7 @@ namespace Com.Game.Module.Waiting
 {
     public class TopMaskView : BaseView<TopMaskView>{
         private GameObject maskPanel;
+        private int openSeq;
         public override string url
         {
             get { return "UI/Waiting/TopMaskView.assetbundle"; }
@@ -25,7 +26,8 @@ namespace Com.Game.Module.Waiting
         protected override void HandleAfterOpenView()
         {
             //超过10s就自动取消
-            vp_Timer.In(10f, delegate() { CloseView(); }); 
+            int seq = ++openSeq;
+            vp_Timer.In(10f, delegate() { if (seq == openSeq) CloseView(); }); 
         }
         public void CloseView(GameObject go) {
             if (maskPanel == go)
