@@ -115,7 +115,7 @@ namespace com.game.module.battle
             bool result = true;
             foreach (TrumpVo vo in trumps)
             {
-                result = result && vo.CurHp == 0;
+                result = result && (vo == null || vo.CurHp == 0);
             }
 
             return result;
