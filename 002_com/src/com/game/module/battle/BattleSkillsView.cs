@@ -1111,6 +1111,7 @@ namespace com.game.module.battle
 			}
 			else if (Singleton<BattleView>.Instance.Stop)
 			{
+				_isAttack = _isAttack && flag;
 			}
 			else if (MeVo.instance.IsCharm())
 			{
