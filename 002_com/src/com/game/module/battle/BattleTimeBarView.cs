@@ -46,6 +46,7 @@ namespace com.game.module.battle
 
         public void initData()
         {
+            timeTotal = 0;
             SetActive(false);
         }
 
@@ -76,6 +77,7 @@ namespace com.game.module.battle
 
             if (timeTotal <= 0)
             {
+                timeTotal = leftTime;
                 return;
             }
 
