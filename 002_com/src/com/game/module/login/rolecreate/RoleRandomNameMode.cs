@@ -110,7 +110,7 @@ namespace com.game.module.login.rolecreate
 
 			//取其中的随机命名数组
 			string[][] names = DifferentManager.instance.GetRandomRoleNameLayout();
-			string[] roleName = names[UnityEngine.Random.Range(0, names.Length - 1)];
+			string[] roleName = names[UnityEngine.Random.Range(0, names.Length)];
 			//拿一个类型命名模式来随机一个名字
 			foreach (string key in roleName)
 			{
