@@ -1095,7 +1095,7 @@ namespace com.game.module.main
                 }
                 if(btn == btn_act_74)
                 {
-                    if(Singleton<BossRandomMode>.Instance.isShowBossIcon() && btn_roulette.gameObject.activeSelf)
+                    if(Singleton<BossRandomMode>.Instance.isShowBossIcon() && btn_act_74.gameObject.activeSelf)
                     {
                         modifyButtonList(true, btn_act_74, true);
                         isClickBtn74 = true;
