@@ -6,6 +6,7 @@
  * and sound on the player's character.
  */
 using System.Collections.Generic;
+using System.Globalization;
 using com.game.manager;
 using com.game.module.effect;
 using com.game.vo;
@@ -112,8 +113,8 @@ namespace com.game.module.map
                             // An entry such as "0.5_2" at scale 2 gives startSize 1 and startSpeed
                             // 4.
                             string[] tmps = effectControler.Particles[particle].Split('_');
-                            particle.startSize = float.Parse(tmps[0]) * gameObject.transform.localScale.x;
-                            particle.startSpeed = float.Parse(tmps[1]) * gameObject.transform.localScale.x;
+                            particle.startSize = float.Parse(tmps[0], CultureInfo.InvariantCulture) * gameObject.transform.localScale.x;
+                            particle.startSpeed = float.Parse(tmps[1], CultureInfo.InvariantCulture) * gameObject.transform.localScale.x;
                         }
                     }					
 				}
