@@ -170,6 +170,10 @@ namespace com.game.module.marry
             MarryUpdateLoveInfoMsg_61_12 message = new MarryUpdateLoveInfoMsg_61_12();
             message.read(data.GetMemoryStream());
             PlayerDisplay player = AppMap.Instance.GetPlayer(message.roleId.ToString());
+            if (player == null)
+            {
+                return;
+            }
             PlayerVo vo = player.GetMeVoByType<PlayerVo>();
             if (vo != null)
             {
