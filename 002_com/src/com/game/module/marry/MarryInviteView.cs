@@ -102,6 +102,7 @@ namespace com.game.module.marry
 
         private void SetOkBtnState()
         {
+            btn_ok.SetActive(true);
             if (AppMap.Instance.mapParser.IsMarryMap)
             {
                 if (Singleton<MarryMode>.Instance.MarryWeddingStateMsg.state == 2)
