@@ -217,7 +217,7 @@ namespace com.game.module.marry
             if (nextSprinkleTime > Time.realtimeSinceStartup)
                 return;
             ConfirmMgr.Instance.ShowOkCancelAlert2(string.Format(LanguageManager.GetWord("MarryMainUI_900"), string.Format("[FED600]{0}[-]",
-            sprinkleDiam + LanguageManager.GetWord("MarryMainUI_1000")), count), "Sprinkle",
+            Singleton<MarryMode>.Instance.MarryCandyPriceInfoMsg.price + LanguageManager.GetWord("MarryMainUI_1000")), count), "Sprinkle",
                 () => { 
                     nextSprinkleTime = Time.realtimeSinceStartup + ST_CD;
                     Singleton<MarryControl>.Instance.SprinkleCandy();
