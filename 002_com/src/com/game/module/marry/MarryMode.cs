@@ -579,7 +579,8 @@ namespace com.game.module.marry
                 }
 
                 player.GetMeVoByType<PlayerVo>().Controller.StopWalk(true);
-                player.Pos((playerPoint[i, 0] + 0.5f) * 0.62225395f, (playerPoint[i, 1] + 0.5f) * 0.62225395f);
+                int p = i % playerPoint.GetLength(0);
+                player.Pos((playerPoint[p, 0] + 0.5f) * 0.62225395f, (playerPoint[p, 1] + 0.5f) * 0.62225395f);
                 if (player.Controller != null)
                 {
                     Vector3 rotateVec3 = Vector3.zero;
