@@ -52,7 +52,7 @@ namespace com.game.module.tiangong.view
             tian.updateGoodsSprite();
             goodsNum = (int)Singleton<GoodsMode>.Instance.getGoodsCountInBag(goodsID);
             lab_num.text = goodsNum.ToString();
-            btn_use.enabled = goodsNum == 0;
+            btn_use.enabled = goodsNum > 0;
         }
 
         void OnUseBtnPress(GameObject go, bool state)
@@ -155,7 +155,7 @@ namespace com.game.module.tiangong.view
         {
             goodsNum = (int)Singleton<GoodsMode>.Instance.getGoodsCountInBag((uint)sysItemVo.id);
             lab_num.text = goodsNum.ToString();
-            btn_use.enabled = goodsNum == 0;
+            btn_use.enabled = goodsNum > 0;
         }
 
     }
