@@ -148,7 +148,7 @@ namespace com.game.module.tiangong.view
 			if (state)
 			{
 				TianGongItemVO vo = Singleton<TianGongMode>.Instance.selectTianGongVO;
-				TrumpVo trumpVo = vo.trumpVO;
+				TrumpVo trumpVo = vo != null ? vo.trumpVO : null;
 				if (trumpVo!=null) {
 					Singleton<TipsManager>.Instance.openTrumpTips(trumpVo,go.GetComponent<UIWidgetContainer>(),PopupRule.A_AutoRule);
 				}
