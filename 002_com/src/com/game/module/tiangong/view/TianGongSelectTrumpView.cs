@@ -76,6 +76,7 @@ namespace com.game.module.tiangong.view
             List<TrumpVo> list = Singleton<TrumpMode>.Instance.GetAllTrump(true);
             TianGongItemVO tianGongItemVO = Singleton<TianGongMode>.Instance.selectTianGongVO;
             enabledTrumpDic = new Dictionary<ulong, TrumpVo>();
+            itemList = new Dictionary<ulong, TrumpContainer>();
             for (int i = 0; i < list.Count; ++i)
             {
                 TrumpVo vo = list[i];
@@ -259,7 +260,7 @@ namespace com.game.module.tiangong.view
 
         public override void Destroy()
         {
-            // itemList is created only where the field is declared, and it is set to null here.
+            // itemList is created where the field is declared and again in Init, and it is set to null here.
             itemList.Clear();
             itemList = null;
         }
