@@ -24,6 +24,7 @@ public class TweenScrollbar : UITweener
 			if( scr == null )
 			{
 				Object.Destroy( this );
+				return 0f;
 			}
 			
 			return scr.scrollValue;
@@ -34,7 +35,8 @@ public class TweenScrollbar : UITweener
 	{ 
 		// Linear blend: from 0.2 to 0.8 at factor 0.5 gives 0.5; factor 0 gives from and factor 1
 		// gives to.
-		gameObject.GetComponent<UIScrollBar>().scrollValue = from * (1f - factor) + to * factor; 
+		UIScrollBar scr = gameObject.GetComponent<UIScrollBar>();
+		if( scr != null ) scr.scrollValue = from * (1f - factor) + to * factor; 
 	}
 
 	/// <summary>
