@@ -24,6 +24,7 @@ public class TweenSlider : UITweener
 			if( slider == null )
 			{
 				Object.Destroy( this );
+				return from;
 			}
 			
 			return slider.sliderValue;
@@ -33,7 +34,8 @@ public class TweenSlider : UITweener
 	protected override void OnUpdate (float factor, bool isFinished) 
 	{ 
 		// The blend is linear: from 1 to 0 at factor 0.25 gives 0.75.
-		gameObject.GetComponent<UISlider>().sliderValue = from * (1f - factor) + to * factor; 
+		UISlider slider = gameObject.GetComponent<UISlider>();
+		if( slider != null ) slider.sliderValue = from * (1f - factor) + to * factor; 
 	}
 
 	/// <summary>
