@@ -191,7 +191,7 @@ namespace com.u3d.bases.controller
                 for (int i = 0; i < dropNum; i++)
                 {
                     lastHps[i] = (int)_meEnemyVo.Hp;
-                    dropHps[i] = (drops[i * 3] * lastHps[i]) / 10000;
+                    dropHps[i] = (int)(((long)drops[i * 3] * lastHps[i]) / 10000);
                     dropIds[i] = drops[i * 3 + 1];
                     dropRates[i] = drops[i * 3 + 2];
                 }
@@ -262,7 +262,7 @@ namespace com.u3d.bases.controller
 
         private void CheckHurtDropOne(int index, List<int> drops)
         {
-            while (lastHps[index] - _meEnemyVo.CurHp >= dropHps[index])
+            while (dropHps[index] > 0 && lastHps[index] - _meEnemyVo.CurHp >= dropHps[index])
             {
                 lastHps[index] -= dropHps[index];
                 int x = MathUtils.Random();
@@ -810,12 +810,12 @@ namespace com.u3d.bases.controller
             Vector3 enermyPos = enemy.GoBase.transform.position;
 
             if (Mathf.Sqrt((enermyPos.x - _bornPoint.x) * (enermyPos.x - _bornPoint.x)
-                   + (enermyPos.y - _bornPoint.y) * (enermyPos.y - _bornPoint.y)) > _trackRange)
+                   + (enermyPos.z - _bornPoint.z) * (enermyPos.z - _bornPoint.z)) > _trackRange)
             {
                 return false;
             }
             if (Mathf.Sqrt((enermyPos.x - myPos.x) * (enermyPos.x - myPos.x)
-                  + (enermyPos.y - myPos.y) * (enermyPos.y - myPos.y)) > _sightRange)
+                  + (enermyPos.z - myPos.z) * (enermyPos.z - myPos.z)) > _sightRange)
             {
                 return false;
             }
@@ -1043,6 +1043,7 @@ namespace com.u3d.bases.controller
                     if (controller.WarnSkillData != null && controller.WarnSkillData.Count > controller.MinCDIndex && controller.WarnSkillData[controller.MinCDIndex] != null)
                     {
                         SkillWarnData warnData = controller.WarnSkillData[controller.MinCDIndex];
+                        int cacheIndex = controller.MinCDIndex;
                         _isWarning = true;
                         EffectMgr.Instance.CreateMainEffect(warnData.effectId, MeController.transform.position, true,
                             delegate()
@@ -1057,7 +1058,7 @@ namespace com.u3d.bases.controller
                                 }
                                 if (flag && _meEnemyVo != null && _meEnemyVo.CurHp > 0)
                                 {
-                                    controller.RequestUseSkill(controller.MinCDIndex);
+                                    controller.RequestUseSkill(cacheIndex);
                                 }
                                 _isWarning = false;
                             }, true, warnData.warnTime, 0,
