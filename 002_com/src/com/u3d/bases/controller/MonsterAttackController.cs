@@ -35,7 +35,7 @@ namespace com.u3d.bases.controller
 		}
 
 		/// <summary>
-		/// Adds one twentieth of shield_def per frame, capped at the maximum, so max 100 goes 0, 5,
+		/// Adds one twentieth of shield_def (at least 1) per frame, capped at the maximum, so max 100 goes 0, 5,
 		/// 10 … 100 in 20 frames. SheldLock stays true until the shield is full.
 		/// </summary>
 		private IEnumerator _RecoveryShieldDef ()
@@ -43,7 +43,7 @@ namespace com.u3d.bases.controller
 			MonsterVo vo = MeController.Me.GetVo () as MonsterVo;
 			vo.SheldLock = true;
 			while (vo.CurSheldDef<vo.MonsterVO.shield_def) {
-				int curSheldDef = vo.CurSheldDef + vo.MonsterVO.shield_def / 20;
+				int curSheldDef = vo.CurSheldDef + Mathf.Max (1, vo.MonsterVO.shield_def / 20);
 				if (curSheldDef > vo.MonsterVO.shield_def) {
 					curSheldDef = vo.MonsterVO.shield_def;
 				}
