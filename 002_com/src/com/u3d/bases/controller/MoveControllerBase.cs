@@ -228,8 +228,9 @@ namespace com.u3d.bases.controller{
 		#region -------------------冲锋------------------------
 
 		public void Movement(float delay, float time, float movement){
-			// Keeps the routine so StopMoveMent can cancel it. Starting a new dash overwrites the
-			// reference to the old one.
+			// Keeps the routine so StopMoveMent can cancel it. Starting a new dash stops the old
+			// one first.
+			StopMoveMent();
 			StartCoroutine(routine = Movement_(delay,time, movement));
 		}
 		public void StopMoveMent(){
