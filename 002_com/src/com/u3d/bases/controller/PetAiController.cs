@@ -602,8 +602,7 @@ namespace com.u3d.bases.controller
                     }
                 }
             }
-            num *= base.transform.localScale.x;
-            if (num != float.MaxValue && GoLine(target, num))
+            if (num != float.MaxValue && GoLine(target, num * base.transform.localScale.x))
             {
                 return true;
             }
