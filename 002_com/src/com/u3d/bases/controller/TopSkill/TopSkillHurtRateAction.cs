@@ -16,7 +16,7 @@ namespace com.u3d.bases.controller.TopSkill
 				return;
 
 			StartCD();
-			float rate = skillVO.spcArg[0]/10000f;
+			float rate = skillVO.spcArg[1]/10000f;
 			int rtVal = (int)((float)checkVO.der.CurHp * rate);
 			if(rtVal==0)
 				return;
