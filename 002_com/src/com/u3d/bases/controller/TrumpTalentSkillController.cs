@@ -277,7 +277,7 @@ namespace com.u3d.bases.controller
 						continue;
 					}
 
-					List<PBuff> buffs = _trumpVo.MeBuff;
+					List<PBuff> buffs = enemyVo.MeBuff;
 					bool hasBuff = false;
 					for (int i = 0; i < buffs.Count; i++)
 					{
@@ -1280,14 +1280,14 @@ namespace com.u3d.bases.controller
 				List<ActionDisplay> targets = new List<ActionDisplay>();
 				foreach (ActionDisplay display in enemies)
 				{
-					float dis = Vector3.Distance(transform.position, display.Controller.transform.position);
-					if (dis * 1000 > specVo.intArg3)
+					BaseRoleVo enemyVo = display.GetMeVoByType<BaseRoleVo>();
+					if (display.Controller == null || enemyVo.CurHp == 0 || enemyVo.isNoBeAttack())
 					{
 						continue;
 					}
 
-					BaseRoleVo enemyVo = display.GetMeVoByType<BaseRoleVo>();
-					if (display.Controller == null || enemyVo.CurHp == 0 || enemyVo.isNoBeAttack())
+					float dis = Vector3.Distance(transform.position, display.Controller.transform.position);
+					if (dis * 1000 > specVo.intArg3)
 					{
 						continue;
 					}
@@ -1550,9 +1550,9 @@ namespace com.u3d.bases.controller
 				}
 
 				uint reduceHp = 0;
-				for (int i = 0; i < _trumpVo.trumpSpecialEffects.Count; i++)
+				for (int i = 0; i < _trumpVo.trumpSpecialEffects[23].Count; i++)
 				{
-					TrumpSpecialEffectVo specVo = _trumpVo.trumpSpecialEffects[23][0];
+					TrumpSpecialEffectVo specVo = _trumpVo.trumpSpecialEffects[23][i];
 					reduceHp += (uint) Math.Ceiling(specVo.intArg1 * cutHp / 10000f);
 				}
 
@@ -1608,7 +1608,7 @@ namespace com.u3d.bases.controller
 				}
 			}
 
-			return damage;
+			return allDamage;
 		}
 
 		public int CheckDebuffResistant()
