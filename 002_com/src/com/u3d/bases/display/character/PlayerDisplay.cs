@@ -564,7 +564,7 @@ namespace com.u3d.bases.display.character
             }
             else
             {
-                go.SetActive(false);
+                NGUITools.FindChild(go, "" + index).SetActive(false);
                 return null;
             }
         }
