@@ -644,7 +644,7 @@ namespace com.u3d.bases.display.controler
 
                 }
                 else
-                    if (angle > -225 && angle < -135)
+                    if ((angle > -225 && angle < -135) || (angle > 135 && angle < 225))
                     {
                         for (int i = -1; i <= 1; i++)
                         {
@@ -724,8 +724,8 @@ namespace com.u3d.bases.display.controler
                     }
                 }
                 //路径集合的第一点为当前点， 出列该集合
-                PPath curPath = paths[0];
-                paths.RemoveAt(0);
+                PPath curPath = this.paths[0];
+                this.paths.RemoveAt(0);
 
                 PathMoveto((short)curPath.x / 100f, (short)curPath.y / 100f, true);
             }
