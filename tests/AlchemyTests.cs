@@ -117,6 +117,16 @@ public class AlchemyTests
     }
 
     [Fact]
+    public void TheAbsorbedAttackPillsShowTheAttackGained()
+    {
+        string server;
+        string medicine = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PrimordialSpiritView(Clone)/Medicine/";
+        string output = Game.PlayFromCity("click " + Main + "/BottomRight/btn_yuanshen\nwait 1\nclick " + medicine + "right/btn_absorb\nwait 0.5\ndump", out server);
+        // 攻击 +40 at level 2, +60 at level 3: the gain rises beside it
+        Assert.Contains(medicine + "left/content/grid/icon1(Clone)/lable_attr_add | +20", output);
+    }
+
+    [Fact]
     public void ThePlayerRaisesTheStrengthenedSwordsColourAndTheUpAlertShowsItsOldAndNewFight()
     {
         string server;
