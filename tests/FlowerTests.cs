@@ -61,6 +61,15 @@ public class FlowerTests
         Assert.DoesNotContain("Exception", output);
     }
     [Fact]
+    public void NinetyNineRosesSentWithNoWordsTypedGoWithoutTheHint()
+    {
+        string server;
+        Game.PlayFromCity(Answer.Replace("bottom/1/btn_ok", "bottom/2/btn_ok") + "click " + Flower + "alert/btn_send\nwait 0.5",
+            out server, "on 4_3 send 5_1 u8:1 u16:1 u32:25002 u32:100061 u8:0 u16:1 u32:0 u16:0");
+        // The alert's hint (FlowerView_100) shows in the empty field; the flower goes with no words.
+        Assert.Contains("recv 52_3 0000000000004e22" + "0102" + "0000", server);
+    }
+    [Fact]
     public void EachPlayerEachLogTabAndEachRankIsAnsweredForItself()
     {
         string server, chat = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/ChatView(Clone)/", ranks = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListView(Clone)/role/right/";
