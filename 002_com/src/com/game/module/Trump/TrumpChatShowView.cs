@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Com.Game.Module.Manager;
 using com.game.data;
 using com.game.manager;
@@ -186,7 +187,7 @@ namespace Com.Game.Module.Trump
             lingbaoIcon.spriteName = UIUtils.GetFiveImageName(trumpVo.title);
             lingbaoName.text = TrumpLogic.GetGradeDes(trumpModelVo.pTrump.quality, trumpModelVo.Name);
             lingbaoDesc.text = trumpVo.type_desc;
-            lingbaoZizhi.text = string.Format(UIUtils.ziZhiColorFormat(float.Parse(trumpVo.aptitude)), string.Format(LanguageManager.GetWord("TrumpChatShowView_100"), float.Parse(trumpVo.aptitude).ToString()));
+            lingbaoZizhi.text = string.Format(UIUtils.ziZhiColorFormat(float.Parse(trumpVo.aptitude, CultureInfo.InvariantCulture)), string.Format(LanguageManager.GetWord("TrumpChatShowView_100"), float.Parse(trumpVo.aptitude, CultureInfo.InvariantCulture).ToString()));
             for (int i = 1; i <= 7; i++)
             {
                 FindChild("lingbao/top/stars/" + i).SetActive(i <= trump.star);
