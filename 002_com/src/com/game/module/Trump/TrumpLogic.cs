@@ -12,6 +12,7 @@ using Com.Game.Module.Role;
 using PCustomDataType;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 
@@ -926,7 +927,7 @@ namespace Com.Game.Module.Trump
             dic.Add(PropertyConst.hurt_ratio_fire, 0);
             dic.Add(PropertyConst.hurt_ratio_earth, 0);
 
-            float rate = float.Parse(StringUtils.GetValueListFromString(sysTrumpVo.evolve, ',')[pTrump.star - 1]);
+            float rate = float.Parse(StringUtils.GetValueListFromString(sysTrumpVo.evolve, ',')[pTrump.star - 1], CultureInfo.InvariantCulture);
             for (int i = 0; i < dic.Count; i++)
             {
                 PropertyConst type = dic.ElementAt(i).Key;
