@@ -76,4 +76,19 @@ public class PetGroupTests
         Assert.Contains("viewtree/Message/message | " + Game.Word("BattlePetView_200"), output);
         Assert.DoesNotContain("recv 38_24", server);
     }
+
+    [Fact]
+    public void AGroupWithAnEmptySlotIsChangedToAndItsPetFights()
+    {
+        // Group 2's second slot comes in empty (38_13's entry with no trump): the tap still asks for the group, and its answer
+        // brings its one pet onto the map.
+        string groups = Game.ShippedLine("on 4_1/00004269 send 38_13 ");
+        string server;
+        string output = Game.PlayFromCity(
+            Copy + "click " + Pets + "group2/bg\nwait 1.5\ndump", out server,
+            groups.Replace("u32:17001 u8:0 u16:2 ", "u32:17001 u8:0 u16:3 ") + " u8:2 u8:2 u32:0 u16:0", "on 4_1/00004269 send 38_13 ");
+        Assert.Contains("recv 38_24 02", server);
+        Assert.Contains("Map/Roles/402_2 | ActionControler", output);
+        Assert.DoesNotContain("Exception", output);
+    }
 }
