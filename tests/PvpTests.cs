@@ -175,6 +175,17 @@ public class PvpTests
         Assert.DoesNotContain("recv 60_3", server);
     }
 
+    [Fact]
+    public void AZifuRerollWithAnEmptyPlacedHoleIsSent()
+    {
+        string server;
+        string output = Game.PlayInstead("on 60_1 ", Game.ShippedLine("on 60_1 ").Replace("u16:1 u32:12031 u32:5 u8:1 u8:0 u16:1 u32:12022 u32:8", "u16:1 u32:12022 u32:8 u8:1 u8:0 u16:0"),
+            ZiFu + "click " + Z + "left/refresh/btn_refresh\nwait 0.3\ndump", out server);
+        // Free, the refresh rerolls the holes' goods (60_6), the second placed hole holding none.
+        Assert.Contains(Z + "left/Grid/item/icon | UISprite(12022)", output);
+        Assert.Contains("recv 60_6", server);
+    }
+
     private const string K = V + "city/MiddleLayer/KingWarView(Clone)/";
     /// <summary>The king war comes last of the time-limited activities (after the luandou).</summary>
     internal const string KingWar = Limited + "click " + E + "right/Grid/7/join\nwait 1\n";
