@@ -109,7 +109,7 @@ namespace Com.Game.Module.TopList
             {
                 item = NGUITools.AddMissingComponent<ItemContainer>(FindChild("left/item" + i)).initContainer();
                 item.onClick = new UIWidgetContainer.VoidDelegate(this.ShowLeftTips);
-                item.highLight = FindInChild<UISprite>("Background/left/item" + i + "/hightlight");
+                item.highLight = FindInChild<UISprite>("left/item" + i + "/hightlight");
                 this.equipList.Add(item);
                 i++;
             }
