@@ -53,7 +53,7 @@ using com.game.module.test;
 		public override void ParseNode(XMLNode node)
 		{
 			text = node.GetValue("@text");
-			duration = Convert.ToSingle(node.GetValue("@duration"));
+			duration = Convert.ToSingle(node.GetValue("@duration"), System.Globalization.CultureInfo.InvariantCulture);
 			// A zero or negative duration, including a missing one that converts to 0, is replaced
 			// by 2.
 			if(duration <= 0.0f)
