@@ -31,7 +31,7 @@ using UnityEngine ;
 		public override void ParseNode(XMLNode node)
 		{
 			shockType = Convert.ToInt32(node.GetValue("@shockType"));
-			duration = Convert.ToSingle(node.GetValue("@duration"));
+			duration = Convert.ToSingle(node.GetValue("@duration"), System.Globalization.CultureInfo.InvariantCulture);
 			
 		}
 		
