@@ -40,7 +40,7 @@ using com.game.module.test;
 		public override void ParseNode(XMLNode node)
 		{
 			text = node.GetValue("@text");
-			duration = Convert.ToSingle(node.GetValue("@duration"));
+			duration = Convert.ToSingle(node.GetValue("@duration"), System.Globalization.CultureInfo.InvariantCulture);
 			// Zero or negative durations fall back to 2.
 			if(duration <= 0.0f)
 				duration = 2.0f;
