@@ -404,7 +404,7 @@ namespace Com.Game.Module.Story
 			createId = node.GetValue("@id");
 			skill = Convert.ToInt32(node.GetValue("@pose"));
 			repeat = false;
-			delay = Convert.ToSingle(node.GetValue("@delay"));
+			delay = Convert.ToSingle(node.GetValue("@delay"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 	
@@ -422,7 +422,7 @@ namespace Com.Game.Module.Story
 		
 		public override void ParseNode(XMLNode node)
 		{
-			value = Convert.ToSingle(node.GetValue("@value"));
+			value = Convert.ToSingle(node.GetValue("@value"), System.Globalization.CultureInfo.InvariantCulture);
 		}
 		
 		public override bool CanInterrupt
