@@ -28,8 +28,8 @@ namespace Com.Game.Module.Story
 
         public override void ParseNode(XMLNode node)
         {
-            target = new Vector3(Convert.ToSingle(node.GetValue("@x")), Convert.ToSingle(node.GetValue("@y")), Convert.ToSingle(node.GetValue("@z")));
-            time = Convert.ToSingle(node.GetValue("@time"));
+            target = new Vector3(Convert.ToSingle(node.GetValue("@x"), System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(node.GetValue("@y"), System.Globalization.CultureInfo.InvariantCulture), Convert.ToSingle(node.GetValue("@z"), System.Globalization.CultureInfo.InvariantCulture));
+            time = Convert.ToSingle(node.GetValue("@time"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override void Run()
