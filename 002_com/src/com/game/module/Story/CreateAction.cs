@@ -69,8 +69,8 @@ namespace Com.Game.Module.Story
         {
             createId = node.GetValue("@id");
             sysRoleId = uint.Parse(node.GetValue("@monsterId"));
-            x = Convert.ToSingle(node.GetValue("@x"));
-            y = Convert.ToSingle(node.GetValue("@y"));
+            x = Convert.ToSingle(node.GetValue("@x"), System.Globalization.CultureInfo.InvariantCulture);
+            y = Convert.ToSingle(node.GetValue("@y"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override void Run()
