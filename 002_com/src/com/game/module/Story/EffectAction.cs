@@ -27,14 +27,14 @@ namespace Com.Game.Module.Story
         public override void ParseNode(XMLNode node)
         {
             effectId = node.GetValue("@key");
-            time = Convert.ToSingle(node.GetValue("@time")) / 30f;
-            delay = Convert.ToSingle(node.GetValue("@delay"));
-            startX = Convert.ToSingle(node.GetValue("@startX"));
-            startY = Convert.ToSingle(node.GetValue("@startY"));
-            startZ = Convert.ToSingle(node.GetValue("@startZ"));
-            targetX = Convert.ToSingle(node.GetValue("@targetX"));
-            targetY = Convert.ToSingle(node.GetValue("@targetY"));
-            targetZ = Convert.ToSingle(node.GetValue("@targetZ"));
+            time = Convert.ToSingle(node.GetValue("@time"), System.Globalization.CultureInfo.InvariantCulture) / 30f;
+            delay = Convert.ToSingle(node.GetValue("@delay"), System.Globalization.CultureInfo.InvariantCulture);
+            startX = Convert.ToSingle(node.GetValue("@startX"), System.Globalization.CultureInfo.InvariantCulture);
+            startY = Convert.ToSingle(node.GetValue("@startY"), System.Globalization.CultureInfo.InvariantCulture);
+            startZ = Convert.ToSingle(node.GetValue("@startZ"), System.Globalization.CultureInfo.InvariantCulture);
+            targetX = Convert.ToSingle(node.GetValue("@targetX"), System.Globalization.CultureInfo.InvariantCulture);
+            targetY = Convert.ToSingle(node.GetValue("@targetY"), System.Globalization.CultureInfo.InvariantCulture);
+            targetZ = Convert.ToSingle(node.GetValue("@targetZ"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override void Run()
