@@ -22,8 +22,8 @@ namespace Com.Game.Module.Story
         public override void ParseNode(XMLNode node)
         {
             createId = node.GetValue("@id");
-            target = new Vector3(Convert.ToSingle(node.GetValue("@x")), 0f, Convert.ToSingle(node.GetValue("@y")));
-            speed = Convert.ToSingle(node.GetValue("@speed"));
+            target = new Vector3(Convert.ToSingle(node.GetValue("@x"), System.Globalization.CultureInfo.InvariantCulture), 0f, Convert.ToSingle(node.GetValue("@y"), System.Globalization.CultureInfo.InvariantCulture));
+            speed = Convert.ToSingle(node.GetValue("@speed"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override void Run()
