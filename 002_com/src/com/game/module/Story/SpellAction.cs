@@ -38,7 +38,7 @@ namespace Com.Game.Module.Story
             createId = node.GetValue("@id");
             skill = Convert.ToInt32(node.GetValue("@skill"));
             repeat = Convert.ToBoolean(node.GetValue("@repeat"));
-            delay = Convert.ToSingle(node.GetValue("@delay"));
+            delay = Convert.ToSingle(node.GetValue("@delay"), System.Globalization.CultureInfo.InvariantCulture);
         }
 
         public override void Run()
