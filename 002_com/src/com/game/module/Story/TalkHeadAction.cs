@@ -36,7 +36,7 @@ namespace Com.Game.Module.Story
         {
             npcId = node.GetValue("@id");
             words = node.GetValue("@text");
-            delay = Convert.ToSingle(node.GetValue("@delay"));
+            delay = Convert.ToSingle(node.GetValue("@delay"), System.Globalization.CultureInfo.InvariantCulture);
 
             words = words.Replace("[playername]", "[03cc04]" + MeVo.instance.Name + "[-]");
         }
