@@ -63,6 +63,19 @@ public class RankTests
     }
 
     [Fact]
+    public void TheOpenServerRankingsTabWithFewerRewardsShowsOnlyItsOwn()
+    {
+        const string Acts = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/TopListActivitiesView(Clone)", Row = Acts + "/activities/items/grid/0/";
+        string server;
+        string output = Game.PlayFromCity("click " + Main + "/TopRight/horizontal/btn_kfhd\nwait 1\ndump\nclick " + Acts + "/function/grid/20001\nwait 0.3\ndump", out server);
+        string[] dumps = output.Split("end dump");
+        // the first tab's first rank gives two goods; the next tab's only one, and its row shows no other
+        Assert.Contains(Row + "item1/icon | UISprite(30001)", dumps[0]);
+        Assert.Contains(Row + "item0/num | 8", dumps[1]);
+        Assert.DoesNotContain(Row + "item1", dumps[1]);
+    }
+
+    [Fact]
     public void AFurtherPageIsAskedForOnlyWhileOneIsLeftAndItsRolesFollowTheFirst()
     {
         const string List = Rank + "/role/right/container/oncenter";
