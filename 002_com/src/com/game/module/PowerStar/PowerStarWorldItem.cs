@@ -72,7 +72,7 @@ namespace com.game.module.PowerStar
 			{
 				return;
 			}
-			if (info.recoList.Count > 0)
+			if ((int)info.recoIndex < info.recoList.Count)
 			{
 				ushort value = info.recoList[(int)info.recoIndex];
 				if (info.showList.IndexOf(value) != -1 && info.recoList[(int)info.recoIndex] != this.vo.id)
