@@ -327,7 +327,7 @@ namespace Com.Game.Module.Trump
             float num = TrumpView.ModelDisplayScale(trumpVo.trumpId);
             petDisplay.GoBase.transform.parent = modelContainer.transform;
             petDisplay.GoBase.transform.localPosition = Vector3.zero;
-            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localRotation.x, trumpVo.SysTrump.show_angle, petDisplay.GoBase.transform.localRotation.z);
+            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localEulerAngles.x, trumpVo.SysTrump.show_angle, petDisplay.GoBase.transform.localEulerAngles.z);
             petDisplay.GoBase.transform.localScale = new Vector3(trumpVo.SysTrump.model_radio * num, trumpVo.SysTrump.model_radio * num, trumpVo.SysTrump.model_radio * num);
             NGUITools.SetLayer(petDisplay.GoBase, LayerMask.NameToLayer("Mode"));
             petDisplay.BoxCollider.enabled = false;
