@@ -106,6 +106,18 @@ public class GrowthTests
     }
 
     [Fact]
+    public void WithEveryRecommendedStarLitTheStarsAreRefreshedAndOneIsLit()
+    {
+        const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
+        string server;
+        Game.PlayInstead("on 57_1 ", "on 57_1 send 57_1 u8:5 u8:0 u8:0 u16:3 u16:16601 u16:16602 u16:16603 u16:2 u16:16601 u16:16602 u8:2",
+            PowerTab + "click " + Spirit + "/Power/left/holeList/3\nwait 0.3\nclick " + Bag + "/bag/btn_goto_collect\nwait 0.5\n"
+            + "click " + Star + "/btn_refresh\nwait 0.5\nclick " + Star + "/worldPos/item1\nwait 0.5", out server);
+        Assert.Contains("recv 57_3", server);
+        Assert.Contains("recv 57_2 40dc", server);
+    }
+
+    [Fact]
     public void ThePowerBagLeadsToThePowerStarWhereAStarIsLit()
     {
         const string Star = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/PowerStar(Clone)";
