@@ -798,7 +798,7 @@ namespace Com.Game.Module.Trump
             petDisplay.GoBase.transform.parent = modelContianer.transform;
             int y = TrumpView.ModelDisplayYOffset(trumpModelVo.SysTrump.id);
             petDisplay.GoBase.transform.localPosition = new Vector3(30, -60+y, 0);
-            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localRotation.x, trumpModelVo.SysTrump.show_angle, petDisplay.GoBase.transform.localRotation.z);
+            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localEulerAngles.x, trumpModelVo.SysTrump.show_angle, petDisplay.GoBase.transform.localEulerAngles.z);
 
             petDisplay.GoBase.transform.localScale = new Vector3(trumpModelVo.SysTrump.model_radio * modelScale, trumpModelVo.SysTrump.model_radio * modelScale, trumpModelVo.SysTrump.model_radio * modelScale);
 
