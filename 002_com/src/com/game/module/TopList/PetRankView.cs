@@ -519,7 +519,7 @@ namespace Com.Game.Module.TopList
             petDisplay.GoBase.transform.parent = FindChild("left/modelContianer").transform;
 
             petDisplay.GoBase.transform.localPosition = Vector3.zero;
-            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localRotation.x, trumpVo.SysTrump.show_angle, petDisplay.GoBase.transform.localRotation.z);
+            petDisplay.GoBase.transform.localRotation = Quaternion.Euler(petDisplay.GoBase.transform.localEulerAngles.x, trumpVo.SysTrump.show_angle, petDisplay.GoBase.transform.localEulerAngles.z);
             petDisplay.GoBase.transform.localScale = new Vector3(trumpVo.SysTrump.model_radio * scale, trumpVo.SysTrump.model_radio * scale, trumpVo.SysTrump.model_radio * scale);
             // The model is moved to the "Mode" layer, and its collider is disabled so it does not
             // take clicks meant for the panel.
