@@ -1406,7 +1406,7 @@ namespace Com.Game.Module.Copy
                     temp = NGUITools.AddChild(go, basePointBig);
                 }
                 temp.name = i.ToString();
-                temp.transform.localPosition = new Vector3(float.Parse(copyPointUiPositionArr[index]), float.Parse(copyPointUiPositionArr[index + 1]), 0);
+                temp.transform.localPosition = new Vector3(float.Parse(copyPointUiPositionArr[index], System.Globalization.CultureInfo.InvariantCulture), float.Parse(copyPointUiPositionArr[index + 1], System.Globalization.CultureInfo.InvariantCulture), 0);
                 index += 2;
             }
         }
