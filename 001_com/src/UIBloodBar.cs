@@ -288,7 +288,7 @@ public class UIBloodBar : UIWidgetContainer
 
     public void SetValue(string name, string percent, float currentValue, float lastValue, int leftCount, int lvl)
     {
-        int size = valueList.Count;
+        int size = valueList.Count / 2;
 
         if (size >= MaxQueueLength)
         {
