@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>J32: the activity window from the main screen: the day's login gift and a CD key.</summary>
+/// <summary>The activity window from the main screen: the day's login gift and a CD key.</summary>
 public class ActivityTests
 {
     private const string View = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/ActivityView(Clone)";

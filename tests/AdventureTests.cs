@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J17's adventure, from the experience view's adventure activity.</summary>
+/// <summary>The adventure, from the experience view's adventure activity.</summary>
 public class AdventureTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy marks: ten summons of a mark, recycling the one not set, raising a set mark with spirit enough, and the armour's summon set in its hole.</summary>
+/// <summary>Alchemy marks: ten summons of a mark, recycling the one not set, raising a set mark with spirit enough, and the armour's summon set in its hole.</summary>
 public class AlchemyMarkTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

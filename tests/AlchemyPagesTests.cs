@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy pages: the answers the strengthen, polish and refine pages ask for at entry and after each strengthening.</summary>
+/// <summary>Alchemy pages: the answers the strengthen, polish and refine pages ask for at entry and after each strengthening.</summary>
 public class AlchemyPagesTests
 {
     const string View = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/Alchemy(Clone)";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy's rune page: an inlaid rune raised and removed, another kind inlaid, the one-key inlay, and the one-key raise, with runes to raise and with none.</summary>
+/// <summary>Alchemy's rune page: an inlaid rune raised and removed, another kind inlaid, the one-key inlay, and the one-key raise, with runes to raise and with none.</summary>
 public class AlchemyRuneTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J13 alchemy: from the city's alchemy button, the worn equipment strengthened, and one that the alchemy refuses.</summary>
+/// <summary>Alchemy: from the city's alchemy button, the worn equipment strengthened, and one that the alchemy refuses.</summary>
 public class AlchemyTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

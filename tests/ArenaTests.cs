@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's arena: from the main screen's arena button to the challengers, a refused challenge and a won fight.</summary>
+/// <summary>The arena: from the main screen's arena button to the challengers, a refused challenge and a won fight.</summary>
 public class ArenaTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>The player's run through the bag, as the README's J10 row gives it; the game starts once for the class.</summary>
+/// <summary>The player's run through the bag, as the README's bag row gives it; the game starts once for the class.</summary>
 public class BagRun
 {
     public const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -123,7 +123,7 @@ public class BagTests : IClassFixture<BagRun>
     {
         const string V = "AppStart/uiroot(Clone)/viewtree/";
         string server;
-        // The tower's layer (J17) shows its monsters' heads; a press shows the monster's tips.
+        // The tower's layer shows its monsters' heads; a press shows the monster's tips.
         string output = Game.PlayFromCity(
             "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_lilian\nwait 0.5\n" +
             "click " + V + "MiddleLayer/ExperienceView(Clone)/right/Grid/0/join\nwait 0.5\n" +

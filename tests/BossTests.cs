@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>J19's world boss, from the experience view's time-limited activities, the wild bosses and the random boss.</summary>
+/// <summary>The world boss, from the experience view's time-limited activities, the wild bosses and the random boss.</summary>
 public class BossTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

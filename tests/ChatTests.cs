@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using Xunit;
 
-/// <summary>J9: chat from the main screen's chat button.</summary>
+/// <summary>Chat from the main screen's chat button.</summary>
 public class ChatTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

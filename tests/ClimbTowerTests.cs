@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J17's tower, from the experience view's first activity: its layers, a refused reset, the first layer fought and won.</summary>
+/// <summary>The tower, from the experience view's first activity: its layers, a refused reset, the first layer fought and won.</summary>
 public class ClimbTowerTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -31,13 +31,13 @@ public class ClimbTowerTests
         Assert.Contains("recv 8_22", server);
         Assert.Contains("viewtree/Message/message | 今日重置次数已用完", dumps[1]);
         Assert.Contains(T + "Info/fb_lvl | " + Game.Word("ClimbTowerInfoView_100") + "1", dumps[1]);
-        // The group panel's rent tab (J12) asks for the trumps to rent (38_15) and lists them.
+        // The group panel's rent tab asks for the trumps to rent (38_15) and lists them.
         Assert.Contains("recv 38_15", server);
         Assert.DoesNotContain("WaitingView", dumps[2]);
         Assert.Contains(P + "LingBaoGroup/right/fabao/ScrolView/rent/item(Clone)/icon | UISprite(12003)", dumps[2]);
         Assert.Contains(P + "LingBaoGroup/right/fabao/ScrolView/rent/item(Clone)/lv/lv | Lv.15", dumps[2]);
         Assert.Contains("recv 4_1 0000445d", server);
-        // The layer's fighting groups came on entry (38_13, J12): a tap on group 2 asks for it (38_24) and brings its trump out.
+        // The layer's fighting groups came on entry (38_13): a tap on group 2 asks for it (38_24) and brings its trump out.
         Assert.Contains("recv 38_24 02", server);
         Assert.Contains("Map/Roles/402_2 | ActionControler", dumps[3]);
         Assert.DoesNotContain("Exception", output);

@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>J34: a herb that the map places is gathered when the role walks up to it.</summary>
+/// <summary>A herb that the map places is gathered when the role walks up to it.</summary>
 public class CollectTests
 {
     [Fact]

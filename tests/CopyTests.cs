@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J17's story copy: from the main screen's copy button to a won copy's award and back to the city, then won again.</summary>
+/// <summary>The story copy: from the main screen's copy button to a won copy's award and back to the city, then won again.</summary>
 public class CopyTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

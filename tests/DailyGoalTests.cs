@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J32: the daily and grow goals from the main screen's daily button.</summary>
+/// <summary>The daily and grow goals from the main screen's daily button.</summary>
 public class DailyGoalTests
 {
     private const string View = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/DailyGoalView(Clone)";

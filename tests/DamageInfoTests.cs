@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J6's damage statistics: the hurt that the role's hits dealt, from a won copy's award and from five refine's reward.</summary>
+/// <summary>The damage statistics: the hurt that the role's hits dealt, from a won copy's award and from five refine's reward.</summary>
 public class DamageInfoTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J31 draws: the treasure pavilion's ten draws, the roulette, whose spin needs a draw left, the gold box and digging.</summary>
+/// <summary>Draws: the treasure pavilion's ten draws, the roulette, whose spin needs a draw left, the gold box and digging.</summary>
 public class DrawTests
 {
     const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,8 +1,8 @@
 using Xunit;
 
-/// <summary>J13 equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short;
-/// J12 the pet's skills (the other part of issue 21 left): a skill raised by a skill point (38_5), and without points the offer to buy them (38_12);
-/// J15 the mount's advance (66_7) and a mount made of its souls (66_2).</summary>
+/// <summary>Equipment upgrade: a worn equipment strengthened full advances to the next one (14_6), and one whose materials fall short;
+/// the pet's skills: a skill raised by a skill point (38_5), and without points the offer to buy them (38_12);
+/// the mount's advance (66_7) and a mount made of its souls (66_2).</summary>
 public class EquipUpgradeTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

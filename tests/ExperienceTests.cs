@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J17's other copies, from the main screen's experience button.</summary>
+/// <summary>The other copies, from the main screen's experience button.</summary>
 public class ExperienceTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J17's exploration, from the experience view's exploration activity.</summary>
+/// <summary>The exploration, from the experience view's exploration activity.</summary>
 public class ExplorationTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J6: the copy's monster, placed by the map, is killed by the role's skill and drops its goods.</summary>
+/// <summary>The copy's monster, placed by the map, is killed by the role's skill and drops its goods.</summary>
 public class FightTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

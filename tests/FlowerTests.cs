@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J25: a flower received, answered with one from the bag; the shop-less case; the log.</summary>
+/// <summary>A flower received, answered with one from the bag; the shop-less case; the log.</summary>
 public class FlowerTests
 {
     private const string City = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/";

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using Xunit;
 
-/// <summary>J24 (and J9's private chat): friends in the chat view's private page, from the main screen's chat button.</summary>
+/// <summary>Friends and the private chat, in the chat view's private page, from the main screen's chat button.</summary>
 public class FriendTests
 {
     private const string Chat = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/ChatView(Clone)";

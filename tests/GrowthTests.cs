@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J16 growth: the state level from the main screen's title button, the spirit and the power from its spirit button.</summary>
+/// <summary>Growth: the state level from the main screen's title button, the spirit and the power from its spirit button.</summary>
 public class GrowthTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J23: guard shengzong from the experience view's time-limited activities.</summary>
+/// <summary>Guard shengzong from the experience view's time-limited activities.</summary>
 public class GuardTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

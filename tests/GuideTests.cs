@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J8: the main task passing a guide's condition opens its button with the guide, whose click ends it, once.</summary>
+/// <summary>The main task passing a guide's condition opens its button with the guide, whose click ends it, once.</summary>
 public class GuideTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

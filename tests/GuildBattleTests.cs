@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J22: the guild battle from the main screen's button while the server says it runs: the scores, a team, the match.</summary>
+/// <summary>The guild battle from the main screen's button while the server says it runs: the scores, a team, the match.</summary>
 public class GuildBattleTests
 {
     private const string Panel = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/GuildBattlePanel(Clone)";
@@ -76,7 +76,7 @@ public class GuildBattleTests
         Assert.Contains("AppStart/uiroot(Clone)/viewtree/battle/BaseLayer/BattleView(Clone)/guildwar", output);
         Assert.DoesNotContain("BattleView(Clone)/guildwar/promotion", output);
         Assert.Contains("recv 55_10", server);
-        // Its fighting groups came on entering it (38_13 on 4_3, J12): a tap on group 2 asks for it (38_24) and brings its trump out.
+        // Its fighting groups came on entering it (38_13 on 4_3): a tap on group 2 asks for it (38_24) and brings its trump out.
         Assert.Contains("recv 38_24 02", server);
         Assert.Contains("Map/Roles/402_2 | ActionControler", output);
         Assert.DoesNotContain("Exception", output);

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J19's guild boss, from the experience view's time-limited activities.</summary>
+/// <summary>The guild boss, from the experience view's time-limited activities.</summary>
 public class GuildBossTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J21: the guild window from the main screen's guild button, for a role with no guild and for a guild's president.</summary>
+/// <summary>The guild window from the main screen's guild button, for a role with no guild and for a guild's president.</summary>
 public class GuildTests
 {
     private const string Guild = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/GuildView(Clone)";

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using Xunit;
 
-/// <summary>J3: the login's other screens: the server list and its choice, the role creation.</summary>
+/// <summary>The login's other screens: the server list and its choice, the role creation.</summary>
 public class LoginScreensTests
 {
     private const string Servers = "AppStart/uiroot(Clone)/viewtree/BaseLayer/ServerListView(Clone)";

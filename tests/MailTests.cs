@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J28: the mail box from the main screen's function menu.</summary>
+/// <summary>The mail box from the main screen's function menu.</summary>
 public class MailTests
 {
     private const string Mail = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/MailView(Clone)";

@@ -2,7 +2,7 @@ using System.IO;
 using System.Linq;
 using Xunit;
 
-/// <summary>J4: the city's main screens, their buttons, the settings, the update notice and the level-up.</summary>
+/// <summary>The city's main screens, their buttons, the settings, the update notice and the level-up.</summary>
 public class MainScreensTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J5: walking by keys, taps and tasks, NPC dialogs, map change, and the action table that the role's clips follow.</summary>
+/// <summary>Walking by keys, taps and tasks, NPC dialogs, map change, and the action table that the role's clips follow.</summary>
 public class MapTests
 {
     private const string Role = "Map/Roles/100_10001 |";

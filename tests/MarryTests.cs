@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J26: a proposal answered from the main screen's tip; a wedding's wishes from its button.</summary>
+/// <summary>A proposal answered from the main screen's tip; a wedding's wishes from its button.</summary>
 public class MarryTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J15 mount: from the city's mount button, the role's mounts, riding one and feeding it.</summary>
+/// <summary>Mount: from the city's mount button, the role's mounts, riding one and feeding it.</summary>
 public class MountTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
@@ -8,7 +8,7 @@ public class MountTests
     const string Feed = "AppStart/uiroot(Clone)/viewtree/TopUILabyer/MountFeedView(Clone)";
     const string Train = "AppStart/uiroot(Clone)/viewtree/HighLayer/MountTrainView(Clone)";
     const string Confirm = "AppStart/uiroot(Clone)/viewtree/ConfirmView2(Clone)/tanchuang1";
-    /// <summary>The mount's button opens once the first main task is handed in (J8): the list at entry has the next one.</summary>
+    /// <summary>The mount's button opens once the first main task is handed in (the newbie guide's condition for it): the list at entry has the next one.</summary>
     public const string FirstTaskDone = "on 30_1 send 30_1 u16:2 u32:5003 u8:1 bool:0 u16:0 u8:0 u32:5002 u8:1 bool:0 u16:0 u8:0 u8:0\n";
 
     [Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J34: "I want strong" lists the config's ways to grow at the role's level and leads to each.</summary>
+/// <summary>"I want strong" lists the config's ways to grow at the role's level and leads to each.</summary>
 public class IWantStrongTests
 {
     private const string View = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/IWantStrong(Clone)";
@@ -21,7 +21,7 @@ public class IWantStrongTests
     }
 }
 
-/// <summary>J34: the QQ invite that the login's config turns on.</summary>
+/// <summary>The QQ invite that the login's config turns on.</summary>
 public class QQInviteTests
 {
     private const string Alert = "AppStart/uiroot(Clone)/viewtree/MiddleLayer/QQInviteAlert(Clone)";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J30 VIP and paying: the first pay's offer, paying, which stays unpaid, and the VIP view's due reward.</summary>
+/// <summary>VIP and paying: the first pay's offer, paying, which stays unpaid, and the VIP view's due reward.</summary>
 public class PayTests
 {
     const string Vip = "viewtree/MiddleLayer/VIPView(Clone)";

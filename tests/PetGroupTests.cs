@@ -1,12 +1,12 @@
 using Xunit;
 
-/// <summary>J12 pet group: in the copy, the battle view's pet panel changes the fighting pet group.</summary>
+/// <summary>Pet group: in the copy, the battle view's pet panel changes the fighting pet group.</summary>
 public class PetGroupTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
     private const string Pets = V + "battle/BaseLayer/BattleView(Clone)/pets/";
     private const string Skill = V + "battle/BaseLayer/BattleView(Clone)/skills/jineng/btn_jineng1";
-    /// <summary>From the city into copy 17001's fight (J17 story copy).</summary>
+    /// <summary>From the city into copy 17001's fight (the story copy).</summary>
     private const string Copy = "click " + V + "city/BaseLayer/MainView(Clone)/TopRight/btn_fuben\nwait 0.5\n" +
         "click " + V + "city/MiddleLayer/CopyView(Clone)/CopyPointView/panelMiddle/grid/1701/pointContianer/17001\nwait 0.3\n" +
         "click " + V + "HighLayer/CopyDetailView(Clone)/btn_fight\nwait 1\n";

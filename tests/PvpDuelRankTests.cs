@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's duel: the cross-server ranks from the duel's view, its dragon cards, trumps and rules, a cancelled match, a lost fight.</summary>
+/// <summary>The duel: the cross-server ranks from the duel's view, its dragon cards, trumps and rules, a cancelled match, a lost fight.</summary>
 public class PvpDuelRankTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

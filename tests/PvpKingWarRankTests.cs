@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's king war ranks and awards: the views that KingWarView's buttons open by the war's stage (65_1).</summary>
+/// <summary>The king war ranks and awards: the views that KingWarView's buttons open by the war's stage (65_1).</summary>
 public class PvpKingWarRankTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

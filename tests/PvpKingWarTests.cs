@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's king war fight: once started, the match leads to map 65001, where the server ends the fight with its result.</summary>
+/// <summary>The king war fight: once started, the match leads to map 65001, where the server ends the fight with its result.</summary>
 public class PvpKingWarTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

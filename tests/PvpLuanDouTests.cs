@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's luandou: its record, rank rewards and kill alert, and the match's cooldown.</summary>
+/// <summary>The luandou: its record, rank rewards and kill alert, and the match's cooldown.</summary>
 public class PvpLuanDouTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20's duel, from the experience view's time-limited activities.</summary>
+/// <summary>The duel, from the experience view's time-limited activities.</summary>
 public class PvpTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J20 zifu's attack and log, from ZiFuView (the last of the experience view's daily activities).</summary>
+/// <summary>Zifu's attack and log, from ZiFuView (the last of the experience view's daily activities).</summary>
 public class PvpZiFuTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J33: the rankings, from the main screen's function menu.</summary>
+/// <summary>The rankings, from the main screen's function menu.</summary>
 public class RankTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The player's run through the red packets, as the README's J27 row gives it; the game starts once for the class.</summary>
+/// <summary>The player's run through the red packets, as the README's red packet row gives it; the game starts once for the class.</summary>
 public class RedPacketRun
 {
     public const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J6, J19: the role killed in a copy revives where it fell through ReviveView, paying the map's cost.</summary>
+/// <summary>The role killed in a copy revives where it fell through ReviveView, paying the map's cost.</summary>
 public class ReviveTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

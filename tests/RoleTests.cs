@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>The role's views, as the README's J11 rows reach them; the game starts once for the class.</summary>
+/// <summary>The role's views, as the README's role rows reach them; the game starts once for the class.</summary>
 public class RoleRun
 {
     public const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -31,7 +31,7 @@ public class RoleRun
             // the title button: the titles owned first, the chosen one worn
             "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\ndump\n" +
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
-            // another player: the red packet's sender, from its menu (J27's way in)
+            // another player: the red packet's sender, from its menu (the red packets' way in)
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\n" + Packet + "click " + Other + "EquipList(Clone)/Background/left/item2\n" +
             "click " + V + "city/MiddleLayer/RoleView(Clone)/Property/right/showFiveViewBtn\nwait 0.2\ndump\nclick " + V + "ConfirmView(Clone)/tanchuang1/btn_ok\n" +
             // blocked on closing his info; the same player standing in the city (4_4), left of the born point: a tap on them
@@ -47,7 +47,7 @@ public class RoleRun
             // the worn title taken off
             "click " + Role + "btn_close\nwait 0.2\nclick " + V + "city/BaseLayer/MainView(Clone)/TopRight/vertical/btn_gongneng/function/grid/btn_title\nwait 0.5\n" +
             "click " + V + "MiddleLayer/TitleView(Clone)/left/btn_ok\nwait 0.5\ndump\n" +
-            // a ranked role (J33's way in) asked as a friend and blocked on closing his info, which then opens again
+            // a ranked role (the rankings' way in) asked as a friend and blocked on closing his info, which then opens again
             "click " + V + "MiddleLayer/TitleView(Clone)/btn_close\nwait 0.2\n" + Rank + "click " + Other + "Property/right/btn_ly\nclick " + Other + "Property/right/chkBlock\n" +
             "click " + Other + "btn_close\nwait 0.5\n" + Rank + "dump\n" +
             // the red packet's sender blocked above: his info again

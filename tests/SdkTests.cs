@@ -6,7 +6,7 @@ using LitJson;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The channel SDK bridges on Android (J2): sign-in through the channel's SDK, and pay, which is always unpaid.</summary>
+/// <summary>The channel SDK bridges on Android: sign-in through the channel's SDK, and pay, which is always unpaid.</summary>
 public class SdkTests
 {
     private static string Hex(string text)

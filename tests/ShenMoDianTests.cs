@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J23: shenmodian from the experience view's daily activities.</summary>
+/// <summary>Shenmodian from the experience view's daily activities.</summary>
 public class ShenMoDianTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

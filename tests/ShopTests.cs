@@ -2,7 +2,7 @@ using System;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>J29 shops: the city's shop button opens the mall; buying there and in its exchange tab.</summary>
+/// <summary>Shops: the city's shop button opens the mall; buying there and in its exchange tab.</summary>
 public class ShopTests
 {
     const string Mall = "viewtree/TopLayer/MallShopView(Clone)";

@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J17's star maze, from the experience view's timed activities.</summary>
+/// <summary>The star maze, from the experience view's timed activities.</summary>
 public class StarMazeTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J7: the story that a level-up starts plays its actions through StoryView to its end; its skip ends it.</summary>
+/// <summary>The story that a level-up starts plays its actions through StoryView to its end; its skip ends it.</summary>
 public class StoryTests
 {
     private const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

@@ -7,7 +7,7 @@ public class SweepTests
     const string Trump = "AppStart/uiroot(Clone)/viewtree/city/MiddleLayer/TrumpView(Clone)";
 
     /// <summary>
-    /// J12: the trump view closes though its equipment page was never opened, and its list page, cleared
+    /// The trump view closes though its equipment page was never opened, and its list page, cleared
     /// as the view is destroyed, saves the pets' group once.
     /// </summary>
     [Fact]

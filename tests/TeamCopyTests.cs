@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>J18's team copy, from the experience view's team copy activity: the copies, the first killers, a team formed and matched, the copy fought and won.</summary>
+/// <summary>The team copy, from the experience view's team copy activity: the copies, the first killers, a team formed and matched, the copy fought and won.</summary>
 public class TeamCopyTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";
@@ -42,7 +42,7 @@ public class TeamCopyTests
         Assert.Contains(M + "main/20001/has/name | 李逍遥", dumps[2]);
         Assert.Contains("recv 49_2 0200004651", server);
         Assert.Contains("BattleView(Clone)/teamcopy/list/1/name | 李逍遥", dumps[3]);
-        // The copy's fighting groups came before its map (38_13, J12): a tap on group 2 asks for it (38_24) and brings its trump out.
+        // The copy's fighting groups came before its map (38_13): a tap on group 2 asks for it (38_24) and brings its trump out.
         Assert.Contains("recv 38_24 02", server);
         Assert.Contains("Map/Roles/402_2 | ActionControler", dumps[3]);
         Assert.DoesNotContain("Exception", output);
@@ -50,7 +50,7 @@ public class TeamCopyTests
         // The match ended as the team's copy began (49_6): back in the city the team copy shows without the match view.
         Assert.Contains(C + "scrollView/grid/item/time", dumps[5]);
         Assert.DoesNotContain("TeamCopyMatchView", dumps[5]);
-        // Its group's trump stays on the copy's map: the city's 38_13 (8_4) leaves the role with its own trumps, none (J12).
+        // Its group's trump stays on the copy's map: the city's 38_13 (8_4) leaves the role with its own trumps, none.
         Assert.DoesNotMatch("402_|HudView/Pet_", dumps[5]);
     }
 

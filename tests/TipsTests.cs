@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J10 tips: the raised attributes of a pet (AttributeTipsView) and a widget's text (TextTipsView).</summary>
+/// <summary>Tips: the raised attributes of a pet (AttributeTipsView) and a widget's text (TextTipsView).</summary>
 public class TipsTests
 {
     private const string V = "AppStart/uiroot(Clone)/viewtree/";

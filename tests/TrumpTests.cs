@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J12 trump: from the city's trump button, the list of the role's trumps, a summon and a refused star-up.</summary>
+/// <summary>Trump: from the city's trump button, the list of the role's trumps, a summon and a refused star-up.</summary>
 public class TrumpTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>J14 wing: the wing that the server gives, taken from the city's wing button.</summary>
+/// <summary>Wing: the wing that the server gives, taken from the city's wing button.</summary>
 public class WingTests
 {
     const string Main = "AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)";
