@@ -360,7 +360,7 @@ public class ClientUpdate
         {
             Debug.LogError("服务器访问失败 " + serverVersionPath);
             serverversionAsset.Dispose();
-            view.setLasetVersion(String.Empty);
+            view.setLatestVersion(String.Empty);
             view.SetInfo(LanguageManager.GetWord("UpdateView.ServerFail"));
             updateFinish = true;
             if (call != null)
@@ -382,7 +382,7 @@ public class ClientUpdate
             }
             else
             {
-                view.setLasetVersion(String.Empty);
+                view.setLatestVersion(String.Empty);
                 view.SetInfo(LanguageManager.GetWord("UpdateView.ServerFail"));
                 serverversionAsset.Dispose();
                 yield break;
@@ -390,7 +390,7 @@ public class ClientUpdate
         }
         
         Debug.Log("构建版本: " + serverApkVersion + "." + serverAssetVersion);
-        view.setLasetVersion("构建版本: " + serverApkVersion + "." + serverAssetVersion);
+        view.setLatestVersion("构建版本: " + serverApkVersion + "." + serverAssetVersion);
         
         serverversionAsset.Dispose();
         Debug.Log("streamingApkVersion: " + streamingApkVersion + ", compare value = " + (serverApkVersion.CompareTo(streamingApkVersion) > 0));

@@ -6,7 +6,7 @@ public class UpdateView
     private static UpdateView instance;
     private int curBytes;
     private WWW curWWW;
-    private int dowlodSize;
+    private int downloadedSize;
     public UILabel labelLoading;
     public GameObject obj;
     private UILabel percentLabel;
@@ -94,7 +94,7 @@ public class UpdateView
         _versionInfo = obj.transform.Find("VersionInfo").gameObject.GetComponent<UILabel>();
         _versionInfo.gameObject.SetActive(false);
         button = obj.transform.FindChild("button").gameObject;
-        setLasetVersion(string.Empty);
+        setLatestVersion(string.Empty);
         obj.SetActive(true);
         Transform fgTrans = obj.transform.Find("bg/bg/fg");
         setRandomFg(fgTrans);
@@ -213,7 +213,7 @@ public class UpdateView
         _common = common;
     }
 
-    public void setLasetVersion(string version)
+    public void setLatestVersion(string version)
     {
         _versionInfo.text = version;
         _versionInfo.gameObject.SetActive(false);
@@ -240,12 +240,12 @@ public class UpdateView
     {
         if (obj != null && curWWW != null)
         {
-            int num = dowlodSize;
-            num += (int) (curWWW.progress*curBytes);
-            float num2 = num/totalSize;
-            num2 = (int) (num2*10000f)/100f;
-            slider.value = num2/100f;
-            labelLoading.text = _info + LanguageManager.GetWord("UpdateView.DownloadSize") + num2 + "%";
+            int downloaded = downloadedSize;
+            downloaded += (int) (curWWW.progress*curBytes);
+            float percent = downloaded/totalSize;
+            percent = (int) (percent*10000f)/100f;
+            slider.value = percent/100f;
+            labelLoading.text = _info + LanguageManager.GetWord("UpdateView.DownloadSize") + percent + "%";
         }
     }
 
@@ -256,7 +256,7 @@ public class UpdateView
 
     public void SetDownLoading(WWW www, int bytes)
     {
-        dowlodSize += curBytes;
+        downloadedSize += curBytes;
         curWWW = www;
         curBytes = bytes;
         UpdateDownLoadSize();
