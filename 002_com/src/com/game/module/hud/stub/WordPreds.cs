@@ -1,6 +1,6 @@
 /*
  * Defines three string constants holding the digit codes "0", "1" and "2" for CRIT, DODGE and
- * PARRAY.
+ * PARRY.
  */
 using UnityEngine;
 using com.game.utils;
@@ -10,6 +10,6 @@ namespace com.game.module.hud.stub
 	{
 		public const string CRIT = "0";
 		public const string DODGE = "1";
-		public const string PARRAY = "2";
+		public const string PARRY = "2";
 	}
 }
