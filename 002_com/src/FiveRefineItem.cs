@@ -20,6 +20,7 @@ using PCustomDataType;
 using Proto;
 using UnityEngine;
 using System;
+using com.game.consts;
 
 public class FiveRefineItem : MonoBehaviour
 {
@@ -257,10 +258,10 @@ public class FiveRefineItem : MonoBehaviour
 
     private void sweepBefor()
     {
-        int haveNum = Singleton<GoodsMode>.Instance.getGoodsCountInBag(100002);
+        int haveNum = Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID);
         if (haveNum < 10)
         {
-            string goodsName = BaseDataMgr.instance.getGoodsVo(100002).name;
+            string goodsName = BaseDataMgr.instance.getGoodsVo(GoodsConst.SD_GOODS_ID).name;
             int diam = StringUtils.GetStringToInt(BaseDataMgr.instance.GetSysPriceVos(1100).diam)[0];
             int needDiam = diam * (10 - haveNum);
             ConfirmMgr.Instance.ShowCommonAlert2(

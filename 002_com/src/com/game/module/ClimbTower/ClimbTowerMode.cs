@@ -10,6 +10,7 @@ using System.IO;
 using com.game.vo;
 using com.game.module.map;
 using com.game.sound;
+using com.game.consts;
 
 namespace Com.Game.Module.ClimbTower
 {
@@ -183,7 +184,7 @@ namespace Com.Game.Module.ClimbTower
 
                 foreach (int[] points in goods)
                 {
-                    if (points[0] == 120000)
+                    if (points[0] == GoodsConst.JINGJIE_DAN_ID)
                     {
                         return vo;
                     }

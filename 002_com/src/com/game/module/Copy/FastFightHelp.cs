@@ -17,6 +17,7 @@ using Com.Game.Module.Waiting;
 using PCustomDataType;
 using UnityEngine;
 using com.game.Public.Confirm;
+using com.game.consts;
 
 namespace Com.Game.Module.Copy
 {
@@ -75,9 +76,9 @@ namespace Com.Game.Module.Copy
 
             // A shortfall of item 100002 leads to a diamond offer, not a refusal: with 3 runs and
             // 1 held, openDiamSD(2) is called.
-            if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(100002) < fightCountTemp)
+            if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID) < fightCountTemp)
             {
-                openDiamSD(fightCountTemp - (int)Singleton<GoodsMode>.Instance.getGoodsCountInBag(100002));
+                openDiamSD(fightCountTemp - (int)Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID));
             }
             else
             {
@@ -116,7 +117,7 @@ namespace Com.Game.Module.Copy
             // Only the first price entry is used, multiplied by the shortfall: a unit price of 10
             // and a shortfall of 2 give 20.
             int needDiam = arrDiam[0] * count;
-            string goodsName = BaseDataMgr.instance.getGoodsVo(100002).name;
+            string goodsName = BaseDataMgr.instance.getGoodsVo(GoodsConst.SD_GOODS_ID).name;
             str = string.Format(LanguageManager.GetWord("FastFightView_700"), goodsName, needDiam);
             confirmMgr.ShowCommonAlert2(str, "DAMIN_SD", diamSDCallBack, LanguageManager.GetWord("ConfirmView.Ok"), null, LanguageManager.GetWord("ConfirmView.Cancel"));
         }

@@ -17,6 +17,7 @@ using System.Collections.Generic;
 using Com.Game.Module.Copy;
 using com.game.module.test;
 using Com.Game.Module.Waiting;
+using com.game.consts;
 
 namespace Com.Game.Module.Exploration
 {
@@ -208,11 +209,11 @@ namespace Com.Game.Module.Exploration
 
         private void sweepBefor()
         {
-            if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(100002)<5)
+            if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID)<5)
             {
-                string jjbName = BaseDataMgr.instance.getGoodsVo(100002).name;
+                string jjbName = BaseDataMgr.instance.getGoodsVo(GoodsConst.SD_GOODS_ID).name;
                 int[] price = StringUtils.GetStringToInt(BaseDataMgr.instance.GetSysPriceVos(1100).diam);
-                int cost = price[0] * (5 - Singleton<GoodsMode>.Instance.getGoodsCountInBag(100002));
+                int cost = price[0] * (5 - Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID));
                 ConfirmMgr.Instance.ShowCommonAlert2(string.Format(LanguageManager.GetWord("FastFightView_700"), jjbName, cost), "DAMIN_SD", sweepFB,
                                          LanguageManager.GetWord("ConfirmView.Ok"),
                                          null,

@@ -67,7 +67,7 @@ namespace com.game.module.PrimordialSpirit
             {
                 if (isJinJie)
                 {
-                    if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(120000) == 0)
+                    if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.JINGJIE_DAN_ID) == 0)
                     {
                         var next = Singleton<ClimbTowerMode>.Instance.GetNextHaveJJD();
                         if (next != null)
@@ -178,7 +178,7 @@ namespace com.game.module.PrimordialSpirit
 int[] need_item = StringUtils.GetStringToInt (nextDatat.need_item);
 						if (need_item.Length != 0) {
 							SysItemVo need_goods = BaseDataMgr.instance.getGoodsVo ((uint)need_item [0]);
-							if (need_goods.id == 120000) {
+							if (need_goods.id == GoodsConst.JINGJIE_DAN_ID) {
 								isJinJie = true;
 							}
 							lblRequiredContent.text = string.Format (LanguageManager.GetWord ("PrimordialSpiritView_800"), nextDatat.lvl_need, need_goods.name);

@@ -2,6 +2,7 @@ using com.game.manager;
 using Proto;
 using UnityEngine;
 using com.game.module.test;
+using com.game.consts;
 
 namespace Com.Game.Module.Guild.GuildBoss
 {
@@ -56,7 +57,7 @@ namespace Com.Game.Module.Guild.GuildBoss
 
         protected override void HandleAfterOpenView()
         {
-            uint goodsId = 900002;
+            uint goodsId = GoodsConst.GOLD_GOODS_ID;
             item.setGoods(goodsId, 0, true);
             item.setItemCount(rewardMsg.goldReward, true, false);
             item.updateGoodsSprite();
