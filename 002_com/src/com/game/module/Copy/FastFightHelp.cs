@@ -78,7 +78,7 @@ namespace Com.Game.Module.Copy
             // 1 held, openDiamSD(2) is called.
             if (Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID) < fightCountTemp)
             {
-                openDiamSD(fightCountTemp - (int)Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID));
+                openDiamSD(fightCountTemp - Singleton<GoodsMode>.Instance.getGoodsCountInBag(GoodsConst.SD_GOODS_ID));
             }
             else
             {
