@@ -33,7 +33,7 @@ namespace com.game.consts
 		public const int SWEEPTYPE_VALUE = 4;
 		public const int SWEEPTYPE_EXPIRE_TIME_ALL = 5;
 		public const int SLEEP_BUFFID = 100007;
-		public const int HIDE_UFFID = 100010;
+		public const int HIDE_BUFFID = 100010;
 		public const int SHIELDDEF_BUFFID = 100024;
 		public const int BUFF_TYPE_ATTR = 1;
 		public BuffConst()

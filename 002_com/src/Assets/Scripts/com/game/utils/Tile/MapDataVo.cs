@@ -266,7 +266,7 @@ namespace Assets.Scripts.com.game.utils.Tile
         /** 结束点 */
         public const int END_POINT = 10001;
 
-        public const int ITME_20000 = 20000;
-        public const int ITME_20001 = 20001;
+        public const int ITEM_20000 = 20000;
+        public const int ITEM_20001 = 20001;
     }
 }
