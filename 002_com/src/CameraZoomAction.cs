@@ -32,7 +32,7 @@ using com . game . module . map ;
 		public override void ParseNode(XMLNode node)
 		{
 			value  = Convert.ToSingle(node.GetValue("@value"), System.Globalization.CultureInfo.InvariantCulture);
-			duration = Convert . ToSingle ( node . GetValue ( "@duration" ) ) ;
+			duration = Convert . ToSingle ( node . GetValue ( "@duration" ) , System.Globalization.CultureInfo.InvariantCulture ) ;
 			block = Convert.ToBoolean(node.GetValue("@block"));
 			// Positive values are inverted, so 2 becomes 0.5 and 0.5 becomes 2; zero or negative
 			// values pass through unchanged.

@@ -33,11 +33,11 @@ namespace Com . Game . Module . Story
 			effectId = node . GetValue ( "@key" ) ;
 			targetId = node . GetValue ( "@targetId" ) ;
 			// The script value is divided by 30, so a @time of 60 becomes 2.
-			time = Convert . ToSingle ( node . GetValue ( "@time" ) ) / 30f ;
-			delay = Convert . ToSingle ( node . GetValue ( "@delay" ) ) ;
-			offsetx = Convert . ToSingle ( node . GetValue ( "@offsetx" ) ) ;
-			offsety = Convert . ToSingle ( node . GetValue ( "@offsety" ) ) ;
-			offsetz = Convert . ToSingle ( node . GetValue ( "@offsetz" ) ) ;
+			time = Convert . ToSingle ( node . GetValue ( "@time" ) , System.Globalization.CultureInfo.InvariantCulture ) / 30f ;
+			delay = Convert . ToSingle ( node . GetValue ( "@delay" ) , System.Globalization.CultureInfo.InvariantCulture ) ;
+			offsetx = Convert . ToSingle ( node . GetValue ( "@offsetx" ) , System.Globalization.CultureInfo.InvariantCulture ) ;
+			offsety = Convert . ToSingle ( node . GetValue ( "@offsety" ) , System.Globalization.CultureInfo.InvariantCulture ) ;
+			offsetz = Convert . ToSingle ( node . GetValue ( "@offsetz" ) , System.Globalization.CultureInfo.InvariantCulture ) ;
 		}
 		
 		public  override void  Run ()
