@@ -35,8 +35,7 @@ namespace com.game.module.test
         /// <returns></returns>
         public override int GetHashCode()
         {
-            // Calling GetHashCode resets the shared instance through Clear and always returns 0.
-            Clear();
+            // Every instance hashes to 0; the shared instance is left as it is.
             return 0;
         }
         /// <summary>
