@@ -433,6 +433,7 @@ namespace com.game.Public.UICommon
             // The page count rounds up; e.g. 11 items at 4 per page gives 3 pages.
             int num = (itemNum / itemNumPerGroup) + ((itemNum % itemNumPerGroup) > 0 ? 1 : 0);
             int childCount = itemGroups.childCount;
+            int oldChildCount = childCount;
             // Child "1" in both parents is the template for new pages and page dots; missing pages
             // are cloned and named by their 1-based number.
             Transform transform = itemGroups.FindChild("1");
@@ -475,9 +476,10 @@ namespace com.game.Public.UICommon
             // 1.
             itemGroups.GetComponent<UIGrid>().Reposition();
             itemGroups.GetComponent<UICenterOnChild>().CenterOn(itemGroups.FindChild("1"));
-            // Moves the dot row left by half of (childCount − 1) cell widths, e.g. 3 dots of width
-            // 20 shift it by 20, and then selects the first dot.
-            fanye.localPosition = new Vector3(fanye.localPosition.x - (((float) (childCount - 1)) * fanye.GetComponent<UIGrid>().cellWidth) / 2f, fanye.localPosition.y, 0f);
+            // Moves the dot row left by half a cell width for each dot this call added, so the row
+            // stays centred when called again, e.g. 2 dots of width 20 added to the template shift
+            // it by 20, and then selects the first dot.
+            fanye.localPosition = new Vector3(fanye.localPosition.x - (((float) (childCount - oldChildCount)) * fanye.GetComponent<UIGrid>().cellWidth) / 2f, fanye.localPosition.y, 0f);
             fanye.GetComponent<UIGrid>().Reposition();
             fanye.FindChild("1").GetComponent<UIToggle>().value = true;
         }
