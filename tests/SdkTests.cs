@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Text;
+using System.Text.RegularExpressions;
 using Assets.Plugins.SDKManager;
 using LitJson;
 using UnityEngine;
@@ -63,7 +64,7 @@ public class SdkTests
         Assert.DoesNotContain("PaySelectView(Clone)", last);
     }
 
-    /// <summary>The English channel's account login, its service pointed at the stand-in: a wrong confirmation is the window's own tip; the account typed signs in with the service's id.</summary>
+    /// <summary>The English channel's account login, its service pointed at the stand-in: a wrong confirmation is the window's own tip; the account typed signs in with the service's id, and the phone keeps its name but not its password.</summary>
     [Fact]
     public void OnAnEnglishPhoneTheAccountTypedSignsIn()
     {
@@ -76,6 +77,9 @@ public class SdkTests
         Assert.Contains("account login phone2 code 0 id 1", server);
         Assert.Contains("recv 1_1 0001" + Hex("1"), server);
         Assert.Contains("MainView(Clone)/TopLeft/juese/lv | 35", output);
+        string prefs = File.ReadAllText(Regex.Match(output, "currentSavePath:(.*)").Groups[1].Value.Trim() + ".prefs");
+        Assert.Contains("s\tEngUserName\tphone2\n", prefs);
+        Assert.DoesNotContain("\ta1\n", prefs);
     }
 
     /// <summary>On the Thai channel the main screen's Facebook menu opens the invite view: the server's invite rewards, one taken, and the invite reaching the SDK.</summary>

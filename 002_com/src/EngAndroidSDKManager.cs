@@ -584,7 +584,8 @@ public class EngAndroidSDKManager : SDKManager{
       }
       if (!string.IsNullOrEmpty(password))
       {
-          PlayerPrefs.SetString("EngPassword", password);
+          // The password is not kept on the phone: an empty one also clears any an older build kept.
+          PlayerPrefs.SetString("EngPassword", string.Empty);
       }
       PlayerPrefs.Save();
   }

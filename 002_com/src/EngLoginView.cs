@@ -1,9 +1,9 @@
 /*
  * Builds and runs a sign-in window from a prefab. openView copies the prefab, finds its widgets by
- * child path, wires every button and fills in the last stored account. Each click checks its
- * inputs and then hands the work to EngAndroidSDKManager. One register panel serves both new
- * accounts and guest binding, and its title text picks which API is called. openView must run
- * before any other member, because it assigns every widget field.
+ * child path, wires every button and fills in the last stored account if a password is stored
+ * with it. Each click checks its inputs and then hands the work to EngAndroidSDKManager. One
+ * register panel serves both new accounts and guest binding, and its title text picks which API
+ * is called. openView must run before any other member, because it assigns every widget field.
  */
 using UnityEngine;
 
@@ -153,7 +153,8 @@ public class EngLoginView{
 		EngAndroidSDKManager.GetInstance().GetLastAccount(out user, out psw);
 
 		// The fields are filled, and the guest button hidden, only when both the stored name and
-		// the stored password are non-empty.
+		// the stored password are non-empty. SaveLastAccount keeps no password, so only one kept by an
+		// older build, before its first sign-in here, fills them.
 		if (!string.IsNullOrEmpty(user) && !string.IsNullOrEmpty(psw))
 		{
 			inpUserName.value = user;
