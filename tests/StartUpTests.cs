@@ -31,8 +31,8 @@ public class StartUpTests
     }
 
     [Theory]
-    [InlineData("<version id=\"1.1\"><item name=\"old.txt\" md5=\"x\" size=\"3\"/></version><version id=\"1.2\"><item name=\"new.txt\" md5=\"x\" size=\"3\"/></version>", "new.txt", "old.txt")]
-    [InlineData("<version id=\"1.2\"><item name=\"old.txt\" md5=\"x\" size=\"3\"/></version><version id=\"1.3\"><item name=\"new.txt\" md5=\"x\" size=\"3\"/></version>", "old.txt new.txt", "")]
+    [InlineData("<version id=\"1.1\"><item name=\"old.txt\" md5=\"149603e6c03516362a8da23f624db945\" size=\"3\"/></version><version id=\"1.2\"><item name=\"new.txt\" md5=\"22af645d1859cb5ca6da0c484f1f37ea\" size=\"3\"/></version>", "new.txt", "old.txt")]
+    [InlineData("<version id=\"1.2\"><item name=\"old.txt\" md5=\"149603e6c03516362a8da23f624db945\" size=\"3\"/></version><version id=\"1.3\"><item name=\"new.txt\" md5=\"22af645d1859cb5ca6da0c484f1f37ea\" size=\"3\"/></version>", "old.txt new.txt", "")]
     public void TheVersionListDecidesWhichFilesDownload(string versions, string downloaded, string skipped)
     {
         string folder = Game.NewFolder(), persistent = Path.Combine(folder, "persistent");

@@ -571,6 +571,13 @@ public class ClientUpdate
                     download.Dispose();
                     yield break;
                 }
+                if (GetFileMD5(download.bytes) != file.md5)
+                {
+                    Debug.LogError(string.Concat("文件MD5校验失败:", download.url));
+                    view.SetDownLoading(null, 0);
+                    download.Dispose();
+                    yield break;
+                }
 
                 //存储下载的文件
                 if (!CreateFile(persistentDataPath, file.fileName, download.bytes))
