@@ -57,6 +57,29 @@ public class StartUpTests
     }
 
     [Fact]
+    public void AnAlteredDownloadIsNotStoredAndItsBranchUpdateRunsAgainOnTheNextStart()
+    {
+        string folder = Game.NewFolder(), persistent = Path.Combine(folder, "persistent"), served = Path.Combine(folder, "www", "android", "a");
+        Directory.CreateDirectory(served);
+        File.WriteAllText(Path.Combine(folder, "www", "android", "update_900000.xml"), "<root assetVersion=\"v1.2\"><version id=\"1.0.1.1\"><item name=\"old.txt\" md5=\"149603e6c03516362a8da23f624db945\" size=\"3\"/></version><version id=\"1.1\"/><version id=\"1.2\"><item name=\"new.txt\" md5=\"22af645d1859cb5ca6da0c484f1f37ea\" size=\"3\"/></version></root>");
+        File.WriteAllText(Path.Combine(served, "old.txt"), "odd");
+        File.WriteAllText(Path.Combine(served, "new.txt"), "new");
+        // The installed package is of branch 10; the list's 1.0.1.1 is branch 11.
+        File.WriteAllText(persistent + ".prefs", "i\tLocalBranchVersion\t10\n");
+        using (Server server = new Server(Path.Combine(folder, "www")))
+        {
+            Game.UseServer(persistent, server.HttpPort);
+            Game.Play(persistent, "wait 3\nquit\n");
+            Assert.False(File.Exists(Path.Combine(persistent, "old.txt")));
+            Assert.False(File.Exists(Path.Combine(persistent, "LocalVersion.txt")));
+            File.WriteAllText(Path.Combine(served, "old.txt"), "old");
+            Game.Play(persistent, "wait 3\nquit\n");
+        }
+        Assert.Equal("old", File.ReadAllText(Path.Combine(persistent, "old.txt")));
+        Assert.Contains("assetVersion:2", File.ReadAllText(Path.Combine(persistent, "LocalVersion.txt")));
+    }
+
+    [Fact]
     public void WithTheServerDownTheUpdateViewSaysSo()
     {
         string persistent = Path.Combine(Game.NewFolder(), "persistent");

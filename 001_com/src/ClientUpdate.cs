@@ -466,7 +466,7 @@ public class ClientUpdate
                 XMLNode node = nodes[i] as XMLNode;
                 if (!updateIndexChecked)
                 {
-                    int res = CheckUpdateVersion(node["@id"].ToString(), localAssetVersion,localBranchVer);
+                    int res = CheckUpdateVersion(node["@id"].ToString(), localAssetVersion,ref localBranchVer);
                     if (res == 1)
                     {
                         //当前版本与更新列表中版本相同，需要更新后续文件。
@@ -599,6 +599,10 @@ public class ClientUpdate
                 Debug.LogError("存储当前版本失败:Version.txt");
                 yield break;
             }
+            if (localBranchVer > PlayerPrefs.GetInt("LocalBranchVersion", -1))
+            {
+                PlayerPrefs.SetInt("LocalBranchVersion", localBranchVer);
+            }
 
             Debug.Log("共更新文件数:" + downLoadList.Count);
         }
@@ -667,7 +671,7 @@ public class ClientUpdate
     /// <param name="str"></param>
     /// <param name="localAssetVersion"></param>
     /// <returns>版本相同返回 1，str 中的版本比 localAssetVersion 新返回 2，否则返回 0。</returns>
-    private static int CheckUpdateVersion(string str, string localAssetVersion,int localBranchVer)
+    private static int CheckUpdateVersion(string str, string localAssetVersion,ref int localBranchVer)
     {
         string[] strintAssetVersion = str.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
         if(localBranchVer >= 0 && strintAssetVersion.Length >= 4)
@@ -676,10 +680,7 @@ public class ClientUpdate
             if(tempBranch>localBranchVer)
             {
                 Debug.LogWarning("large branch:" + localBranchVer + "," +  tempBranch);
-                if(tempBranch>PlayerPrefs.GetInt("LocalBranchVersion",-1))
-                {
-                    PlayerPrefs.SetInt("LocalBranchVersion",tempBranch);
-                }
+                localBranchVer = tempBranch;
                 return 2;
             }
         }
