@@ -33,7 +33,8 @@ public class ActivityTests
         string output = Game.PlayFromCity("click AppStart/uiroot(Clone)/viewtree/city/BaseLayer/MainView(Clone)/TopRight/horizontal/btn_denglujiangli\nwait 1\ndump\n"
             + "click " + View + "/left/grid/999_yq\nclick " + View + "/right_yq/btnCopy\nwait 0.3\ndump\n"
             + "click " + View + "/right_yq/tg2/btnGet\nclick " + View + "/right_yq/tg1/btnGet\nwait 0.5\ndump\n"
-            + "click " + View + "/left/grid/902tab_dj\nclick " + View + "/right_dj/grid/10030/btn_get\nwait 0.5\ndump", out server);
+            + "click " + View + "/left/grid/902tab_dj\nclick " + View + "/right_dj/grid/10030/btn_get\nwait 0.5\ndump", out server,
+            "on 29_8 send 29_5 u8:1 u32:600 u16:0");
         string[] dumps = output.Split("end dump");
         // the online gifts' tab is chosen: its page alone, each tab with its name
         Assert.Contains(View + "/right_zx |", dumps[0]);
@@ -54,6 +55,8 @@ public class ActivityTests
         Assert.Contains(Alert + "/win/title | " + Game.Word("ActivityView_400"), dumps[3]);
         Assert.DoesNotContain(View + "/right_dj/grid/10030 ", dumps[3]);
         Assert.Contains(View + "/right_dj/grid/10040 ", dumps[3]);
+        // the online gifts' news sent after the claim leaves the level tab chosen
+        Assert.DoesNotContain(View + "/right_zx ", dumps[3]);
         Assert.DoesNotContain("Exception", output);
     }
 

@@ -456,9 +456,10 @@ namespace Com.Game.Module.Activity
                 case 3:
                     view = viewDic[1000004];
                     this.tab_zx.SetActive((Singleton<ActivityMode>.Instance.OnlineGiftList.Count < view.giftList.Count)); // 是否还有可领取的
-                    view.view.SetActive ((Singleton<ActivityMode>.Instance.OnlineGiftList.Count < view.giftList.Count));
+                    view.view.SetActive (tab_zx.value && (Singleton<ActivityMode>.Instance.OnlineGiftList.Count < view.giftList.Count));
                     this.tabGrid.Reposition();
-                    if (!this.gameObject.activeInHierarchy)
+                    bool opening = !this.gameObject.activeInHierarchy;
+                    if (opening)
                     {
                         this.gameObject.SetActive(true);
                         switch (defType)
@@ -490,9 +491,12 @@ namespace Com.Game.Module.Activity
 								view.setItemStatus(i, StatusReward.Get);
 							}
                                 
-                            tab_zx.value = true;
-                            gongGaoObj.SetActive(false);
-                            descObj.SetActive(true);
+                            if (opening)//打开时选中在线礼包，之后的刷新不改玩家所选
+                            {
+                                tab_zx.value = true;
+                                gongGaoObj.SetActive(false);
+                                descObj.SetActive(true);
+                            }
                         }
                     }
                     view.InitItemList();
