@@ -99,9 +99,14 @@ namespace  Com.Game.Module.Boss
                     }
                     InitItem(item, data.rankList[i], i);
                 }
-                for (int i = data.rankList.Count; NGUITools.FindChild(grid.gameObject, i.ToString()) != null; i++)
+                for (int i = data.rankList.Count; ; i++)
                 {
-                    NGUITools.FindChild(grid.gameObject, i.ToString()).SetActive(false);
+                    GameObject unused = NGUITools.FindChild(grid.gameObject, i.ToString());
+                    if (unused == null)
+                    {
+                        break;
+                    }
+                    unused.SetActive(false);
                 }
                 grid.Reposition();
             }
